@@ -1,0 +1,18 @@
+using Ixvetia.Shared;
+
+namespace Ixvetia.Standalone.Component.IntegrationWizard.Model
+{
+  using System.ComponentModel;
+
+  using Ixvetia.Standalone.Shared.Helper;
+
+  /// <summary>
+  /// How the integration is called.
+  /// </summary>
+  public enum CallTypeEnum
+  {
+    GEOMAN_WIDGET,
+
+    DIRECT
+  }
+}

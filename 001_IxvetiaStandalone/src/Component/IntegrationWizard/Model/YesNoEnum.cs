@@ -1,0 +1,18 @@
+using Ixvetia.Shared;
+
+namespace Ixvetia.Standalone.Component.IntegrationWizard.Model
+{
+  using System.ComponentModel;
+
+  using Ixvetia.Standalone.Shared.Helper;
+
+  /// <summary>
+  /// A yes/no choice in the integration wizard.
+  /// </summary>
+  public enum YesNoEnum
+  {
+    YES,
+
+    NO,
+  }
+}

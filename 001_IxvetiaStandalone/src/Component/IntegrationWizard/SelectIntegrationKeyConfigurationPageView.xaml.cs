@@ -1,0 +1,15 @@
+namespace Ixvetia.Standalone.Component.IntegrationWizard
+{
+    using System.Windows.Controls;
+
+    public partial class SelectIntegrationKeyConfigurationPageView : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; the page logic is in its view model.
+        /// </summary>
+        public SelectIntegrationKeyConfigurationPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}

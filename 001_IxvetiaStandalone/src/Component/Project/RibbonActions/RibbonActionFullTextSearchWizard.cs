@@ -1,0 +1,52 @@
+using Caliburn.Micro;
+using Ixvetia.Standalone.Component.EditLayersWizard;
+using Ixvetia.Standalone.Component.FullTextSearchWizard;
+using Ixvetia.Standalone.Component.Project;
+using Ixvetia.Standalone.Component.Project.RibbonButtons;
+using Ixvetia.Standalone.Shared.Caliburn;
+using Ixvetia.Standalone.Shared.Event;
+using Ixvetia.XmlModel;
+using System.Threading.Tasks;
+
+namespace Ixvetia.Standalone.Component.Project.RibbonActions
+{
+    /// <summary>
+    /// Ribbon action for button <see cref="ProjectRibbonButtons.ButtonOpenFullTextSearchWizard"/>
+    /// </summary>
+    public class RibbonActionFullTextSearchWizard : BaseRibbonAction
+    {
+        #region Methods
+        /// <summary>
+        /// Manages the Ribbon connection to <see cref="FullTextSearchWizard"/>
+        /// </summary>
+        /// <param name="ProjectService">Shared instance of <see cref="ProjectService"/></param>
+        /// <param name="projectConfiguration">The opened project configuration of the current window</param>
+        /// <param name="viewModel">The shared instance of <seealso cref="ProjectViewModel"/></param>
+        public async Task DoAction(ProjectService projectService, IProjectConfiguration projectConfiguration, ProjectViewModel viewModel)
+        {
+            // The wizard is a single instance held by ProjectService and reused for every opening.
+            FullTextSearchWizard.FullTextSearchWizard fullTextSearchWizard = viewModel.ProjectService.FullTextSearchWizard;
+            // only force open, if it is not in use
+            if (viewModel.ActiveItem == null ||
+                viewModel.ActiveItem != fullTextSearchWizard ||
+                fullTextSearchWizard.IsCancled)
+            {
+                // reset active item
+                SendNewRibbonActionDone(viewModel.EventAggregator);
+                // The wizard is reopened when another item is active or when it was cancelled; an
+                // active, running wizard is left alone. Deactivating first makes the reactivation
+                // fresh.
+                viewModel.ActivateItem(null);
+                fullTextSearchWizard.Initialise(projectService, projectConfiguration, viewModel);
+                fullTextSearchWizard.Opened();
+                viewModel.ActivateItem(fullTextSearchWizard);
+                fullTextSearchWizard.UpdateWizard();
+                // The view model is told to refresh these two properties after the active item
+                // changes.
+                viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
+                viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);
+            }
+        }
+        #endregion
+    }
+}

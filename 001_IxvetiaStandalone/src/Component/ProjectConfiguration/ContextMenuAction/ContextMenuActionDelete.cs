@@ -1,0 +1,68 @@
+using Ixvetia.Shared.ContextMenu;
+using Ixvetia.Shared.Command;
+using Ixvetia.Globalisation.Helper;
+using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
+using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
+using Ixvetia.Standalone.Function.ProjectConfiguration.ContextMenuAction;
+using Ixvetia.Standalone.Shared;
+using Ixvetia.Standalone.Component.Project.Model;
+using Ixvetia.Standalone.Component.ProjectConfiguration.ProjectTreeView;
+using System.Collections.Generic;
+
+namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
+{
+    /// <summary>
+    /// context menu for delete element
+    /// </summary>
+    public class ContextMenuActionDelete : IContextMenuAction
+    {
+        /// <summary>
+        /// Adds the delete item, plus a delete-with-parent item when both conditions in the check
+        /// below hold.
+        /// </summary>
+        public void AddToContextMenuListIfNecessary(XmlTreeViewService service, XmlTreeModelElement element, List<XmlTreeModelElement> allSelectedItems, EsriConnectorProjectConnectionManager esriConnectorProjectConnectionManager, IList<ContextMenuElement> contextItems)
+        {
+            // The lambdas below capture this local, so the delete command reads its value each
+            // time it is queried.
+            bool isDeletable = true;
+
+            contextItems.Add(new ContextMenuElement
+            {
+                InputGestureText = GlobalisationHelper.LocaliseString("INPUTGESTURETEXT_DEL"),
+                Text = GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_DELETE"),
+                Parameter = null,
+                ToolTip = GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_TOOLTIP_DELETE"),
+                Command = new DelegatedCommand(t => isDeletable,
+                                               o =>
+                                               {
+                                                   // The elements to delete come from the command
+                                                   // parameter o. The flag tells DeleteService this
+                                                   // call did not come from the same tree view context.
+                                                   return new DeleteService().ExecuteDeleteElement(service,
+                                                                                        element.ProjectConfig,
+                                                                                        o,
+                                                                                        isCalledFromSameTreeViewContext: false);
+                                               })
+            });
+
+            // The second item is added only when isDeletable is false and DeleteService allows
+            // deleting together with the common parent.
+            if (!isDeletable && new DeleteService().CanDeleteElementWithParent(service, element.ProjectConfig))
+            {
+                contextItems.Add(new ContextMenuElement
+                {
+                    Text = GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_DELETE_WITH_PARENT"),
+                    Parameter = null,
+                    ToolTip = GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_DELETE_WITH_PARENT"),
+                    Command = new DelegatedCommand(t => true,
+                                                   o =>
+                                                   {
+                                                       // Deletes the elements in o through their common
+                                                       // parent.
+                                                       return new DeleteService().ExecuteDeleteElementsCommonParent(service, element.ProjectConfig, o);
+                                                   })
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+
+#pragma warning disable 1591
+
+namespace Ixvetia.Standalone.Shared.ToastNotifications
+{
+    /// <summary>
+    /// Shows the overflow indicator only when the first height is strictly greater than the second;
+    /// any other value count yields Collapsed.
+    /// </summary>
+    public class ExceededHeightToVisibilityConverter : IMultiValueConverter
+    {
+        public object Convert (object [] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (values.Length != 2)
+                return System.Windows.Visibility.Collapsed;
+            // Both values are unboxed as double, so a non-double binding value such as UnsetValue
+            // throws here.
+            if ((double)values[0] > (double)values[1])
+                return System.Windows.Visibility.Visible;
+            return System.Windows.Visibility.Collapsed;
+        }
+
+        public object [] ConvertBack (object value, Type [] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException ();
+        }
+    }
+}

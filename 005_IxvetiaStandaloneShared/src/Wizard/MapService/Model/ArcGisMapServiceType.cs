@@ -1,0 +1,20 @@
+namespace Ixvetia.Standalone.Shared.Wizard.MapService.Model
+{
+    /// <summary>
+    /// Filter for the kind of ArcGIS service to list or add. ARCGIS_ALL_SERVICE and
+    /// ARCGIS_MAP_OR_FEATURE_SERVICE stand for groups of service types, not a single one.
+    /// </summary>
+    public enum ArcGisMapServiceType
+    {
+        ARCGIS_ALL_SERVICE = 0,
+        ARCGIS_MAP_SERVICE = 1,
+        ARCGIS_MAP_OR_FEATURE_SERVICE = 2,
+        ARCGIS_FEATURE_SERVICE = 3,
+        ARCGIS_IMAGE_SERVICE = 4,
+        ARCGIS_SYNOUTPUT_SERVICE = 5,
+        ARCGIS_GEO_SERVICE = 6,
+        ARCGIS_VECTORTILE_SERVICE = 7,
+        ARCGIS_GP_SERVICE = 8,
+        ARCGIS_PRINT_SERVICES = 9
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using Ixvetia.ArcGisApi.Model.Additional;
+
+namespace Ixvetia.ArcGisApi.Model
+{
+    [KnownType(typeof(AgolFolder))]
+    [KnownType(typeof(MapErrorType))]
+    [DataContract]
+    [System.Serializable]
+    public class AgolFolderCollection
+    {
+        [DataMember]
+        public List<AgolFolder> Folders
+        {
+            get; set;
+        }
+
+        [DataMember]
+        public string ErrorMessage
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// True for a non-empty message or any Error other than OK; a null Error alone is not an
+        /// error.
+        /// </summary>
+        public bool HasError
+        {
+            get
+            {
+                return !string.IsNullOrEmpty(this.ErrorMessage) || (this.Error.HasValue && this.Error != MapErrorType.OK);
+            }
+        }
+
+        [DataMember]
+        public MapErrorType? Error
+        {
+            get; set;
+        }
+    }
+}

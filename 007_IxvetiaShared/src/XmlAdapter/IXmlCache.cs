@@ -1,0 +1,25 @@
+using System;
+using System.Xml;
+
+namespace Ixvetia.Shared.XmlAdapter
+{
+	/// <summary>
+	/// Maps each XmlElement, XmlAttribute and XmlDocument to one wrapper, so every lookup of the
+	/// same node gives the same object.
+	/// </summary>
+	public interface IXmlCache : IDisposable
+	{
+		IXmlElement GetXmlElement(XmlElement element);
+		IXmlAttribute GetXmlAttribute(XmlAttribute attribute);
+		IXmlDocument GetXmlDocument(XmlDocument document);
+		/// <summary>
+		/// Call when a node leaves the document so the cache drops its wrapper.
+		/// </summary>
+		void Remove(XmlElement element);
+		void Remove(XmlAttribute attribute);
+		/// <summary>
+		/// Drops every wrapper, for example before another document is loaded.
+		/// </summary>
+		void Clear();
+	}
+}

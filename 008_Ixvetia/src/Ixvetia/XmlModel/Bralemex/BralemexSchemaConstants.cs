@@ -1,0 +1,744 @@
+using System;
+
+namespace Ixvetia.XmlModel.Bralemex
+{
+    /// <summary>
+    /// Every value here is static readonly rather than const. Callers in other assemblies therefore
+    /// read the current value at run time, so they pick up a change without being recompiled. Paths
+    /// that start with "//" match at any depth. Paths that start with "/bralemex:synxml" or another
+    /// root match only when the document has that root element.
+    /// </summary>
+    public class BralemexSchemaConstants
+    {
+        #region SchemaAttribute 
+
+        /// <summary>
+        /// This is a display marker, not a schema name. The angle brackets mean it can never equal
+        /// a valid XML element or attribute name, so it cannot be confused with real content.
+        /// </summary>
+        public static readonly string MultipleValuesString = "<Multi>";
+
+        #region SchemaAttributeLiteralProperty: SCHEMA_APPLICATION_CONFIGURATION, SCHEMA_PROJECT_CONFIGURATION, SCHEMA_NAMESPACE
+
+        /// <summary>
+        /// This is the local name of a root element, without the "bralemex:" prefix. Add the prefix
+        /// before using it inside an XPath expression.
+        /// </summary>
+        public static readonly string SCHEMA_APPLICATION_CONFIGURATION = "application-configuration";
+
+        public static readonly string SCHEMA_PROJECT_CONFIGURATION = "project-configuration";
+
+        /// <summary>
+        /// Every XPath here uses the "bralemex:" prefix. Bind that prefix to this namespace URI in
+        /// the XmlNamespaceManager before evaluating any of these paths, or no node is found. The
+        /// XML stores only the URI, so the prefix text itself can differ between files.
+        /// </summary>
+        public static readonly string SCHEMA_NAMESPACE = "http://www.adv-online.de/namespaces/bralemex/schema/applicationconfiguration";
+
+        #endregion // SchemaAttributeLiteralProperty: SCHEMA_APPLICATION_CONFIGURATION, SCHEMA_PROJECT_CONFIGURATION, SCHEMA_NAMESPACE
+
+
+        /// <summary>
+        /// A "//" search returns every matching element in the document, so one call can yield
+        /// several services of the same kind.
+        /// </summary>
+        public static readonly string SEARCH_REST_GEOLOCATOR_SERVICE = "//bralemex:rest-geolocator-service";
+        public static readonly string SEARCH_REST_NETWORK_SERVICE = "//bralemex:rest-network-service";
+        /// <summary>
+        /// This is anchored at the synxml root and reaches the overview only under
+        /// webgis/map-elements. An overview element anywhere else is not matched.
+        /// </summary>
+        public static readonly string SEARCH_MAPELEMENTS_OVERVIEW = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:overview";
+        public static readonly string SEARCH_WFS_SERVICES = "//bralemex:wfs-services";
+        public static readonly string SEARCH_OGC_MAPSERVICE_WMTS = "//bralemex:ogc-mapservice-wmts";
+        public static readonly string SEARCH_OSM_MAPSERVICE = "//bralemex:osm-mapservice";
+        public static readonly string SEARCH_JDBC_MAPSERVICE = "//bralemex:jdbc-mapservice";
+        public static readonly string SEARCH_OGC_MAPSERVICE = "//bralemex:ogc-mapservice";
+        public static readonly string SEARCH_BING_MAPSERVICE = "//bralemex:bing-mapservice";
+        public static readonly string SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "//bralemex:ags-onpremise-dynamic-service";
+        public static readonly string SEARCH_AGS_REST_GEOMETRYSERVICE = "//bralemex:ags-rest-geometryservice";
+        public static readonly string SEARCH_AGS_REST_GPSERVICE = "//bralemex:ags-rest-gpservice";
+        public static readonly string SEARCH_WMS_SERVICE_DESC = "//bralemex:wms-service-desc";
+        public static readonly string SEARCH_AGS_REST_NETWORKSERVICE = "//bralemex:ags-rest-networkservice";
+        public static readonly string SEARCH_AGS_REST_GPPRINTINGTOOLS = "//bralemex:ags-rest-gpprintingtools";
+        public static readonly string SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "//bralemex:ags-rest-gpservice['export-map']";
+        public static readonly string SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "//bralemex:ags-onpremise-epaper-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "//bralemex:ags-onpremise-image-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_EXTRACT_SERVICE = "//bralemex:ags-onpremise-extract-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "//bralemex:ags-onpremise-print-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "//bralemex:ags-onpremise-mapexport-service";
+        public static readonly string SEARCH_MAPCOLLECTION = "//bralemex:map-collection";
+        /// <summary>
+        /// This value is concatenated from SEARCH_MAPCOLLECTION when the type is initialized.
+        /// Static field initializers run in textual order, so SEARCH_MAPCOLLECTION must stay
+        /// declared above these four lines. If it moved below, it would still be null here and
+        /// concatenate as an empty string, leaving "/bralemex:ags-feature-service" as an absolute
+        /// path that silently matches nothing. The "/" step allows only direct children of
+        /// map-collection.
+        /// </summary>
+        public static readonly string SEARCH_AGS_FEATURE_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-feature-service";
+        public static readonly string SEARCH_AGS_VECTOR_TILE_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-vector-tile-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-onpremise-service";
+        public static readonly string SEARCH_AGS_HOSTED_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-hosted-service";
+        public static readonly string SEARCH_RIBBONTOOLS = "//bralemex:ribbontools";
+        public static readonly string SEARCH_TOOLZOOMIN = "//bralemex:tool-zoom-in";
+
+        #region SchemaAttributeLiteralProperty: SEARCH_SYNEQUALS
+
+        public static readonly string SEARCH_SYNEQUALS = "//bralemex:syn-equals";
+
+        #endregion // SchemaAttributeLiteralProperty: SEARCH_SYNEQUALS
+
+
+        public static readonly string ELEMENT_SEARCH_TOC_CONFIG = "//bralemex:toc-config";
+        /// <summary>
+        /// The predicate selects the simple-type element by its name attribute. Other simple-type
+        /// elements in the same document are ignored.
+        /// </summary>
+        public static readonly string ELEMENT_SEARCH_CLEANUP_AGS_SERVICE = "//bralemex:simple-type[@name='cleanup-ags-service']";
+
+        #region SchemaAttributeLiteralProperty: ELEMENT_PUBLISHERS_PUBLISHER
+
+        /// <summary>
+        /// This is a bare local name without a prefix. It suits APIs that take a local name and
+        /// namespace URI separately, and does not work as an XPath step on its own.
+        /// </summary>
+        public static readonly string ELEMENT_PUBLISHERS_PUBLISHER = "publisher";
+
+        #endregion // SchemaAttributeLiteralProperty: ELEMENT_PUBLISHERS_PUBLISHER
+
+        public static readonly string ELEMENT_SYNXML_COMMON_WFS_SERVICES_NAMESPACES = "/bralemex:synxml/bralemex:common/bralemex:wfs-services-namespaces";
+        public static readonly string ELEMENT_SYNXML_COMMON_WFS_SERVICES_NAMESPACES_NAMESPACE = "/bralemex:synxml/bralemex:common/bralemex:wfs-services-namespaces/bralemex:namespace";
+        public static readonly string ELEMENT_SYNXML_COMMON_TABLES = "/bralemex:synxml/bralemex:common/bralemex:tables";
+        public static readonly string ELEMENT_SYNXML_COMMON = "/bralemex:synxml/bralemex:common";
+        public static readonly string ELEMENT_SYNXML_COMMON_TABLES_TABLE = "/bralemex:synxml/bralemex:common/bralemex:tables/bralemex:table";
+        public static readonly string ELEMENT_SYNXML_COMMON_DEFAULTS_COMMON = "/bralemex:synxml/bralemex:common/bralemex:defaults/bralemex:common";
+        public static readonly string ELEMENT_SYNXML_COMMON_LOCALES = "/bralemex:synxml/bralemex:common/bralemex:locales";
+        public static readonly string ELEMENT_SYNXML_COMMON_LOCALES_LOCALE = "/bralemex:synxml/bralemex:common/bralemex:locales/bralemex:locale";
+        public static readonly string ELEMENT_SYNXML_COMMON_CUSTOM = "/bralemex:synxml/bralemex:common/bralemex:custom";
+        public static readonly string ELEMENT_SYNXML_COMMON_GEOLOCATORS = "/bralemex:synxml/bralemex:common/bralemex:geolocators";
+        public static readonly string ELEMENT_SYNXML_COMMON_WFC_SERVICES = "/bralemex:synxml/bralemex:common/bralemex:wfs-services";
+        public static readonly string ELEMENT_SYNXML_COMMON_NETWORKANALYSIS = "/bralemex:synxml/bralemex:common/bralemex:network-analysis";
+        public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECTS = "/bralemex:synxml/bralemex:common/bralemex:dbconnects";
+        public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECT = "/bralemex:synxml/bralemex:common/bralemex:dbconnects/bralemex:dbconnect";
+        /// <summary>
+        /// The tool buttons under tools/custom share one element name, so the name attribute in the
+        /// predicate is what tells print, esri-print and epaper-export-pdf apart.
+        /// </summary>
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-print']";
+        /// <summary>
+        /// This reaches the tool-print button only when it sits inside toolgroup-export. The path
+        /// above reaches it only directly under tools/custom, so look for the button with both
+        /// paths.
+        /// </summary>
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_TOOLGROUP_EXPORT_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:toolgroup-export/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-print']";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_ESRI_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-esri-print']";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_EPAPER = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='epaper-export-pdf']";
+        public static readonly string ELEMENT_SYNXML_COMMON_FULLTEXT_SEARCH = "/bralemex:synxml/bralemex:common/bralemex:fulltext-search";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS = "/bralemex:synxml/bralemex:webgis/bralemex:tools";
+        public static readonly string ELEMENT_SYNXML_COMMON_PROJECT = "/bralemex:synxml/bralemex:common/bralemex:project";
+        public static readonly string ELEMENT_SYNXML_COMMON_PROJECT_NAME = "/bralemex:synxml/bralemex:common/bralemex:project/bralemex:name";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig";
+        public static readonly string ELEMENT_SYNXML_WEBGIS = "/bralemex:synxml/bralemex:webgis";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_QUICKTOOLS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:quicktools";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_RANGE_SLIDERS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:range-sliders";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLBAR = "/bralemex:synxml/bralemex:webgis/bralemex:toolbar";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_GEO_BOOKMARKS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:geo-bookmarks";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_DEFAULTS_WEBGIS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:defaults/bralemex:webgis";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_GEO_BOOKMARKS_GEO_BOOKMARK = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:geo-bookmarks/bralemex:geo-bookmark";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_FILTER_FUNCTION = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:filter-function";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TERRAINLAYERS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:terrain-layers";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_BASEMAP_MODEL = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models/bralemex:basemap-model";
+        /// <summary>
+        /// The escaped double quotes are part of the XPath literal. This selects only the basemap
+        /// model whose id-basemap-model attribute is the string "0".
+        /// </summary>
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_BASEMAP_MODEL_BLANK = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models/bralemex:basemap-model[@id-basemap-model=\"0\"]";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_SNAPLAYERS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:snaplayers";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_EDITLAYERS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:editlayers";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:repmodels";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:repmodels/bralemex:repmodel";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL_MAPSERVICE_REFERENCE_WMS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:repmodels/bralemex:repmodel/bralemex:mapservice-reference-wms";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_MAPSERVICE_REFERENCE_WMS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models/bralemex:basemap-model/bralemex:mapservice-reference-wms";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUEY_STOREDQUERIES_STOREDQUERY = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query/bralemex:storedqueries/bralemex:storedquery";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:toc-config";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_THREE_DIMENSIONAL_VIEW = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:3d-view";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUERY = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUERY_SEARCHFIELDS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query/bralemex:searchfields";
+        /// <summary>
+        /// Unlike the anchored LAYERLIST_LAYER_QUERY_SEARCHFIELDS path above, this matches
+        /// searchfields elements under any parent in the document.
+        /// </summary>
+        public static readonly string ELEMENT_SEARCH_SEARCHFIELDS = "//bralemex:searchfields";
+        public static readonly string ELEMENT_SEARCH_FILTERLAYERS = "//bralemex:filter-layers";
+        public static readonly string ELEMENT_SEARCH_TOOL_MEETINGPOINT = "//bralemex:tool-meetingpoint";
+        public static readonly string ELEMENT_SEARCH_NETWORK_ANALYSIS_ROUTE = "//bralemex:network-analysis/bralemex:route";
+        public static readonly string ELEMENT_SEARCH_TOOL_MAPEXPORT = "//bralemex:tool-mapexport";
+        public static readonly string ELEMENT_SEARCH_MEETINGPTSYM = "//bralemex:meetingptsym";
+        public static readonly string ELEMENT_SEARCH_FILTERLAYER = "//bralemex:filter-layer";
+        public static readonly string ELEMENT_SEARCH_SNAPLAYERS = "//bralemex:snaplayers";
+        public static readonly string ELEMENT_SEARCH_SNAPLAYER = "//bralemex:snaplayer";
+        public static readonly string ELEMENT_SEARCH_LEGEND_DYNAMIC = "//bralemex:legend-dynamic";
+        public static readonly string ELEMENT_SEARCH_ELEVATIONLAYER = "//bralemex:elevationlayer";
+        public static readonly string ELEMENT_SEARCH_TERRAINLAYERS = "//bralemex:terrain-layers";
+        public static readonly string ELEMENT_SEARCH_LEGEND_DYNAMIC_LAYER = "//bralemex:legend-dynamic/bralemex:layer";
+        public static readonly string ELEMENT_SEARCH_RESULTFIELDS = "//bralemex:resultfields";
+        public static readonly string ELEMENT_SEARCH_SEARCHFIELD = "//bralemex:searchfield";
+        public static readonly string ELEMENT_SEARCH_RESULTFIELD = "//bralemex:resultfield";
+
+        #region SchemaAttributeLiteralProperty: ELEMENT_SEARCH_KEY_HYPER
+
+        public static readonly string ELEMENT_SEARCH_KEY_HYPER = "//bralemex:key-hyper";
+
+        public static readonly string ELEMENT_SEARCH_KEYSET_SEPARATED = "//bralemex:keyset-separated";
+
+        public static readonly string ELEMENT_SEARCH_KEYSET_CONCATENATED = "//bralemex:keyset-concatenated";
+
+        public static readonly string ELEMENT_SEARCH_KEY_SIMPLE = "//bralemex:key-simple";
+
+        public static readonly string ELEMENT_SEARCH_KEY = "//bralemex:key";
+
+        #endregion // SchemaAttributeLiteralProperty: ELEMENT_SEARCH_KEY_HYPER
+
+        public static readonly string ELEMENT_SEARCH_TABLE = "//bralemex:table";
+        public static readonly string ELEMENT_SEARCH_TABLES = "//bralemex:tables";
+        public static readonly string ELEMENT_SEARCH_VISIBLE_LAYERS = "//bralemex:visible-layers";
+        public static readonly string ELEMENT_SEARCH_VLAYER = "//bralemex:vlayer";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST_LAYERID_MAPPING = "/bralemex:synxml/bralemex:internal/bralemex:layerid-list/bralemex:layerid-mapping";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST = "/bralemex:synxml/bralemex:internal/bralemex:layerid-list";
+        public static readonly string ELEMENT_SYNXML_INTERNAL = "/bralemex:synxml/bralemex:internal";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST = "/bralemex:synxml/bralemex:internal/bralemex:feature-layerid-list";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST_FEATURE_LAYERID_MAPPING = "/bralemex:synxml/bralemex:internal/bralemex:feature-layerid-list/bralemex:feature-layerid-mapping";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG_MAPSERVICE_REFERENCE = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:toc-config/bralemex:mapservice-reference";
+        public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE = "//bralemex:mapservice-reference";
+        public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE_WMS = "//bralemex:mapservice-reference-wms";
+        public static readonly string ELEMENT_SEARCH_WMS_LAYERS = "//bralemex:wms-layers";
+        public static readonly string ELEMENT_SEARCH_WMS_LAYER = "//bralemex:wms-layer";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_REFERENCE = "//bralemex:basemap-model-reference";
+        public static readonly string ELEMENT_SEARCH_MAPSERVICE_PROPERTIES = "//bralemex:properties";
+        public static readonly string ELEMENT_SEARCH_LAYERGROUPING = "//bralemex:layergrouping";
+        /// <summary>
+        /// This and the following names have no leading slash. They are evaluated relative to the
+        /// context node passed to SelectNodes or SelectSingleNode, and match only direct children
+        /// of that node.
+        /// </summary>
+        public static readonly string ELEMENT_SEARCH_SERVICENAME = "bralemex:servicename";
+        public static readonly string ELEMENT_SEARCH_BASEMAPNAME = "bralemex:basemapname";
+        public static readonly string ELEMENT_SEARCH_REPMODELNAME = "bralemex:repmodelname";
+        public static readonly string ELEMENT_SEARCH_GROUPEDLAYER = "bralemex:groupedlayer";
+        public static readonly string ELEMENT_SEARCH_NAMESPACE = "bralemex:namespace";
+        public static readonly string ELEMENT_SEARCH_EXTERNAPPNAME = "bralemex:appname";
+        public static readonly string ELEMENT_SEARCH_NAMESPACES = "bralemex:namespaces";
+        public static readonly string ELEMENT_SEARCH_LAYERGROUP = "bralemex:layergroup";
+        public static readonly string ELEMENT_SEARCH_TOOLBAR = "//bralemex:toolbar";
+        public static readonly string ELEMENT_SEARCH_PUBLISHER = "bralemex:publisher";
+        public static readonly string ELEMENT_SEARCH_PUBLISHERS = "bralemex:publishers";
+        public static readonly string ELEMENT_SEARCH_WEBGIS = "//bralemex:webgis";
+        public static readonly string ELEMENT_SEARCH_DYNAMICSELECTION = "//bralemex:dynamic-selection";
+        public static readonly string ELEMENT_SEARCH_METADATA_DISPLAY = "//bralemex:metadata-display";
+        public static readonly string ELEMENT_SEARCH_METADATA_BASEURL = "//bralemex:mdbaseurl";
+        public static readonly string ELEMENT_SEARCH_METADATA_SHORTINFO = "//bralemex:shortinfo";
+        public static readonly string ELEMENT_SEARCH_LAYERLIST = "//bralemex:layerlist";
+        public static readonly string ELEMENT_SEARCH_LAYER = "//bralemex:layer";
+        public static readonly string ELEMENT_SEARCH_TARGET_LAYER = "//bralemex:target-layer";
+        public static readonly string ELEMENT_SEARCH_NEIGHBOURS = "//bralemex:neighbours";
+        public static readonly string ELEMENT_SEARCH_ELEVATION_LAYER = "//bralemex:elevationlayer";
+        public static readonly string ELEMENT_SEARCH_SLOPE_LAYER = "//bralemex:slope-layer";
+        public static readonly string ELEMENT_SEARCH_EXPOSITION_LAYER = "//bralemex:exposition-layer";
+        public static readonly string ELEMENT_SEARCH_TERRAINLAYER_GROUP = "//bralemex:terrainlayer-group";
+        public static readonly string ELEMENT_SEARCH_FILTER_LAYER = "//bralemex:filter-layer";
+        public static readonly string ELEMENT_SEARCH_FILTER_FUNCTION = "//bralemex:filter-function";
+        public static readonly string ELEMENT_SEARCH_TIME_AWARENESS = "//bralemex:time-awareness";
+        public static readonly string ELEMENT_SEARCH_TIME_AWARE_LAYER = "//bralemex:timeawarelayer";
+        public static readonly string ELEMENT_SEARCH_RANGE_SLIDERS = "//bralemex:range-sliders";
+        public static readonly string ELEMENT_SEARCH_RANGE_SLIDER_LAYER = "//bralemex:rangesliderlayer";
+        public static readonly string ELEMENT_SEARCH_PRINT_GENERIC_ELEMENT = "//bralemex:print-generic-element";
+        public static readonly string ELEMENT_SEARCH_PRINT = "//bralemex:print";
+        public static readonly string ELEMENT_SEARCH_PRINT_CREATOR = "//bralemex:printcreator";
+        public static readonly string ELEMENT_SEARCH_PRINT_ORGNAME = "//bralemex:orgname";
+        public static readonly string ELEMENT_SEARCH_PRINT_DISCLAIMER = "//bralemex:print/bralemex:disclaimer";
+        public static readonly string ELEMENT_SEARCH_PRINT_COMPANY_LOGO = "//bralemex:print/bralemex:companylogo";
+        public static readonly string ELEMENT_SEARCH_PRINT_ORGADR = "//bralemex:orgadr";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_AUTHOR = "//bralemex:author";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_COPYRIGHT = "//bralemex:copyright";
+        public static readonly string ELEMENT_SEARCH_PRINT_TITLE = "//bralemex:printtitle";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_TITLE = "//bralemex:title";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_TEMPLATE = "//bralemex:template";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMATS = "//bralemex:outputformats";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMAT = "//bralemex:outputformat";
+        public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMAT = "//bralemex:print/bralemex:print-output/bralemex:outputformat";
+        public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMATS = "//bralemex:print/bralemex:print-output/bralemex:outputformats";
+        public static readonly string ELEMENT_TOOL_ZOOMIN = "//bralemex:tool-zoom-in";
+        public static readonly string ELEMENT_TOOL_ZOOMOUT = "//bralemex:tool-zoom-out";
+        public static readonly string ELEMENT_TOOL_PAN = "//bralemex:tool-pan";
+        public static readonly string ELEMENT_TOOL_ZOOMLAST = "//bralemex:tool-zoom-last";
+        public static readonly string ELEMENT_TOOL_ZOOMFULL = "//bralemex:tool-zoom-full";
+        public static readonly string ELEMENT_TOOL_SELECT_RECTANGLE = "//bralemex:tool-select-rectangle";
+        public static readonly string ELEMENT_TOOL_SELECT_CLEAR = "//bralemex:tool-select-clear";
+        public static readonly string ELEMENT_TOOL_IDENTIFY_LAYER = "//bralemex:tool-identify-layer";
+        public static readonly string ELEMENT_TOOL_MEASURE_POINT = "//bralemex:tool-measure-point";
+        public static readonly string ELEMENT_TOOL_MEASURE_LINE = "//bralemex:tool-measure-line";
+        public static readonly string ELEMENT_TOOL_MEASURE_AREA = "//bralemex:tool-measure-area";
+        public static readonly string ELEMENT_TOOL_MARKUP = "//bralemex:tool-markup";
+        public static readonly string ELEMENT_SEARCH_TOOL_PRINT = "//bralemex:tool-print";
+        public static readonly string ELEMENT_SEARCH_TOOL_ESRI_PRINT = "//bralemex:tool-esri-print";
+        public static readonly string ELEMENT_TOOL_MAPEXPORT = "//bralemex:tool-mapexport";
+        public static readonly string ELEMENT_TOOL_FAVORITES = "//bralemex:tool-favorites";
+        public static readonly string ELEMENT_SEARCH_DEFAULTS_COMMON = "//bralemex:defaults/bralemex:common";
+        public static readonly string ELEMENT_TOOL_EMAILMAP = "//bralemex:tool-emailmap";
+        public static readonly string ELEMENT_TOOL_HELP = "//bralemex:tool-help";
+        public static readonly string ELEMENT_TOOL_IDENTIFY_MAPTIP = "//bralemex:tool-identify-maptip";
+        public static readonly string ELEMENT_SEARCH_MAPTIP = "//bralemex:maptip";
+        public static readonly string ELEMENT_SEARCH_DEFAULT_PRIO_TOOLS = "//bralemex:priority-tools";
+        public static readonly string ELEMENT_SEARCH_INTERNAL = "//bralemex:internal";
+        public static readonly string ELEMENT_SEARCH_THREE_DIMENSIONAL_VIEW = "//bralemex:3d-view";
+        public static readonly string ELEMENT_SEARCH_LAYERCONFIG = "//bralemex:layerconfig";
+        public static readonly string ELEMENT_SEARCH_RIBBONS = "//bralemex:ribbons";
+        public static readonly string ELEMENT_SEARCH_RIBBON_MAIN = "//bralemex:ribbon-main";
+        public static readonly string ELEMENT_SEARCH_RIBBON_SECTION = "//bralemex:ribbon-section";
+        public static readonly string ELEMENT_SEARCH_RIBBON_TOOL = "//bralemex:ribbon-tool";
+        public static readonly string ELEMENT_SEARCH_QUERY = "//bralemex:query";
+        public static readonly string ELEMENT_SEARCH_STOREDQUERIES = "//bralemex:storedqueries";
+        public static readonly string ELEMENT_SEARCH_STOREDQUERY = "//bralemex:storedquery";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_STATICLINK = "//bralemex:staticlink";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPPS = "//bralemex:externalapps";
+        public static readonly string ELEMENT_SEARCH_RIBBON_MAIN_ALIAS = "//bralemex:ribbon-main-alias";
+        public static readonly string ELEMENT_SEARCH_RIBBON_SECTION_ALIAS = "//bralemex:ribbon-section-alias";
+        public static readonly string ELEMENT_SEARCH_GEOLOCATOR = "//bralemex:geolocator";
+        public static readonly string ELEMENT_SEARCH_FULL_EXTENT = "//bralemex:full-extent";
+        public static readonly string ELEMENT_EXTRACTPROFILE_RASTER = "//bralemex:extractprofile/bralemex:raster";
+        public static readonly string ELEMENT_SEARCH_PROJECTCONFIG = "//bralemex:projectconfig";
+        public static readonly string ELEMENT_SEARCH_INITIAL_EXTENT = "//bralemex:initial-extent";
+        public static readonly string ELEMENT_SEARCH_QUERYRESULTS = "//bralemex:queryresults";
+        public static readonly string ELEMENT_SEARCH_QUERYRESULT = "//bralemex:queryresult";
+        public static readonly string ELEMENT_SEARCH_QUERYNAME = "//bralemex:query-name";
+        public static readonly string ELEMENT_SEARCH_BING_MAPSERVICE = "//bralemex:bing-mapservice";
+        public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE = "//bralemex:ogc-mapservice";
+        public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE_WMTS = "//bralemex:ogc-mapservice-wmts";
+        public static readonly string ELEMENT_SEARCH_WFS_SERVICE = "//bralemex:wfs-service";
+        public static readonly string ELEMENT_SEARCH_WFS_SERVICE_LIST = "//bralemex:wfs-servicelist";
+        public static readonly string ELEMENT_SEARCH_DBCONNECTS = "//bralemex:dbconnects";
+        public static readonly string ELEMENT_SEARCH_DBCONNECT = "//bralemex:dbconnect";
+        public static readonly string ELEMENT_SEARCH_WFS_SERVICES = "//bralemex:wfs-services";
+        public static readonly string ELEMENT_SEARCH_OSM_MAPSERVICE = "//bralemex:osm-mapservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_NETWORKSERVICE = "//bralemex:ags-rest-networkservice";
+        public static readonly string ELEMENT_SEARCH_GEOLOCATOR_SERVICE = "//bralemex:rest-geolocator-service";
+        public static readonly string ELEMENT_SEARCH_AGS_FEATURE_SERVICE = "//bralemex:ags-feature-service";
+        public static readonly string ELEMENT_SEARCH_AGS_VECTOR_TILE_SERVICE = "//bralemex:ags-vector-tile-service";
+        public static readonly string ELEMENT_SEARCH_FEATURE_TYPE = "//bralemex:feature-type";
+        public static readonly string ELEMENT_SEARCH_FEATURE_TYPES = "//bralemex:feature-types";
+        public static readonly string ELEMENT_SEARCH_SELECTION_SYMBOLOGY = "//bralemex:selectionsymbology";
+        public static readonly string ELEMENT_SEARCH_POLYGONSYMBOL_SELECTION = "//bralemex:polygonsymbol_selection";
+        public static readonly string ELEMENT_SEARCH_LINESYMBOL_SELECTION = "//bralemex:linesymbol_selection";
+        public static readonly string ELEMENT_SEARCH_POINTSYMBOL_SELECTION = "//bralemex:pointsymbol_selection";
+        public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_LIST = "//bralemex:feature-layerid-list";
+        public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING = "//bralemex:feature-layerid-mapping";
+        public static readonly string ELEMENT_SEARCH_LAYERID_LIST = "//bralemex:layerid-list";
+        public static readonly string ELEMENT_SEARCH_EDITLAYERS = "//bralemex:editlayers";
+        public static readonly string ELEMENT_SEARCH_EDITLAYER = "//bralemex:editlayer";
+        public static readonly string ELEMENT_SEARCH_EDITLAYER_WFS = "//bralemex:editlayer_wfs";
+        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE_EDITING = "//bralemex:table-arcgis-featureservice-editing";
+        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE = "//bralemex:table-arcgis-featureservice";
+        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE = "//bralemex:table-arcgis-mapservice";
+        public static readonly string ELEMENT_SEARCH_LAYERID_MAPPING = "//bralemex:layerid-mapping";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "//bralemex:ags-onpremise-image-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_SERVICE = "//bralemex:ags-onpremise-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EXTRACT_SERVICE = "//bralemex:ags-onpremise-extract-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "//bralemex:ags-onpremise-mapexport-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "//bralemex:ags-onpremise-epaper-service";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_GPPRINTINGTOOLS = "//bralemex:ags-rest-gpprintingtools";
+        public static readonly string ELEMENT_SEARCH_TOOLGROUP_EXPORT = "//bralemex:toolgroup-export";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_GPSERVICE = "//bralemex:ags-rest-gpservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "//bralemex:ags-rest-gpservice['export-map']";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_GEOMETRYSERVICE = "//bralemex:ags-rest-geometryservice";
+        public static readonly string ELEMENT_SEARCH_WMS_SERVICE_DESC = "//bralemex:wms-service-desc";
+        public static readonly string ELEMENT_SEARCH_AGS_HOSTED_SERVICE = "//bralemex:ags-hosted-service";
+        /// <summary>
+        /// This takes the value of SEARCH_SYNEQUALS during type initialization. The field must
+        /// therefore stay declared below SEARCH_SYNEQUALS, or it is initialized to null.
+        /// </summary>
+        public static readonly string ELEMENT_SEARCH_SYN_EQUALS = SEARCH_SYNEQUALS;
+        public static readonly string ELEMENT_SEARCH_SYN_CONDITION = "//bralemex:syn-condition";
+        public static readonly string ELEMENT_SEARCH_SYN_SMALLER = "//bralemex:syn-smaller";
+        public static readonly string ELEMENT_SEARCH_SYN_GREATER = "//bralemex:syn-greater";
+        public static readonly string ELEMENT_SEARCH_SYN_BETWEEN = "//bralemex:syn-between";
+        public static readonly string ELEMENT_SEARCH_SYN_LIKE = "//bralemex:syn-like";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "//bralemex:ags-onpremise-print-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "//bralemex:ags-onpremise-dynamic-service";
+        public static readonly string ELEMENT_SEARCH_OVERVIEW = "//bralemex:overview";
+        public static readonly string ELEMENT_SEARCH_OV_DISPLAY_EXTENT = "//bralemex:ov-displayextent";
+        public static readonly string ELEMENT_SYNXML = "/bralemex:synxml";
+        public static readonly string ELEMENT_SYNXMLS = "//bralemex:synxmls";
+        /// <summary>
+        /// This path is identical to ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT. It matches
+        /// only when the document element is application-configuration.
+        /// </summary>
+        public static readonly string ELEMENT_SEARCH_APPLICATION = "/bralemex:application-configuration/bralemex:application";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_RIBBONS = "/bralemex:synxml/bralemex:webgis/bralemex:ribbons";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements";
+        /// <summary>
+        /// This is anchored at the synxml root. Its "//" counterpart, SEARCH_MAPCOLLECTION, also
+        /// finds map-collection elements outside map-elements.
+        /// </summary>
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_MAPCOLLECTION = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:map-collection";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_OVERVIEW = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:overview";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_MAPCOLLECTION_AGS_ONPREMISE_SERVICE = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:map-collection/bralemex:ags-onpremise-service";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_TIMEAWARENESS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:time-awareness";
+        public static readonly string ELEMENT_SEARCH_TOOL = "//bralemex:tool";
+        public static readonly string ELEMENT_SEARCH_GEO_BOOKMARK = "//bralemex:geo-bookmark";
+        public static readonly string ELEMENT_SEARCH_MBR = "//bralemex:mbr";
+        public static readonly string ELEMENT_SEARCH_GEO_BOOKMARKS = "//bralemex:geo-bookmarks";
+        public static readonly string ELEMENT_TOC_CONFIG = "//bralemex:toc-config";
+        public static readonly string ELEMENT_SEARCH_TOOLS = "//bralemex:tools";
+        public static readonly string ELEMENT_SEARCH_TOOL_BUTTON = "//bralemex:toolbutton";
+        public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_MAPTIP = "//bralemex:tool-identify-maptip";
+        public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_LAYER = "//bralemex:tool-identify-layer";
+        public static readonly string ELEMENT_SEARCH_TOOL_CUSTOM = "//bralemex:custom";
+        public static readonly string ELEMENT_SEARCH_RESOURCE = "//bralemex:resource";
+        public static readonly string ELEMENT_SEARCH_TOOL_EDIT = "//bralemex:tool-edit";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODELS = "//bralemex:basemap-models";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL = "//bralemex:basemap-model";
+        /// <summary>
+        /// This matches the same models as the anchored BASEMAP_MODELS_BASEMAP_MODEL_BLANK path,
+        /// but at any depth.
+        /// </summary>
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_BLANK = "//bralemex:basemap-model[@id-basemap-model=\"0\"]";
+        public static readonly string ELEMENT_SEARCH_LOCALES = "//bralemex:locales";
+        public static readonly string ELEMENT_SEARCH_LOCALE = "//bralemex:locale";
+        public static readonly string ELEMENT_SEARCH_REPMODELSMODELS = "//bralemex:repmodels";
+        public static readonly string ELEMENT_SEARCH_REPMODELSMODEL = "//bralemex:repmodel";
+        public static readonly string ELEMENT_SEARCH_MAPCOLLECTION = "//bralemex:map-collection";
+        /// <summary>
+        /// These are the fixed roots of other configuration documents. Each absolute path matches
+        /// only when the document element has exactly that name in the bound namespace.
+        /// </summary>
+        public static readonly string ELEMENT_ESRI_PROXYCONFIGURATION_ROOT = "/bralemex:access-proxy/bralemex:bralemex-urls";
+        public static readonly string ELEMENT_MOBILEPLUSCONFIGURATION_ROOT = "/bralemex:mobile/bralemex:device";
+        public static readonly string ELEMENT_PLANNINGINFORMATION_ROOT = "/bralemex:general-information";
+        public static readonly string ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT = "/bralemex:application-configuration/bralemex:application";
+        public static readonly string ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_LOCALES = "/bralemex:application-configuration/bralemex:locales";
+        public static readonly string ELEMENT_SEARCH_INPUT_TEXT = "//bralemex:input-text";
+        public static readonly string ELEMENT_SEARCH_INPUT_LIST = "//bralemex:input-list";
+        public static readonly string ELEMENT_SEARCH_INPUTFIELDLIST = "//bralemex:inputfieldlist";
+        public static readonly string ELEMENT_SEARCH_INPUTFIELD = "//bralemex:inputfield";
+        public static readonly string ELEMENT_SEARCH_BIG_INPUT_LIST = "//bralemex:big-input-list";
+        public static readonly string ELEMENT_SEARCH_INPUT_LIST_ADVANCED = "//bralemex:input-list-advanced";
+        public static readonly string ELEMENT_SEARCH_CATEGORIES = "//bralemex:categories";
+        public static readonly string ELEMENT_SEARCH_SEARCHCATEGORIES = "//bralemex:searchcategories";
+        public static readonly string ELEMENT_SEARCH_SEARCHCATEGORY = "//bralemex:searchcategory";
+        public static readonly string ELEMENT_SEARCH_PROJECT_INFO = "//bralemex:project-info";
+        public static readonly string ELEMENT_SEARCH_PROJECT_INFOS = "//bralemex:project-infos";
+        public static readonly string ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILES = "//bralemex:landing-page-project-tiles";
+        public static readonly string ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILE = "//bralemex:landing-page-project-tile";
+        public static readonly string ELEMENT_SEARCH_DISPLAY_MODE_POPUP = "//bralemex:popup";
+        public static readonly string ELEMENT_SEARCH_DISPLAY_MODE_IFRAME = "//bralemex:iframe";
+        public static readonly string ELEMENT_SEARCH_PRINT_SERIES = "//bralemex:print-series";
+        public static readonly string ELEMENT_SEARCH_PRINT_INDEX = "//bralemex:print-index";
+        public static readonly string ELEMENT_SEARCH_PLOTCATEGORY = "//bralemex:plotcategory";
+        public static readonly string ELEMENT_SEARCH_PLOTCATEGORIES = "//bralemex:plotcategories";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_HYPERLINK = "//bralemex:hyperlink";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_PARAMETERIZED = "//bralemex:parameterized";
+
+        #region SchemaAttributeLiteralProperty: TODO_LAYERSEARCH, TODO_TOC, TODO_SNAPLAYER, TODO_EDITLAYER, TODO_ALTLAYER
+
+        public static readonly string TODO_LAYERSEARCH = "TODO: search-layer";
+
+        public static readonly string TODO_TOC = "TODO: search-layer";
+
+        public static readonly string TODO_SNAPLAYER = "TODO: search-layer";
+
+        public static readonly string TODO_EDITLAYER = "TODO: search-layer";
+
+        public static readonly string TODO_ALTLAYER = "TODO: search-layer";
+
+        #endregion // SchemaAttributeLiteralProperty: TODO_LAYERSEARCH, TODO_TOC, TODO_SNAPLAYER, TODO_EDITLAYER, TODO_ALTLAYER
+
+        public static readonly string SIMPLE_TYPE_NAME_LOCAL_LIST = "localized-string-list";
+        public static readonly string SIMPLE_TYPE_EXPORT_OUTPUT_FILETYPE_LIST = "export-output-filetype-list";
+        public static readonly string ATTRIBUTE_REF_PLOTCATEGORY = "ref-plotcategory";
+        public static readonly string ATTRIBUTE_USER_CHANGEABLE = "user-changeable";
+        public static readonly string ATTRIBUTE_PRINTPAGE_ALIAS = "plotcategory-alias";
+        public static readonly string ATTRIBUTE_HIRES = "hires";
+        public static readonly string ATTRIBUTE_TEXTELEMENT_FIELD = "field";
+        public static readonly string ATTRIBUTE_TEXTELEMENT_CAPTION = "caption";
+        public static readonly string ATTRIBUTE_MEETINGPTSYMIMAGE = "meetingptsymimage";
+        public static readonly string ATTRIBUTE_MP_OFFSET_X_PX = "mp-px-offx";
+        public static readonly string ATTRIBUTE_MP_OFFSET_Y_PX = "mp-px-offy";
+        public static readonly string ATTRIBUTE_PRINTPAGE_ID = "id-plotcategory";
+        public static readonly string ATTRIBUTE_INPUTFIELD = "inputfield";
+        public static readonly string ATTRIBUTE_INPUTFIELDALIAS = "inputfieldalias";
+        public static readonly string ATTRIBUTE_TECHNICAL_NAME_CAPTION = "caption";
+        public static readonly string ATTRIBUTE_TECHNICAL_NAME_FIELD = "name";
+        public static readonly string ATTRIBUTE_PLOTCATEGORY_ALIAS = "plotcategoryalias";
+        public static readonly string ATTRIBUTE_ID_PLOTCATEGORY = "id-plotcategory";
+        public static readonly string ATTRIBUTE_MAP_SCALES = "show-scales";
+        public static readonly string ATTRIBUTE_USE_DISCRETE_SCALES = "use-discrete-scales";
+        public static readonly string ATTRIBUTE_SHOW_SWITCHER = "show-switcher";
+        public static readonly string ATTRIBUTE_REF_BASEMAP_MODEL_DEFAULT = "ref-basemap-model-default";
+        public static readonly string ATTRIBUTE_ID_BASEMAP_MODEL = "id-basemap-model";
+        public static readonly string ATTRIBUTE_XMIN = "xmin";
+        public static readonly string ATTRIBUTE_YMIN = "ymin";
+        public static readonly string ATTRIBUTE_XMAX = "xmax";
+        public static readonly string ATTRIBUTE_YMAX = "ymax";
+        public static readonly string ATTRIBUTE_PRINTOUTPUT = "printoutput";
+        public static readonly string ATTRIBUTE_PRINTSCALES = "printscales";
+        public static readonly string ATTRIBUTE_EXTCALLID = "extcallid";
+        public static readonly string ATTRIBUTE_GEOBOOKMARK_NAME = "name";
+        /// <summary>
+        /// Unlike most ATTRIBUTE_ names, this value carries the "bralemex:" prefix and names an
+        /// element, so it works as a relative XPath step, not as a bare attribute name.
+        /// </summary>
+        public static readonly string ATTRIBUTE_REPMODEL_NAME = "bralemex:repmodelname";
+        public static readonly string ATTRIBUTE_POPUP_OPTIONS = "popup-options";
+        public static readonly string ATTRIBUTE_TARGET = "target";
+        public static readonly string ATTRIBUTE_WINDOW_TYPE = "window-type";
+        public static readonly string ATTRIBUTE_REF_SEARCHCATEGORY = "ref-searchcategory";
+        public static readonly string ATTRIBUTE_USE = "use";
+        public static readonly string ATTRIBUTE_USE_CLICK_ICON = "clickicon";
+        public static readonly string ATTRIBUTE_LAYER_IDENTIFIER = "layer-identifier";
+        public static readonly string ATTRIBUTE_IS_TABLE = "is-table";
+        public static readonly string ATTRIBUTE_ID_TABLE = "id-table";
+        public static readonly string ATTRIBUTE_TECHNICAL_NAME = "technical-name";
+        public static readonly string ATTRIBUTE_TABLE_NAME = "table-name";
+        public static readonly string ATTRIBUTE_LAYERID_MAPPING = "layerid-mapping";
+        public static readonly string ATTRIBUTE_FEATURE_LAYERID_MAPPING = "feature-layerid-mapping";
+        public static readonly string ATTRIBUTE_SERVER_NORMALIZED = "server";
+        public static readonly string ATTRIBUTE_SERVER = "server";
+        public static readonly string ATTRIBUTE_GET_LAYOUT_TEMPLATES_INFO_TASK = "get-layout-templates-info-task";
+        public static readonly string ATTRIBUTE_EXPORT_WEB_MAP_TASK = "export-webmap-task";
+        public static readonly string ATTRIBUTE_SERVICE = "service";
+        /// <summary>
+        /// This also carries the "bralemex:" prefix. It is the same text as
+        /// ELEMENT_SEARCH_SERVICENAME.
+        /// </summary>
+        public static readonly string ATTRIBUTE_SERVICENAME = "bralemex:servicename";
+        public static readonly string ATTRIBUTE_PROJECTINFO_PROJECT_ID = "project-id";
+        public static readonly string ATTRIBUTE_REF_PROJECT_INFO = "ref-project-info";
+        public static readonly string ATTRIBUTE_ID_PROJECT_INFO = "id-project-info";
+        public static readonly string ATTRIBUTE_REF_MAPSERVICE = "ref-mapservice";
+        public static readonly string ATTRIBUTE_REF_NAMESPACE = "ref-namespace";
+        public static readonly string ATTRIBUTE_REF_REPMODEL = "ref-repmodel";
+        public static readonly string ATTRIBUTE_ID_MAPSERVICE = "id-mapservice";
+        public static readonly string ATTRIBUTE_ID_DBCONNECT = "id-dbconnect";
+        public static readonly string ATTRIBUTE_CHECKTILE = "checktile";
+        public static readonly string ATTRIBUTE_DO_CHECK_CONTENT = "do-check-content";
+        public static readonly string ATTRIBUTE_MAX_CONNECTIONS = "max-connections";
+        /// <summary>
+        /// The header-* names keep the capitalization of HTTP header names. XML attribute names are
+        /// case sensitive, so lookups must use these exact strings.
+        /// </summary>
+        public static readonly string ATTRIBUTE_HEADER_ACCEPT_ENCODING = "header-Accept-Encoding";
+        public static readonly string ATTRIBUTE_HEADER_ACCEPT_LANGUAGE = "header-Accept-Language";
+        public static readonly string ATTRIBUTE_HEADER_ACCEPT = "header-Accept";
+        public static readonly string ATTRIBUTE_HEADER_USER_AGENT = "header-User-Agent";
+        public static readonly string ATTRIBUTE_IGNORE_TILING_SCHEME = "ignore-tiling-scheme";
+        public static readonly string ATTRIBUTE_SUBDOMAINS = "subdomains";
+        public static readonly string ATTRIBUTE_ENCODING_OF_PARAMETERS = "encoding-of-parameters";
+        public static readonly string ATTRIBUTE_HEADER_REFERER = "header-Referer";
+        public static readonly string ATTRIBUTE_USE_LAYER_ENCODING = "layer-encoding";
+        public static readonly string ATTRIBUTE_HAS_WMS_LEGEND = "has-wms-legend";
+        public static readonly string ATTRIBUTE_ROWID = "rowid";
+        public static readonly string ATTRIBUTE_LIC = "lic";
+        public static readonly string ATTRIBUTE_ID_AUTO_GENERATED = "id-auto-generated";
+        public static readonly string ATTRIBUTE_REF = "ref";
+        public static readonly string ATTRIBUTE_ID_LOCALE = "id-locale";
+        public static readonly string ATTRIBUTE_ID_NAMESPACE = "id-namespace";
+        public static readonly string ATTRIBUTE_PROJECT_ID = "project-id";
+        public static readonly string ATTRIBUTE_REF_RESULTFIELD = "ref-resultfield";
+        public static readonly string ATTRIBUTE_SHOW_FIELDNAMES = "show-fieldnames";
+        public static readonly string ATTRIBUTE_PARAMETERNAME = "parameter-name";
+        public static readonly string ATTRIBUTE_DELIMITER = "delimiter";
+        public static readonly string ATTRIBUTE_ID_RESULTFIELD = "id-resultfield";
+
+        #region SchemaAttributeLiteralProperty: ATTRIBUTE_ID_AUTO_GENERATED_EXCEPTIONS
+
+        /// <summary>
+        /// Exceptions of attribute "id-auto-generated" are all attributes wich have to be referenced by <i>ref-locale</i>.
+        /// </summary>
+        public static readonly System.Collections.ObjectModel.ReadOnlyCollection<string> ATTRIBUTE_ID_AUTO_GENERATED_EXCEPTIONS =
+            new System.Collections.ObjectModel.ReadOnlyCollection<string>(new string[] { ATTRIBUTE_ID_LOCALE });
+
+        #endregion // SchemaAttributeLiteralProperty: ATTRIBUTE_ID_AUTO_GENERATED_EXCEPTIONS
+
+        public static readonly string ATTRIBUTE_LAYER_NAME = "layername";
+
+        #region SchemaAttributeLiteralProperty: ATTRIBUTE_NAME
+
+        public static readonly string ATTRIBUTE_NAME = "name";
+
+        #endregion // SchemaAttributeLiteralProperty: ATTRIBUTE_NAME
+
+        public static readonly string ATTRIBUTE_LAYER_VISIBILITY = "visibility";
+
+        #region SchemaAttributeLiteralProperty: ATTRIBUTE_LAYER_TOC_VISIBLE
+
+        public static readonly string ATTRIBUTE_LAYER_TOC_VISIBLE = "toc-visible";
+
+        #endregion // SchemaAttributeLiteralProperty: ATTRIBUTE_LAYER_TOC_VISIBLE
+
+        public static readonly string ATTRIBUTE_VISIBLE = "visible";
+        public static readonly string ATTRIBUTE_LAYER_GROUP_IS_EXPANDED = "is-expanded";
+        public static readonly string ATTRIBUTE_REF_LAYERID_MAPPING = "ref-layerid-mapping";
+        public static readonly string ATTRIBUTE_REF_FEATURE_LAYERID_MAPPING = "ref-feature-layerid-mapping";
+        public static readonly string ATTRIBUTE_REF_DB_CONNECT = "ref-dbconnect";
+        public static readonly string ATTRIBUTE_REF_STOREDQUERY = "ref-storedquery";
+        public static readonly string ATTRIBUTE_REF_TOOL_BASE = "ref-tool-base";
+        public static readonly string ATTRIBUTE_REF_BASEMAP_MODEL = "ref-basemap-model-visible";
+        public static readonly string ATTRIBUTE_URI = "uri";
+        public static readonly string ATTRIBUTE_REF_TABLEID_MAPPING = "ref-tableid-mapping";
+        public static readonly string ID_STOREDQUERY = "storedquery";
+        public static readonly string ID_TOOL_BASE = "tool";
+        public static readonly string ATTRIBUTE_ID_REPMODEL = "id-repmodel";
+        public static readonly string ATTRIBUTE_IS_FEDERATED = "is-federated";
+        public static readonly string ATTRIBUTE_USERNAME = "username";
+        public static readonly string ATTRIBUTE_USRNAME = "usrname";
+        public static readonly string ATTRIBUTE_PWD = "pwd";
+        public static readonly string ATTRIBUTE_PREFIX = "prefix";
+        public static readonly string ANNOTATION_SOURCE_FORMATTING = "Formatting";
+        public static readonly string ANNOTATION_SOURCE_LIC = "lic";
+        public static readonly string ANNOTATION_SOURCE_LISTBOX = "Listbox";
+        public static readonly string ANNOTATION_SOURCE_GROUP_DE = "@source group@German";
+        public static readonly string ANNOTATION_SOURCE_GROUP_EN = "@source group@English";
+        public static readonly string ANNOTATION_SOURCE_GUI_CONTROL_TYPE = "GUIControlType";
+        /// <summary>
+        /// The space-separated text after the marker is part of the value and must be matched in
+        /// full.
+        /// </summary>
+        public static readonly string ANNOTATION_VALUE_DO_NOT_TRIM_SPACES = "@no trim - do not trim spaces";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_CATALOG = "@attribute@catalog";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_LAYER = "@attribute@layer";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_LAYER_WITHOUT_ANNOTATION_LAYERS = "@attribute@layer-without-annotation-layers";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_TABLE = "@attribute@table";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_FEATURESERVICE = "@attribute@featureservice";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_MAPSERVICE = "@attribute@mapservice";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_WFS_FEATURE_TYPE = "@attribute@wfs-feature-type";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_GROUP_LAYERS = "@attribute@group-layers";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_ALL_LAYERS = "@attribute@all-layers";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_LAYER_FIELD = "@attribute@layer-field";
+        public static readonly string ANNOTATION_VALUE_GUI_CONTROL_TYPE_ATTR_TIMESTAMP_FIELD = "@gui-control-type@TimeStampField";
+        public static readonly string ANNOTATION_VALUE_OBJECTNAME = "@functional-name";
+        public static readonly string ANNOTATION_VALUE_NO_WIZARD_ATTR = "@not-in-wizard";
+        public static readonly string ANNOTATION_VALUE_READONLY_ATTR = "@gui-control-type@ReadOnly";
+        public static readonly string ANNOTATION_VALUE_REPMODEL_READONLY = "@repmodel-readonly";
+        public static readonly string ANNOTATION_VALUE_DISPLAYASMULTILINETEXTBOX_ATTR = "@gui-control-type@DisplayAsMultilineTextBox";
+        /// <summary>
+        /// These markers are matched as complete strings. Adding a segment creates a new marker
+        /// that is not equal to any of these.
+        /// </summary>
+        public static readonly string ANNOTATION_CRYPTO_ENVIRONMENT_WOUSER_ATTR = "@crypto@umwo-user";
+        public static readonly string ANNOTATION_CRYPTO_ENVIRONMENT_UMDB_ATTR = "@crypto@umdb";
+        public static readonly string ANNOTATION_CRYPTO_ENVIRONMENT_WOADMIN_ATTR = "@crypto@woadmin";
+        public static readonly string ANNOTATION_VALUE_NOT_YET_IMPLEMENTED = "@not-yet-implemented";
+        public static readonly string ANNOTATION_VALUE_MOBILE_SUPPORTED = "@mobile-supported";
+        public static readonly string ANNOTATION_VALUE_UNIQUE = "@unique";
+        public static readonly string ANNOTATION_VALUE_FLEX_SUPPORTED = "@flex-supported";
+        /// <summary>
+        /// This is the reference attribute a resource uses to point at a locale defined by
+        /// id-locale. That is why id-locale is listed in ATTRIBUTE_ID_AUTO_GENERATED_EXCEPTIONS.
+        /// </summary>
+        public static readonly string ATTRIBUTE_RESOURCE_REF_LOCALE = "ref-locale";
+        public static readonly string ATTRIBUTE_RESOURCE_VALUE = "value";
+        public static readonly string ATTRIBUTE_SYNXML_VERSION = "version";
+        public static readonly string ATTRIBUTE_APPLICATION_CONFIG_VERSION = "version";
+        public static readonly string ATTRIBUTE_SYNXML_PROJECTTYPE = "projecttype";
+        public static readonly string LANGUAGE_ENGLISH = "English";
+        public static readonly string LANGUAGE_GERMAN = "German";
+        /// <summary>
+        /// As with MultipleValuesString, the angle brackets keep this display text from matching
+        /// any real version attribute value.
+        /// </summary>
+        public static readonly string VERSION_UNKNOWN_STRING = "<unknown version>";
+
+        #region SchemaAttributeLiteralProperty: RESTRICTION_PATTERN_COLOURw
+
+        /// <summary>
+        /// This is copied from ColourToStringConverter when this type is initialized. The two stay
+        /// identical only because of this assignment.
+        /// </summary>
+        public static readonly string RESTRICTION_PATTERN_COLOUR = Shared.Converter.ColourToStringConverter.RESTRICTION_PATTERN_COLOUR;
+
+        #endregion // SchemaAttributeLiteralProperty: RESTRICTION_PATTERN_COLOUR
+
+        /// <summary>
+        /// This accepts two or more signed decimal numbers separated by ";". An optional single
+        /// space may come before the ";" and another after it. For example, "1.5;-2" and "+3 ; .25;
+        /// 4" match, while a single number such as "1.5" does not. A leading digit may be omitted
+        /// (".25"), but a number may not end with a dot ("3.").
+        /// </summary>
+        public static readonly string RESTRICTION_PATTERN_COORD = "(\\+|-)?\\d*\\.?\\d+( ?;( ?(\\+|-)?\\d*\\.?\\d+))+";
+        public static readonly string ATTRIBUTE_SYNXML_DEFAULT_DESKTOP_CLIENT = "bralemex-desktop-client";
+        public static readonly string ATTRIBUTE_POPUPHEIGHT = "popupheight";
+        public static readonly string ATTRIBUTE_POPUPWIDTH = "popupwidth";
+        public static readonly string ATTRIBUTE_TIMEOUT = "timeout";
+        public static readonly string ATTRIBUTE_IMAGEFORMAT = "imageformat";
+        public static readonly string ATTRIBUTE_BING_MAP_TYPE = "map-type";
+        public static readonly string ATTRIBUTE_TOKEN = "token";
+        public static readonly string ATTRIBUTE_SELFIELD = "selfield";
+        public static readonly string ATTRIBUTE_DISPFIELDALIAS = "dispfieldalias";
+        public static readonly string ATTRIBUTE_SORTMODE = "sortmode";
+        public static readonly string ATTRIBUTE_SORTORDER = "sortorder";
+        public static readonly string ATTRIBUTE_DISPFIELD = "dispfield";
+        public static readonly string ATTRIBUTE_SELFIELDALIAS = "selfieldalias";
+        public static readonly string ATTRIBUTE_WMS_GETMAP_URL = "wms-getmap-url";
+        public static readonly string ATTRIBUTE_WMS_LAYER_ID = "wms-layer-id";
+        public static readonly string ATTRIBUTE_WMS_LAYER_VISIBLE = "visibility";
+        public static readonly string ATTRIBUTE_WMS_LAYERS_TOC_VISIBLE_LISTED_LAYERS_ONLY = "toc-visible-listed-layers-only";
+        public static readonly string ATTRIBUTE_WMS_LAYER_QUERYABLE = "queryable";
+        public static readonly string ATTRIBUTE_LAYER_SCALE = "layer-scale";
+        public static readonly string ATTRIBUTE_CAN_SELECT = "can-select";
+        public static readonly string ATTRIBUTE_CAN_QUERY = "can-query";
+        public static readonly string ATTRIBUTE_URL = "url";
+        public static readonly string ATTRIBUTE_ID_QUERYRESULT = "id-queryresult";
+        public static readonly string ATTRIBUTE_REF_QUERYRESULT = "ref-queryresult";
+        public static readonly string ATTRIBUTE_QUERYRESULT_NAME = "name";
+        /// <summary>
+        /// Despite its ATTRIBUTE_ prefix, this is a document-wide element search path, identical to
+        /// ELEMENT_SEARCH_QUERYNAME.
+        /// </summary>
+        public static readonly string ATTRIBUTE_QUERY_NAME = "//bralemex:query-name";
+        public static readonly string ATTRIBUTE_ID_STOREDQUERY = "storedquery";
+        public static readonly string ATTRIBUTE_STOREDQUERY_NAME = "name";
+        public static readonly string ATTRIBUTE_REF_SEARCHFIELD = "ref-searchfield";
+        public static readonly string ATTRIBUTE_BOOL = "bool";
+        public static readonly string ATTRIBUTE_ID_SEARCHFIELD = "id-searchfield";
+        public static readonly string ATTRIBUTE_NEGATE = "negate";
+        public static readonly string ATTRIBUTE_HIERARCHICAL_POS = "hierarchical-pos";
+        public static readonly string ATTRIBUTE_VALMUSTBE = "valmustbe";
+        public static readonly string ATTRIBUTE_SEARCHCATEGORY_ALIAS = "searchcategoryalias";
+        public static readonly string ATTRIBUTE_ID_SEARCHCATEGORY = "id-searchcategory";
+        /// <summary>
+        /// Boolean attributes are written as "0" and "1", not "false" and "true". Compare values
+        /// with these strings.
+        /// </summary>
+        public static readonly string ATTRIBUTE_VALUE_FALSE = "0";
+        public static readonly string ATTRIBUTE_VALUE_TRUE = "1";
+        public static readonly string ATTRIBUTE_VALUE_OR = "or";
+        public static readonly string ATTRIBUTE_IS_FEATURE = "is-feature";
+        public static readonly string ATTRIBUTE_IS_GROUP = "is-group";
+        public static readonly string ATTRIBUTE_IS_ANNOTATION = "is-annotation";
+        /// <summary>
+        /// This is the local name of the attribute in the XML Schema instance namespace. It is
+        /// written together with the "xsi" prefix below.
+        /// </summary>
+        public static readonly string ATTRIBUTE_NONAMESPACESCHEMALOCATION = "noNamespaceSchemaLocation";
+        public static readonly string ATTRIBUTE_XSI = "xsi";
+        /// <summary>
+        /// This is the reserved namespace URI for namespace declarations. An xmlns:prefix attribute
+        /// created through the DOM must be placed in this namespace, or the call throws or writes
+        /// an ordinary attribute instead of a declaration.
+        /// </summary>
+        public static readonly string ATTRIBUTE_XMLNS = "http://www.w3.org/2000/xmlns/";
+        public static readonly string ATTRIBUTE_EXTERNAL_APP_URL = "url";
+        public static readonly string ATTRIBUTE_PROVIDE_USERCONTEXT = "provide-usercontext";
+        /// <summary>
+        /// The allowed values are separated by "|". With this value, splitting on '|' yields
+        /// "window" and "popup".
+        /// </summary>
+        public static readonly string LIST_WINDOW_TYPE = "window|popup";
+        #endregion // SchemaAttribute 
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ixvetia.XmlModel.XmlCommonGround
+{
+    public interface IXmlCommonGroundFactory
+    {
+        IXmlCommonGroundService GetService();
+    }
+}
