@@ -1,5 +1,8 @@
 using System;
-using System.Windows;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Ixvetia.Globalisation.Settings;
 
 namespace Ixvetia.Globalisation.Helper
@@ -8,7 +11,7 @@ namespace Ixvetia.Globalisation.Helper
     /// Weak event manager for GlobalisationSettings.CultureChanged, so listeners can subscribe
     /// without the settings object keeping them alive.
     /// </summary>
-    public class CultureChangedEventManager : WeakEventManager
+    public class CultureChangedEventManager
     {
         #region Constructors and Destructors
 
@@ -24,15 +27,14 @@ namespace Ixvetia.Globalisation.Helper
         {
             get
             {
-                var managerType = typeof(CultureChangedEventManager);
-                // WPF keeps one manager per manager type; the first caller creates and registers
-                // it, and later callers reuse that instance.
-                var manager = (CultureChangedEventManager)GetCurrentManager(managerType);
+                // One manager for the type; the first caller creates it, and later callers reuse
+                // that instance.
+                var manager = _currentManager;
 
                 if (manager is null)
                 {
                     manager = new CultureChangedEventManager();
-                    SetCurrentManager(managerType, manager);
+                    _currentManager = manager;
                 }
 
                 return manager;
@@ -68,14 +70,76 @@ namespace Ixvetia.Globalisation.Helper
 
         #region Methods
 
-        protected override ListenerList NewListenerList()
+        // The listener list is kept here, not in WPF's WeakEventManager: Mono's WindowsBase lacks
+        // ProtectedAddHandler(object, Delegate). Sources and handler targets are held weakly; a
+        // static handler has no target and stays registered.
+        private static CultureChangedEventManager _currentManager;
+
+        private readonly ConditionalWeakTable<object, List<KeyValuePair<WeakReference, MethodInfo>>> _listeners = new ConditionalWeakTable<object, List<KeyValuePair<WeakReference, MethodInfo>>>();
+
+        private void ProtectedAddHandler(object source, Delegate handler)
         {
-            // Typed listener list so EventHandler<EventArgs> delegates can receive the forwarded
-            // event.
-            return new ListenerList<EventArgs>();
+            lock (this._listeners)
+            {
+                if (!this._listeners.TryGetValue(source, out var listeners))
+                {
+                    this._listeners.Add(source, listeners = new List<KeyValuePair<WeakReference, MethodInfo>>());
+                    StartListening(source);
+                }
+
+                listeners.Add(new KeyValuePair<WeakReference, MethodInfo>(handler.Target is null ? null : new WeakReference(handler.Target), handler.Method));
+            }
         }
 
-        protected override void StartListening(object source)
+        private void ProtectedRemoveHandler(object source, Delegate handler)
+        {
+            lock (this._listeners)
+            {
+                if (!this._listeners.TryGetValue(source, out var listeners))
+                {
+                    return;
+                }
+
+                var index = listeners.FindIndex(l => l.Key?.Target == handler.Target && l.Value == handler.Method);
+                if (index >= 0)
+                {
+                    listeners.RemoveAt(index);
+                }
+
+                if (listeners.Count == 0)
+                {
+                    this._listeners.Remove(source);
+                    StopListening(source);
+                }
+            }
+        }
+
+        private void DeliverEvent(object sender, EventArgs args)
+        {
+            List<KeyValuePair<WeakReference, MethodInfo>> listeners;
+            lock (this._listeners)
+            {
+                if (!this._listeners.TryGetValue(sender, out listeners))
+                {
+                    return;
+                }
+
+                // Listeners whose target was collected are dropped.
+                listeners.RemoveAll(l => l.Key != null && !l.Key.IsAlive);
+                listeners = listeners.ToList();
+            }
+
+            foreach (var listener in listeners)
+            {
+                var target = listener.Key?.Target;
+                if (listener.Key is null || target != null)
+                {
+                    ((EventHandler<EventArgs>)Delegate.CreateDelegate(typeof(EventHandler<EventArgs>), target, listener.Value))(sender, args);
+                }
+            }
+        }
+
+        protected virtual void StartListening(object source)
         {
             var clock = source as GlobalisationSettings;
             // Called once per source when its first listener is added; the cast assumes every
@@ -83,7 +147,7 @@ namespace Ixvetia.Globalisation.Helper
             clock.CultureChanged += new EventHandler(OnCultureChanged);
         }
 
-        protected override void StopListening(object source)
+        protected virtual void StopListening(object source)
         {
             var clock = source as GlobalisationSettings;
             clock.CultureChanged -= OnCultureChanged;

@@ -38,7 +38,7 @@ namespace Ixvetia.Globalisation.Helper
             return rm.GetResourceSet(culture, true, true).OfType<DictionaryEntry>();
         }
 
-        public static string LocaliseString(string key, string language = null)
+        public static string LocaliseString(this string key, string language = null)
         {
             var culture = GetCulture(language);
             // Key plus 'x' plus the two-letter language, e.g. key "Save" in German gives
@@ -64,7 +64,7 @@ namespace Ixvetia.Globalisation.Helper
             return translation;
         }
 
-        public static bool IsStringLocalisable(string key, string language = null)
+        public static bool IsStringLocalisable(this string key, string language = null)
         {
             return GetDirectoryEntries(GetCulture(language), language).FirstOrDefault(e => e.Key.Equals(key)).Value is not null;
         }
