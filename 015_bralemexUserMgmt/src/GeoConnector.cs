@@ -509,5 +509,42 @@ namespace bralemex.UserMgmt
         /// </summary>
         protected abstract void Dispose(bool disposing);
 
+        // short forms of the finders: the left-out filters are not applied
+        internal IList<GeoApplicationAccessFlag> FindGeoApplicationAccessFlags(GeoApplication pGeoApplication, string pSearchName, string pGUID)
+        {
+            return FindGeoApplicationAccessFlags(pGeoApplication, pSearchName, pGUID, null);
+        }
+
+        // unlinks every access flag of the role
+        internal void RemoveGeoApplicationRoleApplicationAccessFlag(string pGeoApplicationRoleGUID)
+        {
+            RemoveGeoApplicationRoleApplicationAccessFlag(pGeoApplicationRoleGUID, null);
+        }
+
+        internal IDictionary<string, GeoConfigurationItem> FindGeoConfigurationItems(string pCategory, string pKey)
+        {
+            return FindGeoConfigurationItems(pCategory, pKey, "");
+        }
+
+        internal IDictionary<string, GeoTemplate> FindGeoTemplates(string pSearchName, string pGUID, GeoTemplateType pTemplateType, string pMAPGUID, GeoGroup pGroup)
+        {
+            return FindGeoTemplates(pSearchName, pGUID, pTemplateType, pMAPGUID, pGroup, false);
+        }
+
+        internal IDictionary<string, GeoMapPermission> FindGeoMapPermissions(GeoMap pGeoMap, GeoGroup pGroup, string pGUID, GeoQueryFilter pFilter)
+        {
+            return FindGeoMapPermissions(pGeoMap, pGroup, pGUID, pFilter, false);
+        }
+
+        internal IDictionary<string, GeoLayer> FindGeoLayers(GeoMap pGeoMap, string pSearchName, string pSearchDescription, string pGUID, string pFeatureClassGUID, string pSearchIndex)
+        {
+            return FindGeoLayers(pGeoMap, pSearchName, pSearchDescription, pGUID, pFeatureClassGUID, pSearchIndex, null, false);
+        }
+
+        internal IDictionary<string, GeoMap> FindGeoMaps(string pSearchName, string pSearchDescription, string pSearchGUID, string pProjectGUID, string pTemplateGUID,
+            Boolean bOnlyMapsWithLayers, GeoGroup pGroupLayer, Boolean pWhereGeoLayerPermissionforGroupExists, GeoGroup pGroupMap)
+        {
+            return FindGeoMaps(pSearchName, pSearchDescription, pSearchGUID, pProjectGUID, pTemplateGUID, bOnlyMapsWithLayers, pGroupLayer, pWhereGeoLayerPermissionforGroupExists, pGroupMap, false);
+        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using bralemex.Utility;
 using bralemex.UserMgmt;
 using log4net;
 

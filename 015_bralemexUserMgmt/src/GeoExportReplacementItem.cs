@@ -1,5 +1,4 @@
 using log4net;
-using bralemex.LogManager;
 
 namespace bralemex.UserMgmt
 {

@@ -1,5 +1,4 @@
 using System;
-using bralemex.LogManager;
 using log4net;
 
 namespace bralemex.UserMgmt

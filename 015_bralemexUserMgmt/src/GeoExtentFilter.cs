@@ -1,6 +1,5 @@
 using System;
 using log4net;
-using bralemex.BaseMgmt;
 
 namespace bralemex.UserMgmt
 {

@@ -1,7 +1,6 @@
 using System;
 using Npgsql;
 using NpgsqlTypes;
-using GeoCommonClasses;
 using log4net;
 using log4net.Config;
 

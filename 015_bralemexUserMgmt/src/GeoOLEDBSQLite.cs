@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Npgsql;
 using NpgsqlTypes;
-using GeoCommonClasses;
 using log4net;
 using log4net.Config;
 

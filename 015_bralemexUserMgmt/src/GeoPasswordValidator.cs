@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using bralemex.LogManager;
 using log4net;
 
 namespace bralemex.UserMgmt

@@ -4,7 +4,6 @@ namespace bralemex.UserMgmt
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using bralemex.App;
     using log4net;
 
     public class GeoProject : GeoObject

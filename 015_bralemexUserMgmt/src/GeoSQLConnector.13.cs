@@ -13,39 +13,8 @@ namespace bralemex.UserMgmt
     /// 
     /// This class only contains methods for SQL, not OleDb implementations
     /// </summary>
-    abstract class GeoSQLConnector : GeoConnector
+    abstract partial class GeoSQLConnector : GeoConnector
     {
-        // Change the scope of the GeoUserMgmt object to protected
-        // This object holds a GeoProjectConfiguration object so that the user_mgmt system
-        // could introduct a configuration per project concept i.e. having a different set
-        // of groups per project
-        protected GeoUserMgmt mUserMgmt = null;
-
-        /// <summary>
-        /// Each concrete connector supplies its own command and parameter objects, so the
-        /// query-building code below stays free of any one ADO.NET provider.
-        /// </summary>
-        protected abstract IDbCommand CreateIDBCommand();
-        protected abstract IDbCommand CreateIDBCommand(String cmdText);
-        /// <summary>
-        /// The int argument is the declared column length. Every GUID filter below passes 36, the
-        /// length of a GUID written as text with hyphens.
-        /// </summary>
-        protected abstract Object CreateIDBParameter(String pName, OleDbType pType, int pLength, String pValue);
-        protected abstract Object CreateIDBParameter(String pName, OleDbType pType, int pLength, String pValue, Boolean bLikeStatement);
-        protected abstract Object CreateIDBParameter(String pName, OleDbType pType, int pLength, System.DBNull pValue);
-        protected abstract Object CreateIDBParameter(String pName, OleDbType pType, double pValue);
-        protected abstract Object CreateIDBParameter(String pName, OleDbType pType, int pValue);
-        protected abstract Object CreateIDBParameter(String pName, OleDbType pType, Object pValue);
-        /// <summary>
-        /// Turns a logical parameter name such as "P1" into the placeholder text this database
-        /// expects in SQL. The same name must also be passed to CreateIDBParameter so the text and
-        /// the bound value refer to the same parameter.
-        /// </summary>
-        protected abstract String GetParameterBindingName(String pParameterName);
-
-        //logger
-        private static readonly ILog logger = LogManager.GetLogger(typeof(GeoSQLConnector));
 
         // ############################################## GeoTablePermission #########################################################
 

@@ -10,7 +10,7 @@ namespace bralemex.UserMgmt
     /// Base for SQL-backed connectors. Subclasses supply the commands, parameters, savepoints and
     /// parameter-name syntax, so the SQL built here stays provider-neutral.
     /// </summary>
-    abstract class GeoSQLConnector : GeoConnector
+    abstract partial class GeoSQLConnector : GeoConnector
     {
         private static readonly ILog logger = log4net.LogManager.GetLogger(typeof(GeoSQLConnector));
         protected string strConnectionString = "";
@@ -30,44 +30,6 @@ namespace bralemex.UserMgmt
         {
         }
 
-        // Create a command object
-        protected abstract IDbCommand CreateIDBCommand();
-
-        // Create a command object
-        protected abstract IDbCommand CreateIDBCommand(string cmdText);
-
-        // Create savepoint for SQL-Server
-        protected abstract void CreateSavePoint(string pSavePointName);
-
-        // Rollback savepoint for SQL-Server
-        protected abstract void RollbackSavePoint(string pSavePointName);
-
-
-        // Funktion zum Erstellen der entsprechenden Parameter
-        protected abstract object CreateIDBParameter(string pName, OleDbType pType, int pLength, string pValue);
-
-        // Funktion zum Erstellen der entsprechenden Parameter
-        protected abstract object CreateIDBParameter(string pName, OleDbType pType, int pLength, string pValue, bool bLikeStatement);
-
-        // Funktion zum Erstellen der entsprechenden Parameter
-        protected abstract object CreateIDBParameter(string pName, OleDbType pType, int pLength, DBNull pValue);
-
-        // Funktion zum Erstellen der entsprechenden Parameter
-        protected abstract object CreateIDBParameter(string pName, OleDbType pType, double pValue);
-
-        // Funktion zum Erstellen der entsprechenden Parameter
-        protected abstract object CreateIDBParameter(string pName, OleDbType pType, int pValue);
-
-        // Funktion zum Erstellen der entsprechenden Parameter
-        protected abstract object CreateIDBParameter(string pName, OleDbType pType, object pValue);
-
-        protected abstract string GetFormattedExcelptionMessage(System.Exception exc);
-
-        /// <summary>
-        /// Returns the provider-specific placeholder for a named parameter, which is appended
-        /// directly into the SQL text.
-        /// </summary>
-        protected abstract string GetParameterBindingName(string pParameterName);
         /// <summary>
         /// Returns true when a row with the object's GUID exists in the table mapped from its
         /// runtime type. An empty GUID returns false without querying the database.

@@ -1,4 +1,3 @@
-using GeoBralemex;
 using System;
 using System.Data;
 using System.Text;

@@ -1,6 +1,5 @@
 using System.Data;
 using System.Data.SQLite;
-using GeoUtility;
 using log4net;
 
 namespace bralemex.UserMgmt

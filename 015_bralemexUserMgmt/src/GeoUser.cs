@@ -70,7 +70,7 @@ namespace bralemex.UserMgmt
             strGUID = NewGUID();
             strName = pName;
             strLogin = pLogin;
-            strPassword = bralemex.GeoEncryption.EncryptSHA1(pPassword, "", ref strPasswordSALT);
+            strPassword = GeoEncryption.EncryptSHA1(pPassword, "", ref strPasswordSALT);
 
             this.State = GeoObjectState.Changed;
             //---------------------
@@ -440,7 +440,7 @@ namespace bralemex.UserMgmt
             if (!ValidatePassword(pOldPassword))
                 throw new GeoException(GeoException.U_INVALID_OLD_PASSWORD);
 
-            strPassword = bralemex.GeoEncryption.EncryptSHA1(pNewPassword, "", ref strPasswordSALT);
+            strPassword = GeoEncryption.EncryptSHA1(pNewPassword, "", ref strPasswordSALT);
             
             this.State = GeoObjectState.Changed;
             //---------------------
@@ -472,7 +472,7 @@ namespace bralemex.UserMgmt
                 if (logger.IsDebugEnabled)
                     logger.Debug("Validation MD5");
 
-                string EncryptedPassword = bralemex.GeoEncryption.EncryptMD5(pPassword);
+                string EncryptedPassword = GeoEncryption.EncryptMD5(pPassword);
                 if (strPassword.Equals(EncryptedPassword))
                 {
                     if (logger.IsInfoEnabled)
@@ -488,7 +488,7 @@ namespace bralemex.UserMgmt
                             this.State = GeoObjectState.Changed;
                             if (DBValidate())
                             {
-                                strPassword = bralemex.GeoEncryption.EncryptSHA1(pPassword, "", ref strPasswordSALT);
+                                strPassword = GeoEncryption.EncryptSHA1(pPassword, "", ref strPasswordSALT);
                                 DBWrite();
                             }
                         }
@@ -515,7 +515,7 @@ namespace bralemex.UserMgmt
                 if (logger.IsDebugEnabled)
                     logger.Debug("Validation SHA1");
 
-                string EncryptedPassword = bralemex.GeoEncryption.EncryptSHA1(pPassword, strPasswordSALT);
+                string EncryptedPassword = GeoEncryption.EncryptSHA1(pPassword, strPasswordSALT);
                 if (strPassword.Equals(EncryptedPassword))
                 {
                     if (logger.IsInfoEnabled)
@@ -1246,7 +1246,7 @@ namespace bralemex.UserMgmt
 
         public void SetEnryptedPassword(string EncryptedPassword, string PasswordSalt)
         {
-            string EncryptedPasswordNew = bralemex.GeoEncryption.EncryptSHA1(EncryptedPassword, PasswordSalt);
+            string EncryptedPasswordNew = GeoEncryption.EncryptSHA1(EncryptedPassword, PasswordSalt);
             if ((!strPassword.Equals(EncryptedPassword)) || (!strPasswordSALT.Equals(PasswordSalt)))
             {
                 strPassword = EncryptedPassword;
@@ -1284,7 +1284,7 @@ namespace bralemex.UserMgmt
             if (strPasswordSALT.Equals(""))
             {
                 //We are using the old erorneous MD5 method
-                string EncryptedPassword = bralemex.GeoEncryption.EncryptMD5(pPassword);
+                string EncryptedPassword = GeoEncryption.EncryptMD5(pPassword);
                 if (strAssociatedPassword.Equals(EncryptedPassword))
                 {
                     if (logger.IsInfoEnabled)
@@ -1302,7 +1302,7 @@ namespace bralemex.UserMgmt
             else
             {
                 //We are using the new SALTED SHA-1 method
-                string EncryptedPassword = bralemex.GeoEncryption.EncryptSHA1(pPassword, strPasswordSALT);
+                string EncryptedPassword = GeoEncryption.EncryptSHA1(pPassword, strPasswordSALT);
                 if (strAssociatedPassword.Equals(EncryptedPassword))
                 {
                     if (logger.IsInfoEnabled)
@@ -1331,7 +1331,7 @@ namespace bralemex.UserMgmt
             if (logger.IsInfoEnabled)
                 logger.Info("Start ResetAssociatedPassword");
 
-            strAssociatedPassword = bralemex.GeoEncryption.EncryptAES("");
+            strAssociatedPassword = GeoEncryption.EncryptAES("");
             this.State = GeoObjectState.Changed;
             //---------------------
             // Update File
@@ -1359,7 +1359,7 @@ namespace bralemex.UserMgmt
             if (logger.IsInfoEnabled)
                 logger.Info("Start ChangePassword");
 
-            strPassword = bralemex.GeoEncryption.EncryptSHA1("", "", ref strPasswordSALT);
+            strPassword = GeoEncryption.EncryptSHA1("", "", ref strPasswordSALT);
 
             this.State = GeoObjectState.Changed;
             //---------------------

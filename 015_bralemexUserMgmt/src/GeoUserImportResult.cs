@@ -16,7 +16,9 @@ namespace bralemex.UserMgmt
 		FGDB = 2,
 		SDE= 3,
 		SHAPE = 4,
-		JDBC = 5
+		JDBC = 5,
+		// any type (no filter on the type)
+		Undefined = 0, Unknown = Undefined, none = Undefined, ALL = Undefined
 	}
     /// <summary>
     /// Each right is its own power of two, so rights combine as bits: View | Select = 3.
@@ -35,7 +37,9 @@ namespace bralemex.UserMgmt
     {
         QueryFilter = 1,
         SpatialFilter = 2,
-        ExtentFilter = 3
+        ExtentFilter = 3,
+        // any type (no filter on the type)
+        Undefined = 0, All = Undefined
     }
     /// <summary>
     /// Same bits as the table and feature-class rights, plus ModifyGeometry as the eighth bit, 128.
@@ -88,7 +92,9 @@ namespace bralemex.UserMgmt
     {
         ePaper = 1,
         Plot = 2,
-        Export = 3
+        Export = 3,
+        // any type (no filter on the type)
+        eNone = 0, None = eNone, Unknown = eNone
     }
 
     public enum GeoUserImportStatus : int

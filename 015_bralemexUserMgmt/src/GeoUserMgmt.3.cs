@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using bralemex.SpatialPlanning.Core;
 using log4net;
 
 namespace bralemex.UserMgmt

@@ -1,11 +1,9 @@
 using System;
 using System.Security;
-using bralemex.UserMgmt.Utils;
 using log4net;
 using log4net.Layout;
 using System.Configuration;
 using System.Collections.Generic;
-using bralemex.UserMgmt.exceiptionhandling;
 using System.Text;
 using System.Collections;
 

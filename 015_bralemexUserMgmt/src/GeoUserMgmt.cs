@@ -154,7 +154,7 @@ namespace bralemex.UserMgmt
             switch (pGeoOLEDB.Type())
             {
                 case GeoOLEDB.GeoOLEDBType.Postgresql:
-                    return new PostgresConnector(pUsermanagement, (GeoOLEDBPostgreSQL)pGeoOLEDB, bKeepConnectionALive: bKeepConnectionAlive);
+                    return new PostgresConnector(pUsermanagement, (GeoOLEDBPostgreSQL)pGeoOLEDB, pKeepConnectionAlive: bKeepConnectionAlive);
                 case GeoOLEDB.GeoOLEDBType.SQLite:
                     return new SQLiteConnector(pUsermanagement, (GeoOLEDBSQLite)pGeoOLEDB, bKeepConnectionAlive);
                 case GeoOLEDB.GeoOLEDBType.MSSQL:
@@ -163,7 +163,7 @@ namespace bralemex.UserMgmt
                     if (((GeoOLEDBMSSQL)pGeoOLEDB).ForceUseOLEDB)
                         return new OleDBConnector(pUsermanagement, pGeoOLEDB, bKeepConnectionAlive);
                     else
-                        return new MSSQLConnector(pUsermanagement, (GeoOLEDBMSSQL)pGeoOLEDB, bKeepConnectionALive: bKeepConnectionAlive);
+                        return new MSSQLConnector(pUsermanagement, (GeoOLEDBMSSQL)pGeoOLEDB, pKeepConnectionAlive: bKeepConnectionAlive);
                 default:
                     return new OleDBConnector(pUsermanagement, pGeoOLEDB, bKeepConnectionAlive);
             }

@@ -6,8 +6,6 @@ using System.Reflection;
 
 using log4net;
 
-using bralemex.Util;
-using dtg.spreadSheetEngine;
 
 
 namespace bralemex.UserMgmt
