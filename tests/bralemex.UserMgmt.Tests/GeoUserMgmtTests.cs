@@ -1,0 +1,106 @@
+using System.Linq;
+using bralemex.UserMgmt;
+using NUnit.Framework;
+
+namespace bralemex.UserMgmt.Tests
+{
+    [TestFixture]
+    public class GeoUserMgmtTests
+    {
+        [Test]
+        public void CreatedUserGroupAndProjectAreFoundAfterSave()
+        {
+            string login = UmdbPostgres.Unique("user"), groupName = UmdbPostgres.Unique("group"), projectName = UmdbPostgres.Unique("prj");
+            UmdbPostgres.With(umdb =>
+            {
+                GeoUser user = umdb.CreateUser("Test User", login, "secret");
+                GeoGroup group = umdb.CreateGroup(groupName, "a group");
+                GeoProject project = umdb.CreateProject(projectName, "a project", "config.xml");
+                group.AppendUser(user);
+                group.AppendProject(project);
+                umdb.Save();
+            });
+
+            UmdbPostgres.With(umdb =>
+            {
+                GeoUser user = umdb.FindUsers("*", login).Single();
+                Assert.That(user.Groups.Select(g => g.Name), Is.EqualTo(new[] { groupName }));
+                GeoGroup group = umdb.FindGroups(groupName, "*").Single();
+                Assert.That(group.Projects.Select(p => p.Name), Is.EqualTo(new[] { projectName }));
+                Assert.That(umdb.FindProjects(projectName, "*").Single().Description, Is.EqualTo("a project"));
+            });
+        }
+
+        [Test]
+        public void ResetUndoesWhatWasNotSaved()
+        {
+            string groupName = UmdbPostgres.Unique("group");
+            UmdbPostgres.With(umdb =>
+            {
+                umdb.CreateGroup(groupName, "");
+                umdb.Reset();
+                Assert.That(umdb.FindGroups(groupName, "*"), Is.Empty);
+            });
+        }
+
+        [Test]
+        public void SchemaVersionIsReadFromTheVersionRow()
+        {
+            Assert.That(GeoUserMgmt.GetDBVersion(UmdbPostgres.OleDb()), Is.EqualTo("10.95"));
+        }
+
+        [Test]
+        public void OnlyTheDatabaseAccountOpensTheUmdbWithALogin()
+        {
+            GeoOLEDBPostgreSQL oleDb = UmdbPostgres.OleDb();
+            new GeoUserMgmt(oleDb, UmdbPostgres.User.ToUpper(), UmdbPostgres.Password).Dispose();
+            var e = Assert.Throws<GeoException>(() => new GeoUserMgmt(oleDb, "someone", UmdbPostgres.Password));
+            Assert.That(e.Number, Is.EqualTo(GeoException.U_INVALID_PASSWORD));
+        }
+
+        [Test]
+        public void ValidateUserChecksLoginAndPassword()
+        {
+            string login = UmdbPostgres.Unique("user");
+            UmdbPostgres.With(umdb =>
+            {
+                umdb.CreateUser("Test User", login, "secret");
+                Assert.That(umdb.ValidateUser(login, "secret").Login, Is.EqualTo(login));
+                Assert.That(Assert.Throws<GeoException>(() => umdb.ValidateUser(login, "wrong")).Number, Is.EqualTo(GeoException.U_INVALID_PASSWORD));
+                Assert.That(Assert.Throws<GeoException>(() => umdb.ValidateUser(login + "x", "secret")).Number, Is.EqualTo(GeoException.U_NOT_FOUND));
+                Assert.That(Assert.Throws<GeoException>(() => umdb.CreateUser("Other", login, "pw")).Number, Is.EqualTo(GeoException.U_DUPLICATE_LOGIN_FOUND));
+                umdb.Reset();
+            });
+        }
+
+        [Test]
+        public void ProjectConfigurationOfAUserCoversTheExtentsOfAllItsGroups()
+        {
+            UmdbPostgres.With(umdb =>
+            {
+                GeoUser user = umdb.CreateUser("Test User", UmdbPostgres.Unique("user"), "secret");
+                GeoProject project = umdb.CreateProject(UmdbPostgres.Unique("prj"), "", "");
+                GeoPrintProfile printProfile = umdb.CreatePrintProfile(UmdbPostgres.Unique("pp"), "");
+                var west = (GeoExtentFilter)umdb.CreateFilter(UmdbPostgres.Unique("west"), GeoFilterType.ExtentFilter);
+                west.SetExtent(0, 10, 50, 60);
+                var east = (GeoExtentFilter)umdb.CreateFilter(UmdbPostgres.Unique("east"), GeoFilterType.ExtentFilter);
+                east.SetExtent(40, 5, 100, 55);
+                foreach (GeoExtentFilter extent in new[] { west, east })
+                {
+                    GeoGroup group = umdb.CreateGroup(UmdbPostgres.Unique("group"), "");
+                    group.AppendUser(user);
+                    project.AddProjectConfig(group, extent, extent == east ? east : null, printProfile);
+                }
+
+                IGeoProjectConfiguration configuration = user.GetProjectConfiguration(project);
+
+                IGeoExtentFilter max = configuration.ExtFilter;
+                Assert.That(new[] { max.MinX, max.MinY, max.MaxX, max.MaxY }, Is.EqualTo(new double[] { 0, 5, 100, 60 }));
+                IGeoExtentFilter init = configuration.ExtFilterInit;
+                Assert.That(new[] { init.MinX, init.MinY, init.MaxX, init.MaxY }, Is.EqualTo(new double[] { 40, 5, 100, 55 }));
+                Assert.That(configuration.PrintProfile.GUID, Is.EqualTo(printProfile.GUID));
+                umdb.Reset();
+            });
+        }
+    }
+}
