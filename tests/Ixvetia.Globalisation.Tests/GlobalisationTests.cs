@@ -16,6 +16,13 @@ namespace Ixvetia.Globalisation.Tests
         }
 
         [Test]
+        public void LocaliseString_KnownKey_GivesEnglishText()
+        {
+            Assert.AreEqual("Service", GlobalisationHelper.LocaliseString(Constants.ServiceLabel, GlobalisationSettings.TWO_LETTER_EN));
+            Assert.IsTrue(Constants.ServiceLabel.IsStringLocalisable());
+        }
+
+        [Test]
         public void LocaliseString_UnknownKey_GivesPlaceholder()
         {
             Assert.AreEqual("NO_TRANSLATION_NoSuchKeyAnywhere", "NoSuchKeyAnywhere".LocaliseString());
