@@ -1,3 +1,4 @@
+using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -9,8 +10,8 @@ namespace bralemex.UserMgmt.Tests
     [TestFixture]
     public class SqliteUmdbTests
     {
-        [Test]
-        public void UmdbFileFromTheShippedSqliteSchemaKeepsAUser()
+        // a new UMDB file made from the shipped SQLite schema, deleted after the job
+        private static void WithSqliteUmdb(Action<string> job)
         {
             string file = Path.Combine(Path.GetTempPath(), UmdbPostgres.Unique("umdb") + ".sqlite");
             try
@@ -22,7 +23,20 @@ namespace bralemex.UserMgmt.Tests
                     using (var command = new SQLiteCommand(ddl.ReadToEnd(), connection))
                         command.ExecuteNonQuery();
                 }
+                job(file);
+            }
+            finally
+            {
+                SQLiteConnection.ClearAllPools();
+                File.Delete(file);
+            }
+        }
 
+        [Test]
+        public void UmdbFileFromTheShippedSqliteSchemaKeepsAUser()
+        {
+            WithSqliteUmdb(file =>
+            {
                 var umdb = new GeoUserMgmt(new GeoOLEDBSQLite(file));
                 umdb.CreateUser("File User", "fileuser", "secret");
                 umdb.Save();
@@ -31,12 +45,29 @@ namespace bralemex.UserMgmt.Tests
                 umdb = new GeoUserMgmt(new GeoOLEDBSQLite(file));
                 Assert.That(umdb.ValidateUser("fileuser", "secret").Name, Is.EqualTo("File User"));
                 umdb.Dispose();
-            }
-            finally
+            });
+        }
+
+        [Test]
+        public void ExportCopiesThePostgresUmdbIntoAFile()
+        {
+            string login = UmdbPostgres.Unique("user"), groupName = UmdbPostgres.Unique("group");
+            UmdbPostgres.With(umdb =>
             {
-                SQLiteConnection.ClearAllPools();
-                File.Delete(file);
-            }
+                GeoGroup group = umdb.CreateGroup(groupName, "");
+                group.AppendUser(umdb.CreateUser("Exported User", login, "secret"));
+                umdb.Save();
+            });
+
+            WithSqliteUmdb(file =>
+            {
+                UmdbPostgres.With(umdb => umdb.Export(new GeoOLEDBSQLite(file), (GeoExportReplacements)null));
+
+                var copy = new GeoUserMgmt(new GeoOLEDBSQLite(file));
+                GeoUser user = copy.ValidateUser(login, "secret");
+                Assert.That(user.Groups.Select(g => g.Name), Is.EqualTo(new[] { groupName }));
+                copy.Dispose();
+            });
         }
     }
 }
