@@ -39,6 +39,6 @@ psql_admin() { PGOPTIONS="-c client_min_messages=warning" as_pg "$bindir/psql" -
 if [ -z "$(psql_admin -d postgres -tAc "SELECT 1 FROM pg_roles WHERE rolname = '$user'")" ]; then
   psql_admin -d postgres -c "CREATE ROLE \"$user\" LOGIN PASSWORD '$password'"
 fi
-psql_admin -d postgres -c "DROP DATABASE IF EXISTS \"$database\"" -c "CREATE DATABASE \"$database\" OWNER \"$user\""
+psql_admin -d postgres -c "DROP DATABASE IF EXISTS \"$database\" WITH (FORCE)" -c "CREATE DATABASE \"$database\" OWNER \"$user\""
 PGPASSWORD=$password "$bindir/psql" -h "$host" -p "$port" -U "$user" -d "$database" -v ON_ERROR_STOP=1 -q -f "$ddl" >/dev/null
 echo "postgres: UMDB '$database' ready on $host:$port (user $user)"
