@@ -34,7 +34,7 @@ namespace Ixvetia.Shared.Cipher
                 using (SHA1 sha1 = SHA1.Create())
                 {
                     byte[] hashKey=null;
-                    if (env == Environment.WO_LOCAL)
+                    if (env == Environment.WO_ADMIN)
                     {
                         hashKey = KeyMaterial.GetLocalKey();
                     }

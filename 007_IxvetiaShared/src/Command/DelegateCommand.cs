@@ -26,9 +26,9 @@ namespace Ixvetia.Shared.Command
 
         public void RaiseCanExecuteChanged()
         {
-            // Handlers are invoked on the UI thread. The returned task is not awaited, so the
-            // caller does not wait for them.
-            Caliburn.Micro.Execute.OnUIThreadAsync(() =>{
+            // Handlers are invoked on the UI thread. The call is queued, so the caller does not
+            // wait for them.
+            Caliburn.Micro.Execute.BeginOnUIThread(() =>{
                 if (CanExecuteChanged != null)
                 {
                     CanExecuteChanged(this, EventArgs.Empty);

@@ -14,7 +14,7 @@ namespace Ixvetia.Shared.Helper
 		private readonly Func<string, string[]> _listFiles;
 		private readonly Func<DateTime> _now;
 		private readonly object _lock = new object();
-		private readonly Dictionary<string, Tuple<DateTime, string[]>> _cache = new Dictionary<string, Tuple<DateTime, string[]>>(StringComparer.OrdinalIgnoreCase);
+		private readonly Dictionary<string, Tuple<DateTime, string[]>> _cache = new Dictionary<string, Tuple<DateTime, string[]>>(System.StringComparer.OrdinalIgnoreCase);
 
 		public CachedDirectoryListing(TimeSpan maxAge, Func<string, string[]> listFiles = null, Func<DateTime> now = null)
 		{

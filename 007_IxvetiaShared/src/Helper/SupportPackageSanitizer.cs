@@ -359,7 +359,7 @@ namespace Ixvetia.Shared.Helper
                 out SortedDictionary<string, int> counters))
             {
                 counters = new SortedDictionary<string, int>(
-                    StringComparer.OrdinalIgnoreCase);
+                    System.StringComparer.OrdinalIgnoreCase);
 
                 replacementCounters.Add(
                     entryName ?? string.Empty,
@@ -375,17 +375,17 @@ namespace Ixvetia.Shared.Helper
         /// the report cover every file sanitized by it.
         /// </summary>
         private readonly Dictionary<string, string> passwordPlaceholders =
-            new Dictionary<string, string>(StringComparer.Ordinal);
+            new Dictionary<string, string>(System.StringComparer.Ordinal);
 
         private readonly Dictionary<string, string> secretPlaceholders =
-            new Dictionary<string, string>(StringComparer.Ordinal);
+            new Dictionary<string, string>(System.StringComparer.Ordinal);
 
         private readonly SortedDictionary<
             string,
             SortedDictionary<string, int>> replacementCounters =
             new SortedDictionary<
                 string,
-                SortedDictionary<string, int>>(StringComparer.OrdinalIgnoreCase);
+                SortedDictionary<string, int>>(System.StringComparer.OrdinalIgnoreCase);
 
         private static readonly string[] PasswordXmlElementNames =
         {

@@ -1,6 +1,6 @@
 using System;
 using System.ServiceModel;
-using Ixvetia.Shared.Logger;
+
 using Ixvetia.Shared.LoggerAdapter;
 
 namespace Ixvetia.Shared.Wcf

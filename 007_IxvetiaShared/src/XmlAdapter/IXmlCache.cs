@@ -9,14 +9,14 @@ namespace Ixvetia.Shared.XmlAdapter
 	/// </summary>
 	public interface IXmlCache : IDisposable
 	{
-		IXmlElement GetXmlElement(XmlElement element);
-		IXmlAttribute GetXmlAttribute(XmlAttribute attribute);
-		IXmlDocument GetXmlDocument(XmlDocument document);
+		IXmlElement GetXmlElement(System.Xml.XmlElement element);
+		IXmlAttribute GetXmlAttribute(System.Xml.XmlAttribute attribute);
+		IXmlDocument GetXmlDocument(System.Xml.XmlDocument document);
 		/// <summary>
 		/// Call when a node leaves the document so the cache drops its wrapper.
 		/// </summary>
-		void Remove(XmlElement element);
-		void Remove(XmlAttribute attribute);
+		void Remove(System.Xml.XmlElement element);
+		void Remove(System.Xml.XmlAttribute attribute);
 		/// <summary>
 		/// Drops every wrapper, for example before another document is loaded.
 		/// </summary>

@@ -30,7 +30,7 @@ namespace Ixvetia.Shared.XmlAdapter
                 XmlResolver = null
             };
         }
-        public static void LoadXml(XmlDocument document, string xml)
+        public static void LoadXml(System.Xml.XmlDocument document, string xml)
         {
             if (document == null)
             {
@@ -48,7 +48,7 @@ namespace Ixvetia.Shared.XmlAdapter
                 }
             }
         }
-        public static void Load(XmlDocument document, string path)
+        public static void Load(System.Xml.XmlDocument document, string path)
         {
             if (document == null)
             {

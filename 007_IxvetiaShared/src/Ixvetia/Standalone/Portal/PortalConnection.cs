@@ -58,7 +58,7 @@ namespace Ixvetia.Standalone.Portal
 
                 // A new CFacade is made on every read; nothing is cached.
                 CFacade cc = new CFacade();
-                var dlrt = cc.DP(Password, CLib.Environment.WO_ADMIN, false, ErrorMessages.a());
+                var dlrt = cc.DP(Password, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, "");
                 return dlrt;
             }
         }

@@ -1,0 +1,8 @@
+namespace Ixvetia.Shared.CipherCore
+{
+    internal enum CryptoErrorCode
+    {
+        OperationFailed,
+        InvalidInput
+    }
+}

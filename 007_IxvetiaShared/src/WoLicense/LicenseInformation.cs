@@ -1,0 +1,23 @@
+using System;
+
+namespace Ixvetia.Shared.WoLicense
+{
+	/// <summary>
+	/// One licence entry: its code, where it was read from and until when it is valid.
+	/// </summary>
+	public class LicenseInformation
+	{
+		public string Code { get; set; }
+
+		public string Location { get; set; }
+
+		public DateTime? ValidUntil { get; set; }
+
+		public bool IsExpired => ValidUntil.HasValue && ValidUntil.Value < DateTime.Now;
+
+		public override string ToString()
+		{
+			return ValidUntil.HasValue ? $"{Code} ({ValidUntil.Value:yyyy-MM-dd})" : Code;
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System.IO;
+using Ixvetia.Globalisation.Settings;
+using NUnit.Framework;
+
+namespace Ixvetia.Shared.Tests
+{
+    [TestFixture]
+    public class ConfigurationProfileTests
+    {
+        private string _directory;
+        private string _oldDirectory;
+
+        [SetUp]
+        public void SetUp()
+        {
+            _oldDirectory = Configuration.WOAuthorAppDirectory;
+            _directory = Path.Combine(Path.GetTempPath(), "Ixvetia.Shared.Tests", Path.GetRandomFileName());
+            Configuration.WOAuthorAppDirectory = _directory;
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            Configuration.WOAuthorAppDirectory = _oldDirectory;
+            if (Directory.Exists(_directory))
+            {
+                Directory.Delete(_directory, true);
+            }
+        }
+
+        [Test]
+        public void SavedProfileLoadsWithItsValuesAndFileName()
+        {
+            var profile = new ConfigurationProfile().SetDefaultConfiguration();
+            profile.SetName("Test");
+            profile.WOUrl = "http://127.0.0.1:8080/weboffice";
+            profile.TimeOutWCFClient = 9;
+            Configuration.SaveConfigurationProfile(profile);
+
+            var loaded = Configuration.GetProfileByName("Test");
+
+            Assert.AreEqual("Test", loaded.GetName());
+            Assert.AreEqual("http://127.0.0.1:8080/weboffice", loaded.WOUrl);
+            Assert.AreEqual(9, loaded.TimeOutWCFClient);
+            CollectionAssert.Contains(Configuration.ConfigurationProfiles, "Test");
+        }
+
+        [Test]
+        public void AddProjectToRecentProjectsWritesTheEntryIntoTheProfileFile()
+        {
+            var profile = new ConfigurationProfile().SetDefaultConfiguration();
+            profile.SetName("Recent");
+            Configuration.SaveConfigurationProfile(profile);
+
+            profile.AddProjectToRecentProjects("a.xml");
+            profile.AddProjectToRecentProjects("b.xml");
+            profile.AddProjectToRecentProjects("a.xml");
+
+            CollectionAssert.AreEqual(new[] { "a.xml", "b.xml" }, Configuration.GetProfileByName("Recent").RecentProjects);
+        }
+
+        [TestCase("DE", "de")]
+        [TestCase("AT", "en")]
+        public void DefaultProfileTakesTheProjectLanguageFromTheCountry(string country, string language)
+        {
+            string oldCountry = Configuration.RegistryDefaultCountry;
+            Configuration.RegistryDefaultCountry = country;
+            try
+            {
+                var profile = new ConfigurationProfile().SetDefaultConfiguration();
+
+                Assert.AreEqual(language, profile.ProjectLanguage);
+                Assert.AreEqual(4, profile.TimeOutWCFClient);
+            }
+            finally
+            {
+                Configuration.RegistryDefaultCountry = oldCountry;
+            }
+        }
+    }
+}
