@@ -22,7 +22,7 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="password">Database password (optional)</param>
         /// <param name="timeoutSec"> (optional, default to 60)</param>
         /// <returns>ResponseDto</returns>
-        ResponseDto CheckAvailability(string url, string headerUserAgent = null, string headerReferer = null, string acceptLanguage = null, string username = null, string password = null, int? timeoutSec = null);
+        ResponseDto CheckAvailability(string Url, string HeaderUserAgent = null, string HeaderReferer = null, string Lang = null, string Username = null, string Password = null, int? connectionTimeout = null);
 
         /// <summary>
         /// checkAvailability
@@ -36,7 +36,7 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="password">Database password (optional)</param>
         /// <param name="timeoutSec"> (optional, default to 60)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
-        ApiResponse<ResponseDto> CheckAvailabilityWithHttpInfo(string url, string headerUserAgent = null, string headerReferer = null, string acceptLanguage = null, string username = null, string password = null, int? timeoutSec = null);
+        ApiResponse<ResponseDto> CheckAvailabilityWithHttpInfo(string Url, string HeaderUserAgent = null, string HeaderReferer = null, string Lang = null, string Username = null, string Password = null, int? connectionTimeout = null);
         #endregion Synchronous Operations
         #region Asynchronous Operations
         /// <summary>
@@ -51,7 +51,7 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="password">Database password (optional)</param>
         /// <param name="timeoutSec"> (optional, default to 60)</param>
         /// <returns>Task of ResponseDto</returns>
-        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAsync(string url, string headerUserAgent = null, string headerReferer = null, string acceptLanguage = null, string username = null, string password = null, int? timeoutSec = null);
+        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAsync(string Url, string HeaderUserAgent = null, string HeaderReferer = null, string Lang = null, string Username = null, string Password = null, int? connectionTimeout = null);
 
         /// <summary>
         /// checkAvailability
@@ -65,7 +65,7 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="password">Database password (optional)</param>
         /// <param name="timeoutSec"> (optional, default to 60)</param>
         /// <returns>Task of ApiResponse (ResponseDto)</returns>
-        System.Threading.Tasks.Task<ApiResponse<ResponseDto>> CheckAvailabilityAsyncWithHttpInfo(string url, string headerUserAgent = null, string headerReferer = null, string acceptLanguage = null, string username = null, string password = null, int? timeoutSec = null);
+        System.Threading.Tasks.Task<ApiResponse<ResponseDto>> CheckAvailabilityAsyncWithHttpInfo(string Url, string HeaderUserAgent = null, string HeaderReferer = null, string Lang = null, string Username = null, string Password = null, int? connectionTimeout = null);
         #endregion Asynchronous Operations
     }
 }

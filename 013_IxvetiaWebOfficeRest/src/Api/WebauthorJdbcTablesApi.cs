@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RestSharp;
+using Ixvetia.WebOffice.Rest.Client;
+using Ixvetia.WebOffice.Rest.Model;
+
+namespace Ixvetia.WebOffice.Rest.Api
+{
+    /// <summary>
+    /// Represents a collection of functions to interact with the API endpoints
+    /// </summary>
+    public partial class WebauthorJdbcTablesApi : IWebauthorJdbcTablesApi
+    {
+        private Ixvetia.WebOffice.Rest.Client.ExceptionFactory _exceptionFactory = (name, response) => null;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WebauthorJdbcTablesApi"/> class
+        /// using Configuration object
+        /// </summary>
+        /// <param name="configuration">An instance of Configuration</param>
+        /// <returns></returns>
+        public WebauthorJdbcTablesApi(Ixvetia.WebOffice.Rest.Client.Configuration configuration)
+        {
+            this.Configuration = configuration;
+
+            ExceptionFactory = Ixvetia.WebOffice.Rest.Client.Configuration.DefaultExceptionFactory;
+
+            // ensure API client has configuration ready
+            if (Configuration.ApiClient.Configuration == null)
+            {
+                this.Configuration.ApiClient.Configuration = this.Configuration;
+            }
+        }
+
+        /// <summary>
+        /// Gets the base path of the API client.
+        /// </summary>
+        /// <value>The base path</value>
+        public String GetBasePath()
+        {
+            return this.Configuration.ApiClient.RestClient.BaseUrl.ToString();
+        }
+
+        /// <summary>
+        /// Gets or sets the configuration object
+        /// </summary>
+        /// <value>An instance of the Configuration</value>
+        public Ixvetia.WebOffice.Rest.Client.Configuration Configuration {get; set;}
+
+        /// <summary>
+        /// Provides a factory method hook for the creation of exceptions.
+        /// </summary>
+        public Ixvetia.WebOffice.Rest.Client.ExceptionFactory ExceptionFactory
+        {
+            get
+            {
+                if (_exceptionFactory != null && _exceptionFactory.GetInvocationList().Length > 1)
+                {
+                    throw new InvalidOperationException("Multicast delegate for ExceptionFactory is unsupported.");
+                }
+                return _exceptionFactory;
+            }
+            set { _exceptionFactory = value; }
+        }
+
+        /// <summary>
+        /// getTablesWithColumns
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Tables">Comma separated, quoted table names (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>SchemaListDto</returns>
+        public SchemaListDto GetTablesWithColumns (string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null)
+        {
+             ApiResponse<SchemaListDto> localVarResponse = GetTablesWithColumnsWithHttpInfo(Url, DatabaseUser, DatabasePassword, Tables, Lang, timeout);
+             return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// getTablesWithColumns
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Tables">Comma separated, quoted table names (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>ApiResponse of SchemaListDto</returns>
+        public ApiResponse< SchemaListDto > GetTablesWithColumnsWithHttpInfo (string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null)
+        {
+            // verify the required parameter 'Url' is set
+            if (Url == null)
+                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'Url' when calling WebauthorJdbcTablesApi->GetTablesWithColumns");
+
+            var localVarPath = "/webauthor/jdbc-tables/{Url}";
+            var localVarPathParams = new Dictionary<String, String>();
+            var localVarQueryParams = new Dictionary<String, String>();
+            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
+            var localVarFormParams = new Dictionary<String, String>();
+            var localVarFileParams = new Dictionary<String, FileParameter>();
+            Object localVarPostBody = null;
+
+            // to determine the Content-Type header
+            String[] localVarHttpContentTypes = new String[] {
+                "application/json"
+            };
+            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
+
+            // to determine the Accept header
+            String[] localVarHttpHeaderAccepts = new String[] {
+                "application/json"
+            };
+            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
+            if (localVarHttpHeaderAccept != null)
+                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
+
+            if (Url != null) localVarPathParams.Add("Url", Configuration.ApiClient.ParameterToString(Url)); // path parameter
+            if (DatabaseUser != null) localVarQueryParams.Add("database_user", Configuration.ApiClient.ParameterToString(DatabaseUser)); // query parameter
+            if (DatabasePassword != null) localVarQueryParams.Add("database_password", Configuration.ApiClient.ParameterToString(DatabasePassword)); // query parameter
+            if (Tables != null) localVarQueryParams.Add("tables", Configuration.ApiClient.ParameterToString(Tables)); // query parameter
+            if (Lang != null) localVarHeaderParams.Add("Accept-Language", Configuration.ApiClient.ParameterToString(Lang)); // header parameter
+            if (timeout != null) localVarQueryParams.Add("timeout_sec", Configuration.ApiClient.ParameterToString(timeout)); // query parameter
+
+            // make the HTTP request
+            IRestResponse localVarResponse = (IRestResponse) Configuration.ApiClient.CallApi(localVarPath,
+                Method.GET, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
+                localVarPathParams, localVarHttpContentType);
+
+            int localVarStatusCode = (int) localVarResponse.StatusCode;
+
+            if (ExceptionFactory != null)
+            {
+                Exception exception = ExceptionFactory("GetTablesWithColumns", localVarResponse);
+                if (exception != null) throw exception;
+            }
+
+            return new ApiResponse<SchemaListDto>(localVarStatusCode,
+                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
+                (SchemaListDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(SchemaListDto)));
+        }
+
+        /// <summary>
+        /// getTablesWithColumns
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Tables">Comma separated, quoted table names (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>Task of SchemaListDto</returns>
+        public async System.Threading.Tasks.Task<SchemaListDto> GetTablesWithColumnsAsync (string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null)
+        {
+             ApiResponse<SchemaListDto> localVarResponse = await GetTablesWithColumnsAsyncWithHttpInfo(Url, DatabaseUser, DatabasePassword, Tables, Lang, timeout);
+             return localVarResponse.Data;
+
+        }
+
+        /// <summary>
+        /// getTablesWithColumns
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Tables">Comma separated, quoted table names (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>Task of ApiResponse (SchemaListDto)</returns>
+        public async System.Threading.Tasks.Task<ApiResponse<SchemaListDto>> GetTablesWithColumnsAsyncWithHttpInfo (string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null)
+        {
+            // verify the required parameter 'Url' is set
+            if (Url == null)
+                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'Url' when calling WebauthorJdbcTablesApi->GetTablesWithColumns");
+
+            var localVarPath = "/webauthor/jdbc-tables/{Url}";
+            var localVarPathParams = new Dictionary<String, String>();
+            var localVarQueryParams = new Dictionary<String, String>();
+            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
+            var localVarFormParams = new Dictionary<String, String>();
+            var localVarFileParams = new Dictionary<String, FileParameter>();
+            Object localVarPostBody = null;
+
+            // to determine the Content-Type header
+            String[] localVarHttpContentTypes = new String[] {
+                "application/json"
+            };
+            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
+
+            // to determine the Accept header
+            String[] localVarHttpHeaderAccepts = new String[] {
+                "application/json"
+            };
+            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
+            if (localVarHttpHeaderAccept != null)
+                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
+
+            if (Url != null) localVarPathParams.Add("Url", Configuration.ApiClient.ParameterToString(Url)); // path parameter
+            if (DatabaseUser != null) localVarQueryParams.Add("database_user", Configuration.ApiClient.ParameterToString(DatabaseUser)); // query parameter
+            if (DatabasePassword != null) localVarQueryParams.Add("database_password", Configuration.ApiClient.ParameterToString(DatabasePassword)); // query parameter
+            if (Tables != null) localVarQueryParams.Add("tables", Configuration.ApiClient.ParameterToString(Tables)); // query parameter
+            if (Lang != null) localVarHeaderParams.Add("Accept-Language", Configuration.ApiClient.ParameterToString(Lang)); // header parameter
+            if (timeout != null) localVarQueryParams.Add("timeout_sec", Configuration.ApiClient.ParameterToString(timeout)); // query parameter
+
+            // make the HTTP request
+            IRestResponse localVarResponse = (IRestResponse) await Configuration.ApiClient.CallApiAsync(localVarPath,
+                Method.GET, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
+                localVarPathParams, localVarHttpContentType);
+
+            int localVarStatusCode = (int) localVarResponse.StatusCode;
+
+            if (ExceptionFactory != null)
+            {
+                Exception exception = ExceptionFactory("GetTablesWithColumns", localVarResponse);
+                if (exception != null) throw exception;
+            }
+
+            return new ApiResponse<SchemaListDto>(localVarStatusCode,
+                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
+                (SchemaListDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(SchemaListDto)));
+        }
+
+        /// <summary>
+        /// getAllTablesByConnection
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>SchemaListDto</returns>
+        public SchemaListDto GetAllTablesByConnection (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
+        {
+             ApiResponse<SchemaListDto> localVarResponse = GetAllTablesByConnectionWithHttpInfo(Url, DatabaseUser, DatabasePassword, Lang, timeout);
+             return localVarResponse.Data;
+        }
+
+        /// <summary>
+        /// getAllTablesByConnection
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>ApiResponse of SchemaListDto</returns>
+        public ApiResponse< SchemaListDto > GetAllTablesByConnectionWithHttpInfo (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
+        {
+            // verify the required parameter 'Url' is set
+            if (Url == null)
+                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'Url' when calling WebauthorJdbcTablesApi->GetAllTablesByConnection");
+
+            var localVarPath = "/webauthor/jdbc-tables/{Url}/all";
+            var localVarPathParams = new Dictionary<String, String>();
+            var localVarQueryParams = new Dictionary<String, String>();
+            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
+            var localVarFormParams = new Dictionary<String, String>();
+            var localVarFileParams = new Dictionary<String, FileParameter>();
+            Object localVarPostBody = null;
+
+            // to determine the Content-Type header
+            String[] localVarHttpContentTypes = new String[] {
+                "application/json"
+            };
+            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
+
+            // to determine the Accept header
+            String[] localVarHttpHeaderAccepts = new String[] {
+                "application/json"
+            };
+            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
+            if (localVarHttpHeaderAccept != null)
+                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
+
+            if (Url != null) localVarPathParams.Add("Url", Configuration.ApiClient.ParameterToString(Url)); // path parameter
+            if (DatabaseUser != null) localVarQueryParams.Add("database_user", Configuration.ApiClient.ParameterToString(DatabaseUser)); // query parameter
+            if (DatabasePassword != null) localVarQueryParams.Add("database_password", Configuration.ApiClient.ParameterToString(DatabasePassword)); // query parameter
+            if (Lang != null) localVarHeaderParams.Add("Accept-Language", Configuration.ApiClient.ParameterToString(Lang)); // header parameter
+            if (timeout != null) localVarQueryParams.Add("timeout_sec", Configuration.ApiClient.ParameterToString(timeout)); // query parameter
+
+            // make the HTTP request
+            IRestResponse localVarResponse = (IRestResponse) Configuration.ApiClient.CallApi(localVarPath,
+                Method.GET, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
+                localVarPathParams, localVarHttpContentType);
+
+            int localVarStatusCode = (int) localVarResponse.StatusCode;
+
+            if (ExceptionFactory != null)
+            {
+                Exception exception = ExceptionFactory("GetAllTablesByConnection", localVarResponse);
+                if (exception != null) throw exception;
+            }
+
+            return new ApiResponse<SchemaListDto>(localVarStatusCode,
+                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
+                (SchemaListDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(SchemaListDto)));
+        }
+
+        /// <summary>
+        /// getAllTablesByConnection
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>Task of SchemaListDto</returns>
+        public async System.Threading.Tasks.Task<SchemaListDto> GetAllTablesByConnectionAsync (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
+        {
+             ApiResponse<SchemaListDto> localVarResponse = await GetAllTablesByConnectionAsyncWithHttpInfo(Url, DatabaseUser, DatabasePassword, Lang, timeout);
+             return localVarResponse.Data;
+
+        }
+
+        /// <summary>
+        /// getAllTablesByConnection
+        /// </summary>
+        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
+        /// <param name="Url"></param>
+        /// <param name="DatabaseUser">Database username (optional)</param>
+        /// <param name="DatabasePassword">Database password (optional)</param>
+        /// <param name="Lang">Specify the accepted language (optional)</param>
+        /// <param name="timeout">Timeout in seconds (optional)</param>
+        /// <returns>Task of ApiResponse (SchemaListDto)</returns>
+        public async System.Threading.Tasks.Task<ApiResponse<SchemaListDto>> GetAllTablesByConnectionAsyncWithHttpInfo (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
+        {
+            // verify the required parameter 'Url' is set
+            if (Url == null)
+                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'Url' when calling WebauthorJdbcTablesApi->GetAllTablesByConnection");
+
+            var localVarPath = "/webauthor/jdbc-tables/{Url}/all";
+            var localVarPathParams = new Dictionary<String, String>();
+            var localVarQueryParams = new Dictionary<String, String>();
+            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
+            var localVarFormParams = new Dictionary<String, String>();
+            var localVarFileParams = new Dictionary<String, FileParameter>();
+            Object localVarPostBody = null;
+
+            // to determine the Content-Type header
+            String[] localVarHttpContentTypes = new String[] {
+                "application/json"
+            };
+            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
+
+            // to determine the Accept header
+            String[] localVarHttpHeaderAccepts = new String[] {
+                "application/json"
+            };
+            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
+            if (localVarHttpHeaderAccept != null)
+                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
+
+            if (Url != null) localVarPathParams.Add("Url", Configuration.ApiClient.ParameterToString(Url)); // path parameter
+            if (DatabaseUser != null) localVarQueryParams.Add("database_user", Configuration.ApiClient.ParameterToString(DatabaseUser)); // query parameter
+            if (DatabasePassword != null) localVarQueryParams.Add("database_password", Configuration.ApiClient.ParameterToString(DatabasePassword)); // query parameter
+            if (Lang != null) localVarHeaderParams.Add("Accept-Language", Configuration.ApiClient.ParameterToString(Lang)); // header parameter
+            if (timeout != null) localVarQueryParams.Add("timeout_sec", Configuration.ApiClient.ParameterToString(timeout)); // query parameter
+
+            // make the HTTP request
+            IRestResponse localVarResponse = (IRestResponse) await Configuration.ApiClient.CallApiAsync(localVarPath,
+                Method.GET, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
+                localVarPathParams, localVarHttpContentType);
+
+            int localVarStatusCode = (int) localVarResponse.StatusCode;
+
+            if (ExceptionFactory != null)
+            {
+                Exception exception = ExceptionFactory("GetAllTablesByConnection", localVarResponse);
+                if (exception != null) throw exception;
+            }
+
+            return new ApiResponse<SchemaListDto>(localVarStatusCode,
+                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
+                (SchemaListDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(SchemaListDto)));
+        }
+    }
+}
