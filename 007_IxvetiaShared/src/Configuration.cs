@@ -4,7 +4,9 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using Newtonsoft.Json;
+using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
 
 namespace Ixvetia.Shared
@@ -59,6 +61,26 @@ namespace Ixvetia.Shared
             get { return IXVETIAText + " " + VersionNumber; }
         }
 
+        public static string IXVETIASupportsText
+        {
+            get { return IXVETIAText + " " + MajorVersionNumber; }
+        }
+
+        public static string WOAStandaloneVersionText
+        {
+            get { return IXVETIAText + " Standalone " + VersionNumber; }
+        }
+
+        public static string WOAMapsVersionText
+        {
+            get { return IXVETIAText + " Connector " + VersionNumber; }
+        }
+
+        public static string WOAMapsVersionTextLongVersion
+        {
+            get { return IXVETIAText + " Connector " + typeof(Configuration).Assembly.GetName().Version; }
+        }
+
         /// <summary>
         /// Two-letter country of the installation; "de" selects German defaults.
         /// </summary>
@@ -92,6 +114,42 @@ namespace Ixvetia.Shared
             get { return Path.Combine(WOAuthorAppDirectory, "Logs"); }
         }
 
+        /// <summary>
+        /// Cache of the schema keys; created when missing.
+        /// </summary>
+        public static string WOAuthorAppDirectorySchemaCache
+        {
+            get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryData, "SchemaCache")).FullName; }
+        }
+
+        public static string WOAuthorAppDirectoryUIData
+        {
+            get { return Path.Combine(WOAuthorAppDirectoryData, "UI"); }
+        }
+
+        public static string WOAuthorAppDirectoryUIDataCommon
+        {
+            get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryUIData, "Common")).FullName; }
+        }
+
+        public static string WOAuthorAppDirectoryUIDataGoLiveStaging
+        {
+            get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryUIData, "GoLiveStaging")).FullName; }
+        }
+
+        public static string ConfigurationUMDBBackupDirectory
+        {
+            get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryData, "UMDBBackup")).FullName; }
+        }
+
+        /// <summary>
+        /// Sub-paths tried below a chosen WebOffice folder to reach the projects folder.
+        /// </summary>
+        public static readonly string WOProjectPathEnhancement1 = "projects";
+        public static readonly string WOProjectPathEnhancement2 = Path.Combine("configuration", "projects");
+        public static readonly string WOProjectPathEnhancement3 = Path.Combine("classes", "configuration", "projects");
+        public static readonly string WOProjectPathEnhancement4 = Path.Combine("WEB-INF", "classes", "configuration", "projects");
+
         public static string ConfigurationProfileDirectory
         {
             get { return Path.Combine(WOAuthorAppDirectory, "ConfigurationProfiles"); }
@@ -109,6 +167,62 @@ namespace Ixvetia.Shared
 
         #region web
         public static readonly string WODocumentationPage = "https://docs.weboffice.example/";
+        #endregion
+
+        #region connectors and WCF
+        public static double WcfApiVersion { get; set; } = 1.0;
+
+        public static bool IsWcfHttpModeActivated { get; set; }
+
+        /// <summary>
+        /// Number of ports tried by the WCF hosts, from their first port on.
+        /// </summary>
+        public static int WCFPortNr { get; set; } = 10;
+
+        /// <summary>
+        /// Multicast group and port of the connector discovery beacon; TTL 1 keeps it in the
+        /// local network.
+        /// </summary>
+        public static IPEndPoint WcfDiscoveryEndpoint { get; set; } = new IPEndPoint(IPAddress.Parse("239.255.42.99"), 18786);
+
+        public static short WCFDiscoveryTTL { get; set; } = 1;
+
+        public static bool IsShowPingArcGisProArcMapDebugInformation { get; set; }
+
+        /// <summary>
+        /// Separates a feature layer's identifier from its depth-first number.
+        /// </summary>
+        public static string FeatureLayerPostFix { get; set; } = "#";
+        #endregion
+
+        #region xml model and umdb
+        public static bool IsKeyGeneratedByNameStartWithId { get; set; }
+
+        public static bool IsXmlWarnProblem { get; set; }
+
+        public static bool IsDoUMDBVersionCheck { get; set; } = true;
+
+        public static int MaxDegreeOfParallelismProcessorHalf
+        {
+            get { return Math.Max(1, Environment.ProcessorCount / 2); }
+        }
+        #endregion
+
+        #region user activity
+        /// <summary>
+        /// Time of the last click (Unix ms), set by the program; starts at the process start.
+        /// </summary>
+        public static long LastClickTimestampMs { get; set; } = TimeHelper.ToUnixTimestampMs();
+
+        /// <summary>
+        /// True when the last click is longer ago than IsIdleTime.
+        /// </summary>
+        public static bool IsIdleMode
+        {
+            get { return TimeHelper.ToUnixTimestampMs() - LastClickTimestampMs > IsIdleTime.TotalMilliseconds; }
+        }
+
+        public static double CurrentDPIScaleFactor { get; set; } = 1.0;
         #endregion
 
         #region timeouts and intervals (set by ConfigurationProfile)
@@ -134,6 +248,11 @@ namespace Ixvetia.Shared
         /// Timeout of http requests in ms; null keeps the HttpWebRequest default.
         /// </summary>
         public static int? DefaultHttpTimeoutMs { get; set; }
+
+        /// <summary>
+        /// Timeout of the publish (reload) request in ms.
+        /// </summary>
+        public static int HttpTimeoutPublishMs { get; set; } = 300000;
         #endregion
 
         #region profiles

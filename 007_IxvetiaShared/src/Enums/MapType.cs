@@ -24,6 +24,8 @@ namespace Ixvetia.Shared.Enums
 		BingMap,
 		WmtsMap,
 		WmsMap,
-		JdbcTableMap
+		JdbcTableMap,
+		Connectors,
+		WebConnectors
 	}
 }

@@ -42,5 +42,28 @@ namespace Ixvetia.Shared.Wcf
                 client.Abort();
             }
         }
-    }
+    
+        /// <summary>
+        /// Runs work on the client and closes it. On any failure the client is aborted and the
+        /// exception handed to the exception callback, or rethrown when there is none.
+        /// </summary>
+        public static void Using<TClient>(this TClient client, Action<TClient> work, Action<Exception> exception = null)
+            where TClient : ICommunicationObject
+        {
+            try
+            {
+                work(client);
+                client.Close();
+            }
+            catch (Exception e)
+            {
+                client.Abort();
+                if (exception == null)
+                {
+                    throw;
+                }
+                exception(e);
+            }
+        }
+}
 }

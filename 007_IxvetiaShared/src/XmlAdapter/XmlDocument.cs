@@ -26,8 +26,8 @@ namespace Ixvetia.Shared.XmlAdapter
 		}
 
 		/// <summary>
-		/// XML text is loaded; any other text is taken as the name of the root element of a new,
-		/// otherwise empty document.
+		/// XML text is loaded; any other text is taken as a file name whose stem ("_x_" of
+		/// "_x_.xml") names the root element of a new, otherwise empty document.
 		/// </summary>
 		public XmlDocument(string xml) : this(new System.Xml.XmlDocument(), null)
 		{
@@ -37,8 +37,16 @@ namespace Ixvetia.Shared.XmlAdapter
 			}
 			else
 			{
-				InnerObject.AppendChild(InnerObject.CreateElement(xml));
+				InnerObject.AppendChild(InnerObject.CreateElement(Path.GetFileNameWithoutExtension(xml)));
 			}
+		}
+
+		/// <summary>
+		/// A new document whose root element is a deep copy of the element.
+		/// </summary>
+		public XmlDocument(IXmlElement rootElement) : this(new System.Xml.XmlDocument(), null)
+		{
+			InnerObject.AppendChild(InnerObject.ImportNode(((XmlElement)rootElement).InnerObject, true));
 		}
 
 		public System.Xml.XmlDocument InnerObject { get; }
