@@ -13,6 +13,9 @@ namespace Ixvetia.HttpClient.ArcGisServer
 		public static readonly int RET_YES = 1;
 
 		// URIs ===========================================================
+		// separates the parts of a service path such as "Ordner/Dienst/MapServer"
+		public static readonly string SEPERATOR = "/";
+
 		// The ArcGIS URI for the REST services
 		public static readonly string REST_SERVICES = "rest/services";
 

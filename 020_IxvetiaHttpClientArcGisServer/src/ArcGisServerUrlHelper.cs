@@ -9,6 +9,17 @@ namespace Ixvetia.HttpClient.ArcGisServer
 {
 	public static class ArcGisServerUrlHelper
 	{
+		// UMDB service names: the UmdbType stands in front of the service, cut off by "|"
+		// (see GetUmdbTypeFromUmdbService); ArcGIS services carry the user as "user@".
+		public static readonly string ArcGisUrlPrefix = "rest|";
+		public static readonly string ArcGisEmptyUsername = string.Empty;
+		public static readonly string ArcGisUrlUsernameSuffix = "@";
+		public static readonly string OgcUrlPrefixWms = "wms|";
+		public static readonly string OgcUrlPrefixWmts = "wmts|";
+		public static readonly string OsmUrlPrefixXyzTiles = "xyz|";
+		public static readonly string WfsUrlPrefix = "wfs|";
+		public static readonly string BingUrlPrefix = "bing|";
+
 		/// <summary>
 		/// Kommt aus der Http.doc_MapEditor.Http_ArcGisRest.GetWms.cs und ist für Konfigurierte Map interessant.
 		/// UmdbTypes stehen vor dem UmdbServices und sind mit "|" abgetrennt
@@ -212,7 +223,7 @@ namespace Ixvetia.HttpClient.ArcGisServer
 		/// <param name="urlRest"></param>
 		/// <param name="withSubfolder"></param>
 		/// <returns></returns>
-		public static string ExtractServer(string urlRest, bool withSubfolder)
+		public static string ExtractServer(string urlRest, bool withSubfolder = false)
 		{
 			string retUrl = urlRest;
 			if (withSubfolder == false)

@@ -14,6 +14,7 @@ namespace Ixvetia.Translator.Test
     public class MSTranslatorServiceITest
     {
         [Test]
+        [Explicit("calls the live translation service; the key is only a placeholder")]
         public async Task TestDetectLanguage()
         {
             MSTranslatorService service = new MSTranslatorService();
@@ -39,6 +40,7 @@ namespace Ixvetia.Translator.Test
         }
 
         [Test]
+        [Explicit("calls the live translation service; the key is only a placeholder")]
         public async Task TestTranslateTexts()
         {
             MSTranslatorService service = new MSTranslatorService();
@@ -62,6 +64,7 @@ namespace Ixvetia.Translator.Test
         /// split the text.
         /// </summary>
         [Test]
+        [Explicit("calls the live translation service; the key is only a placeholder")]
         public async Task TestTranslateTextsAnd()
         {
             MSTranslatorService service = new MSTranslatorService();
