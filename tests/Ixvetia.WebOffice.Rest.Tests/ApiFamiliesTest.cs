@@ -139,5 +139,13 @@ namespace Ixvetia.WebOffice.Rest.Tests
             StringAssert.Contains("grant_type=client_credentials", Sent.Body);
             Assert.AreEqual("tok", dto.AccessToken);
         }
+
+        [Test]
+        public void ClientjsFetchesAnImageTile()
+        {
+            var response = new ClientjsApi(Configuration).ServiceEsriImageTileOpGetWithHttpInfo("p1", "ortho", 3, 5, 7);
+            Assert.AreEqual("/rest/services/project/p1/ortho/ImageServer/tile/3/5/7", Sent.Path);
+            Assert.AreEqual(200, response.StatusCode);
+        }
     }
 }
