@@ -7,7 +7,6 @@ namespace ArcGISVersionLib
 	/// The numeric values are part of the COM contract and must not be renumbered.
 	/// </summary>
 	[Guid("AAF29278-0F67-488E-9AD5-209CCE93ED4B")]
-	[TypeIdentifier("6fccede0-179d-4d12-b586-58c88d26ca78", "ArcGISVersionLib.esriProductCode")]
 	public enum esriProductCode : int
 	{
 		esriArcGIS = 0,

@@ -5,15 +5,8 @@ using ESRI.ArcGIS;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
-using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Framework;
-using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.SOESupport;
-using ESRI.ArcGIS.Server;
-using ESRI.ArcGIS.Geoprocessing;
 using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.Catalog;
-using ESRI.ArcGIS.Location;
 
 namespace ESRI.ArcGIS.ArcMapUI
 {
@@ -22,7 +15,6 @@ namespace ESRI.ArcGIS.ArcMapUI
     /// DispIds must match the native vtable.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("0522A5F1-487C-11D0-98BD-00805F7CED21")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IMxDocument
@@ -76,6 +68,8 @@ namespace ESRI.ArcGIS.ArcMapUI
 			[return: MarshalAs(UnmanagedType.Interface)]
 			get;
 		}
+
+		ESRI.ArcGIS.Carto.IMap FocusMap { get; }
 	}
 
 }

@@ -14,7 +14,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("EE53528D-41C9-11D1-880A-080009EC732A")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IAOIBookmark : ISpatialBookmark
 	{

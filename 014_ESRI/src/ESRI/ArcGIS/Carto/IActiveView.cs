@@ -15,7 +15,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("DD94D76B-836D-11D0-87EC-080009EC732A")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IActiveView
 	{

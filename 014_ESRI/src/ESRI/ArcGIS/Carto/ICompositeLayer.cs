@@ -10,7 +10,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("BA119BC4-939A-11D2-A2F4-080009B6F22B")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface ICompositeLayer
 	{
@@ -22,15 +21,11 @@ namespace ESRI.ArcGIS.Carto
 		}
 
 		/// <summary>
-		/// IndexerName keeps the COM property name "Layer" for the indexer.
+		/// The COM property "Layer" takes an index, so it is called as get_Layer(i).
 		/// </summary>
-		[IndexerName("Layer")]
 		[DispId(1610678273)]
-		ESRI.ArcGIS.Carto.ILayer this[[In] int Index]
-		{
-			[MethodImpl(MethodImplOptions.InternalCall)]
-			[return: MarshalAs(UnmanagedType.Interface)]
-			get;
-		}
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		ESRI.ArcGIS.Carto.ILayer get_Layer([In] int Index);
 	}
 }

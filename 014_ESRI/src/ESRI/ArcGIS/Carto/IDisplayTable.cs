@@ -10,7 +10,6 @@ namespace ESRI.ArcGIS.Carto
 	/// This interface exposes the table as displayed, separate from the underlying source table.
 	/// </summary>
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("CCE71A6D-6135-46CD-BBED-616A74831B30")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IDisplayTable

@@ -10,7 +10,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("95D967B0-4EEA-11D0-98BE-00805F7CED21")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IEnumLayer
 	{

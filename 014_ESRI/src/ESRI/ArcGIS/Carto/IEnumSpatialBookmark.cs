@@ -9,7 +9,6 @@ namespace ESRI.ArcGIS.Carto
 	/// Next is called until it returns null. Reset rewinds the enumeration.
 	/// </summary>
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("EE535290-41C9-11D1-880A-080009EC732A")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IEnumSpatialBookmark

@@ -13,7 +13,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("40A9E885-5533-11D0-98BE-00805F7CED21")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IFeatureLayer : ILayer
 	{

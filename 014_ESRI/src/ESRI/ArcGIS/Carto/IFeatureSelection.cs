@@ -15,7 +15,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("9336A280-C9A3-11D1-847E-0000F875B9C6")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IFeatureSelection
 	{

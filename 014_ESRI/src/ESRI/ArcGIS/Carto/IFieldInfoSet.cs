@@ -10,7 +10,6 @@ namespace ESRI.ArcGIS.Carto
 	/// The field infos are indexed from 0 to Count - 1.
 	/// </summary>
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("D8D8C2C1-C003-452C-A66C-AA9B333D3489")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IFieldInfoSet

@@ -12,7 +12,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("E156D7E5-22AF-11D3-9F99-00C04F6BC78E")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IGeoFeatureLayer : IFeatureLayer
 	{

@@ -10,7 +10,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("D09411D1-4BB4-11D1-B6CC-080009B996CC")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IGraphicsContainer
 	{

@@ -10,7 +10,6 @@ namespace ESRI.ArcGIS.Carto
 	/// </summary>
 	[ComImport]
 	[Guid("EDAD6644-1810-11D1-86AE-0000F8751720")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface IGroupLayer : ILayer
 	{
