@@ -100,8 +100,8 @@ namespace Ixvetia.ArcGisApi.Model
             AppDomain.CurrentDomain.SetData("IXVETIA_InstanceId", InstanceID);
             switch (type)
             {
-                case ConnectorType.ArcGISDesktop:
-                case ConnectorType.ArcGISRuntime:
+                case ConnectorType.ArcMap:
+                case ConnectorType.HTTP:
                     break;
                 default:
                     // Desktop and runtime connectors keep their current culture; other connector
@@ -589,7 +589,7 @@ namespace Ixvetia.ArcGisApi.Model
         /// </summary>
         public void AddEvent(Guid eventId, Event eventInstance)
         {
-            if(ConnectorType != ConnectorType.ArcGISRuntime || eventInstance is HttpResponseMessageEvent)
+            if(ConnectorType != ConnectorType.HTTP || eventInstance is HttpResponseMessageEvent)
                 Events.TryAdd(eventId, eventInstance);
         }
         #endregion

@@ -312,7 +312,7 @@ namespace Ixvetia.ArcGisApi.Model
         /// Numbering runs over the full list before the filter below. The numbers can therefore
         /// have gaps after group layers are removed.
         /// </summary>
-        public void UpdateLayerDepthFirstNr(bool isFeatureServiceLayerAnd107OrHigher)
+        public void UpdateLayerDepthFirstNr(bool isFeatureServiceLayerAnd107OrHigher = false)
         {
             // Feature services keep the service's own layer id as the number. Other services use
             // the position in the list.

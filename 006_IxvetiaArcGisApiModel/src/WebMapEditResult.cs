@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 using Ixvetia.ArcGisApi.Model.Additional;
-using Ixvetia.Globalisation.Constants;
+using static Ixvetia.Globalisation.Constants;
 
 namespace Ixvetia.ArcGisApi.Model
 {

@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using Ixvetia.Globalisation.Constants;
+using static Ixvetia.Globalisation.Constants;
 
 namespace Ixvetia.ArcGisApi.Model
 {

@@ -24,7 +24,7 @@ namespace Ixvetia.ArcGisApi.Model.Additional
             MapErrorType mapError;
             try
             { 
-               mapError = (MapErrorType) integerValue;
+               mapError = Enum.IsDefined(typeof(MapErrorType), integerValue) ? (MapErrorType) integerValue : MapErrorType.UnknownError;
             }
             catch (Exception)
             {
