@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 
@@ -6,7 +8,8 @@ namespace Ixvetia.Shared.Helper
 {
 	/// <summary>
 	/// Shows the wait cursor until the returned object is disposed; nested calls keep the cursor
-	/// until the outermost one ends. Without a running WPF application it does nothing.
+	/// until the outermost one ends. Without a running WPF application (or without WPF at all, as
+	/// under Mono) it does nothing.
 	/// </summary>
 	public static class WindowBusyIndicator
 	{
@@ -18,14 +21,27 @@ namespace Ixvetia.Shared.Helper
 			return new BusyScope();
 		}
 
-		private static void SetCursor(Cursor cursor)
+		private static void TrySetCursor(bool busy)
+		{
+			try
+			{
+				SetCursor(busy);
+			}
+			catch (FileNotFoundException)
+			{
+				// The WPF assemblies are not there.
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static void SetCursor(bool busy)
 		{
 			Application application = Application.Current;
 			if (application == null)
 			{
 				return;
 			}
-			application.Dispatcher.Invoke(() => Mouse.OverrideCursor = cursor);
+			application.Dispatcher.Invoke(() => Mouse.OverrideCursor = busy ? Cursors.Wait : null);
 		}
 
 		private sealed class BusyScope : IDisposable
@@ -38,7 +54,7 @@ namespace Ixvetia.Shared.Helper
 				{
 					if (_depth++ == 0)
 					{
-						SetCursor(Cursors.Wait);
+						TrySetCursor(true);
 					}
 				}
 			}
@@ -54,7 +70,7 @@ namespace Ixvetia.Shared.Helper
 					_disposed = true;
 					if (--_depth == 0)
 					{
-						SetCursor(null);
+						TrySetCursor(false);
 					}
 				}
 			}
