@@ -4,7 +4,6 @@ using System.ServiceModel;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.Model.WebOffice;
-using Ixvetia.ArcGisApi.Model.WebOffice.Events;
 using Ixvetia.Shared.Enums;
 
 namespace Ixvetia.ArcGisApi.WcfService.Services
