@@ -190,7 +190,7 @@ namespace Ixvetia.ArcGisApi.WcfClient
             try
             {
 
-                var duplexServiceClient = new DuplexServiceClient(new InstanceContext(new WcfDuplexServiceCallback()), WcfServer.Binding, new EndpointAddress(Url + Strings.WcfAddressService));
+                var duplexServiceClient = new DuplexServiceClient(new InstanceContext(new App.Callbacks.WebOfficeCallback()), WcfServer.Binding, new EndpointAddress(Url + Strings.WcfAddressService));
                 duplexServiceClient.Endpoint.Binding.ReceiveTimeout = TimeSpan.MaxValue;
                 duplexServiceClient.Endpoint.Binding.SendTimeout = Configuration.TimeOutWCFClient;
                 return duplexServiceClient;

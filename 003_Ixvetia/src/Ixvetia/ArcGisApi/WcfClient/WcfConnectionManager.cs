@@ -14,7 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Timers;
-using Ixvetia.ArcGisApi.WcfService.WcfConnectionManagement.WcfStart;
 using Ixvetia.Shared.LoggerAdapter;
 
 namespace Ixvetia.ArcGisApi.WcfClient
@@ -244,7 +243,7 @@ namespace Ixvetia.ArcGisApi.WcfClient
 
         public IWcfConnection GetHttpConnection(Guid httpInstanceId, int retries = 5)
         {
-            var httpConnection = GetAvailableConnections().Where(q => q.ConnectorType == ConnectorType.http && q.InstanceGuid.Equals(httpInstanceId)).FirstOrDefault();
+            var httpConnection = GetAvailableConnections().Where(q => q.ConnectorType == ConnectorType.HTTP && q.InstanceGuid.Equals(httpInstanceId)).FirstOrDefault();
 
             if (httpConnection == null && retries > 0)
             {
