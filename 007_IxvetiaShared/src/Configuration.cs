@@ -82,9 +82,10 @@ namespace Ixvetia.Shared
         }
 
         /// <summary>
-        /// Two-letter country of the installation; "de" selects German defaults.
+        /// Two-letter code (lower case) of the installation's language; "de" selects German
+        /// defaults. Taken from the user's UI culture.
         /// </summary>
-        public static string RegistryDefaultCountry { get; set; } = RegionInfo.CurrentRegion.TwoLetterISORegionName;
+        public static string RegistryDefaultCountry { get; set; } = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToLowerInvariant();
 
         /// <summary>
         /// Sets the program type; the directories of the program are created when missing.
