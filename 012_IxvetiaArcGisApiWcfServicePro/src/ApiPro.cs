@@ -20,6 +20,7 @@ using Unity;
 using ArcGIS.Desktop.Framework;
 using Ixvetia.ArcGisApi.WcfService.Pro.Api.Service;
 using Map = Ixvetia.ArcGisApi.Model.Map;
+using MapRemovedEvent = ArcGIS.Desktop.Mapping.Events.MapRemovedEvent;
 
 namespace Ixvetia.ArcGisApi.WcfService.Pro
 {
@@ -66,9 +67,9 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
         private bool _IsSynchronising;
 
         public ApiPro(IUnityContainer unityContainer, IMessageHandler messageHandler)
-            :base(unityContainer, ConnectorType.ArcGis, messageHandler)
+            :base(unityContainer, ConnectorType.ArcgisPro, messageHandler)
         {
-            _WorkflowType = WorkflowType.ArcNetworkGis;
+            _WorkflowType = WorkflowType.WorkflowDirect;
             _Logger.Info("ArcGIS pro API initialised.");
         }
 
@@ -111,7 +112,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
 
             // Inform all connectors that we stop and the connectors can unsubscribe themselves
             // for the clientside events
-            SendEventToAll(ConnectorType.ArcGis, EventType.ApiStopped, Guid.Empty);
+            SendEventToAll(ConnectorType.ArcgisPro, EventType.ApiStopped, Guid.Empty);
 
             if (_MapSynchronisationTimer != null)
             {

@@ -7,7 +7,6 @@ using Ixvetia.ArcGisApi.Model.MessageHandler;
 using Ixvetia.ArcGisApi.WcfService.Services;
 using Ixvetia.Shared.Enums;
 using Ixvetia.ArcGisApi.WcfService.Pro;
-using Ixvetia.Shared.Localisation;
 
 namespace Ixvetia.ArcGisApi.WcfService.Pro
 {
@@ -45,7 +44,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
                             { typeof(IDuplexService), typeof(DuplexService) },
                             { typeof(IMapService), typeof(MapService) }
                         };
-                        base.Start(ConnectorType.ArcGis, contractServicePairs, GetNewWcfServiceUrls());
+                        base.Start(ConnectorType.ArcgisPro, contractServicePairs, GetNewWcfServiceUrls());
 
                         //Open the map that is selected in the application and let the client know
                         ApiInstance.OnProjectOpened(null);

@@ -10,6 +10,7 @@ using Ixvetia.ArcGisApi.Model.MessageHandler;
 using Ixvetia.ArcGisApi.WcfService.Pro.Api.Service;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.LoggerAdapter;
+using Map = ArcGIS.Desktop.Mapping.Map;
 
 namespace Ixvetia.ArcGisApi.WcfService.Pro.Service
 {
@@ -152,7 +153,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Service
 			}
 			catch (Exception e)
 			{
-				messageHandler.ShowMessage("GetLayer(): Exception thrown: " + e.Message, MessageHandler.MessageType.ERROR, noPopUpMessage: false);
+				messageHandler.ShowMessage("GetLayer(): Exception thrown: " + e.Message, MessageType.ERROR, repeat: false);
 			}
 
 			return result;
@@ -208,7 +209,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Service
 			}
 			catch (Exception e)
 			{
-				messageHandler.ShowMessage("GetLayer(): Exception thrown: " + e.Message, MessageHandler.MessageType.ERROR, noPopUpMessage: false);
+				messageHandler.ShowMessage("GetLayer(): Exception thrown: " + e.Message, MessageType.ERROR, repeat: false);
 			}
 
 			return result;

@@ -83,7 +83,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Api.Service
                 // they pass silently as UnknownLayer.
                 if (Configuration.IsDev)
                 {
-                    messageHandler.ShowMessage($"Layer {arcGisLayer.Name} has unknown type: {arcGisLayer.GetType()}", MessageHandler.MessageType.DEBUG, noPopUpMessage: false);
+                    messageHandler.ShowMessage($"Layer {arcGisLayer.Name} has unknown type: {arcGisLayer.GetType()}", MessageType.DEBUG, repeat: false);
                 }
             }
 

@@ -8,7 +8,6 @@ using Ixvetia.ArcGisApi.Model.MessageHandler;
 using Ixvetia.ArcGisApi.WcfService.Pro.Service;
 using Ixvetia.Shared.Enums;
 using Ixvetia.Shared.Exceptions;
-using Ixvetia.Shared.Extensions;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
 using System;
@@ -142,7 +141,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Api.Service
             // Bookmarks start as an empty array and MapType as Map, so a model is usable even if
             // the queued block fails before replacing them.
             map.Bookmarks = new Model.Additional.SpatialBookmark[0];
-            map.MapType = Shared.Enums.MapType.Map;
+            map.MapType = Shared.Enums.MapType.ProMap2D;
             if (arcgisMap.SpatialReference != null)
             {
                 map.SpatialReference = new Model.Additional.SpatialReference() { Wkid = arcgisMap.SpatialReference.Wkid, Wkt = arcgisMap.SpatialReference.Wkt };
@@ -154,10 +153,10 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Api.Service
 
                 CIMMap definition = arcgisMap.GetDefinition();
                 map.ProIsUseServiceLayerIDs = definition.UseServiceLayerIDs;
-                map.Scales = definition.ScaleLevels;
+                map.Scales = definition.ScaleLevels?.Select(level => level.ScaleValue).ToArray();
                 // This overwrites the default MapType set above with the type from the CIM
                 // definition.
-                map.MapType = definition.MapType;
+                map.MapType = ToModelMapType(definition.MapType);
                 map.Bookmarks = arcgisMap.GetBookmarks().Select(bm =>
                 {
                     Model.Additional.SpatialBookmark b = new Model.Additional.SpatialBookmark() { Name = bm.Name };
@@ -215,7 +214,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Api.Service
             map.ProMapUnitsUnitType = (Model.Additional.UnitType?)arcgisMap.SpatialReference?.Unit?.UnitType; ;
             map.ProMapUnitsFactoryCode = arcgisMap.SpatialReference?.Unit?.FactoryCode;
             map.Bookmarks = new Model.Additional.SpatialBookmark[0];
-            map.MapType = Shared.Enums.MapType.Map;
+            map.MapType = Shared.Enums.MapType.ProMap2D;
             if (arcgisMap.SpatialReference != null)
             {
                 map.SpatialReference = new Model.Additional.SpatialReference() { Wkid = arcgisMap.SpatialReference.Wkid, Wkt = arcgisMap.SpatialReference.Wkt };
@@ -227,8 +226,8 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Api.Service
 
                 CIMMap definition = arcgisMap.GetDefinition();
                 map.ProIsUseServiceLayerIDs = definition.UseServiceLayerIDs;
-                map.Scales = definition.ScaleLevels;
-                map.MapType = definition.MapType;
+                map.Scales = definition.ScaleLevels?.Select(level => level.ScaleValue).ToArray();
+                map.MapType = ToModelMapType(definition.MapType);
                 map.Bookmarks = arcgisMap.GetBookmarks().Select(bm =>
                 {
                     Model.Additional.SpatialBookmark b = new Model.Additional.SpatialBookmark() { Name = bm.Name };
@@ -258,6 +257,26 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro.Api.Service
             }).GetAwaiter().GetResult();
 
             return map;
+        }
+
+        /// <summary>
+        /// The model's name of a Pro map type: a 2D map is ProMap2D, the others keep their Pro name after "Pro".
+        /// </summary>
+        private static Shared.Enums.MapType ToModelMapType(ArcGIS.Core.CIM.MapType mapType)
+        {
+            switch (mapType)
+            {
+                case ArcGIS.Core.CIM.MapType.Scene:
+                    return Shared.Enums.MapType.ProScene;
+                case ArcGIS.Core.CIM.MapType.Basemap:
+                    return Shared.Enums.MapType.ProBasemap;
+                case ArcGIS.Core.CIM.MapType.NetworkDiagram:
+                    return Shared.Enums.MapType.ProNetworkDiagram;
+                case ArcGIS.Core.CIM.MapType.ContainmentMap:
+                    return Shared.Enums.MapType.ProContainmentMap;
+                default:
+                    return Shared.Enums.MapType.ProMap2D;
+            }
         }
 
         /// <summary>
