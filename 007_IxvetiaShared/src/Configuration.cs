@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
+using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
 
@@ -254,6 +255,11 @@ namespace Ixvetia.Shared
         /// Timeout of the publish (reload) request in ms.
         /// </summary>
         public static int HttpTimeoutPublishMs { get; set; } = 300000;
+
+        /// <summary>
+        /// Parallel http connections per server (ServicePointManager.DefaultConnectionLimit).
+        /// </summary>
+        public static int TcpConnectionLimit { get; set; } = 20;
         #endregion
 
         #region profiles
@@ -338,6 +344,169 @@ namespace Ixvetia.Shared
             Directory.CreateDirectory(ConfigurationProfileDirectory);
             File.WriteAllText(Path.Combine(ConfigurationProfileDirectory, configurationProfile.GetName() + ConfigFileExtension),
                 JsonConvert.SerializeObject(configurationProfile, Formatting.Indented));
+        }
+
+        /// <summary>
+        /// Loads the named profile into the given instance (isSave false) or saves the instance
+        /// under that name (isSave true); either way the profile becomes the selected one.
+        /// </summary>
+        public static void SetConfigurationProfile(ConfigurationProfile configurationProfile, string name, bool isSave)
+        {
+            if (isSave)
+            {
+                configurationProfile.SetName(name);
+                SaveConfigurationProfile(configurationProfile);
+            }
+            else
+            {
+                string path = Path.Combine(ConfigurationProfileDirectory, name + ConfigFileExtension);
+                JsonConvert.PopulateObject(File.ReadAllText(path), configurationProfile,
+                    new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
+                configurationProfile.SetName(name);
+            }
+            ApplicationUserConfiguration.SelectedUserConfigurationName = name;
+            SaveApplicationUserConfiguration();
+        }
+
+        public static bool IsConfigurationProfileExisting(string path)
+        {
+            string name = GetConfigurationProfileNameFromPath(path);
+            return ConfigurationProfiles.Any(p => string.Equals(p, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Copies the profile file into the profile directory (an existing profile of that name is
+        /// overwritten) and returns the path of the copy.
+        /// </summary>
+        public static string ImportConfigurationProfile(string path)
+        {
+            Directory.CreateDirectory(ConfigurationProfileDirectory);
+            string target = Path.Combine(ConfigurationProfileDirectory, GetConfigurationProfileNameFromPath(path) + ConfigFileExtension);
+            File.Copy(path, target, true);
+            return target;
+        }
+
+        /// <summary>
+        /// Reads the profile file and throws when it is no readable profile.
+        /// </summary>
+        public static ConfigurationProfile TestLoadConfigurationProfile(string path)
+        {
+            ConfigurationProfile profile = JsonConvert.DeserializeObject<ConfigurationProfile>(File.ReadAllText(path));
+            if (profile == null)
+            {
+                throw new InvalidDataException(path);
+            }
+            return profile;
+        }
+
+        public static void ExportConfigurationProfile(string name, string file)
+        {
+            File.Copy(Path.Combine(ConfigurationProfileDirectory, name + ConfigFileExtension), file, true);
+        }
+
+        /// <summary>
+        /// Copies every profile file into the directory.
+        /// </summary>
+        public static void ExportConfigurationProfiles(string directory)
+        {
+            Directory.CreateDirectory(directory);
+            foreach (string name in ConfigurationProfiles)
+            {
+                ExportConfigurationProfile(name, Path.Combine(directory, name + ConfigFileExtension));
+            }
+        }
+
+        /// <summary>
+        /// Deletes the profile file; when it was the selected profile, the default choice of
+        /// ApplicationUserConfiguration.SetDefaultConfiguration applies.
+        /// </summary>
+        public static void DeleteConfigurationProfile(string name)
+        {
+            File.Delete(Path.Combine(ConfigurationProfileDirectory, name + ConfigFileExtension));
+            if (string.Equals(ApplicationUserConfiguration.SelectedUserConfigurationName, name))
+            {
+                ApplicationUserConfiguration.SetDefaultConfiguration();
+                SaveApplicationUserConfiguration();
+            }
+        }
+
+        /// <summary>
+        /// Renames the profile file; a selected profile stays selected under its new name.
+        /// </summary>
+        public static void RenameConfigurationProfile(string oldName, string newName)
+        {
+            File.Move(Path.Combine(ConfigurationProfileDirectory, oldName + ConfigFileExtension),
+                Path.Combine(ConfigurationProfileDirectory, newName + ConfigFileExtension));
+            if (string.Equals(ApplicationUserConfiguration.SelectedUserConfigurationName, oldName))
+            {
+                ApplicationUserConfiguration.SelectedUserConfigurationName = newName;
+                SaveApplicationUserConfiguration();
+            }
+        }
+
+        /// <summary>
+        /// Null when the name can be used for a rename, else the (localised) reason: empty, not
+        /// usable as a file name, or the name of another existing profile (ignoring case).
+        /// </summary>
+        public static string ValidateConfigurationProfileNameForRename(string input, string currentName, List<string> existingNames)
+        {
+            string name = input?.Trim();
+            if (string.IsNullOrEmpty(name))
+            {
+                return GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_LOADPROFILE_RENAME_EMPTY");
+            }
+            if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            {
+                return GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_LOADPROFILE_RENAME_INVALID");
+            }
+            if (!string.Equals(name, currentName, StringComparison.OrdinalIgnoreCase)
+                && existingNames != null
+                && existingNames.Any(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase)))
+            {
+                return string.Format(GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_LOADPROFILE_RENAME_EXISTS"), name);
+            }
+            return null;
+        }
+        #endregion
+
+        #region project languages
+        private static readonly string[] ProjectLanguageCodes = { "de", "en", "fr", "it", "es", "nl", "pl", "cs" };
+
+        /// <summary>
+        /// Display names (in their own language) of the languages a project can be translated to.
+        /// </summary>
+        public static List<string> ProjectLanguages
+        {
+            get { return ProjectLanguageCodes.Select(GetProjectLanguageKey).ToList(); }
+        }
+
+        /// <summary>
+        /// Display name of a two-letter language code ("de" gives "Deutsch"); an unknown code is
+        /// returned as it is.
+        /// </summary>
+        public static string GetProjectLanguageKey(string code)
+        {
+            if (string.IsNullOrEmpty(code))
+            {
+                return code;
+            }
+            try
+            {
+                string nativeName = new CultureInfo(code).NativeName;
+                return char.ToUpper(nativeName[0]) + nativeName.Substring(1);
+            }
+            catch (CultureNotFoundException)
+            {
+                return code;
+            }
+        }
+
+        /// <summary>
+        /// Two-letter code of a display name from ProjectLanguages; other text is returned as it is.
+        /// </summary>
+        public static string GetProjectLanguageCode(string key)
+        {
+            return ProjectLanguageCodes.FirstOrDefault(c => string.Equals(GetProjectLanguageKey(c), key)) ?? key;
         }
         #endregion
 

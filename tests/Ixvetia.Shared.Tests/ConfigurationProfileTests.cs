@@ -22,6 +22,7 @@ namespace Ixvetia.Shared.Tests
         public void TearDown()
         {
             Configuration.WOAuthorAppDirectory = _oldDirectory;
+            Configuration.ApplicationUserConfiguration = null;
             if (Directory.Exists(_directory))
             {
                 Directory.Delete(_directory, true);
@@ -57,6 +58,25 @@ namespace Ixvetia.Shared.Tests
             profile.AddProjectToRecentProjects("a.xml");
 
             CollectionAssert.AreEqual(new[] { "a.xml", "b.xml" }, Configuration.GetProfileByName("Recent").RecentProjects);
+        }
+
+        [Test]
+        public void SelectingAProfileLoadsItIntoTheRunningInstance()
+        {
+            var other = new ConfigurationProfile().SetDefaultConfiguration();
+            other.SetName("Other");
+            other.WOUrl = "http://127.0.0.1/other";
+            other.RecentProjects = new System.Collections.Generic.List<string> { "x.xml" };
+            Configuration.SaveConfigurationProfile(other);
+            var running = new ConfigurationProfile().SetDefaultConfiguration();
+            running.RecentProjects = new System.Collections.Generic.List<string> { "old.xml" };
+
+            Configuration.SetConfigurationProfile(running, "Other", false);
+
+            Assert.AreEqual("Other", running.GetName());
+            Assert.AreEqual("http://127.0.0.1/other", running.WOUrl);
+            CollectionAssert.AreEqual(new[] { "x.xml" }, running.RecentProjects);
+            Assert.AreEqual("Other", Configuration.ApplicationUserConfiguration.SelectedUserConfigurationName);
         }
 
         [TestCase("DE", "de")]
