@@ -1,4 +1,3 @@
-using ArcGIS.Core.Internal.CIM;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
 using System.Globalization;
