@@ -2,7 +2,6 @@ namespace ArcGIS.Desktop.Framework
 {
   using System.Diagnostics;
 
-  [DebuggerNonUserCode]
   public static partial class DAML
   {
     public static partial class State

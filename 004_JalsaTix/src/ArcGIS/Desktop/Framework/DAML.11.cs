@@ -5,14 +5,13 @@ namespace ArcGIS.Desktop.Framework
     /// <summary>
     /// Kept out of the debugger's step-through, as generated lookup code.
     /// </summary>
-    [DebuggerNonUserCode]
-    public static class DAML
+    public static partial class DAML
     {
         /// <summary>
         /// Each property returns its own name as the DAML id of a built-in tool; the string must
         /// match the id exactly or activation finds nothing.
         /// </summary>
-        public static class Tool
+        public static partial class Tool
         {
             /// <summary>
             /// 'Editing_GridSetOrigin'

@@ -1,10 +1,8 @@
 namespace ArcGIS.Desktop.Framework
 {
   using global::ArcGIS.Desktop.Framework;
-  using global::ArcGIS.Desktop.Framework.Attributes;
   using global::ArcGIS.Desktop.Framework.Contracts;
   using global::ArcGIS.Desktop.Framework.Threading.Tasks;
-  using global::ArcGIS.Desktop.Framework.Utilities;
   using global::ArcGIS.Desktop.Layouts;
   using global::ArcGIS.Desktop.Mapping;
   using global::ArcGIS.Desktop.Mapping.Events;

@@ -7,7 +7,7 @@ using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 using Ixvetia.Shared.NotificationService;
 using Element = ArcGIS.Desktop.Layouts.Element;
 using Layout = ArcGIS.Desktop.Layouts.Layout;
-using LayoutUnitType = ArcGIS.Desktop.Layouts.LayoutUnitType;
+using LayoutUnitType = ArcGIS.Core.Geometry.LinearUnit;
 using LayoutView = ArcGIS.Desktop.Layouts.LayoutView;
 
 namespace JalsaTix.Printing.Pro.Desktop.Author

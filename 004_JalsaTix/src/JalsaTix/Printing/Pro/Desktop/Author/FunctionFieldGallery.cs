@@ -7,6 +7,7 @@ using JalsaTix.Printing.Pro.Desktop.Author.Fields;
 using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 using Ixvetia.ArcGisApi.WcfClient.Extern;
 using Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference;
+using Ixvetia.ArcGisApi.Model.WebOffice;
 using Ixvetia.Shared.NotificationService;
 
 namespace JalsaTix.Printing.Pro.Desktop.Author

@@ -11,6 +11,8 @@ using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 using JalsaTix.Printing.Pro.Desktop.Author.Services;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.NotificationService.Services;
+using GlobalisationService = JalsaTix.Printing.Pro.Desktop.Author.Services.GlobalisationService;
+using LoggerService = JalsaTix.Printing.Pro.Desktop.Author.Services.LoggerService;
 
 namespace JalsaTix.Printing.Pro.Desktop.Author
 {

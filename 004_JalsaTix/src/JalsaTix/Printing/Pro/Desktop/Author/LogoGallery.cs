@@ -3,7 +3,6 @@ using ArcGIS.Core.CIM;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Layouts;
 using ArcGIS.Desktop.Mapping;
-using JalsaTix.Printing.Pro.Desktop.Author.Based;
 using JalsaTix.Printing.Pro.Desktop.Author.Fields;
 using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 using Ixvetia.Shared.NotificationService;

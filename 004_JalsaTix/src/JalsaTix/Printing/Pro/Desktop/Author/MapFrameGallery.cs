@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ArcGIS.Core.Geometry;
 using ArcGIS.Desktop.Layouts;
 using MapFrame = ArcGIS.Desktop.Layouts.MapFrame;
-using JalsaTix.Printing.Pro.Desktop.Author.Based;
 using JalsaTix.Printing.Pro.Desktop.Author.Fields;
 using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 using Ixvetia.Shared.NotificationService;

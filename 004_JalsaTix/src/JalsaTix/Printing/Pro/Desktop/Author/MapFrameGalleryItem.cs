@@ -1,5 +1,4 @@
 using System.Windows.Media;
-using JalsaTix.Printing.Pro.Desktop.Author.Based;
 using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 
 namespace JalsaTix.Printing.Pro.Desktop.Author

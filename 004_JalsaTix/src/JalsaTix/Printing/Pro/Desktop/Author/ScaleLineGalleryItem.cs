@@ -1,5 +1,4 @@
 using System.Windows.Media;
-using JalsaTix.Printing.Pro.Desktop.Author.Based;
 
 namespace JalsaTix.Printing.Pro.Desktop.Author
 {
