@@ -20,7 +20,7 @@ namespace Ixvetia.Shared
     /// Beware of constructors, json does not have all the information!
     /// So maybe you need more code in the constructors!
     /// </summary>
-    [JsonObject(MemberSerialization.OptOut)]
+    [JsonObject(MemberSerialization.OptIn)]
     public class ConfigurationProfile : IConfigurationProfileUmdbSettings, IConfigurationProfileServiceSettings
     {
         public readonly static string WOApplicationConfigurationFileName = "WOApplicationConfiguration.xml";
@@ -113,9 +113,8 @@ namespace Ixvetia.Shared
 
         private string _WOApplicationConfigurationPath;
         /// <summary>
-        /// Under OptOut the getter's result is serialized, so a saved profile stores the derived
-        /// path. After loading, the setter fills the backing field and the path no longer follows
-        /// WOProjectPath. While the backing field is null, the path is WOProjectPath, the project
+        /// Not written to the profile JSON (OptIn). While the backing field is null, the path is
+        /// WOProjectPath, the project
         /// configuration directory and the file name combined; it is null when WOProjectPath is
         /// null or empty.
         /// </summary>
@@ -154,8 +153,7 @@ namespace Ixvetia.Shared
         /// <summary>
         /// A stored path is used only while its file is readable. Otherwise the path is rebuilt
         /// from WOProjectPath, trying the current Esri config directory first and the old one
-        /// second. The old-directory path is returned even when that file is unreadable too. The
-        /// public backing field is serialized alongside this property under OptOut.
+        /// second. The old-directory path is returned even when that file is unreadable too.
         /// </summary>
         public string WOEsriProxyConfigurationPath {
             get

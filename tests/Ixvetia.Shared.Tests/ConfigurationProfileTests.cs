@@ -36,6 +36,7 @@ namespace Ixvetia.Shared.Tests
             profile.SetName("Test");
             profile.WOUrl = "http://127.0.0.1:8080/weboffice";
             profile.TimeOutWCFClient = 9;
+            profile.CurrentWebOfficeRestAccessToken = "bearer-token-in-memory";
             Configuration.SaveConfigurationProfile(profile);
 
             var loaded = Configuration.GetProfileByName("Test");
@@ -44,6 +45,7 @@ namespace Ixvetia.Shared.Tests
             Assert.AreEqual("http://127.0.0.1:8080/weboffice", loaded.WOUrl);
             Assert.AreEqual(9, loaded.TimeOutWCFClient);
             CollectionAssert.Contains(Configuration.ConfigurationProfiles, "Test");
+            StringAssert.DoesNotContain("bearer-token-in-memory", File.ReadAllText(Path.Combine(Configuration.ConfigurationProfileDirectory, "Test.json")));
         }
 
         [Test]

@@ -46,6 +46,7 @@ namespace Ixvetia.Standalone.Portal
             set { _password = value; }
         }
 
+        [Newtonsoft.Json.JsonIgnore]
         public string PasswordDecrypted
         {
             get
