@@ -33,72 +33,72 @@ namespace Ixvetia.WebOffice.Rest.Model
             /// Enum UNKNOWNUNITS for ESRI_UNKNOWN_UNITS
             /// </summary>
             [EnumMember(Value = "ESRI_UNKNOWN_UNITS")]
-            UNKNOWNUNITS = 0,
+            EsriUnknownUnits = 0,
             /// <summary>
             /// Enum INCHES for ESRI_INCHES
             /// </summary>
             [EnumMember(Value = "ESRI_INCHES")]
-            INCHES = 1,
+            EsriInches = 1,
             /// <summary>
             /// Enum POINTS for ESRI_POINTS
             /// </summary>
             [EnumMember(Value = "ESRI_POINTS")]
-            POINTS = 2,
+            EsriPoints = 2,
             /// <summary>
             /// Enum FEET for ESRI_FEET
             /// </summary>
             [EnumMember(Value = "ESRI_FEET")]
-            FEET = 3,
+            EsriFeet = 3,
             /// <summary>
             /// Enum YARDS for ESRI_YARDS
             /// </summary>
             [EnumMember(Value = "ESRI_YARDS")]
-            YARDS = 4,
+            EsriYards = 4,
             /// <summary>
             /// Enum MILES for ESRI_MILES
             /// </summary>
             [EnumMember(Value = "ESRI_MILES")]
-            MILES = 5,
+            EsriMiles = 5,
             /// <summary>
             /// Enum NAUTICALMILES for ESRI_NAUTICAL_MILES
             /// </summary>
             [EnumMember(Value = "ESRI_NAUTICAL_MILES")]
-            NAUTICALMILES = 6,
+            EsriNauticalMiles = 6,
             /// <summary>
             /// Enum MILLIMETERS for ESRI_MILLIMETERS
             /// </summary>
             [EnumMember(Value = "ESRI_MILLIMETERS")]
-            MILLIMETERS = 7,
+            EsriMillimeters = 7,
             /// <summary>
             /// Enum CENTIMETERS for ESRI_CENTIMETERS
             /// </summary>
             [EnumMember(Value = "ESRI_CENTIMETERS")]
-            CENTIMETERS = 8,
+            EsriCentimeters = 8,
             /// <summary>
             /// Enum METERS for ESRI_METERS
             /// </summary>
             [EnumMember(Value = "ESRI_METERS")]
-            METERS = 9,
+            EsriMeters = 9,
             /// <summary>
             /// Enum KILOMETERS for ESRI_KILOMETERS
             /// </summary>
             [EnumMember(Value = "ESRI_KILOMETERS")]
-            KILOMETERS = 10,
+            EsriKilometers = 10,
             /// <summary>
             /// Enum DECIMALDEGREES for ESRI_DECIMAL_DEGREES
             /// </summary>
             [EnumMember(Value = "ESRI_DECIMAL_DEGREES")]
-            DECIMALDEGREES = 11,
+            EsriDecimalDegrees = 11,
             /// <summary>
             /// Enum DECIMETERS for ESRI_DECIMETERS
             /// </summary>
             [EnumMember(Value = "ESRI_DECIMETERS")]
-            DECIMETERS = 12,
+            EsriDecimeters = 12,
             /// <summary>
             /// Enum UNITSLAST for ESRI_UNITS_LAST
             /// </summary>
             [EnumMember(Value = "ESRI_UNITS_LAST")]
-            UNITSLAST = 13        
+            EsriUnitsLast = 13        
         }
         /// <summary>
         /// Gets or Sets LengthUnit
