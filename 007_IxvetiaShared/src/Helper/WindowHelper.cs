@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interop;
@@ -79,9 +82,99 @@ namespace Ixvetia.Shared.Helper
             return Application.Current != null && Application.Current.Windows.OfType<Window>().Any(w => w.IsActive);
         }
 
-        public static ImageSource ToImageSource(Icon icon)
+        public static ImageSource ToImageSource(this Icon icon)
         {
             return Imaging.CreateBitmapSourceFromHIcon(icon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
         }
+
+        /// <summary>
+        /// The bitmap as a frozen WPF image (the GDI handle is released again).
+        /// </summary>
+        public static ImageSource ToImageSource(this Bitmap bitmap)
+        {
+            IntPtr handle = bitmap.GetHbitmap();
+            try
+            {
+                BitmapSource source = Imaging.CreateBitmapSourceFromHBitmap(handle, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                source.Freeze();
+                return source;
+            }
+            finally
+            {
+                DeleteObject(handle);
+            }
+        }
+
+        /// <summary>
+        /// The topmost ancestor of the source in the visual tree (the source itself when it has
+        /// no parent).
+        /// </summary>
+        public static DependencyObject VisualUpwardSearchToRoot(this DependencyObject source)
+        {
+            DependencyObject current = source;
+            while (current != null)
+            {
+                DependencyObject parent = current is Visual || current is System.Windows.Media.Media3D.Visual3D
+                    ? VisualTreeHelper.GetParent(current)
+                    : LogicalTreeHelper.GetParent(current);
+                if (parent == null)
+                {
+                    return current;
+                }
+                current = parent;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The first descendant of type T in the visual tree, breadth first, or null.
+        /// </summary>
+        public static T FindVisualDownwardSearchSingleChild<T>(this DependencyObject root) where T : DependencyObject
+        {
+            var queue = new Queue<DependencyObject>();
+            queue.Enqueue(root);
+            while (queue.Count > 0)
+            {
+                DependencyObject current = queue.Dequeue();
+                int count = current is Visual || current is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetChildrenCount(current) : 0;
+                for (int i = 0; i < count; i++)
+                {
+                    DependencyObject child = VisualTreeHelper.GetChild(current, i);
+                    if (child is T found)
+                    {
+                        return found;
+                    }
+                    queue.Enqueue(child);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The first descendant of type T in the logical tree, breadth first, or null.
+        /// </summary>
+        public static T FindLogicalDownwardSearchSingleChild<T>(this DependencyObject root) where T : DependencyObject
+        {
+            var queue = new Queue<DependencyObject>();
+            queue.Enqueue(root);
+            while (queue.Count > 0)
+            {
+                foreach (object child in LogicalTreeHelper.GetChildren(queue.Dequeue()))
+                {
+                    if (child is T found)
+                    {
+                        return found;
+                    }
+                    if (child is DependencyObject dependencyObject)
+                    {
+                        queue.Enqueue(dependencyObject);
+                    }
+                }
+            }
+            return null;
+        }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
     }
 }
