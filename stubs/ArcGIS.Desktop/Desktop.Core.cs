@@ -25,19 +25,14 @@ namespace ArcGIS.Desktop.Core
 
         public IEnumerable<T> GetItems<T>() => _items.OfType<T>().ToList();
 
-        /// <summary>Makes a new, empty project current and raises ProjectOpenedEvent.</summary>
-        public static Project Open(string path)
+        /// <summary>Makes a project with these maps (as map project items) current and raises ProjectOpenedEvent.</summary>
+        public static Project Open(string path, params Map[] maps)
         {
-            Current = new Project(path);
-            ProjectOpenedEvent.Publish(new ProjectEventArgs(Current));
-            return Current;
-        }
-
-        /// <summary>Adds a map to the project (as a map project item).</summary>
-        public Map AddMap(Map map)
-        {
-            _items.Add(new MapProjectItem(map));
-            return map;
+            var project = new Project(path);
+            project._items.AddRange(maps.Select(map => new MapProjectItem(map)));
+            Current = project;
+            ProjectOpenedEvent.Publish(new ProjectEventArgs(project));
+            return project;
         }
     }
 }

@@ -150,10 +150,10 @@ namespace ArcGIS.Desktop.Framework.Contracts
         {
         }
 
-        /// <summary>Host side: a click; the customization filters are asked first.</summary>
+        /// <summary>Host side: a click; a disabled button ignores it, and the customization filters are asked first.</summary>
         public void Execute()
         {
-            if (FrameworkApplication.MayExecute(ID)) OnClick();
+            if (Enabled && FrameworkApplication.MayExecute(ID)) OnClick();
         }
     }
 
