@@ -17,7 +17,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.HttpService
         {
             CryptoFacade facade = new CryptoFacade();
             // The result is a lowercase hexadecimal SHA-1 hash of the UTF-8 password bytes.
-            Assert.AreEqual("d0b8843a315ba107dd2edcd47a66013be028ab0f", facade.EncryptWebOfficeSha1Password(Encoding.UTF8, "admin"));
+            Assert.AreEqual("d033e22ae348aeb5660fc2140aec35850c4da997", facade.EncryptWebOfficeSha1Password(Encoding.UTF8, "admin"));
         }
 
         [Test]
