@@ -1,6 +1,5 @@
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Additional;
-using Ixvetia.ArcGisApi.Model.Enums;
 using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.Model.MessageHandler;
 using Ixvetia.ArcGisApi.Model.ServiceInfo;
@@ -289,9 +288,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
         {
         }
 
-        public ApiHttpService(IUnityContainer container, IMessageHandler messageHandler) : base(container, ConnectorType.ARCGIS_HTTP_SERVICE, messageHandler)
+        public ApiHttpService(IUnityContainer container, IMessageHandler messageHandler) : base(container, ConnectorType.HTTP, messageHandler)
         {
-            _WorkflowType = WorkflowType.Http;
+            _WorkflowType = WorkflowType.WorkflowPublished;
             _LastTocSynchronisedMaps = new SynchronizedCollection<Map>();
         }
 

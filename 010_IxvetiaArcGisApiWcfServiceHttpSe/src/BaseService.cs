@@ -95,7 +95,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
             HttpResponseMessageEvent evt = new HttpResponseMessageEvent(_Api.InstanceID, mapId, t, message, debugMessage, type);
             // Registered under its ID before clients are told that ID.
             _Api.AddEvent(evt.ID, evt);
-            _Api.SendEventToAll(ConnectorType.ARCGIS_HTTP_SERVICE, EventType.HttpResponseMessage, evt.ID);
+            _Api.SendEventToAll(ConnectorType.HTTP, EventType.HttpResponseMessage, evt.ID);
         }
 
         public Map Map { get; protected set; }
@@ -213,7 +213,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
             string result = null;
             if (!string.IsNullOrEmpty(configurationProfile?.WORestUrl))
             {
-                result = configurationProfile?.WORestUrl.AddSlashToUrlIfNotExist();
+                result = UrlHelper.AddSlashToUrlIfNotExist(configurationProfile?.WORestUrl);
                 if (result == null)
                 {
                     return "";

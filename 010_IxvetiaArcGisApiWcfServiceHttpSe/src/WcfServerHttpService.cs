@@ -37,7 +37,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
             get { return ApiInstance.InstanceID; }
         }
 
-        private ILog Logger { get; } = new LoggerAdapter.DefaultLoggerAdapter<WcfServerHttpService>();
+        private ILog Logger { get; } = new Shared.LoggerAdapter.DefaultLoggerAdapter<WcfServerHttpService>();
 
         private bool IsHasBeenStarted { get; set; }
         #endregion
@@ -65,7 +65,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
             mappings.Add(typeof(IMapService), typeof(MapService));
             mappings.Add(typeof(Ixvetia.ArcGisApi.WcfService.HttpService.Services.IServiceManagerService), typeof(ServiceManagerService));
 
-            base.Start(Enums.ConnectorType.Http, mappings, WcfServer.GetNewWcfServiceUrls());
+            base.Start(Shared.Enums.ConnectorType.HTTP, mappings, WcfServer.GetNewWcfServiceUrls());
         }
 
         /// <summary>

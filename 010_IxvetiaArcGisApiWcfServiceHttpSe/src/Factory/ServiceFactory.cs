@@ -8,6 +8,7 @@ using Ixvetia.Shared.CLib;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.WebOffice.Rest.Api;
 using Ixvetia.WebOffice.Rest.Client;
+using ApiException = Ixvetia.Shared.Exceptions.ApiException;
 
 namespace Ixvetia.ArcGisApi.WcfService.HttpService.Factory
 {

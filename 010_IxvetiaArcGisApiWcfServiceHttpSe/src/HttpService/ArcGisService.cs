@@ -37,7 +37,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 
         public virtual IWebauthorArcgisServicesApi WebauthorArcgisServicesApi { get; private set; }
 
-        public override MapType MapType => MapType.ArcGIS;
+        public override MapType MapType => MapType.ArcGisRestMap;
 
         public override Map GetMapBasics(Map m = null)
         {
@@ -54,7 +54,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
             var language = GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language);
             // Within 60 seconds, a request with the same base URL, HttpKey and language gets the
             // cached DTO and makes no REST call. The password is passed only when non-empty.
-            var response = await _ServiceResponseCache.GetOrFetchAsync(GetSharedResponseKey(language), () => WebauthorArcgisServicesApi.CheckServiceAvailabilityAsync(_Info.Url, _Info.Username, string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Default, false), language, 90));
+            var response = await _ServiceResponseCache.GetOrFetchAsync(GetSharedResponseKey(language), () => WebauthorArcgisServicesApi.CheckServiceAvailabilityAsync(_Info.Url, _Info.Username, string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN, false), language, 90));
             // Map then holds only the basics from GetMapBasics.
             if (response == null)
             {
@@ -70,7 +70,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
         {
             Map = GetMapBasics();
             var language = GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language);
-            var response = _ServiceResponseCache.GetOrFetch(GetSharedResponseKey(language), () => WebauthorArcgisServicesApi.CheckServiceAvailability(_Info.Url, _Info.Username, string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Default, false), language, 90));
+            var response = _ServiceResponseCache.GetOrFetch(GetSharedResponseKey(language), () => WebauthorArcgisServicesApi.CheckServiceAvailability(_Info.Url, _Info.Username, string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN, false), language, 90));
             if (response == null)
             {
                 throw new ApiException($"{nameof(ArcGisService)}.{nameof(UpdateMap)}(): {_Info.Url} throws empty result on {BaseRestUrl}.");
@@ -115,7 +115,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
             // Logs the username and URL but not the password.
             _Logger.Info("Trying to retrieve services from " + _Info.Username + "@" + _Info.Url + " by " + WebauthorArcgisServicesApi.GetBasePath());
             // Not cached: every call asks the REST service for the host's full service list.
-            WebOffice.Rest.Model.ServiceListDto response = await WebauthorArcgisServicesApi.GetAllByHostAsync(_Info.Url, _Info.Username, string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Default, false), GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language), querySynSoeCapability, null);
+            WebOffice.Rest.Model.ServiceListDto response = await WebauthorArcgisServicesApi.GetAllByHostAsync(_Info.Url, _Info.Username, string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN, false), GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language), querySynSoeCapability, null);
 
             return new ServicesListDtoMapper().MapServicesListDto(response);
         }

@@ -36,7 +36,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
             WebAuthorBingServicesApi = bingServiceApi;
         }
 
-        public override MapType MapType => MapType.Bing;
+        public override MapType MapType => MapType.BingMap;
 
         public override async Task<bool> UpdateMapAsync()
         {
@@ -50,21 +50,21 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                     // The token is passed only when it is non-empty; otherwise null goes to the
                     // API.
                     await WebAuthorBingServicesApi.CheckAvailabilityAerialAsyncWithHttpInfoAsync(
-                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.HttpService, false),
+                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.WO_ADMIN, false),
                         _Info.HeaderUserAgent,
                         GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         60);
                     break;
                 case BING_MAP_TYPE_HYBRID:
                     await WebAuthorBingServicesApi.CheckAvailabilityHybridAsyncWithHttpInfoAsync(
-                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.HttpService, false),
+                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.WO_ADMIN, false),
                         _Info.HeaderUserAgent,
                         GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         60);
                     break;
                 case BING_MAP_TYPE_ROADS:
                     await WebAuthorBingServicesApi.CheckAvailabilityRoadsAsyncWithHttpInfoAsync(
-                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.HttpService, false),
+                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.WO_ADMIN, false),
                         _Info.HeaderUserAgent,
                         GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         60);
@@ -85,21 +85,21 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
             {
                 case BING_MAP_TYPE_AERIAL:
                     WebAuthorBingServicesApi.CheckAvailabilityAerialAsyncWithHttpInfo(
-                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.HttpService, false),
+                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.WO_ADMIN, false),
                         _Info.HeaderUserAgent,
                         GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         60);
                     break;
                 case BING_MAP_TYPE_HYBRID:
                     WebAuthorBingServicesApi.CheckAvailabilityHybridAsyncWithHttpInfo(
-                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.HttpService, false),
+                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.WO_ADMIN, false),
                         _Info.HeaderUserAgent,
                         GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         60);
                     break;
                 case BING_MAP_TYPE_ROADS:
                     WebAuthorBingServicesApi.CheckAvailabilityRoadsAsyncWithHttpInfo(
-                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.HttpService, false),
+                        string.IsNullOrEmpty(_Info.Token) ? null : new CFacade().EP(_Info.Token, Environment.WO_ADMIN, false),
                         _Info.HeaderUserAgent,
                         GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         60);

@@ -2,7 +2,6 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 {
     using Api;
     using ArcGisApi.Model.ServiceInfo;
-    using Shared.Context;
     using Shared.Enums;
     using Shared.Helper;
     using System.Linq;
@@ -26,7 +25,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 
         public virtual IWebauthorJdbcConnectionsApi WebauthorJdbcConnectionsApi { get; private set; }
 
-        public override MapType MapType => MapType.Jdbc;
+        public override MapType MapType => MapType.JdbcTableMap;
 
         public JdbcService(IApiHttpService api, JdbcServiceInfo serviceInfo,
             IWebauthorJdbcTablesApi webauthorJdbcTablesApi = null, IWebauthorJdbcConnectionsApi webauthorJdbcConnectionsApi = null)
@@ -64,8 +63,8 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                     await WebauthorJdbcConnectionsApi.CheckAvailabilityAsyncWithHttpInfo(
                         Url: _Info.Url,
                         DatabaseUser: _Info.Username,
-                        DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Web),
-                        Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                        DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
+                        Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         timeout: 90);
                     return true;
                 }
@@ -84,9 +83,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 schemaList = await WebauthorJdbcTablesApi.GetTablesWithColumnsAsync(
                     Url: _Info.Url,
                     DatabaseUser: _Info.Username,
-                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Web),
+                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
                     Tables: tablesUpper,
-                    Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                    Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                     timeout: 90);
             }
             else
@@ -94,14 +93,14 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 schemaList = await WebauthorJdbcTablesApi.GetAllTablesByConnectionAsync(
                     Url: _Info.Url,
                     DatabaseUser: _Info.Username,
-                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Web),
-                    Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
+                    Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                     timeout: 90);
             }
 
             // The third argument tells the mapper whether the result came from named tables (true)
             // or from all tables of the connection (false).
-            new JdbcDtoMapper().MapSchemaListToMap(Map, schemaList, !_Info.IsLoadMetaOfAllTablesOnly, getIdbyUri: _Api.GetIDByUri);
+            new JdbcDtoMapper().MapSchemaListToMap(Map, schemaList, !_Info.IsLoadMetaOfAllTablesOnly, idByUriGenerator: _Api.GetIDByUri);
 
             return true;
         }
@@ -122,8 +121,8 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                     WebauthorJdbcConnectionsApi.CheckAvailabilityWithHttpInfo(
                         Url: _Info.Url,
                         DatabaseUser: _Info.Username,
-                        DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Web),
-                        Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                        DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
+                        Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                         timeout: 90);
                     return true;
                 }
@@ -138,9 +137,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 schemaList = WebauthorJdbcTablesApi.GetTablesWithColumns(
                     Url: _Info.Url,
                     DatabaseUser: _Info.Username,
-                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Web),
+                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
                     Tables: tablesUpper,
-                    Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                    Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                     timeout: 90);
             }
             else
@@ -148,14 +147,14 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 schemaList = WebauthorJdbcTablesApi.GetAllTablesByConnection(
                     Url: _Info.Url,
                     DatabaseUser: _Info.Username,
-                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.Web),
-                    Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                    DatabasePassword: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
+                    Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                     timeout: 90);
             }
 
             // Map was reset by GetMapBasics at the start, so the schema is mapped onto a fresh
             // base map.
-            new JdbcDtoMapper().MapSchemaListToMap(Map, schemaList, !_Info.IsLoadMetaOfAllTablesOnly, getIdbyUri: _Api.GetIDByUri);
+            new JdbcDtoMapper().MapSchemaListToMap(Map, schemaList, !_Info.IsLoadMetaOfAllTablesOnly, idByUriGenerator: _Api.GetIDByUri);
 
             return true;
         }

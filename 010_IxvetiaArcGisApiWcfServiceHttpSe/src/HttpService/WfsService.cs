@@ -27,7 +27,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 
         public virtual IWebauthorWfsServicesApi WebauthorWfsServicesApi { get; private set; }
 
-        public override MapType MapType => MapType.Wfs;
+        public override MapType MapType => MapType.WfsMap;
 
         public override async Task<bool> UpdateMapAsync()
         {
@@ -40,7 +40,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 _Info.HeaderReferer,
                 GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 _Info.Username,
-                string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.HttpService, false),
+                string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN, false),
                 90);
             // An empty payload counts as failure; the exception names the source URL and the REST
             // base URL.
@@ -64,7 +64,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 _Info.HeaderReferer,
                 GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 _Info.Username,
-                string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.HttpService, false),
+                string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN, false),
                 90);
             if (response.Data == null)
             {

@@ -1,8 +1,6 @@
 namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 {
     using Api;
-    using Interfaces;
-    using Shared.Context;
     using Shared.Enums;
     using System.Threading.Tasks;
     using WebOffice.Rest.Api;
@@ -33,7 +31,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 
         public virtual IWebauthorWmsServicesApi WebauthorWmsServicesApi { get; private set; }
 
-        public override MapType MapType => MapType.Wms;
+        public override MapType MapType => MapType.WmsMap;
 
         public override async Task<bool> UpdateMapAsync()
         {
@@ -45,9 +43,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 Url: _Info.Url, 
                 HeaderUserAgent: _Info.HeaderUserAgent, 
                 HeaderReferer:  _Info.HeaderReferer,
-                Lang:_Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                Lang:GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 Username: _Info.Username,
-                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.DataLayer),
+                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
                 connectionTimeout: 90);
 
             return true;
@@ -64,9 +62,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 Url: _Info.Url,
                 HeaderUserAgent: _Info.HeaderUserAgent,
                 HeaderReferer: _Info.HeaderReferer,
-                Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 Username: _Info.Username,
-                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.DataLayer),
+                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
                 connectionTimeout: 90);
 
             return true;
@@ -98,7 +96,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 
         public virtual IWebauthorWmtsServicesApi WebauthorWmtsServicesApi { get; private set; }
 
-        public override MapType MapType => MapType.Wmts;
+        public override MapType MapType => MapType.WmtsMap;
 
         public override async Task<bool> UpdateMapAsync()
         {
@@ -109,9 +107,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 Url: _Info.Url,
                 HeaderUserAgent: _Info.HeaderUserAgent,
                 HeaderReferer: _Info.HeaderReferer,
-                Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 Username: _Info.Username,
-                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.DataLayer),
+                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
                 connectionTimeout: 90);
 
             return true;
@@ -128,9 +126,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 Url: _Info.Url,
                 HeaderUserAgent: _Info.HeaderUserAgent,
                 HeaderReferer: _Info.HeaderReferer,
-                Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 Username: _Info.Username,
-                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.DataLayer),
+                Password: string.IsNullOrEmpty(_Info.Password) ? null : new CFacade().EP(_Info.Password, Environment.WO_ADMIN),
                 connectionTimeout: 90);
 
             return true;
@@ -162,7 +160,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
 
         public virtual IWebauthorOsmServicesApi WebAuthorOsmServicesApi { get; private set; }
 
-        public override MapType MapType => MapType.Osm;
+        public override MapType MapType => MapType.OsmMap;
 
         /// <summary>
         /// BaseRestUrl must end with a slash, since the path is appended without one.
@@ -180,7 +178,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 SubDomains: _Info.SubDomains,
                 HeaderUserAgent: _Info.HeaderUserAgent,
                 Checktile: _Info.Checktile,
-                Lang:_Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                Lang:GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 connectionTimeout: 60);
 
             return true;
@@ -198,7 +196,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService
                 SubDomains: _Info.SubDomains,
                 HeaderUserAgent: _Info.HeaderUserAgent,
                 Checktile: _Info.Checktile,
-                Lang: _Api.ConfigurationProfile.Language.GetLanguageFromCode(),
+                Lang: GlobalisationHelper.GetLanguageFromCode(_Api.ConfigurationProfile.Language),
                 connectionTimeout: 60);
 
             return true;

@@ -96,11 +96,11 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.PrintingService
             {
                 // An empty or null password is sent as null; any other password is passed through
                 // CFacade.EP first.
-                result = await WebOfficeApi.GetGpTemplatesAsync(hostUrl, username, string.IsNullOrEmpty(password) ? null : new CFacade().EP(password, Ixvetia.Shared.CLib.Environment.PRODUCTION, false), GlobalisationHelper.GetLanguageFromCode(ConfigurationProfile.Language));
+                result = await WebOfficeApi.GetGpTemplatesAsync(hostUrl, username, string.IsNullOrEmpty(password) ? null : new CFacade().EP(password, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false), GlobalisationHelper.GetLanguageFromCode(ConfigurationProfile.Language));
             }
             else
             {
-                result = await WebOfficeApi.GetSoeTemplatesAsync(hostUrl, username, string.IsNullOrEmpty(password) ? null : new CFacade().EP(password, Ixvetia.Shared.CLib.Environment.PRODUCTION, false), GlobalisationHelper.GetLanguageFromCode(ConfigurationProfile.Language));
+                result = await WebOfficeApi.GetSoeTemplatesAsync(hostUrl, username, string.IsNullOrEmpty(password) ? null : new CFacade().EP(password, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false), GlobalisationHelper.GetLanguageFromCode(ConfigurationProfile.Language));
             }
 
             return result;

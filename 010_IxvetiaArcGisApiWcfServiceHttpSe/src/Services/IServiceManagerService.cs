@@ -97,12 +97,8 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
 		[FaultContract(typeof(ServiceFault))]
 		Task<WebMapEditResult> CreateWebMap(ConfigurationProfile profile, string portalUrl, string portalUsername, string portalPassword, string title, string description, string folder, string tags, string summary, string project, string mapView);
 
-		/// <summary>
-		/// Parameter order differs from WebMapService.UpdateWebMap, which has no folder parameter
-		/// and takes description.
-		/// </summary>
 		[OperationContract]
 		[FaultContract(typeof(ServiceFault))]
-		Task<WebMapEditResult> UpdateWebMap(ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string tags, string summary, string folder, string project, string mapView);
+		Task<WebMapEditResult> UpdateWebMap(ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string description, string tags, string summary, string project, string mapView);
 	}
 }

@@ -96,7 +96,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
             }
 
             var addedRemoved = new Tuple<List<BaseServiceInfo>, List<BaseServiceInfo>>(new List<BaseServiceInfo>(), new List<BaseServiceInfo>());
-            _Api.LastServiceRefreshTimestampMs = DateTime.UtcNow.ToUnixTimestampMs();
+            _Api.LastServiceRefreshTimestampMs = TimeHelper.ToUnixTimestampMs(DateTime.UtcNow);
             var needsReload = new List<BaseServiceInfo>();
             // The instance is single and serves calls concurrently, so every access to the list is
             // locked. Iterating over a ToList snapshot lets items be removed from the live list
@@ -460,7 +460,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         /// <param name="portalUsername"></param>
         /// <param name="portalPassword"></param>
         /// <param name="webMapId"></param>
-        public async Task<WebMap> GetWebMapsOfUserById(ConfigurationProfile profile, string portalUrl, string portalUsername, string portalPassword, string webMapId)
+        public async Task<WebMap> GetWebMapsOfUserById(ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword)
         {
             try
             {

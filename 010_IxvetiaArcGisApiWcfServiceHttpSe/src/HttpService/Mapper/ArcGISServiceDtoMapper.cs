@@ -33,7 +33,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService.Mapper
 
             map.Version = response.Version;
             // A missing spatial reference still yields an object, with Wkid 0 and a null Wkt.
-            map.SpatialReference = new Model.Additional.SpatialReference { Wkid = response?.SpatialReference?.Wkid ?? 0, Wkt = response?.SpatialReference?.Wkt };
+            map.SpatialReference = new ArcGisApi.Model.Additional.SpatialReference { Wkid = response?.SpatialReference?.Wkid ?? 0, Wkt = response?.SpatialReference?.Wkt };
             map.XMax = map.CurrentXMax = response?.FullExtent?.Xmax;
             map.YMax = map.CurrentYMax = response?.FullExtent?.Ymax;
             map.XMin = map.CurrentXMin = response?.FullExtent?.Xmin;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Additional;
-using Ixvetia.ArcGisApi.Model.Print;
 using Ixvetia.WebOffice.Rest.Model;
 
 namespace Ixvetia.ArcGisApi.WcfService.HttpService.PrintingService.Mapper
