@@ -1,5 +1,7 @@
 using System;
+using Ixvetia.ArcGisApi.Model.WebOffice;
 using Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference;
+using Ixvetia.Shared.Enums;
 
 namespace Ixvetia.ArcGisApi.WcfClient.Extern
 {

@@ -6,84 +6,84 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
     public interface IDuplexService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerEvents", ReplyAction="http://tempuri.org/IDuplexService/GetLayerEventsResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerEvent[] GetLayerEvents();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerEvents", ReplyAction="http://tempuri.org/IDuplexService/GetLayerEventsResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerEvent[]> GetLayerEventsAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerEventByMapID", ReplyAction="http://tempuri.org/IDuplexService/GetLayerEventByMapIDResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerEventByMapIDServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerEventByMapIDServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerEvent[] GetLayerEventByMapID(System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerEventByMapID", ReplyAction="http://tempuri.org/IDuplexService/GetLayerEventByMapIDResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerEvent[]> GetLayerEventByMapIDAsync(System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetEventByEventID", ReplyAction="http://tempuri.org/IDuplexService/GetEventByEventIDResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetEventByEventIDServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetEventByEventIDServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.Event GetEventByEventID(System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetEventByEventID", ReplyAction="http://tempuri.org/IDuplexService/GetEventByEventIDResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.Event> GetEventByEventIDAsync(System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerEventByEventID", ReplyAction="http://tempuri.org/IDuplexService/GetLayerEventByEventIDResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerEventByEventIDServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerEventByEventIDServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerEvent GetLayerEventByEventID(System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerEventByEventID", ReplyAction="http://tempuri.org/IDuplexService/GetLayerEventByEventIDResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerEvent> GetLayerEventByEventIDAsync(System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetMapStateChangedEvents", ReplyAction="http://tempuri.org/IDuplexService/GetMapStateChangedEventsResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetMapStateChangedEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetMapStateChangedEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.MapStateChangedEvent[] GetMapStateChangedEvents();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetMapStateChangedEvents", ReplyAction="http://tempuri.org/IDuplexService/GetMapStateChangedEventsResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.MapStateChangedEvent[]> GetMapStateChangedEventsAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerContentChangedEvents", ReplyAction="http://tempuri.org/IDuplexService/GetLayerContentChangedEventsResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerContentChangedEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetLayerContentChangedEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerContentChangedEvent[] GetLayerContentChangedEvents();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetLayerContentChangedEvents", ReplyAction="http://tempuri.org/IDuplexService/GetLayerContentChangedEventsResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.LayerContentChangedEvent[]> GetLayerContentChangedEventsAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetConnectorActionEvents", ReplyAction="http://tempuri.org/IDuplexService/GetConnectorActionEventsResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetConnectorActionEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetConnectorActionEventsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ConnectorActionEvent[] GetConnectorActionEvents();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetConnectorActionEvents", ReplyAction="http://tempuri.org/IDuplexService/GetConnectorActionEventsResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ConnectorActionEvent[]> GetConnectorActionEventsAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/PingApiVersion", ReplyAction="http://tempuri.org/IDuplexService/PingApiVersionResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/PingApiVersionServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/PingApiVersionServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         double PingApiVersion();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/PingApiVersion", ReplyAction="http://tempuri.org/IDuplexService/PingApiVersionResponse")]
         System.Threading.Tasks.Task<double> PingApiVersionAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetInstanceGuid", ReplyAction="http://tempuri.org/IDuplexService/GetInstanceGuidResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetInstanceGuidServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetInstanceGuidServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         System.Guid GetInstanceGuid();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetInstanceGuid", ReplyAction="http://tempuri.org/IDuplexService/GetInstanceGuidResponse")]
         System.Threading.Tasks.Task<System.Guid> GetInstanceGuidAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWorkflowType", ReplyAction="http://tempuri.org/IDuplexService/GetWorkflowTypeResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetWorkflowTypeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetWorkflowTypeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.WorkflowType GetWorkflowType();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWorkflowType", ReplyAction="http://tempuri.org/IDuplexService/GetWorkflowTypeResponse")]
         System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.WorkflowType> GetWorkflowTypeAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetConnectorType", ReplyAction="http://tempuri.org/IDuplexService/GetConnectorTypeResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetConnectorTypeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
-        Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ConnectorType GetConnectorType();
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetConnectorTypeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        Ixvetia.Shared.Enums.ConnectorType GetConnectorType();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetConnectorType", ReplyAction="http://tempuri.org/IDuplexService/GetConnectorTypeResponse")]
-        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ConnectorType> GetConnectorTypeAsync();
+        System.Threading.Tasks.Task<Ixvetia.Shared.Enums.ConnectorType> GetConnectorTypeAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/PingWebOfficeAuthorToMapConnected", ReplyAction="http://tempuri.org/IDuplexService/PingWebOfficeAuthorToMapConnectedResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/PingWebOfficeAuthorToMapConnectedServiceFaultFa" +
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/PingWebOfficeAuthorToMapConnectedServiceFaultFa" +
             "ult", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         void PingWebOfficeAuthorToMapConnected(System.Guid MapID);
         
@@ -91,35 +91,35 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
         System.Threading.Tasks.Task PingWebOfficeAuthorToMapConnectedAsync(System.Guid MapID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/Subscribe", ReplyAction="http://tempuri.org/IDuplexService/SubscribeResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/SubscribeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/SubscribeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         bool Subscribe();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/Subscribe", ReplyAction="http://tempuri.org/IDuplexService/SubscribeResponse")]
         System.Threading.Tasks.Task<bool> SubscribeAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/UnSubscribe", ReplyAction="http://tempuri.org/IDuplexService/UnSubscribeResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/UnSubscribeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/UnSubscribeServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         bool UnSubscribe();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/UnSubscribe", ReplyAction="http://tempuri.org/IDuplexService/UnSubscribeResponse")]
         System.Threading.Tasks.Task<bool> UnSubscribeAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorPrintTemplates", ReplyAction="http://tempuri.org/IDuplexService/GetWebOfficeAuthorPrintTemplatesResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorPrintTemplatesServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
-        Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.PrintTemplateList[] GetWebOfficeAuthorPrintTemplates();
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorPrintTemplatesServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        Ixvetia.ArcGisApi.Model.WebOffice.PrintTemplateList[] GetWebOfficeAuthorPrintTemplates();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorPrintTemplates", ReplyAction="http://tempuri.org/IDuplexService/GetWebOfficeAuthorPrintTemplatesResponse")]
-        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.PrintTemplateList[]> GetWebOfficeAuthorPrintTemplatesAsync();
+        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.Model.WebOffice.PrintTemplateList[]> GetWebOfficeAuthorPrintTemplatesAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorProjects", ReplyAction="http://tempuri.org/IDuplexService/GetWebOfficeAuthorProjectsResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorProjectsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
-        Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.WebOfficeProject[] GetWebOfficeAuthorProjects();
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorProjectsServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        Ixvetia.ArcGisApi.Model.WebOffice.WebOfficeProject[] GetWebOfficeAuthorProjects();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWebOfficeAuthorProjects", ReplyAction="http://tempuri.org/IDuplexService/GetWebOfficeAuthorProjectsResponse")]
-        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.WebOfficeProject[]> GetWebOfficeAuthorProjectsAsync();
+        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.Model.WebOffice.WebOfficeProject[]> GetWebOfficeAuthorProjectsAsync();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetUserName", ReplyAction="http://tempuri.org/IDuplexService/GetUserNameResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ServiceFault), Action="http://tempuri.org/IDuplexService/GetUserNameServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
+        [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IDuplexService/GetUserNameServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
         string GetUserName();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetUserName", ReplyAction="http://tempuri.org/IDuplexService/GetUserNameResponse")]
@@ -130,13 +130,13 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
     public interface IDuplexServiceCallback {
         
         [System.ServiceModel.OperationContractAttribute(IsOneWay=true, Action="http://tempuri.org/IDuplexService/NewEventEventWithId")]
-        void NewEventEventWithId(System.Guid connectorInstanceId, Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.ConnectorType addin, Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.EventType type, System.Guid id);
+        void NewEventEventWithId(System.Guid connectorInstanceId, Ixvetia.Shared.Enums.ConnectorType addin, Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.EventType type, System.Guid id);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWebOfficePrintTemplates", ReplyAction="http://tempuri.org/IDuplexService/GetWebOfficePrintTemplatesResponse")]
-        Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.PrintTemplateList GetWebOfficePrintTemplates(System.Guid instanceId);
+        Ixvetia.ArcGisApi.Model.WebOffice.PrintTemplateList GetWebOfficePrintTemplates(System.Guid instanceId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDuplexService/GetWebOfficeProject", ReplyAction="http://tempuri.org/IDuplexService/GetWebOfficeProjectResponse")]
-        Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.WebOfficeProject GetWebOfficeProject(System.Guid instanceId);
+        Ixvetia.ArcGisApi.Model.WebOffice.WebOfficeProject GetWebOfficeProject(System.Guid instanceId);
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]

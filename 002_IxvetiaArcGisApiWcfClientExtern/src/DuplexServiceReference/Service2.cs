@@ -26,10 +26,10 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
         private string MapUriField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.BaseLayer NewLayerField;
+        private Ixvetia.ArcGisApi.Model.BaseLayer NewLayerField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.BaseLayer OldLayerField;
+        private Ixvetia.ArcGisApi.Model.BaseLayer OldLayerField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string[] TotalPathField;
@@ -87,7 +87,7 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.BaseLayer NewLayer {
+        public Ixvetia.ArcGisApi.Model.BaseLayer NewLayer {
             get {
                 return this.NewLayerField;
             }
@@ -100,7 +100,7 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.BaseLayer OldLayer {
+        public Ixvetia.ArcGisApi.Model.BaseLayer OldLayer {
             get {
                 return this.OldLayerField;
             }
@@ -450,7 +450,7 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
         private string[] ContentStringsField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
-        private Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.BaseLayer LayerField;
+        private Ixvetia.ArcGisApi.Model.BaseLayer LayerField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private System.Guid MapIdField;
@@ -488,7 +488,7 @@ namespace Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public Ixvetia.ArcGisApi.WcfClient.Extern.DuplexServiceReference.BaseLayer Layer {
+        public Ixvetia.ArcGisApi.Model.BaseLayer Layer {
             get {
                 return this.LayerField;
             }
