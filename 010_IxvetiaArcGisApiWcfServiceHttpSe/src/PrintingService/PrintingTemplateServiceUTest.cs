@@ -6,7 +6,6 @@ using NUnit.Framework;
 using NUnit.Framework.Internal.Execution;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Additional;
-using Ixvetia.ArcGisApi.Model.Print;
 using Ixvetia.ArcGisApi.WcfService.HttpService.PrintingService;
 using Ixvetia.Shared;
 using Ixvetia.WebOffice.Rest.Api;

@@ -54,7 +54,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.HttpService
         public void TestBasicMap()
         {
             var expected = this.ServiceMock.Object.GetMapBasics(null);
-            Assert.AreEqual(Enums.MapType.womsService, expected.MapType);
+            Assert.AreEqual(Shared.Enums.MapType.ArcGisRestMap, expected.MapType);
             Assert.AreEqual("SampleWorldCities", expected.Name);
             Assert.IsNotNull(expected.Id);
         }

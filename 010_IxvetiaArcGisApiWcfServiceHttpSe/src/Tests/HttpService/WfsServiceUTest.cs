@@ -49,7 +49,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.HttpService
             // GetMapBasics is called with null, so building the basic map must not depend on a
             // response object.
             Map result = ServiceMock.Object.GetMapBasics(null);
-            Assert.AreEqual(MapType.Wfs, result.MapType);
+            Assert.AreEqual(MapType.WfsMap, result.MapType);
             Assert.AreEqual("WfsService.http://test.de/", result.Name);
             // Only checks that an id is set, not its value.
             Assert.IsNotNull(result.Id);

@@ -124,7 +124,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.HttpService
         public void TestBasicMap()
         {
             var expected = ServiceMock.Object.GetMapBasics(null);
-            Assert.AreEqual(Shared.Enums.MapType.OSM, expected.MapType);
+            Assert.AreEqual(Shared.Enums.MapType.OsmMap, expected.MapType);
             Assert.AreEqual("OpenStreetMap", expected.Name);
             // Only presence is checked, because the id value itself is derived and not pinned by
             // this test.
@@ -144,7 +144,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.HttpService
 
             Assert.IsNull(expected.Error);
             Assert.AreEqual("http://test.de/a|b|ctestabc", expected.HttpKey);
-            Assert.AreEqual(Shared.Enums.MapType.OSM, expected.MapType);
+            Assert.AreEqual(Shared.Enums.MapType.OsmMap, expected.MapType);
             Assert.AreEqual("http://test.de/", expected.Uri);
         }
         
@@ -195,7 +195,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.HttpService
         public void TestBasicMap()
         {
             var expected = ServiceMock.Object.GetMapBasics(null);
-            Assert.AreEqual(Shared.Enums.MapType.Bing, expected.MapType);
+            Assert.AreEqual(Shared.Enums.MapType.BingMap, expected.MapType);
             Assert.AreEqual("Bing - Bing Maps Aerial", expected.Name);
             Assert.IsNotNull(expected.Id);
         }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ServiceModel.Channels;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.ServiceInfo;
-using Ixvetia.ArcGisApi.WcfService.Base;
 using Ixvetia.ArcGisApi.WcfService.HttpService.Api;
 using Ixvetia.ArcGisApi.WcfService.HttpService.Factory;
 using Ixvetia.ArcGisApi.WcfService.HttpService.Services;
@@ -60,7 +59,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.Services
         {
             Map map = new Map()
             {
-                MapType = Enums.MapType.womsService,
+                MapType = Shared.Enums.MapType.ArcGisRestMap,
                 Uri = "http://test_normalised"
             };
             // A synchronised map whose Uri equals the requested address is returned as is,
@@ -77,7 +76,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.Services
         {
             Map map = new Map()
             {
-                MapType = Enums.MapType.womsService,
+                MapType = Shared.Enums.MapType.ArcGisRestMap,
                 Uri = "http://test_normalised",
                 ErrorMessage = "error"
             };
@@ -152,7 +151,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests.Services
         {
             Map map = new Map()
             {
-                MapType = Enums.MapType.womsService,
+                MapType = Shared.Enums.MapType.ArcGisRestMap,
                 Uri = "http://test_normalised",
                 ErrorMessage = "error"
             };
