@@ -334,7 +334,7 @@ namespace Ixvetia.ArcGisApi.WcfClient
       // after the client is disposed, so the caller sees the original exception.
       WcfHelper.Using(wcf.GetNewServiceManagerServiceClient(), (client) =>
       {
-        wm = client.GetWebMapsOfUserById((profile as ConfigurationProfile), portalUrl, portalUsername, portalPassword, webMapId);
+        wm = client.GetWebMapsOfUserById((profile as ConfigurationProfile), webMapId, portalUrl, portalUsername, portalPassword);
       },
       (ex) =>
       {

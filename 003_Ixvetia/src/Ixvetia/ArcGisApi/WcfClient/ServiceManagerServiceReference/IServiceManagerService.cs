@@ -114,9 +114,9 @@ namespace Ixvetia.ArcGisApi.WcfClient.ServiceManagerServiceReference {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IServiceManagerService/UpdateWebMap", ReplyAction="http://tempuri.org/IServiceManagerService/UpdateWebMapResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(Ixvetia.ArcGisApi.Model.ServiceFault), Action="http://tempuri.org/IServiceManagerService/UpdateWebMapServiceFaultFault", Name="ServiceFault", Namespace="http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model")]
-        Ixvetia.ArcGisApi.Model.WebMapEditResult UpdateWebMap(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string tags, string summary, string folder, string project, string mapView);
+        Ixvetia.ArcGisApi.Model.WebMapEditResult UpdateWebMap(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string description, string tags, string summary, string project, string mapView);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IServiceManagerService/UpdateWebMap", ReplyAction="http://tempuri.org/IServiceManagerService/UpdateWebMapResponse")]
-        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.Model.WebMapEditResult> UpdateWebMapAsync(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string tags, string summary, string folder, string project, string mapView);
+        System.Threading.Tasks.Task<Ixvetia.ArcGisApi.Model.WebMapEditResult> UpdateWebMapAsync(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string description, string tags, string summary, string project, string mapView);
     }
 }

@@ -146,12 +146,12 @@ namespace Ixvetia.ArcGisApi.WcfClient.ServiceManagerServiceReference {
             return base.Channel.CreateWebMapAsync(profile, portalUrl, portalUsername, portalPassword, title, description, folder, tags, summary, project, mapView);
         }
         
-        public Ixvetia.ArcGisApi.Model.WebMapEditResult UpdateWebMap(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string tags, string summary, string folder, string project, string mapView) {
-            return base.Channel.UpdateWebMap(profile, webMapId, portalUrl, portalUsername, portalPassword, title, tags, summary, folder, project, mapView);
+        public Ixvetia.ArcGisApi.Model.WebMapEditResult UpdateWebMap(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string description, string tags, string summary, string project, string mapView) {
+            return base.Channel.UpdateWebMap(profile, webMapId, portalUrl, portalUsername, portalPassword, title, description, tags, summary, project, mapView);
         }
         
-        public System.Threading.Tasks.Task<Ixvetia.ArcGisApi.Model.WebMapEditResult> UpdateWebMapAsync(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string tags, string summary, string folder, string project, string mapView) {
-            return base.Channel.UpdateWebMapAsync(profile, webMapId, portalUrl, portalUsername, portalPassword, title, tags, summary, folder, project, mapView);
+        public System.Threading.Tasks.Task<Ixvetia.ArcGisApi.Model.WebMapEditResult> UpdateWebMapAsync(Ixvetia.Shared.ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword, string title, string description, string tags, string summary, string project, string mapView) {
+            return base.Channel.UpdateWebMapAsync(profile, webMapId, portalUrl, portalUsername, portalPassword, title, description, tags, summary, project, mapView);
         }
     }
 }
