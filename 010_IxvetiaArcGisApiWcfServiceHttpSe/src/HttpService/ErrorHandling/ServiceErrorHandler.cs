@@ -8,6 +8,7 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.WebOffice.Rest.Client;
+using Ixvetia.WebOffice.Rest.Authentification;
 using Ixvetia.Shared.Helper;
 
 namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService.ErrorHandling
@@ -46,10 +47,17 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.HttpService.ErrorHandling
                 try
                 {
                     string content = apiException.ErrorContent;
+                    // The authorisation interceptor leaves the key of a missing or denied password
+                    // in the content; its localised text is the message.
+                    var authorisationErrorKey = AuthentificationInterceptor.GetAuthorisationErrorKey(apiException);
+                    if (authorisationErrorKey != null)
+                    {
+                        errorMessage = $"{GlobalisationHelper.LocaliseString("WCF_ERROR")}: {GlobalisationHelper.LocaliseString(authorisationErrorKey)} ({mapErrorType})";
+                    }
                     // JSON is assumed only when both "error" and "error_description" keys appear,
                     // compared case-insensitively. Other bodies, including HTML and null, go to
                     // ParseHtmlMessage.
-                    if (content != null && content.ToLower().Contains("\"error\":") && content.ToLower().Contains("\"error_description\":"))
+                    else if (content != null && content.ToLower().Contains("\"error\":") && content.ToLower().Contains("\"error_description\":"))
                     {
                         ApiErrorDto contentDto = new JavaScriptSerializer().Deserialize<ApiErrorDto>(apiException.ErrorContent);
                         errorMessage = $"{GlobalisationHelper.LocaliseString("WCF_ERROR")}: {contentDto.error} - {contentDto.error_description} ({mapErrorType})";
