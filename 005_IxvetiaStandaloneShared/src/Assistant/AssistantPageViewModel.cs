@@ -65,7 +65,7 @@ namespace Ixvetia.Standalone.Shared.Assistant
             if (!_HasBeenSubscribeToEventAggregator
                 && Assistant.EventAggregator != null)
             {
-                Assistant.EventAggregator.Subscribe(this);
+                global::Caliburn.Micro.EventAggregatorExtensions.Subscribe(Assistant.EventAggregator, this);
                 _HasBeenSubscribeToEventAggregator = true;
             }
         }

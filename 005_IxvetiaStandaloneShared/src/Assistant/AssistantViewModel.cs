@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Threading;
 using Caliburn.Micro;
 using log4net;
+using ILog = log4net.ILog;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.LoggerAdapter;
@@ -128,7 +129,7 @@ namespace Ixvetia.Standalone.Shared.Assistant
             {
                 if (WizardFinished())
                 {
-                    AssistantService.NotificationService.ShowNotificationByMessage(NotificationType.INFO, string.Format(GlobalisationHelper.LocaliseString("WIZARD_FINISHED_SUCCESS"), AssistantName));
+                    AssistantService.NotificationService.ShowNotificationByMessage(NotificationType.Info, string.Format(GlobalisationHelper.LocaliseString("WIZARD_FINISHED_SUCCESS"), AssistantName));
                     EndWizard();
                 }
             }
@@ -223,6 +224,8 @@ namespace Ixvetia.Standalone.Shared.Assistant
             AssistantService.HideAssistant();
             _GoalReachedTimer.Stop();
         }
+
+        public System.Threading.Tasks.Task HandleAsync(BaseEvent message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
         public void Handle(BaseEvent message)
         {

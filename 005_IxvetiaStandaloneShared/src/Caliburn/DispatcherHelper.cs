@@ -31,11 +31,11 @@ namespace Ixvetia.Standalone.Shared.Caliburn
             CheckAggregator(aggregator);
             if (Configuration.IsTestMode)
             {
-                aggregator.PublishOnCurrentThread(message);
+                aggregator.PublishOnCurrentThreadAsync(message);
                 return;
             }
 
-            aggregator.PublishOnUIThread(message);
+            aggregator.PublishOnUIThreadAsync(message);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Ixvetia.Standalone.Shared.Caliburn
             CheckAggregator(aggregator);
             if (Configuration.IsTestMode)
             {
-                aggregator.PublishOnCurrentThread(message);
+                aggregator.PublishOnCurrentThreadAsync(message);
                 return;
             }
 
@@ -93,7 +93,7 @@ namespace Ixvetia.Standalone.Shared.Caliburn
                 return;
             }
 
-            await Execute.OnUIThreadAsync(action);
+            await Execute.OnUIThreadAsync(() => { action(); return Task.CompletedTask; });
         }
 
         /// <summary>

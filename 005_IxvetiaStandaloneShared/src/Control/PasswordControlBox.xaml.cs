@@ -29,7 +29,7 @@ namespace Ixvetia.Standalone.Shared.Control
             DependencyProperty.RegisterAttached("CryptoEnvironment"
                     , typeof(Ixvetia.Shared.CLib.Environment)
                     , typeof(IXVETIAPasswordBox)
-                    , new PropertyMetadata(Ixvetia.Shared.CLib.Environment.Prefix));
+                    , new PropertyMetadata(Ixvetia.Shared.CLib.Environment.WO_ADMIN));
 
         public event EventHandler PasswordChanged;
 

@@ -16,6 +16,21 @@ namespace Ixvetia.Standalone.Shared.Dialogs
         YesNoCancelQuestion,
         OkCancelWarning,
         OKInput,
-        YesNoYesAlwaysQuestion
+        YesNoYesAlwaysQuestion,
+
+        /// <summary>
+        /// OK dialog for system errors (logged as error).
+        /// </summary>
+        OKSystem,
+
+        /// <summary>
+        /// The project file is locked: continue (yes) or not (no).
+        /// </summary>
+        IxvetiaProjectFileAlreadyOpened = YesNoQuestion,
+
+        /// <summary>
+        /// As IxvetiaProjectFileAlreadyOpened; cancel (null) means do not ask again.
+        /// </summary>
+        IxvetiaProjectFileAlreadyOpenedWithPossibilityToDontAskAgain = YesNoCancelQuestion
     }
 }

@@ -2,7 +2,8 @@ using System;
 using System.Windows;
 using Caliburn.Micro;
 using log4net;
-using Unity.Attributes;
+using ILog = log4net.ILog;
+using Dependency = Unity.DependencyAttribute;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.LoggerAdapter;
@@ -210,13 +211,13 @@ namespace Ixvetia.Standalone.Shared.Dialogs
 
         private void ShowCommon()
         {
-            WindowManager.ShowDialog(this);
+            WindowManager.ShowDialogAsync(this);
         }
 
         public void TrueClicked()
         {
             _result = true;
-            TryClose(_result);
+            TryCloseAsync(_result);
         }
 
         public void FalseClicked()
@@ -233,13 +234,13 @@ namespace Ixvetia.Standalone.Shared.Dialogs
         public void SaveCopyClicked()
         {
             _result = true;
-            TryClose(_result);
+            TryCloseAsync(_result);
         }
 
         public void OverwriteClicked()
         {
             _result = false;
-            TryClose(_result);
+            TryCloseAsync(_result);
         }
 
 
@@ -248,7 +249,7 @@ namespace Ixvetia.Standalone.Shared.Dialogs
             _result = null;
             // The result stays null even though the window closes as accepted; callers tell
             // "always" apart from yes by the null.
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         public string ShowDialogWithInput(string message)
@@ -273,7 +274,7 @@ namespace Ixvetia.Standalone.Shared.Dialogs
 
         private void ShowCommonWithResult()
         {
-            WindowManager.ShowDialog(this);
+            WindowManager.ShowDialogAsync(this);
         }
     }
 }

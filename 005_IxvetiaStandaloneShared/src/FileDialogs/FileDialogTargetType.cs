@@ -64,6 +64,11 @@ namespace Ixvetia.Standalone.Shared.FileDialogs
         /// <summary>
         /// File extension filter for Projects export
         /// </summary>
-        UmdbImportExport = 11
+        UmdbImportExport = 11,
+
+        /// <summary>
+        /// Project configuration files (XML)
+        /// </summary>
+        ErGisConfig = XML
     }
 }

@@ -70,11 +70,7 @@ namespace Ixvetia.Standalone.Shared.Helper
 				var result = service.ShowDialogByMessage(hasRememberIdSet
 					? MessageDialogType.IxvetiaProjectFileAlreadyOpenedWithPossibilityToDontAskAgain
 					: MessageDialogType.IxvetiaProjectFileAlreadyOpened,
-					string.Format(GlobalisationHelper.LocaliseString("Die Datei {0} ist gesperrt, d.h. "+
-                                                                     "es können keine Manipulationen an der Datei vorgenommen werden und Sie können nicht arbeiten. Ixvetia 4D muss jedoch ggf. einige Daten aus "+
-                                                                     "dieser Datei lesen (z.B. die Dublin Core Daten) und Ihnen sind ggf. einige Bereiche (z.B. Demonstrationsbereich) einsehbar, falls Sie "+
-                                                                     "vorher in diesen Bereichen Daten eingegeben haben. "+
-                                                                     "Möchten Sie fortfahren?"),
+					string.Format(GlobalisationHelper.LocaliseString("AktProjektSperrenTextMsg"),
 						Path.GetFileName(path)));
 
 				// Declined: the id is remembered if given, and true tells the caller to stop.

@@ -34,8 +34,8 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
                 {
                     // Errors and warnings stay for 10 seconds, all other types for 20.
                     _notificationManager.Show(notification,
-                        TimeSpan.FromSeconds(type == NotificationType.ERROR || type == NotificationType.WARNING ? 10 : 20), "notificationAdorner",
-                        mouseButton: button => NotificationSelected(notification.ID, button));
+                        TimeSpan.FromSeconds(type == NotificationType.Error || type == NotificationType.Warning ? 10 : 20), "notificationAdorner",
+                        onClick: button => NotificationSelected(notification.ID, button));
                 }
                 // Raised whether or not a toast window was shown.
                 InvokeNotificationAdded(notification.ID);

@@ -47,7 +47,7 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
 			// layer can be found. If there is still no layer, no adorner is added.
 			uiElement.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, (Action) delegate
 			{
-				var parent = Window.GetWindow(d);
+				var parent = System.Windows.Window.GetWindow(d);
 				var layer = AdornerLayer.GetAdornerLayer(uiElement);
 				if (layer != null)
 				{
@@ -107,7 +107,7 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
 			{
 				area.Loaded += (sender, eventArgs) =>
 				{
-					var window = Window.GetWindow(area);
+					var window = System.Windows.Window.GetWindow(area);
 					if (window != null)
 					{
 						window.Closed += (o, args) =>
@@ -119,7 +119,7 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
 			}
 			else
 			{
-				var window = Window.GetWindow(area);
+				var window = System.Windows.Window.GetWindow(area);
 				if (window != null)
 				{
 					window.Closed += (sender, eventArgs) =>

@@ -3,7 +3,7 @@ using log4net;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
-using IHandle = Caliburn.Micro.IHandle;
+using IHandle = Caliburn.Micro.IHandle<Ixvetia.Standalone.Shared.Event.BaseEvent>;
 
 namespace Ixvetia.Standalone.Shared.Window
 {
@@ -42,12 +42,14 @@ namespace Ixvetia.Standalone.Shared.Window
         {
             if (!_isCancledHandlerRegistered)
             {
-                eventAggregator.Subscribe(this);
+                global::Caliburn.Micro.EventAggregatorExtensions.Subscribe(eventAggregator, this);
                 _isCancledHandlerRegistered = true;
             }
 
             IsCancled = false;
         }
+
+        public System.Threading.Tasks.Task HandleAsync(BaseEvent message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
         public void Handle(BaseEvent message)
         {

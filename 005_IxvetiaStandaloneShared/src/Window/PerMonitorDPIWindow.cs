@@ -34,7 +34,7 @@ namespace Ixvetia.Standalone.Shared.Window
 
             // Class handlers act on every ToolTip and ContextMenu in the application, not only
             // those inside this window.
-            EventManager.RegisterClassHandler(typeof(ToolTip), ToolTip.OpenedEvent, new RoutedEventHandler(ToolTip_Opened));
+            EventManager.RegisterClassHandler(typeof(ToolTip), System.Windows.Controls.ToolTip.OpenedEvent, new RoutedEventHandler(ToolTip_Opened));
             EventManager.RegisterClassHandler(typeof(ContextMenu), ContextMenu.OpenedEvent, new RoutedEventHandler(ContextMenu_Opened));
 
             // This runs before Loaded, so in per-monitor mode the logged current DPI is still 0.
@@ -206,13 +206,13 @@ namespace Ixvetia.Standalone.Shared.Window
             {
                 switch (DpiHelper.GetPerMonitorDPIAware())
                 {
-                    case DpiHelper.PROCESS_DPI_AWARENESS.DPI_AWARENESS_UNAWARE:
+                    case DpiHelper.PROCESS_DPI_AWARENESS.PROCESS_DPI_UNAWARE:
                         stringBuilder.AppendFormat("Not DPI Aware ({0}x{0})", currentWindowsDpi);
                         break;
-                    case DpiHelper.PROCESS_DPI_AWARENESS.DPI_AWARENESS_SYSTEM_AWARE:
+                    case DpiHelper.PROCESS_DPI_AWARENESS.PROCESS_SYSTEM_DPI_AWARE:
                         stringBuilder.AppendFormat("System DPI Aware ({0}x{0})", currentWindowsDpi);
                         break;
-                    case DpiHelper.PROCESS_DPI_AWARENESS.DPI_AWARENESS_PER_MONITOR_AWARE:
+                    case DpiHelper.PROCESS_DPI_AWARENESS.PROCESS_PER_MONITOR_DPI_AWARE:
                         {
                             stringBuilder.AppendFormat("Per Monitor DPI Aware (Current: {0}x{0} Windows: {1}x{1})", _newDPI,
                                 currentWindowsDpi);

@@ -4,7 +4,6 @@ using System.Linq;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Standalone.Shared.DependencyInjection;
 using Caliburn.Micro;
 using System.Windows.Controls;
 

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Standalone.Shared.DependencyInjection;
 using Caliburn.Micro;
 using System.Windows.Controls;
 

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.DependencyInjection;
 
 namespace Ixvetia.Standalone.Shared.Wizard
 {
@@ -47,9 +46,9 @@ namespace Ixvetia.Standalone.Shared.Wizard
         public C WizardState => Wizard.State;
 
 
-        public bool IsCurrentPage => Wizard != null && Wizard.CurrentPage == this;
+        public bool IsCurrentPage => Wizard != null && ReferenceEquals(Wizard.CurrentPage, this);
 
-        public bool IsLastPage => Wizard != null && Wizard.Pages.LastOrDefault() == this;
+        public bool IsLastPage => Wizard != null && ReferenceEquals(Wizard.Pages.LastOrDefault(), this);
 
         /// <summary>
         /// A lifted comparison with null yields false, so without a wizard or current page no page
@@ -59,13 +58,13 @@ namespace Ixvetia.Standalone.Shared.Wizard
 
         public bool IsDonePage => !IsNotYetOpenedPage && !IsCurrentPage; 
 
-        public bool IsFirstPage => Wizard!=null && Wizard.Pages.FirstOrDefault() == this;
+        public bool IsFirstPage => Wizard!=null && ReferenceEquals(Wizard.Pages.FirstOrDefault(), this);
 
 
         /// <summary>
         /// Zero-based position in Wizard.Pages; 0 while no wizard is assigned.
         /// </summary>
-        public int PageNr => (Wizard != null)? Wizard.Pages.IndexOf(Wizard.Pages.FirstOrDefault(c => c == this)) : 0;
+        public int PageNr => (Wizard != null)? Wizard.Pages.IndexOf(Wizard.Pages.FirstOrDefault(c => ReferenceEquals(c, this))) : 0;
 
         /// <summary>
         /// Runs on a thread-pool thread, so the callbacks and UpdateWizard run off the UI thread.

@@ -5,7 +5,6 @@ using System.Linq;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.DependencyInjection;
 
 namespace Ixvetia.Standalone.Shared.Wizard
 {

@@ -8,7 +8,8 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Caliburn.Micro;
 using log4net;
-using Unity.Attributes;
+using ILog = log4net.ILog;
+using Dependency = Unity.DependencyAttribute;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
@@ -145,8 +146,8 @@ namespace Ixvetia.Standalone.Shared.Wizard
         {
             if (!_eventSubscribed)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.INFO,
-                    string.Format(Mii.Wgt.Properties.Resources.EventAggregatorIsNull,
+                NotificationService.ShowNotificationByMessage(NotificationType.Info,
+                    string.Format(Wgt.Properties.Resources.EventAggregatorIsNull,
                         GetType()));
             }
         }
@@ -211,7 +212,7 @@ namespace Ixvetia.Standalone.Shared.Wizard
 
                 RemoveSummaryStateAfterPageStatusName(previousPage);
                 CurrentPage = previousPage;
-                NotificationService.ShowNotificationByMessage(NotificationType.INFO,
+                NotificationService.ShowNotificationByMessage(NotificationType.Info,
                     string.Format(GlobalisationHelper.LocaliseString(Wgt.Properties.Resources.PageOpenedAgain, null),
                         previousPage.PageName));
                 break;
@@ -242,7 +243,7 @@ namespace Ixvetia.Standalone.Shared.Wizard
                 CurrentPage.UpdatePage();
                 if (!CurrentPage.FirstTimeOpened && CurrentPage.IsShowWarningWhenReopened)
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.INFO,
+                    NotificationService.ShowNotificationByMessage(NotificationType.Info,
                         string.Format(
                             GlobalisationHelper.LocaliseString(
                                 Wgt.Properties.Resources.PageIsReopenedAgainInformYourSelf, null),
@@ -316,7 +317,7 @@ namespace Ixvetia.Standalone.Shared.Wizard
         public void ShowException(Exception ex)
         {
             LastException = ex;
-            NotificationService.ShowNotificationByMessage(NotificationType.INFO, ex.Message);
+            NotificationService.ShowNotificationByMessage(NotificationType.Info, ex.Message);
             _log.Error(string.Format(@"[{0}] Exception occured.
 
 Message:
@@ -438,7 +439,7 @@ StackTrace:
                     IsBusy = false;
                     // IsWizardFinishAllowed raises no change notification of its own, so this is
                     // the only place its new value reaches the view.
-                    Execute.OnUIThreadAsync(() => NotifyOfPropertyChange(() => IsWizardFinishAllowed));
+                    Execute.BeginOnUIThread(() => NotifyOfPropertyChange(() => IsWizardFinishAllowed));
                 });
             }
         }
@@ -670,7 +671,7 @@ StackTrace:
             if (WizardFinish())
             {
                 //  Meldung mit der Info
-                NotificationService.ShowNotificationByMessage(NotificationType.SUCCESS,
+                NotificationService.ShowNotificationByMessage(NotificationType.Success,
                     string.Format(GlobalisationHelper.LocaliseString(Wgt.Properties.Resources.WizardAreFinished, null),
                         WizardName));
 
@@ -705,7 +706,7 @@ StackTrace:
                 _isBusy = value;
                 // Cursor change and notification are queued to the UI thread so this setter can be
                 // called from the background finish check.
-                Execute.OnUIThreadAsync(() =>
+                Execute.BeginOnUIThread(() =>
                 {
                     Mouse.OverrideCursor = _isBusy ? Mouses.WAIT : Mouses.ARROW;
                     NotifyOfPropertyChange(() => IsBusy);
@@ -730,7 +731,7 @@ StackTrace:
 
         public virtual void UpdateWizard()
         {
-            Execute.OnUIThreadAsync(() =>
+            Execute.BeginOnUIThread(() =>
             {
                 NotifyOfPropertyChange(() => IsBusy);
                 NotifyOfPropertyChange(() => WizardName);
@@ -750,6 +751,8 @@ StackTrace:
                 });
             });
         }
+
+        public System.Threading.Tasks.Task HandleAsync(BaseEvent message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
         public void Handle(BaseEvent message)
         {

@@ -8,7 +8,7 @@ namespace Ixvetia.Standalone.Shared.Controls.Forms
     /// <summary>
     /// Separator line with an optional label, styled by a type-keyed default style.
     /// </summary>
-    public class LabelledFormSeparator : Control
+    public class LabelledFormSeparator : System.Windows.Controls.Control
     {
         /// <summary>
         /// DependencyProperty for <see cref="Label"/> property.

@@ -1,4 +1,5 @@
 using log4net;
+using ILog = log4net.ILog;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.Helper;
@@ -6,7 +7,7 @@ using Ixvetia.Standalone.Component.Project.RibbonActions;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Controls.LogFeedbackControl.Model;
 using Ixvetia.Standalone.Shared.Event;
-using Unity.Attributes;
+using Dependency = Unity.DependencyAttribute;
 using Caliburn.Micro;
 using System;
 using System.Collections.ObjectModel;
@@ -25,7 +26,7 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
     /// tree while running, and closes on project load/close or on a ribbon action the caller's
     /// predicate rejects.
     /// </summary>
-    public class LogFeedbackControlViewModel : GlobalisedScreen, IHandle<BaseEvent>, IHandle, IHandle<Event<IBaseRibbonAction>>
+    public class LogFeedbackControlViewModel : GlobalisedScreen, IHandle<BaseEvent>, IHandle<Event<IBaseRibbonAction>>
     {
         [Dependency] protected INotificationService NotificationService { get; set; }
         [Dependency] protected IEventAggregator EventAggregator { get; set; }
@@ -154,7 +155,7 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
                     _logger.Error(string.Format(Resources.GlobalisationStrings.UNHANDLED_EXCEPTION_BY_BLINST_MSG, GetType(), ex.Message, ex.StackTrace));
                     AddNewStatusMessage(ex.Message ?? Resources.GlobalisationStrings.UNKNOWN_ERROR);
                     HasError = true;
-                    NotificationService.ShowNotificationByException(NotificationType.META_INFO, ex, false);
+                    NotificationService.ShowNotificationByException(NotificationType.Debug, ex, false);
                 }
 
                 // Runs whether or not the function threw, so the ribbon and tree are always
@@ -190,7 +191,7 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
                     _logger.Error(string.Format(Resources.GlobalisationStrings.UNHANDLED_EXCEPTION_BY_BLINST_MSG, GetType(), ex.Message, ex.StackTrace));
                     AddNewStatusMessage(ex.Message ?? Resources.GlobalisationStrings.UNKNOWN_ERROR);
                     HasError = true;
-                    NotificationService.ShowNotificationByException(NotificationType.META_INFO, ex, false);
+                    NotificationService.ShowNotificationByException(NotificationType.Debug, ex, false);
                 }
 
                 SetupAfter(assistantFunctionService, closeOnExit);
@@ -209,7 +210,7 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
 
         public void Close()
         {
-            TryClose();
+            TryCloseAsync();
         }
 
         private void SetupBefore(IAssistantFunctionService assistantFunctionService)
@@ -289,6 +290,8 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
             }, false);
         }
 
+        public System.Threading.Tasks.Task HandleAsync(BaseEvent message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
+
         public void Handle(BaseEvent message)
         {
             // A project change makes the shown result obsolete.
@@ -297,6 +300,8 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
                 Close();
             }
         }
+
+        public System.Threading.Tasks.Task HandleAsync(Event<IBaseRibbonAction> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
         public void Handle(Event<IBaseRibbonAction> message)
         {

@@ -296,7 +296,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
 			// URL is stored below.
 			if (this.Accounts.Any(o => string.Equals(o.Username?.ToLower().Trim(), CreateNewUsername?.ToLower().Trim()) && string.Equals(o.ServerUrl?.ToLower().Trim(), CreateServerUrl == null ? null : UrlHelper.RemoveLastCharsFromIfExist(CreateServerUrl, VersionNumberConstants.PathSeparator)?.ToLower().Trim())))
 			{
-				this.NotificationService.ShowNotificationByMessage(NotificationType.Information, GlobalisationHelper.LocaliseString(Ixvetia.Shared.StringResources.WorkingFolderHasUserConflict), false);
+				this.NotificationService.ShowNotificationByMessage(NotificationType.Info, GlobalisationHelper.LocaliseString(Ixvetia.Shared.StringResources.WorkingFolderHasUserConflict), false);
 				return;
 			}
 

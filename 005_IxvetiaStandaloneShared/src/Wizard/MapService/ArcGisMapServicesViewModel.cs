@@ -14,17 +14,13 @@ using Ixvetia.Shared.Command;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.Configuration;
 using Ixvetia.Standalone.Shared.Controls.WebOfficeErrorBox;
 using Ixvetia.Standalone.Shared.Dialogs;
-using Ixvetia.Standalone.Shared.PublisherUser;
-using Ixvetia.Standalone.Shared.Services.Connection;
 using Ixvetia.Standalone.Shared.Wizard.MapService.Model;
 using Ixvetia.Standalone.Shared.Wizard.MapService.Service;
 using Ixvetia.WebOffice;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex.Model;
-using Ixvetia.XmlModel.Bralemex.ViewModel;
 using Button = System.Windows.Controls.Button;
 using Clipboard = System.Windows.Clipboard;
 using Label = System.Windows.Controls.Label;
@@ -97,7 +93,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
 
     public bool IsServiceStillValid()
     {
-      if (!ArcGisMapServiceAccountsViewModel.IsPublisherUserStillValid())
+      if (!ArcGisMapServiceAccountsViewModel.IsSelectedAccountValid())
       {
         return false;
       }
@@ -444,7 +440,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
                                  IsServiceValid ? string.IsNullOrEmpty(PreviewServiceName) ? ArcGisServerUrlHelper.ExtractArcGisServiceName(TotalUrl, true) : previewServiceName : null,
                                  SelectedPublisherUser?.IsFederatedServer ?? false,
                                  (SelectedPublisherUser?.IsFederatedServer ?? false) ? null : SelectedPublisherUser?.Username,
-                                 (SelectedPublisherUser?.IsFederatedServer ?? false) ? null : string.IsNullOrEmpty(SelectedPublisherUser?.PasswordDecrypted) ? null : new CFacade().EP(SelectedPublisherUser?.PasswordDecrypted, CLib.Environment.Native, projectConfig.UseOldCrypto),
+                                 (SelectedPublisherUser?.IsFederatedServer ?? false) ? null : string.IsNullOrEmpty(SelectedPublisherUser?.PasswordDecrypted) ? null : new CFacade().EP(SelectedPublisherUser?.PasswordDecrypted, Ixvetia.Shared.CLib.Environment.WO_ADMIN, projectConfig.UseOldCrypto),
                                  (SelectedPublisherUser?.IsFederatedServer ?? false) ? null : string.IsNullOrEmpty(SelectedPublisherUser?.PasswordDecrypted) ? null : SelectedPublisherUser?.PasswordDecrypted,
                                  IsSetLayerMapping,
                                  Services,

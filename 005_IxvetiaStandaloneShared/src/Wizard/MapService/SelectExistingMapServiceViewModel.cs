@@ -22,12 +22,10 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
     using Ixvetia.Shared.Enums;
     using Ixvetia.Shared.Helper;
     using Ixvetia.Shared.NotificationService;
-    using Ixvetia.Shared.XsdAdapter;
     using Ixvetia.Standalone.Shared.Caliburn;
     using Ixvetia.Standalone.Shared.Controls.WebOfficeErrorBox;
     using Ixvetia.Standalone.Shared.Wizard.MapService.Model;
     using Ixvetia.Standalone.Shared.Wizard.MapService.Service;
-    using Ixvetia.WebOffice.Constants;
     using Ixvetia.XmlModel;
     using Ixvetia.XmlModel.Bralemex.Model;
     using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
@@ -846,7 +844,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
                         // A database service whose tables have no queried fields yet has only been
                         // loaded as table metadata. The user must pick a table first, and the full
                         // load then runs through SelectedJdbcTableChanged.
-                        if (loadedMap.MapType == MapType.Jdbc)
+                        if (loadedMap.MapType == MapType.JdbcTableMap)
                         {
                             IEnumerable<JdbcTable> existingTables =
                                 loadedMap.Layers.OfType<JdbcTable>();

@@ -164,10 +164,10 @@ namespace Ixvetia.Standalone.Shared.Wizard.Portal
 
         private void SetNewUsername()
         {
-            CreatePortalUrl = SelectedLanguage.Empty;
-            CreateNewUsername = SelectedLanguage.Empty;
-            CreateNewPassword = SelectedLanguage.Empty;
-            CreateNewUnencryptedPassword = SelectedLanguage.Empty;
+            CreatePortalUrl = string.Empty;
+            CreateNewUsername = string.Empty;
+            CreateNewPassword = string.Empty;
+            CreateNewUnencryptedPassword = string.Empty;
             NotifyOfPropertyChange(() => CreatePortalUrl);
             NotifyOfPropertyChange(() => CreateNewUsername);
             // The password setters raise no notification, so IsPasswordEmpty is raised here.

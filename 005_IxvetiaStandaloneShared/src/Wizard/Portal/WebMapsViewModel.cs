@@ -204,7 +204,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.Portal
 		/// </summary>
 		public bool IsServiceStillValid()
 		{
-			var isValid = PortalAccountsViewModel.IsSelectedAccountStillValid();
+			var isValid = PortalAccountsViewModel.ExistsSelectedAccount();
 			if (!isValid)
 			{
 				return false;

@@ -15,6 +15,11 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService.Model
         ARCGIS_GEO_SERVICE = 6,
         ARCGIS_VECTORTILE_SERVICE = 7,
         ARCGIS_GP_SERVICE = 8,
-        ARCGIS_PRINT_SERVICES = 9
+        ARCGIS_PRINT_SERVICES = 9,
+
+        /// <summary>
+        /// Map services together with the services that are not blocked out.
+        /// </summary>
+        ARCGIS_MAP_AND_NONBLOCKOUT_SERVICE = 10
     }
 }

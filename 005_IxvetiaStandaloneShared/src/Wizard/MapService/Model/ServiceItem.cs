@@ -4,7 +4,6 @@ using System.Linq;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.HttpClient.ArcGisServer;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Model;
 using Action = System.Action;
 
 namespace Ixvetia.Standalone.Shared.Wizard.MapService.Model
@@ -13,7 +12,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService.Model
     /// Tree node for the service picker: the root holds filtered services, folders come from the
     /// slash-separated service names, and only leaves carry a Service.
     /// </summary>
-    public class ServiceItem : Caliburn.Micro.Screen
+    public class ServiceItem : global::Caliburn.Micro.Screen
     {
         private string _name;
         private string _displayName;

@@ -6,7 +6,6 @@ using Ixvetia.ArcGisApi.Model.ServiceInfo;
 using Ixvetia.ArcGisApi.WcfClient;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Constant;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.Version;

@@ -32,7 +32,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.Portal.Model
 			// Every descendant shares the root's deselect, so selecting any entry clears the whole
 			// tree, not just its siblings.
 			DeselectAction = DeselectAllItems;
-			Name = Views.Wizard.Portal.Model.ServiceItem.Connection_PortalConnection;
+			Name = global::Ixvetia.Standalone.Shared.Views.Wizard.Portal.Model.ServiceItem.Connection_PortalConnection;
 
 			webMapCollection.WebMaps.ForEach(webMap =>
 			{

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Ixvetia.ArcGisApi.ApiHelper;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.ServiceInfo;
 using Ixvetia.ArcGisApi.WcfClient;
