@@ -26,7 +26,6 @@ using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Framework;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.ADF.BaseClasses;
-using ESRI.ArcGIS.ADF.CommonClasses;
 using ESRI.ArcGIS.ADF.CATIDs;
 
 namespace Ixvetia.ArcGis.Connector.ArcMap

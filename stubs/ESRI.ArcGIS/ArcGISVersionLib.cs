@@ -5,7 +5,7 @@ namespace ArcGISVersionLib
     /// <summary>Reports the host installation the process runs in: this stand-in host is ArcGIS Desktop 10.8.</summary>
     public class VersionManager
     {
-        public const string StandInVersion = "10.8";
+        private const string StandInVersion = "10.8";
 
         public void GetActiveVersion(out esriProductCode productCode, out string version, out string path)
         {

@@ -56,5 +56,16 @@ namespace Ixvetia.ArcGis.Connector.ArcMap.Properties {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+        
+        /// <summary>
+        ///   The tray icon: a blank placeholder icon embedded as Resources/MelreRen.ico.
+        /// </summary>
+        internal static System.Drawing.Icon MelreRen {
+            get {
+                using (var stream = typeof(Resource).Assembly.GetManifestResourceStream("Ixvetia.ArcGis.Connector.ArcMap.Resources.MelreRen.ico")) {
+                    return new System.Drawing.Icon(stream);
+                }
+            }
+        }
     }
 }

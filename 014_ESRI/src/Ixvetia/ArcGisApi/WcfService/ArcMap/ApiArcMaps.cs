@@ -48,9 +48,9 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap
         /// </summary>
         /// <param name="container">Unity Container.</param>
         /// <param name="messageHandler">MessageHandler.</param>
-        public ApiArcMaps(IUnityContainer container, IMessageHandler messageHandler) : base(container, ConnectorType.ArcGIS, messageHandler)
+        public ApiArcMaps(IUnityContainer container, IMessageHandler messageHandler) : base(container, ConnectorType.ArcMap, messageHandler)
         {
-            _WorkflowType = WorkflowType.Select;
+            _WorkflowType = WorkflowType.WorkflowDirect;
         }
 
         #endregion
@@ -189,10 +189,11 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap
                 {
                     _MapSynchronisationTimer.AutoReset = true;
                     _MapSynchronisationTimer.Interval = Configuration.RefreshArcMapConnectorMapMs.TotalMilliseconds;
-                    // Start only attaches the handler and sets AutoReset and Interval; it does not
-                    // call Start on the timer or set Enabled. Calling Start twice attaches the
-                    // handler twice, so each tick runs it twice.
+                    // The handler is detached first, so starting again after a stop attaches it
+                    // only once; then the timer is started.
+                    _MapSynchronisationTimer.Elapsed -= _MapSynchronisationTimer_Elapsed;
                     _MapSynchronisationTimer.Elapsed += _MapSynchronisationTimer_Elapsed;
+                    _MapSynchronisationTimer.Start();
                 }
             }
         }

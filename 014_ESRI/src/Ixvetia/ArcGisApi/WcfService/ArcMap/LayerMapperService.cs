@@ -448,7 +448,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap
 
                 if (layer is FeatureLayer && featClass != null)
                 {
-                    fLayer.GeometryType = featClass.ShapeType;
+                    fLayer.GeometryType = (GeometryType)featClass.ShapeType;
                 }
 
                 if (ds != null)

@@ -4,7 +4,6 @@ using Unity;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.MessageHandler;
 using Ixvetia.ArcGisApi.WcfService.Services;
-using Ixvetia.ArcGisApi.WcfService.WcfServiceFactories;
 using Ixvetia.Shared.Enums;
 
 namespace Ixvetia.ArcGisApi.WcfService.ArcMap
@@ -53,7 +52,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap
             types.Add(typeof(IMapService), typeof(MapService));
 
             // The duplex and map service contracts are served over web HTTP.
-            base.Start(ConnectorType.WebHttp, types, GetNewWcfServiceUrls());
+            base.Start(ConnectorType.ArcMap, types, GetNewWcfServiceUrls());
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.MessageHandler;
 using Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service;
-using Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service.BaseLayers;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;

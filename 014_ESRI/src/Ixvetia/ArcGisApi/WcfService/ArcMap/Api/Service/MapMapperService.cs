@@ -108,7 +108,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
 
             mapModel.ProIsUseServiceLayerIDs = null;
 
-            mapModel.MapType = Shared.Enums.MapType.ARCMAP;
+            mapModel.MapType = Shared.Enums.MapType.ArcMapMap2D;
 
             if (arcgisMap.SpatialReference != null) {
                 mapModel.SpatialReference = new SpatialReference() {

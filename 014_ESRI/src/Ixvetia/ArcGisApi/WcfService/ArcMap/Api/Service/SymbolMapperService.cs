@@ -1,6 +1,5 @@
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.DisplayUI;
 
 namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service
 {
