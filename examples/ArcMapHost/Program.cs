@@ -76,10 +76,8 @@ namespace ArcMapHost
 
         private static FeatureLayerClass NewLayer(string name, int serviceLayerId)
         {
-            var serverExtension = new ServerLayerExtensionClass();
-            serverExtension.ServerProperties.SetProperty("ServiceLayerID", serviceLayerId);
             var layer = new FeatureLayerClass { Name = name };
-            layer.AddExtension(serverExtension);
+            ((IServerLayerExtension)layer.get_Extension(0)).ServerProperties.SetProperty("ServiceLayerID", serviceLayerId);
             return layer;
         }
 

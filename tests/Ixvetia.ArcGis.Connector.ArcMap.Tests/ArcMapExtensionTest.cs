@@ -33,7 +33,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap.Tests
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
 
             var map = new MapClass { Name = "Layers" };
-            map.AddLayer(NewLayer("Roads"));
+            map.AddLayer(new FeatureLayerClass { Name = "Roads" });
             _Document = new MxDocumentClass("Connector.mxd", map);
             _Application = new MxApplicationClass(_Document);
 
@@ -42,15 +42,6 @@ namespace Ixvetia.ArcGis.Connector.ArcMap.Tests
             extension.Startup(ref application);
             _Api = extension.ArcGisWcfServer.ApiInstance;
             _Document.RaiseOpenDocument();
-        }
-
-        /// <summary>A layer with its server extension (without one the connector creates it through COM, which Mono
-        /// cannot).</summary>
-        private static FeatureLayerClass NewLayer(string name)
-        {
-            var layer = new FeatureLayerClass { Name = name };
-            layer.AddExtension(new ServerLayerExtensionClass());
-            return layer;
         }
 
         [Test]
@@ -69,7 +60,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap.Tests
         [Test]
         public void LayerAddedInArcMap_ReachesTheApisMapModel()
         {
-            ((MapClass)_Document.FocusMap).AddLayer(NewLayer("Buildings"));
+            ((MapClass)_Document.FocusMap).AddLayer(new FeatureLayerClass { Name = "Buildings" });
 
             Assert.That(_Api.LastSynchronisedMaps.Single().Layers.Select(l => l.DisplayName), Does.Contain("Buildings"));
         }

@@ -5,7 +5,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
 {
     /// <summary>
     /// Documents of the ArcMap stand-in: map "Layers" with the group "Streets" (Roads, Paths) above "Parcels", each
-    /// layer carrying a server extension with the given ServiceLayerID.
+    /// layer's server extension holding the given ServiceLayerID.
     /// </summary>
     internal static class ArcMapDocuments
     {
@@ -28,9 +28,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
 
         public static T WithServiceLayerId<T>(T layer, int id) where T : LayerClass
         {
-            var extension = new ServerLayerExtensionClass();
-            extension.ServerProperties.SetProperty("ServiceLayerID", id);
-            layer.AddExtension(extension);
+            ((IServerLayerExtension)layer.get_Extension(0)).ServerProperties.SetProperty("ServiceLayerID", id);
             return layer;
         }
     }

@@ -13,10 +13,12 @@ namespace ESRI.ArcGIS.Carto
         public IPropertySet ServerProperties { get; set; } = new PropertySetClass();
     }
 
-    /// <summary>What every layer of the host has: name, visibility, validity and the layer extensions.</summary>
+    /// <summary>What every layer of the host has: name, visibility, validity and the layer extensions. Each layer starts
+    /// with its server extension: the connector would otherwise create one through COM (by CLSID), which only works
+    /// with ArcMap on Windows (Mono aborts on it).</summary>
     public abstract class LayerClass : ILayer, ILayerExtensions
     {
-        private readonly List<object> _Extensions = new List<object>();
+        private readonly List<object> _Extensions = new List<object> { new ServerLayerExtensionClass() };
 
         public string Name { get; set; }
         public bool Visible { get; set; } = true;
