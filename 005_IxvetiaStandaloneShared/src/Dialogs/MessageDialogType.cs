@@ -31,6 +31,15 @@ namespace Ixvetia.Standalone.Shared.Dialogs
         /// <summary>
         /// As IxvetiaProjectFileAlreadyOpened; cancel (null) means do not ask again.
         /// </summary>
-        IxvetiaProjectFileAlreadyOpenedWithPossibilityToDontAskAgain = YesNoCancelQuestion
+        IxvetiaProjectFileAlreadyOpenedWithPossibilityToDontAskAgain = YesNoCancelQuestion,
+
+        /// <summary>
+        /// Names the Standalone uses for the dialogs above.
+        /// </summary>
+        YesNo = YesNoQuestion,
+        YesNoCancel = YesNoCancelQuestion,
+        Question = YesNoQuestion,
+        OkCancel = OkCancelWarning,
+        Info = OKInfo
     }
 }

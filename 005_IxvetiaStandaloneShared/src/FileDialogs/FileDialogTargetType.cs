@@ -69,6 +69,34 @@ namespace Ixvetia.Standalone.Shared.FileDialogs
         /// <summary>
         /// Project configuration files (XML)
         /// </summary>
-        ErGisConfig = XML
+        ErGisConfig = XML,
+
+        /// <summary>
+        /// Names the Standalone uses for the targets above.
+        /// </summary>
+        ProjectConfiguration = XML,
+        APPLICATION_CONFIGURATION = XML,
+        ApplicationConfigurationToJson = JSON,
+        CSVFileValidationErrors = CSV,
+        DOUCMENTS = CSV,
+        Image = PNGBMPJPEG,
+        Screenshot = PNGBMPJPEG,
+        MapDocumentOpen = EsriProjectFiles,
+        WebPage = EsriProjectFiles,
+        MapPackageOpen = EsriPackageFiles,
+        OpenEsriPackageFile = EsriPackageFiles,
+        ZipXml = ZIP,
+        SupportPackage = ZIP,
+        Export = UmdbImportExport,
+
+        /// <summary>
+        /// Targets without a filter of their own (the dialog lists all files).
+        /// </summary>
+        All = 12,
+        HTMLDocument = 13,
+        XmlDirectory = 14,
+        MissingIndices = 15,
+        SelectFileWhichIsntOpenInESRI = 16,
+        SETTINGS_ORACLE_SETTINGS_FILE = 17
     }
 }
