@@ -96,6 +96,7 @@ namespace ProHost
             var gdb = new CIMStandardDataConnection { Dataset = "Roads", WorkspaceConnectionString = "DATABASE=City.gdb", WorkspaceFactory = WorkspaceFactory.FileGDB };
             map.AddLayer(new GroupLayer("Transport")).AddLayer(new FeatureLayer("Roads", roadsClass, gdb));
             map.AddLayer(new RasterLayer("Orthophoto"));
+            map.AddBookmark("Centre", new Envelope(2600000, 1200000, 2601000, 1200500));
             map.AddStandaloneTable(new StandaloneTable("Owners", new Table("Owners", new TableDefinition(new[] { objectId })),
                 new CIMStandardDataConnection { Dataset = "Owners", WorkspaceConnectionString = "DATABASE=City.gdb", WorkspaceFactory = WorkspaceFactory.FileGDB }));
             var layerId = 0;
@@ -118,7 +119,7 @@ namespace ProHost
             var maps = api.GetSynchronisedMapModelAsync(false, true).GetAwaiter().GetResult();
             foreach (var model in maps)
             {
-                Console.WriteLine($"map {model.Name} ({model.MapType}): " + string.Join(", ", model.Layers.Select(l => $"{l.TotalPathString} [{l.GetType().Name}, id {l.ServiceLayerId}]")));
+                Console.WriteLine($"map {model.Name} ({model.MapType}, bookmarks {string.Join(", ", model.Bookmarks.Select(b => b.Name))}): " + string.Join(", ", model.Layers.Select(l => $"{l.TotalPathString} [{l.GetType().Name}, id {l.ServiceLayerId}]")));
             }
 
             // The standalone program pings the map it is connected with; the connector's timer then enables the buttons.
@@ -150,7 +151,7 @@ namespace ProHost
         private static void RunPrintingAuthor(Map map)
         {
             Console.WriteLine("== Printing author");
-            var layout = new Layout("A4", new CIMPage { Width = 210, Height = 297, Units = LinearUnit.Millimeters });
+            var layout = new Layout(new CIMPage { Width = 210, Height = 297, Units = LinearUnit.Millimeters });
             LayoutView.Active = new LayoutView(layout);
             var picks = new Dictionary<string, string>
             {
@@ -177,7 +178,7 @@ namespace ProHost
             }
             foreach (var element in layout.GetElements())
             {
-                Console.WriteLine($"element {element.Name} [{element.GetType().Name}] at {element.Bounds}");
+                Console.WriteLine($"element {element.Name} [{element.GetType().Name}] at {element.Bounds} {element.GetCustomProperty("BRIRETOScaleLineType")}");
             }
             Console.WriteLine("selected: " + string.Join(", ", LayoutView.Active.GetSelectedElements().Select(e => e.Name)));
         }

@@ -20,7 +20,6 @@ namespace ArcGIS.Core.CIM
 
     public class CIMMap
     {
-        public string Name { get; set; }
         public MapType MapType { get; set; }
         public bool UseServiceLayerIDs { get; set; }
         public CIMScaleLevel[] ScaleLevels { get; set; }
@@ -30,13 +29,11 @@ namespace ArcGIS.Core.CIM
 
     public class CIMBookmark
     {
-        public string Name { get; set; }
         public Envelope Location { get; set; }
     }
 
     public class CIMBaseLayer
     {
-        public string Name { get; set; }
         public bool Visibility { get; set; } = true;
         public int ServiceLayerID { get; set; }
 
@@ -61,7 +58,6 @@ namespace ArcGIS.Core.CIM
 
     public class CIMStandaloneTable
     {
-        public string Name { get; set; }
         public int ServiceTableID { get; set; }
 
         internal CIMStandaloneTable Clone() => (CIMStandaloneTable)MemberwiseClone();
@@ -103,7 +99,6 @@ namespace ArcGIS.Core.CIM
     {
         public double Width { get; set; }
         public CIMColor Color { get; set; }
-        public string LineStyle { get; set; }
     }
 
     public class CIMPolygonSymbol : CIMSymbol
@@ -123,7 +118,6 @@ namespace ArcGIS.Core.CIM
 
     public class CIMPictureGraphic : CIMGraphic
     {
-        public string PictureURL { get; set; }
         public CIMGraphicFrame Frame { get; set; } = new CIMGraphicFrame();
     }
 

@@ -162,16 +162,10 @@ namespace ArcGIS.Desktop.Framework.Contracts
         public GalleryItem(string text, object icon = null, string tooltip = null, string group = null)
         {
             Text = text;
-            Icon = icon;
-            Tooltip = tooltip;
-            Group = group;
         }
 
         public string Text { get; }
         public string Caption => Text;
-        public object Icon { get; }
-        public string Tooltip { get; }
-        public string Group { get; }
     }
 
     public abstract class Gallery : PlugIn

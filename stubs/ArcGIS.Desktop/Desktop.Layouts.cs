@@ -12,14 +12,12 @@ namespace ArcGIS.Desktop.Layouts
     {
         private readonly Dictionary<string, string> _customProperties = new Dictionary<string, string>();
 
-        internal Element(Layout layout, Envelope bounds)
+        internal Element(Envelope bounds)
         {
-            Layout = layout;
             Bounds = bounds;
         }
 
         public string Name { get; private set; }
-        public Layout Layout { get; }
         /// <summary>Where the element sits on the page, in page units.</summary>
         public Envelope Bounds { get; }
 
@@ -34,7 +32,7 @@ namespace ArcGIS.Desktop.Layouts
     {
         private CIMGraphic _graphic;
 
-        internal GraphicElement(Layout layout, Envelope bounds, CIMGraphic graphic) : base(layout, bounds)
+        internal GraphicElement(Envelope bounds, CIMGraphic graphic) : base(bounds)
         {
             _graphic = graphic;
         }
@@ -46,7 +44,7 @@ namespace ArcGIS.Desktop.Layouts
 
     public class MapFrame : Element
     {
-        internal MapFrame(Layout layout, Envelope bounds, Map map) : base(layout, bounds)
+        internal MapFrame(Envelope bounds, Map map) : base(bounds)
         {
             Map = map;
         }
@@ -58,24 +56,16 @@ namespace ArcGIS.Desktop.Layouts
 
     public class ScaleBar : Element
     {
-        internal ScaleBar(Layout layout, Envelope bounds, MapFrame mapFrame) : base(layout, bounds)
+        internal ScaleBar(Envelope bounds) : base(bounds)
         {
-            MapFrame = mapFrame;
         }
-
-        public MapFrame MapFrame { get; }
     }
 
     public class TableFrame : Element
     {
-        internal TableFrame(Layout layout, Envelope bounds, MapFrame mapFrame, FeatureLayer layer) : base(layout, bounds)
+        internal TableFrame(Envelope bounds) : base(bounds)
         {
-            MapFrame = mapFrame;
-            MapMember = layer;
         }
-
-        public MapFrame MapFrame { get; }
-        public FeatureLayer MapMember { get; }
     }
 
     public class Layout
@@ -83,13 +73,10 @@ namespace ArcGIS.Desktop.Layouts
         private readonly CIMPage _page;
         private readonly List<Element> _elements = new List<Element>();
 
-        public Layout(string name, CIMPage page)
+        public Layout(CIMPage page)
         {
-            Name = name;
             _page = page;
         }
-
-        public string Name { get; }
 
         public CIMPage GetPage() => _page;
 
@@ -130,27 +117,27 @@ namespace ArcGIS.Desktop.Layouts
 
         public MapFrame CreateMapFrame(Layout layout, Envelope envelope, Map map = null)
         {
-            return layout.AddElement(new MapFrame(layout, envelope, map));
+            return layout.AddElement(new MapFrame(envelope, map));
         }
 
         public ScaleBar CreateScaleBar(Layout layout, Coordinate2D location, MapFrame mapFrame)
         {
-            return layout.AddElement(new ScaleBar(layout, new Envelope(location.X, location.Y, location.X, location.Y), mapFrame));
+            return layout.AddElement(new ScaleBar(new Envelope(location.X, location.Y, location.X, location.Y)));
         }
 
         public TableFrame CreateTableFrame(Layout layout, Envelope envelope, MapFrame mapFrame, FeatureLayer layer)
         {
-            return layout.AddElement(new TableFrame(layout, envelope, mapFrame, layer));
+            return layout.AddElement(new TableFrame(envelope));
         }
 
         public GraphicElement CreatePictureGraphicElement(Layout layout, Envelope envelope, string path)
         {
-            return layout.AddElement(new GraphicElement(layout, envelope, new CIMPictureGraphic { PictureURL = path }));
+            return layout.AddElement(new GraphicElement(envelope, new CIMPictureGraphic()));
         }
 
         public GraphicElement CreatePointTextGraphicElement(Layout layout, Coordinate2D location, string text)
         {
-            return layout.AddElement(new GraphicElement(layout, new Envelope(location.X, location.Y, location.X, location.Y), new CIMTextGraphic { Text = text }));
+            return layout.AddElement(new GraphicElement(new Envelope(location.X, location.Y, location.X, location.Y), new CIMTextGraphic { Text = text }));
         }
     }
 }

@@ -1,28 +1,15 @@
 // Stand-in for the ArcGIS Pro host's SDK (ArcGIS.Desktop.Mapping.Events): the map, layer and table events the connector
 // subscribes to; the host publishes them.
-using System.Collections.Generic;
 using ArcGIS.Core.Events;
 
 namespace ArcGIS.Desktop.Mapping.Events
 {
     public class MapRemovedEventArgs
     {
-        public MapRemovedEventArgs(string mapPath)
-        {
-            MapPath = mapPath;
-        }
-
-        public string MapPath { get; }
     }
 
     public class LayerEventsArgs
     {
-        public LayerEventsArgs(IEnumerable<Layer> layers)
-        {
-            Layers = new List<Layer>(layers);
-        }
-
-        public IReadOnlyList<Layer> Layers { get; }
     }
 
     public class ActiveMapViewChangedEventArgs
@@ -45,12 +32,6 @@ namespace ArcGIS.Desktop.Mapping.Events
 
     public class StandaloneTableEventArgs
     {
-        public StandaloneTableEventArgs(IEnumerable<StandaloneTable> tables)
-        {
-            Tables = new List<StandaloneTable>(tables);
-        }
-
-        public IReadOnlyList<StandaloneTable> Tables { get; }
     }
 
     public class MapRemovedEvent : PresentationEvent<MapRemovedEvent, MapRemovedEventArgs> { }

@@ -49,7 +49,7 @@ namespace ArcGIS.Desktop.Mapping
             URI = "CIMPATH=map_" + Guid.NewGuid().ToString("N") + ".xml";
             SpatialReference = spatialReference;
             _fullExtent = fullExtent;
-            _definition = new CIMMap { Name = name, MapType = MapType.Map };
+            _definition = new CIMMap { MapType = MapType.Map };
         }
 
         public string Name { get; }
@@ -142,7 +142,7 @@ namespace ArcGIS.Desktop.Mapping
         public Bookmark(string name, Envelope location)
         {
             Name = name;
-            _definition = new CIMBookmark { Name = name, Location = location };
+            _definition = new CIMBookmark { Location = location };
         }
 
         public string Name { get; }
@@ -163,7 +163,6 @@ namespace ArcGIS.Desktop.Mapping
             Name = name;
             URI = "CIMPATH=layer_" + Guid.NewGuid().ToString("N") + ".xml";
             _definition = definition;
-            _definition.Name = name;
         }
 
         public string Name { get; private set; }
@@ -182,18 +181,13 @@ namespace ArcGIS.Desktop.Mapping
         /// <summary>A copy: changes reach the layer only through SetDefinition.</summary>
         public CIMBaseLayer GetDefinition() => _definition.Clone();
 
-        public void SetDefinition(CIMBaseLayer definition)
-        {
-            _definition = definition.Clone();
-            Name = definition.Name ?? Name;
-        }
+        public void SetDefinition(CIMBaseLayer definition) => _definition = definition.Clone();
 
         /// <summary>Throws NotSupportedException for layers whose name is fixed (see CanSetName).</summary>
         public void SetName(string name)
         {
             if (!CanSetName) throw new NotSupportedException($"The name of layer {Name} cannot be changed.");
             Name = name;
-            _definition.Name = name;
         }
 
         /// <summary>Stand-in switch: false makes SetName fail as Pro does for locked layers.</summary>
@@ -327,7 +321,7 @@ namespace ArcGIS.Desktop.Mapping
             Name = name;
             _table = table;
             _dataConnection = dataConnection;
-            _definition = new CIMStandaloneTable { Name = name };
+            _definition = new CIMStandaloneTable();
             _fieldDescriptions = table?.GetDefinition().GetFields().Select(f => new FieldDescription(f)).ToList() ?? new List<FieldDescription>();
         }
 
@@ -357,7 +351,7 @@ namespace ArcGIS.Desktop.Mapping
 
         public CIMLineSymbol ConstructLineSymbol(CIMColor color, double width, SimpleLineStyle lineStyle)
         {
-            return new CIMLineSymbol { Color = color, Width = width, LineStyle = lineStyle.ToString() };
+            return new CIMLineSymbol { Color = color, Width = width };
         }
     }
 
