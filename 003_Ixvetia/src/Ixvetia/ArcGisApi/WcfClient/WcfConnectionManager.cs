@@ -91,6 +91,8 @@ namespace Ixvetia.ArcGisApi.WcfClient
         public WcfConnectionManager()
         {
             _wcfConnectionManagerCommands = new WcfConnectionManagerCommands(this);
+            // The program builds its manager through Unity; GetInstance() hands out that one.
+            _instance = this;
         }
 
         public static WcfConnectionManager GetInstance() => _instance ?? (_instance = new WcfConnectionManager());
