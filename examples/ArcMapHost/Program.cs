@@ -71,6 +71,7 @@ namespace ArcMapHost
 
             extension.Shutdown();
             Console.WriteLine("Extension shut down.");
+            Directory.Delete(Configuration.WOAuthorAppDirectory, true);
             return 0;
         }
 

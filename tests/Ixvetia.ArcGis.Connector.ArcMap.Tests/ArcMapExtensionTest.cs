@@ -44,6 +44,13 @@ namespace Ixvetia.ArcGis.Connector.ArcMap.Tests
             _Document.RaiseOpenDocument();
         }
 
+        [OneTimeTearDown]
+        public void StopExtension()
+        {
+            ArcMapExtension.Instance.Shutdown();
+            Directory.Delete(Configuration.WOAuthorAppDirectory, true);
+        }
+
         [Test]
         public void CommandRepModel_Click_AddsTheRepModelActionOfTheSelectedMap()
         {

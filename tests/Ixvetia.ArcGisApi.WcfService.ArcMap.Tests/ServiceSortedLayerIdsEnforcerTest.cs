@@ -23,6 +23,13 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
             Configuration.ApplicationUserConfiguration.IsArcMapAutomaticallySortLayerIds = false;
         }
 
+        [TearDown]
+        public void TearDown()
+        {
+            if (Directory.Exists(Configuration.WOAuthorAppDirectory))
+                Directory.Delete(Configuration.WOAuthorAppDirectory, true);
+        }
+
         private static int[] ServiceLayerIds() =>
             new object[] { Streets, Roads, Paths, Parcels }.Select(l => new ServiceLayerIdService().GetServiceLayerId(l)).ToArray();
 
