@@ -70,6 +70,7 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
             :base(unityContainer, ConnectorType.ArcgisPro, messageHandler)
         {
             _WorkflowType = WorkflowType.WorkflowDirect;
+            _MapSynchronisationTimer.Elapsed += _MapSynchronisationTimer_Elapsed;
             _Logger.Info("ArcGIS pro API initialised.");
         }
 
@@ -91,6 +92,13 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
             LayersMovedEvent.Subscribe(OnLayersMoved);
 
             FrameworkApplication.RegisterCustomizationFilter(commandInterceptor);
+
+            // periodic resynchronisation; a refresh time of zero or less leaves it off
+            if (Configuration.RefreshArcMapConnectorProMs.TotalMilliseconds > 0)
+            {
+                _MapSynchronisationTimer.Interval = Configuration.RefreshArcMapConnectorProMs.TotalMilliseconds;
+                _MapSynchronisationTimer.Start();
+            }
         }
         
         public override void Stop()
@@ -105,7 +113,8 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
             MapMemberPropertiesChangedEvent.Unsubscribe(OnMapMemberChanged);
             MapPropertyChangedEvent.Unsubscribe(OnMapChanged);
             ProjectClosedEvent.Unsubscribe(OnProjectClosed);
-            // The standalone table events are not unsubscribed here.
+            StandaloneTablesAddedEvent.Unsubscribe(OnTablesChanged);
+            StandaloneTablesRemovedEvent.Unsubscribe(OnTablesChanged);
             LayersMovedEvent.Unsubscribe(OnLayersMoved);
 
             FrameworkApplication.UnregisterCustomizationFilter(commandInterceptor);
