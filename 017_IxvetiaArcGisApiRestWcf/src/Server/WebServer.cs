@@ -71,6 +71,10 @@ namespace Ixvetia.ArcGisApi.Rest.Server
                     await context.Response.OutputStream.WriteAsync(body, 0, body.Length);
                 }
             }
+            catch (Exception)
+            {
+                context.Response.StatusCode = (int)HttpStatusCode.InternalServerError;
+            }
             finally
             {
                 context.Response.Close();
