@@ -237,7 +237,7 @@ namespace ArcGIS.Desktop.Framework.Threading.Tasks
             return thread;
         }
 
-        public static bool OnWorker => Thread.CurrentThread == MainCimThread;
+        private static bool OnWorker => Thread.CurrentThread == MainCimThread;
 
         public static Task Run(Action action)
         {

@@ -13,7 +13,6 @@ namespace ArcGIS.Desktop.Mapping
     /// <summary>What holds layers: a map or a composite layer.</summary>
     public interface ILayerContainer
     {
-        IReadOnlyList<Layer> Layers { get; }
     }
 
     public interface IDisplayTable
@@ -23,11 +22,11 @@ namespace ArcGIS.Desktop.Mapping
 
     public class FieldDescription
     {
-        public FieldDescription(Field field, bool isVisible = true)
+        public FieldDescription(Field field)
         {
             Name = field.Name;
             Type = field.FieldType;
-            IsVisible = isVisible;
+            IsVisible = true;
         }
 
         public string Name { get; }
@@ -56,7 +55,6 @@ namespace ArcGIS.Desktop.Mapping
         public string URI { get; }
         public double ReferenceScale { get; set; }
         public SpatialReference SpatialReference { get; }
-        public IReadOnlyList<Layer> Layers => _layers;
         public IReadOnlyList<StandaloneTable> StandaloneTables => _tables;
 
         public CIMMap GetDefinition() => _definition.Clone();
@@ -132,7 +130,7 @@ namespace ArcGIS.Desktop.Mapping
         public static MapView Active { get; set; }
 
         public Map Map { get; }
-        public Envelope Extent { get; set; }
+        public Envelope Extent { get; }
     }
 
     public class Bookmark
