@@ -5,7 +5,7 @@ using log4net;
 
 using bralemex.UserMgmt;
 
-using Unity.Attributes;
+using Unity;
 
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
@@ -259,7 +259,7 @@ namespace Ixvetia.UmDb
         {
             if (this.GeoUserManagement.DataChanged)
             {
-                var dialogResult = this.MessageDialogService.ShowDialogByMessageKey(MessageDialogType.OkCancel, UmdbResources.ConfirmSaveData);
+                var dialogResult = this.MessageDialogService.ShowDialogByMessageKey(MessageDialogType.OkCancelWarning, UmdbResources.ConfirmSaveData);
 
                 if (dialogResult == true)
                 {

@@ -23,7 +23,7 @@ namespace Ixvetia.UmDb
         public IGeoOLEDB CreateConnection(INotificationService notificationService, IConfigurationProfileUmdbSettings configuration)
         {
             notificationService.ShowNotificationByMessage(
-                NotificationType.Information,
+                NotificationType.Info,
                 string.Format(
                     UmdbResources.LoadUmProjectWith,
                     configuration.UMDBType,
@@ -37,7 +37,7 @@ namespace Ixvetia.UmDb
 
             switch (configuration.UMDBType)
             {
-                case UmDbType.FGDB:
+                case UmDbType.SQLite:
                     return this.CreateConnectionFGDB(notificationService, configuration.UMServerFileOrTNS, configuration.UMPasswordDecrypted);
 
                 case UmDbType.Oracle:

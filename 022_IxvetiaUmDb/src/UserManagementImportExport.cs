@@ -1,13 +1,10 @@
 using bralemex.UserMgmt;
-using bralemex.UserMgmt.GeoUserMgmt;
+using static bralemex.UserMgmt.GeoUserMgmt;
 using Unity;
-using Unity.Attributes;
 using Unity.Lifetime;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Configuration;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.Shared.XmlModel;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +12,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.Shared.Model;
 using static Ixvetia.Shared.GlobalConstants;
 
 namespace Ixvetia.UmDb
@@ -28,7 +24,7 @@ namespace Ixvetia.UmDb
         public INotificationService NotificationService { get; set; }
 
         [Dependency]
-        protected UnityContainer UnityContainer { get; set; }
+        public IUnityContainer UnityContainer { get; set; }
 
         [Dependency]
         public IUserManagementConnection UserManagementConnectionService { get; set; }
@@ -39,7 +35,7 @@ namespace Ixvetia.UmDb
         /// </summary>
         public static string GenerateUmdbFileName(string path, bool backup, LogInModeImportExport type)
         {
-            string filename = VerwaltungsdatenbankDumpPrefix + ApplicationUserConfiguration.SelectedUserConfigurationName + VerwaltungsdatenbankDumpDateDelimiter + DateTime.Now.ToString(GlobalConstants.TIME_PATH) + GetFileTypeExtension(type) + (backup ? VerwaltungsdatenbankDumpExtension : string.Empty);
+            string filename = VerwaltungsdatenbankDumpPrefix + Configuration.ApplicationUserConfiguration.SelectedUserConfigurationName + VerwaltungsdatenbankDumpDateDelimiter + DateTime.Now.ToString(GlobalConstants.TIME_PATH) + GetFileTypeExtension(type) + (backup ? VerwaltungsdatenbankDumpExtension : string.Empty);
             return Path.Combine(path, filename);
         }
 

@@ -1,4 +1,4 @@
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Shared.NotificationService;
 using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ using System.Linq;
 
 using log4net;
 
-using Unity.Attributes;
+using Unity;
 
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.LoggerAdapter;
@@ -158,7 +158,7 @@ namespace Ixvetia.UmDb
         private IGeoProject GetProject(string projectId)
         {
             // Returns null if no project has this id.
-            return UserManagementConnectionService.GeoUserManagement.FindProjects(projectId).FirstOrDefault();
+            return UserManagementConnectionService.GeoUserManagement.FindProjects(projectId, null).FirstOrDefault();
         }
 
         private void DeleteMapLayer(IGeoMap geoMap, IGeoLayer layer)

@@ -14,7 +14,6 @@ namespace Ixvetia.UmDb
     using Ixvetia.UmDb.GeoProjectAdapter;
     using Ixvetia.UmDb.Model;
     using Unity;
-    using Unity.Attributes;
     using Ixvetia.UmDb.Resources;
     using System.Collections.ObjectModel;
 
@@ -25,13 +24,13 @@ namespace Ixvetia.UmDb
         [Dependency]
         public INotificationService NotificationService { get; set; }
         [Dependency]
-        protected UnityContainer UnityContainer { get; set; }
+        public IUnityContainer UnityContainer { get; set; }
         [Dependency]
         public IUserManagementConnection UserManagementConnectionService { get; set; }
         [Dependency]
-        protected IUserManagementImportExport UserManagementImportExportService { get; set; }
+        public IUserManagementImportExport UserManagementImportExportService { get; set; }
         [Dependency]
-        protected ConfigurationProfile ConfigurationProfile { get; set; }
+        public ConfigurationProfile ConfigurationProfile { get; set; }
 
         /// <summary>
         ///     When a connection is available the given users are synchronized
@@ -729,7 +728,7 @@ namespace Ixvetia.UmDb
                 if (makeDump)
                 {
                     statusChanged(GlobalisationHelper.LocaliseString(Resource.EXPORTDUMPSERVICES));
-                    NotificationService.ShowNotificationByMessageKey(NotificationType.Information, Resource.EXPORTDUMPSERVICES);
+                    NotificationService.ShowNotificationByMessageKey(NotificationType.Info, Resource.EXPORTDUMPSERVICES);
 
                     var dumpedMapServiceFilename = UserManagementImportExportService.ExportToFile(null, null, userMgmtProduction);
                     if (dumpedMapServiceFilename == null)
@@ -816,7 +815,7 @@ namespace Ixvetia.UmDb
                     // unchanged host adds no replacement.
                     if (!String.Equals(addReplacement.ServerStaging, addReplacement.ServerProduction))
                     {
-                        exportReplacements.Add(addReplacement.ServerStaging, addReplacement.ServerProduction, GeoExportReplacementItem.GeoExportReplacementType.GeoMapService, true);
+                        exportReplacements.Add(addReplacement.ServerStaging, addReplacement.ServerProduction, GeoExportReplacementItem.GeoExportReplacementType.UM_SERVICE_NAME, true);
                     }
                 }
             }
@@ -922,23 +921,23 @@ namespace Ixvetia.UmDb
                 // argument is false here, while host name replacements pass true.
                 if (!(string.Equals(dataSource.ServerStaging, dataSource.ServerProduction)))
                 {
-                    exportReplacements.Add(dataSource.ServerStaging, dataSource.ServerProduction, GeoExportReplacementItem.GeoExportReplacementType.GeoField, false);
+                    exportReplacements.Add(dataSource.ServerStaging, dataSource.ServerProduction, GeoExportReplacementItem.GeoExportReplacementType.UM_DATASOURCE_SERVER, false);
                 }
                 if (!(string.Equals(dataSource.InstanceStaging, dataSource.InstanceProduction)))
                 {
-                    exportReplacements.Add(dataSource.InstanceStaging, dataSource.InstanceProduction, GeoExportReplacementItem.GeoExportReplacementType.GeoUserType, false);
+                    exportReplacements.Add(dataSource.InstanceStaging, dataSource.InstanceProduction, GeoExportReplacementItem.GeoExportReplacementType.UM_DATASOURCE_INSTANCE, false);
                 }
                 if (!(string.Equals(dataSource.DatabaseStaging, dataSource.DatabaseProduction)))
                 {
-                    exportReplacements.Add(dataSource.DatabaseStaging, dataSource.DatabaseProduction, GeoExportReplacementItem.GeoExportReplacementType.GeoFieldValue, false);
+                    exportReplacements.Add(dataSource.DatabaseStaging, dataSource.DatabaseProduction, GeoExportReplacementItem.GeoExportReplacementType.UM_DATASOURCE_DATABASENAME, false);
                 }
                 if (!(string.Equals(dataSource.UserStaging, dataSource.UserProduction)))
                 {
-                    exportReplacements.Add(dataSource.UserStaging, dataSource.UserProduction, GeoExportReplacementItem.GeoExportReplacementType.GeoListName, false);
+                    exportReplacements.Add(dataSource.UserStaging, dataSource.UserProduction, GeoExportReplacementItem.GeoExportReplacementType.UM_DATASOURCE_USERNAME, false);
                 }
                 if (!(string.Equals(dataSource.NameStaging, dataSource.NameProduction)))
                 {
-                    exportReplacements.Add(dataSource.NameStaging, dataSource.NameProduction, GeoExportReplacementItem.GeoExportReplacementType.GeoFieldOperator, false);
+                    exportReplacements.Add(dataSource.NameStaging, dataSource.NameProduction, GeoExportReplacementItem.GeoExportReplacementType.UM_DATASOURCE_NAME, false);
                 }
             }
 

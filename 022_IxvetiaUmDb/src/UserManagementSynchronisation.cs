@@ -16,7 +16,6 @@ using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Unity.Attributes;
 using Unity;
 
 namespace Ixvetia.UmDb
@@ -49,13 +48,13 @@ namespace Ixvetia.UmDb
         /// <summary>
         /// Unity container met alle services.
         /// </summary>
-        private UnityContainer _unityContainer;
+        private IUnityContainer _unityContainer;
 
         /// <summary>
         /// Injecteer de Unity container.
         /// </summary>
         [Dependency]
-        protected UnityContainer UnityContainer
+        public IUnityContainer UnityContainer
         {
             get { return _unityContainer; }
             set { _unityContainer = value; }
@@ -85,7 +84,7 @@ namespace Ixvetia.UmDb
         /// Injecteer de configuratie service voor het importeren en exporteren van users management gegevens
         /// </summary>
         [Dependency]
-        protected IUserManagementImportExport UserManagementImportExportService
+        public IUserManagementImportExport UserManagementImportExportService
         {
             get { return _userManagementImportExportService; }
             set { _userManagementImportExportService = value; }
@@ -100,7 +99,7 @@ namespace Ixvetia.UmDb
         /// Injecteer het configuratieprofiel.
         /// </summary>
         [Dependency]
-        protected ConfigurationProfile ConfigurationProfile
+        public ConfigurationProfile ConfigurationProfile
         {
             get { return _configurationProfile; }
             set { _configurationProfile = value; }
@@ -459,7 +458,7 @@ namespace Ixvetia.UmDb
 
                 // Reached only if no stage threw; stages that catch their own errors and roll back
                 // still let this success message show.
-                NotificationService.ShowNotificationByMessageKey(NotificationType.Information, Ixvetia.Globalisation.Constants.SynchroniseUmdbFinished, false, false, null);
+                NotificationService.ShowNotificationByMessageKey(NotificationType.Info, Ixvetia.Globalisation.Constants.SynchroniseUmdbFinished, false, false, null);
 
                 return true;
             }
@@ -547,7 +546,7 @@ namespace Ixvetia.UmDb
                 // Filters are looked up by project id plus a full or initial suffix, so each
                 // project has at most one filter of each kind that this code writes.
                 var filters = this.UserManagementConnectionService.GeoUserManagement.FindExtentFilters(extentId);
-                IGeoExtentFilter extf = null;
+                GeoProjectAdapter.IGeoExtentFilter extf = null;
                 if (filters.Length == 0)
                 {
                     extf = this.UserManagementConnectionService.GeoUserManagement.CreateFilterExtent(extentId);

@@ -1,6 +1,6 @@
 namespace Ixvetia.UmDb
 {
-    using Unity.Attributes;
+    using Unity;
 
 
     /// <summary>

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ixvetia.Shared.Log;
-using Ixvetia.UmDb.Dao;
-using Ixvetia.UmDb.Domain;
 using Ixvetia.Globalisation.Helper;
 
 namespace Ixvetia.UmDb.ActionLog

@@ -1,6 +1,4 @@
 using log4net;
-using Ixvetia.Shared.Log;
-using Ixvetia.UmDb.Domain;
 using Ixvetia.Globalisation.Helper;
 
 namespace Ixvetia.UmDb.ActionLog

@@ -34,6 +34,11 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
             set => geoMap.Description = value;
         }
 
+        /// <summary>
+        /// The map's name: the service address as saved into the UMDB ("type|url").
+        /// </summary>
+        public string HostName => geoMap.Name;
+
         public GeoMapPermission[] Permissions => geoMap.Permissions;        
 
         /// <summary>

@@ -240,7 +240,7 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
         {
             // The library returns a general filter for the Extent type, which is cast to
             // GeoExtentFilter; an unexpected type here would throw InvalidCastException.
-            var filter = _GeoUserMgmt.CreateFilter(pName, GeoFilterType.Extent);
+            var filter = _GeoUserMgmt.CreateFilter(pName, GeoFilterType.ExtentFilter);
             return new GeoFilterExtentAdapter((GeoExtentFilter)filter);
         }
 

@@ -12,6 +12,7 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
         string GUID { get; }
         string Name { get; set; }
         string Description { get; set; }
+        string HostName { get; }
         bool UseForCleanUp { get; set; }
         List<IGeoLayer> Layers { get; }
         GeoMap InnerObject { get; }

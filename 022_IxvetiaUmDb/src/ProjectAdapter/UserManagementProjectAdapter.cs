@@ -26,7 +26,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
         /// <summary>
         /// One shared logger for every instance of this class.
         /// </summary>
-        private static ILog log = new LoggerAdapter.DefaultLoggerAdapter<UserManagementProjectAdapter>();
+        private static ILog log = new Shared.LoggerAdapter.DefaultLoggerAdapter<UserManagementProjectAdapter>();
 
         public bool IsRunning(UserManagementService umdbService)
         {
@@ -52,8 +52,8 @@ namespace Ixvetia.UmDb.ProjectAdapter
                 throw new UmDbException(UmDbResources.UmDbException_UmDb_Service_not_initialized());
             }
 
-            UserManagementStagingService usmSrv = umdbService.UserManagementStagingService;
-            usmSrv.DeleteService(profile,guidService,onlyDeleteWhenNoLayers, messageHandler, onlyShowMessages, ignoreLayers);
+            UserManagementStaging usmSrv = umdbService.UserManagementStagingService;
+            usmSrv.DeleteMap(profile,guidService,onlyDeleteWhenNoLayers, messageHandler, onlyShowMessages, ignoreLayers);
         }
 
         /// <summary>
@@ -77,8 +77,8 @@ namespace Ixvetia.UmDb.ProjectAdapter
                 throw new UmDbException(UmDbResources.UmDbException_UmDb_Service_not_initialized());
             }
 
-            UserManagementStagingService usmSrv = userManagementService.UserManagementStagingService;
-            usmSrv.DeleteLayers(configurationProfile, serviceGuid, layersToDelete, messageHandler, onlyShowMessages);
+            UserManagementStaging usmSrv = userManagementService.UserManagementStagingService;
+            usmSrv.DeleteLayersOfMap(configurationProfile, serviceGuid, layersToDelete, messageHandler, onlyShowMessages);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
         /// </summary>
         public string GetServiceGuid(UserManagementService umdbService, string serviceNormalized)
         {
-            return umdbService.UserManagementStagingService.GetServiceNameByNormalizedHostname(serviceNormalized);
+            return umdbService.UserManagementStagingService.GetMapIdByName(serviceNormalized);
         }
 
         /// <summary>
@@ -96,12 +96,12 @@ namespace Ixvetia.UmDb.ProjectAdapter
         /// </summary>
         public List<IGeoLayer> GetLayersByService(UserManagementService userManagementService, string selectedService)
         {
-            return userManagementService.UserManagementStagingService.GetLayersByService(selectedService);
+            return userManagementService.UserManagementStagingService.GetLayersOfMapService(selectedService);
         }
 
         public List<IGeoLayer> GetLayersByProject(UserManagementService userManagementService, string projectId)
         {
-            return userManagementService.UserManagementStagingService.GetLayersByProject(projectId);
+            return userManagementService.UserManagementStagingService.GetLayersOfServiceProject(projectId);
         }
 
         /// <summary>
@@ -110,16 +110,16 @@ namespace Ixvetia.UmDb.ProjectAdapter
         /// </summary>
         public void Delete(UserManagementService userManagementService, ObservableCollection<IGeoMap> orphanedReferencesServices, ObservableCollection<IGeoLayer> orphanedReferencesLayers, ObservableCollection<IGeoNamed> orphanedReferencesMapViews, ObservableCollection<IGeoTable> orphanedReferencesTables, Action<string> messageHandler, Action<string> statusChanged)
         {
-            userManagementService.UserManagementStagingService.Delete(orphanedReferencesServices, orphanedReferencesLayers, orphanedReferencesMapViews, orphanedReferencesTables, messageHandler, statusChanged);
+            userManagementService.UserManagementStagingService.CleanupMapService(orphanedReferencesServices, orphanedReferencesLayers, orphanedReferencesMapViews, orphanedReferencesTables, messageHandler, statusChanged);
         }
 
         public List<IGeoLayer> GetLayers(UserManagementService userManagementService)
         {
-            return userManagementService.UserManagementStagingService.GetLayers();
+            return userManagementService.UserManagementStagingService.GetAllLayers();
         }
 
         /// <summary>
-        /// Does nothing unless the connection is running and the configuration type is Allgemein;
+        /// Does nothing unless the connection is running and the configuration type is WOProject;
         /// no result tells the caller that the save was skipped.
         /// </summary>
         public void SaveProject(ConfigurationProfile profile, IProjectConfiguration configuration, UserManagementService umdbService, bool alwaysSynchroniseAlsoLayersFromHttpOnSave, Func<double[]> getDefaultFullExtent, Func<string, string, bool, bool> isServiceAvailable, Func<string, string, bool, Dictionary<string, LayerInformationForUserManagement>> getLayersFromConnector, Action<IXmlElement> refreshElementEvent, bool saveRestServices = true)
@@ -127,7 +127,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
             bool flag = !umdbService.ConnectionService.IsRunning;
             if (!flag)
             {
-                bool flag2 = configuration.ProjectconfigurationType != ProjectconfigurationType.Allgemein;
+                bool flag2 = configuration.ProjectconfigurationType != ProjectconfigurationType.WOProject;
                 if (!flag2)
                 {
                     log.Info(string.Format(UmDbResources.UserManagement_Info4(), umdbService.ConnectionService.ToString()));
@@ -140,7 +140,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
                     bool flag3 = umdbService.ConnectionService.Login(profile);
                     if (flag3)
                     {
-                        umdbService.ConnectionService.NotificationService.ShowNotificationByMessageKey(NotificationType.Information, UmDbResources.UserManagement_Info_start_syncronisation());
+                        umdbService.ConnectionService.NotificationService.ShowNotificationByMessageKey(NotificationType.Info, UmDbResources.UserManagement_Info_start_syncronisation());
                         // The TOC is committed on the fresh session before the database is
                         // synchronised.
                         umdbService.ConnectionService.CommitToc();
@@ -319,7 +319,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
 
         public List<IGeoMap> GetServices(UserManagementService userManagementService, ConfigurationProfile configurationProfile, string filterByProjectName = null)
         {
-            return userManagementService.UserManagementStagingService.GetServices(configurationProfile, filterByProjectName);
+            return userManagementService.UserManagementStagingService.GetMapIds(configurationProfile, filterByProjectName);
         }
 
         public List<DatasourceParameter> GetDataSources(UserManagementService userManagementService, ConfigurationProfile selectedConfigurationProfileStaging)
@@ -329,12 +329,12 @@ namespace Ixvetia.UmDb.ProjectAdapter
 
         public System.Collections.Generic.List<IGeoMapView> GetMapViewsFromUmdb(UserManagementService userManagementService, string filterByProjectName = null)
         {
-            return userManagementService.UserManagementStagingService.GetMapViewsFromUmdb(filterByProjectName);
+            return userManagementService.UserManagementStagingService.GetAllMapViews(filterByProjectName);
         }
 
         public System.Collections.Generic.List<IGeoBaseMap> GetBaseMapssFromUmdb(UserManagementService userManagementService, string filterByProjectName = null)
         {
-            return userManagementService.UserManagementStagingService.GetBaseMapssFromUmdb(filterByProjectName);
+            return userManagementService.UserManagementStagingService.GetAllBaseMapIds(filterByProjectName);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
                 return;
             }
 
-            umdbService.SynchronisationService.DeleteProject(umdbService, projectId);
+            umdbService.SynchronisationService.DeleteUmdbProject(umdbService, projectId);
         }
 
         public void RenameLayer(string woProjectId, UserManagementService umdbService, System.Collections.Generic.List<ServiceData> services, string layerIdentifierOld, string layerIdentifierNew)
@@ -358,7 +358,7 @@ namespace Ixvetia.UmDb.ProjectAdapter
                 return;
             }
 
-            umdbService.UserManagementLayerService.RenameLayer(woProjectId, services, layerIdentifierOld, layerIdentifierNew);
+            umdbService.UserManagementLayerService.RenameLayer(woProjectId, services, layerIdentifierOld, layerIdentifierNew, false);
         }
 
         public void DeleteLayer(string woProjectId, UserManagementService umdbService, System.Collections.Generic.List<ServiceData> services, string layerIdentifierOld)

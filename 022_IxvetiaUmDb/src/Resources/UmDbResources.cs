@@ -33,8 +33,8 @@ namespace Ixvetia.UmDb.Resources {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     // The manifest name is fixed here and must match the embedded resource name in
                     // this assembly, or every GetString below fails at lookup time.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("IxvetiaWindows.Resources.YSI_Expression_Editor.IxvetiaYSIExpressionEditorStri" +
-                            "ngResource", typeof(UmDbResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Ixvetia.UmDb.Resources." +
+                            "UmDbResources", typeof(UmDbResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -30,7 +30,7 @@ namespace Ixvetia.UmDb.Model.InformationTree
       // Each field lists its permissions, then the not-associated users of every permission group,
       // joined by semicolons. A permission without a group gives an empty entry instead of
       // throwing.
-      string fieldRights = LayerObject?.FeatureClass?.InnerObject == null ? string.Empty : string.Join(";", LayerObject?.FeatureClass?.InnerObject.Fields.Select(c2 => $"{c2.GUID}({c2.Name}: {String.Join(",", c2.Permissions.Select(perm => $"GeoFieldPermission: (Users: {String.Join(",", perm.Group?.Users)}, CanRead: {perm.CanRead}, CanWrite: {perm.CanWrite})"))}), {String.Join(";", c2.Permissions.Select(c3 => c3.Group?.UsersNotAssociated).Select(perms2 => String.Join(",", perms2)))})"));
+      string fieldRights = LayerObject?.FeatureClass?.InnerObject == null ? string.Empty : string.Join(";", LayerObject?.FeatureClass?.InnerObject.Fields.Select(c2 => $"{c2.GUID}({c2.Name}: {String.Join(",", c2.Permissions.Select(perm => $"GeoFieldPermission: (Users: {String.Join(",", (object[])perm.Group?.Users)}, CanRead: {perm.CanRead}, CanWrite: {perm.CanWrite})"))}), {String.Join(";", c2.Permissions.Select(c3 => c3.Group?.UsersNotAssociated).Select(perms2 => String.Join(",", (object[])perms2)))})"));
 
       // The feature class GUID is written twice, before and after the slash. The data source part
       // nests the feature class permissions built above.
