@@ -74,9 +74,9 @@ namespace Caliburn.Micro
                 var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
                     .Where(m => m.Name == name && m.ReturnType != typeof(string) && !m.IsSpecialName)
                     .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
-                if (method != null && element is ButtonBase button)
+                if (method != null && (element is ButtonBase || element is MenuItem))
                 {
-                    BindAction(viewModel, method, button);
+                    BindAction(viewModel, method, element);
                     continue;
                 }
                 var path = name.Replace('_', '.');
@@ -114,16 +114,17 @@ namespace Caliburn.Micro
             }
         }
 
-        private static void BindAction(object viewModel, MethodInfo method, ButtonBase button)
+        private static void BindAction(object viewModel, MethodInfo method, FrameworkElement button)
         {
-            button.Click += (sender, args) =>
+            var click = button is MenuItem ? MenuItem.ClickEvent : ButtonBase.ClickEvent;
+            button.AddHandler(click, (RoutedEventHandler)((sender, args) =>
             {
                 var parameters = method.GetParameters();
                 var values = parameters.Select(p => typeof(RoutedEventArgs).IsAssignableFrom(p.ParameterType) ? args
                     : p.HasDefaultValue ? p.DefaultValue
                     : p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
                 method.Invoke(viewModel, values);
-            };
+            }));
             var guard = viewModel.GetType().GetProperty("Can" + method.Name);
             if (guard != null && guard.PropertyType == typeof(bool))
             {
@@ -139,8 +140,8 @@ namespace Caliburn.Micro
                 {
                     yield return element;
                 }
-                // content shown through View.Model belongs to another view model
-                if (child is FrameworkElement fe && !string.IsNullOrEmpty(fe.Name) && fe is ContentControl && !(fe is ButtonBase))
+                // a nested view (user control, window) binds its own view model
+                if (child is UserControl || child is Window)
                 {
                     continue;
                 }
