@@ -5,6 +5,7 @@ using System.Xml;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Shared.Helper;
+using XmlElement = System.Xml.XmlElement;
 
 namespace Ixvetia.XmlModel.Helper
 {

@@ -5,7 +5,6 @@ using Ixvetia.Shared.Exceptions;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
-using Globalisation = Ixvetia.Shared.Globalisation;
 using Ixvetia.XmlModel.Model;
 using AttributeMerging;
 

@@ -117,7 +117,7 @@ namespace Ixvetia.XmlModel.XsdModel
                 // The raw schema text is loaded into a separate document because later
                 // string-restriction checks run XPath against it, and the compiled XmlSchema does
                 // not carry that text.
-                schemaDocument = new XmlCache(null).GetXmlDocument(new XmlDocument());
+                schemaDocument = new XmlCache(null).GetXmlDocument(new System.Xml.XmlDocument());
                 var reader = new StreamReader(new Uri(SchemaFileName).LocalPath);
                 var content = reader.ReadToEnd();
                 reader.Close();
@@ -758,7 +758,7 @@ namespace Ixvetia.XmlModel.XsdModel
                         AnnotationNode.AnnotationType.AppInfo,
                         null,
                         xmlSchemaAppInfo.Source,
-                        xmlSchemaAppInfo.Markup.GetNodeList()));
+                        NodeHelper.GetNodeList(xmlSchemaAppInfo.Markup)));
                 }
                 else if (xmlSchemaObject is XmlSchemaDocumentation)
                 {
@@ -767,7 +767,7 @@ namespace Ixvetia.XmlModel.XsdModel
                         AnnotationNode.AnnotationType.Documentation,
                         xmlSchemaDocumentation.Language,
                         xmlSchemaDocumentation.Source,
-                        xmlSchemaDocumentation.Markup.GetNodeList()));
+                        NodeHelper.GetNodeList(xmlSchemaDocumentation.Markup)));
                 }
                 else
                 {

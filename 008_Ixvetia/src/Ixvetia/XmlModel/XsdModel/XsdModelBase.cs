@@ -185,7 +185,7 @@ namespace Ixvetia.XmlModel.XsdModel
     public List<KeyNode> GetKeyFromAttributeIfExist(
       AttributeNodeBase attribute)
     {
-      return attribute.Restriction != null && attribute.Restriction is SchemaRestrictionReferenceKeys ? ((SchemaRestrictionReferenceKeys) attribute.Restriction).GetKeyRefNodes().Select<KeyRefNode, KeyNode>((Func<KeyRefNode, KeyNode>) (kryRefNode => this.GetKeyByName(kryRefNode.Refer))).ToList<KeyNode>() : new List<KeyNode>();
+      return attribute.Restriction != null && attribute.Restriction is SchemaRestrictionReferenceKeys ? ((SchemaRestrictionReferenceKeys) attribute.Restriction).GetKeyReferences().Select<KeyRefNode, KeyNode>((Func<KeyRefNode, KeyNode>) (kryRefNode => this.GetKeyByName(kryRefNode.Refer))).ToList<KeyNode>() : new List<KeyNode>();
     }
 
     public List<KeyRefNode> GetKeyRefsByKeyName(string name) => this.keyReferencesRegistry.Where<KeyValuePair<string, KeyRefNode>>((Func<KeyValuePair<string, KeyRefNode>, bool>) (x => x.Value.Refer.Equals(name))).Select<KeyValuePair<string, KeyRefNode>, KeyRefNode>((Func<KeyValuePair<string, KeyRefNode>, KeyRefNode>) (x => x.Value)).ToList<KeyRefNode>();

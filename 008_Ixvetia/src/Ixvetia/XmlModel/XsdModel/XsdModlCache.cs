@@ -16,7 +16,7 @@ namespace Ixvetia.XmlModel.XsdModel
     /// </summary>
     public class XsdModlCache
     {
-        private readonly ILog logger = new LoggerAdapter.DefaultLoggerAdapter<XsdModelBase>();
+        private readonly ILog logger = new Shared.LoggerAdapter.DefaultLoggerAdapter<XsdModelBase>();
         /// <summary>
         /// Each tuple holds schema element name, its slash path, base element name, its slash path,
         /// and attribute name, in that order.
@@ -73,9 +73,9 @@ namespace Ixvetia.XmlModel.XsdModel
             _cacheTargetReferenceFileCache.Add(keyName, elements.Select(a =>
                 new Tuple<string, string, string, string, string>(
                     a.AttributeNodeBase.SchemaElement.Name,
-                    XmlAdapter.XmlElement.GetPathStringWithSlashes(a.AttributeNodeBase.SchemaElement.GetNamePath().ToList()),
+                    Shared.XmlAdapter.XmlElement.GetPathStringWithSlashes(a.AttributeNodeBase.SchemaElement.GetNamePath().ToList()),
                     a.BaseElement.Name,
-                    XmlAdapter.XmlElement.GetPathStringWithSlashes(a.BaseElement.GetNamePath().ToList()),
+                    Shared.XmlAdapter.XmlElement.GetPathStringWithSlashes(a.BaseElement.GetNamePath().ToList()),
                     a.AttributeNodeBase.GetName())).ToList());
         }
 
@@ -88,7 +88,7 @@ namespace Ixvetia.XmlModel.XsdModel
                 if (File.Exists(GetSchemaFileCachePath(schema)))
                 {
                     var deserializedData = new List<string[][]>();
-                    SerialisationHelper.JsonDataContractSerializeFileToObject(GetSchemaFileCachePath(schema), deserializedData);
+                    deserializedData = SerialisationHelper.JsonDataContractSerializeFileToObject(GetSchemaFileCachePath(schema), deserializedData);
                     // Loading replaces the whole file cache; entries added before this call are
                     // discarded.
                     _cacheTargetReferenceFileCache = new Dictionary<string, List<Tuple<string, string, string, string, string>>>();

@@ -1,4 +1,3 @@
-using Ixvetia.Shared.Annotations;
 using Ixvetia.XmlModel.XsdModel;
 using System.Xml.Schema;
 

@@ -45,6 +45,10 @@ namespace Ixvetia.XmlModel.Model.Properties
             get { return _content; }
         }
 
+        public string Source => GetSource();
+
+        public string Language => GetLanguage();
+
         internal string GetSource()
         {
             return _source;

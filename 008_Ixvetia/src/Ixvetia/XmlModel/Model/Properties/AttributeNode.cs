@@ -49,7 +49,7 @@ namespace Ixvetia.XmlModel.Model.Properties
         public override Collection<AnnotationNode> GetAnnotations()
         {
             // The schema attribute's annotation is read at call time and not cached here.
-            return XmlModel.XsdModel.XsdModel.GetAnnotationElements(_attribute.Annotation);
+            return XsdModel.XsdModel.GetAnnotationElements(_attribute.Annotation);
         }
 
         public override string GetAttributeType()

@@ -54,19 +54,19 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation
             // server with other users can still pair.
             if (runNr == 0)
             {
-                return new List<string>()
+                return string.Concat(new List<string>()
                 {
                     element?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_SERVER_NORMALIZED),
                     element?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_USERNAME),
                     element.Name,
-                }.Concat();
+                });
             }
 
-            return new List<string>()
+            return string.Concat(new List<string>()
                 {
                     element?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_SERVER_NORMALIZED),
                     element.Name,
-                }.Concat();
+                });
         }
 
         private bool IS_SERVICE_ELEMENT(IXmlElement a)
