@@ -36,5 +36,15 @@ namespace Ixvetia.Shared
         public const string TIME_PATH = "yyyy-MM-dd_HH-mm-ss";
         public const string TIME_PATH_MINUTES = "yyyy-MM-dd_HH-mm";
         public const string DATE_PATH = "yyyy-MM-dd";
+
+        /// <summary>
+        /// File endings and names of the user-management database dumps and backups (lower case).
+        /// </summary>
+        public const string SqliteExtension = ".sqlite";
+        public const string SqlitePhoningExtension = ".db";
+        public const string XmlExtension = ".xml";
+        public const string VerwaltungsdatenbankDumpPrefix = "UMDB_";
+        public const string VerwaltungsdatenbankDumpDateDelimiter = "_";
+        public const string VerwaltungsdatenbankDumpExtension = ".dump";
     }
 }

@@ -211,7 +211,7 @@ namespace Ixvetia.Shared.Helper
 
         /// <summary>
         /// The content of the first html tag of that name (its opening tag may have attributes);
-        /// null when there is none.
+        /// "" when there is none, null for a null text.
         /// </summary>
         public static string ExtractStringBetweenTag(string value, string tag)
         {
@@ -220,7 +220,7 @@ namespace Ixvetia.Shared.Helper
                 return null;
             }
             Match match = Regex.Match(value, "<" + Regex.Escape(tag) + @"(\s[^>]*)?>(?<content>.*?)</" + Regex.Escape(tag) + @"\s*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            return match.Success ? match.Groups["content"].Value : null;
+            return match.Success ? match.Groups["content"].Value : string.Empty;
         }
 
         /// <summary>
