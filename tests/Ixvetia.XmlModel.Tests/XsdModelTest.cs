@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using Ixvetia.Shared;
+using Ixvetia.Shared.Exceptions;
+using NUnit.Framework;
+
+namespace Ixvetia.XmlModel.Tests
+{
+    /// <summary>
+    /// Job 1, loading the project XSD: XsdModel.LoadSchema and CreateNewXsdModelCached build the
+    /// element, simple-type and key model from a small schema the test writes itself.
+    /// </summary>
+    [TestFixture]
+    public class XsdModelTest
+    {
+        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:element name=""synxml"">
+    <xs:complexType>
+      <xs:sequence>
+        <xs:element name=""common"">
+          <xs:complexType>
+            <xs:sequence>
+              <xs:element name=""dbconnects"">
+                <xs:complexType>
+                  <xs:sequence>
+                    <xs:element name=""dbconnect"" minOccurs=""0"" maxOccurs=""unbounded"">
+                      <xs:complexType>
+                        <xs:attribute name=""id"" type=""nameType"" use=""required"" />
+                        <xs:attribute name=""user"" type=""nameType"" />
+                      </xs:complexType>
+                    </xs:element>
+                  </xs:sequence>
+                </xs:complexType>
+                <xs:key name=""dbconnectKey"">
+                  <xs:selector xpath=""dbconnect"" />
+                  <xs:field xpath=""@id"" />
+                </xs:key>
+              </xs:element>
+              <xs:element name=""table"" minOccurs=""0"" maxOccurs=""unbounded"">
+                <xs:complexType>
+                  <xs:attribute name=""ref-dbconnect"" type=""nameType"" />
+                </xs:complexType>
+              </xs:element>
+            </xs:sequence>
+          </xs:complexType>
+          <xs:keyref name=""tableDbconnectRef"" refer=""dbconnectKey"">
+            <xs:selector xpath=""table"" />
+            <xs:field xpath=""@ref-dbconnect"" />
+          </xs:keyref>
+        </xs:element>
+      </xs:sequence>
+    </xs:complexType>
+  </xs:element>
+  <xs:simpleType name=""nameType"">
+    <xs:restriction base=""xs:string"" />
+  </xs:simpleType>
+  {0}
+</xs:schema>";
+
+        private string directory;
+
+        [SetUp]
+        public void SetUp()
+        {
+            directory = Path.Combine(Path.GetTempPath(), "xsdmodeltest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            Configuration.WOAuthorAppDirectory = directory;
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            Directory.Delete(directory, true);
+        }
+
+        private string WriteSchema(string extra)
+        {
+            var path = Path.Combine(directory, "project-configuration.xsd");
+            File.WriteAllText(path, Schema.Replace("{0}", extra));
+            return path;
+        }
+
+        [Test]
+        public void LoadsElementsAndLinksKeysToTheirAttributes()
+        {
+            var schema = XsdModel.XsdModel.LoadSchema(WriteSchema(string.Empty));
+            Exception error = null;
+
+            var model = XsdModel.XsdModel.CreateNewXsdModelCached(schema, (m, e) => error = e, null, false);
+
+            Assert.IsNull(error);
+            Assert.IsTrue(model.IsElementInSchema("synxml/common/dbconnects/dbconnect"));
+            var targets = model.FindTargetReferenceForKey(model.GetKeyByName("dbconnectKey"));
+            Assert.AreEqual(new[] { "id" }, targets.Select(t => t.AttributeNodeBase.GetName()).ToArray());
+            Assert.AreEqual(new[] { "tableDbconnectRef" }, model.GetKeyRefsByKeyName("dbconnectKey").Select(k => k.Name).ToArray());
+            // the key links are kept in the schema cache file, and the same schema gives the cached model
+            Assert.AreEqual(1, Directory.GetFiles(Configuration.WOAuthorAppDirectorySchemaCache).Length);
+            Assert.AreSame(model, XsdModel.XsdModel.CreateNewXsdModelCached(XsdModel.XsdModel.LoadSchema(WriteSchema(string.Empty)), null, null, false));
+        }
+
+        [Test]
+        public void UnsupportedSimpleTypeIsReportedToTheErrorCallback()
+        {
+            var schema = XsdModel.XsdModel.LoadSchema(WriteSchema(@"<xs:simpleType name=""sizeType""><xs:restriction base=""xs:decimal"" /></xs:simpleType>"));
+            Exception error = null;
+
+            XsdModel.XsdModel.CreateNewXsdModelCached(schema, (m, e) => error = e, null, false);
+
+            Assert.IsInstanceOf<XmlSchemaException>(error);
+        }
+    }
+}
