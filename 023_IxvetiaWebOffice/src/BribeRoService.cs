@@ -1,4 +1,4 @@
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Helper;
@@ -972,7 +972,7 @@ namespace Ixvetia.WebOffice
 
                 // The credentials are transformed by CFacade.EP and then URL-encoded, so they go
                 // into the query as one parameter.
-                string credentialEncode = UrlHelper.UrlEncode(facade.EP(credentialUrl, Ixvetia.Shared.CLib.Environment.STANDALONE, false));
+                string credentialEncode = UrlHelper.UrlEncode(facade.EP(credentialUrl, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false));
 
                 url = url + "&credentials=" + credentialEncode;
             }

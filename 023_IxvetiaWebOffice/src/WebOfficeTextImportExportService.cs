@@ -9,6 +9,7 @@ using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.WebOffice.Model;
+using XmlDocument = System.Xml.XmlDocument;
 
 namespace Ixvetia.WebOffice
 {
