@@ -8,9 +8,9 @@ namespace Ixvetia.UmDb
     {
         /// <summary>
         /// Kept as text; callers convert it with Convert.ToInt32, so it must stay a valid integer
-        /// string.
+        /// string. A setting, so that tests reach a server of their own on another port.
         /// </summary>
-        internal const string DefaultServerPostgreSqlPort = "5432";
+        internal static string DefaultServerPostgreSqlPort = "5432";
 
         internal const string ActionInit = "Init";
         internal const string ActionFull = "Full";

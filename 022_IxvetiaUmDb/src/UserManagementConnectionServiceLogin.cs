@@ -18,7 +18,7 @@ namespace Ixvetia.UmDb
     {
         /// <summary>
         /// Shows which settings are used, but says only whether a password is set, never its value.
-        /// The PostgreSQL port is always the default constant.
+        /// The PostgreSQL port is UmdbConstants.DefaultServerPostgreSqlPort.
         /// </summary>
         public IGeoOLEDB CreateConnection(INotificationService notificationService, IConfigurationProfileUmdbSettings configuration)
         {
@@ -119,8 +119,7 @@ namespace Ixvetia.UmDb
         private IGeoOLEDB CreateConnectionPostgreSQL(INotificationService notificationService, string fileOrTns, int port, string schema, string username, string passWord)
         {
             this.CheckFileOrTns(schema);
-            // The port parameter is ignored; the default constant is always used.
-            return new GeoOLEDBAdapter(new GeoOLEDBPostgreSQL(fileOrTns, Convert.ToInt32(UmdbConstants.DefaultServerPostgreSqlPort), schema, string.IsNullOrEmpty(username) ? UmdbResources.Empty : username, passWord));
+            return new GeoOLEDBAdapter(new GeoOLEDBPostgreSQL(fileOrTns, port, schema, string.IsNullOrEmpty(username) ? UmdbResources.Empty : username, passWord));
         }
 
         private IGeoOLEDB CreateConnectionOracle(INotificationService notificationService, string fileOrTns, string schema, string username, string passWord)

@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using bralemex.UserMgmt;
+using Ixvetia.UmDb.GeoProjectAdapter;
+using Ixvetia.UmDb.Model;
+using Ixvetia.UmDb.ProjectAdapter;
+using NUnit.Framework;
+
+namespace Ixvetia.UmDb.Tests
+{
+    /// <summary>
+    /// The UMDB jobs of the Standalone, called through UserManagementProjectAdapter as 001 calls them, on PostgreSQL.
+    /// </summary>
+    [TestFixture]
+    public class UserManagementProjectAdapterTests
+    {
+        private readonly UserManagementProjectAdapter adapter = new UserManagementProjectAdapter();
+        private UmdbServices services;
+        private readonly List<string> status = new List<string>();
+
+        [TearDown]
+        public void TearDown()
+        {
+            services?.Dispose();
+            services = null;
+            status.Clear();
+        }
+
+        private UserManagementService LoginTo(string database)
+        {
+            var profile = UmdbTestEnvironment.Profile("test", database);
+            services = new UmdbServices(profile);
+            Assert.That(adapter.Login(profile, services.Service.ConnectionService), Is.True, string.Join("\n", services.Notifications.Errors));
+            return services.Service;
+        }
+
+        private string Failures() => string.Join("\n", services.Notifications.Errors.Concat(status));
+
+        [Test]
+        public void LoginOpensTheUmdbOfTheProfile()
+        {
+            UserManagementService umdb = LoginTo(UmdbTestEnvironment.Database);
+
+            Assert.That(adapter.IsRunning(umdb), Is.True);
+            Assert.That(adapter.GetVersion(umdb.ConnectionService), Is.EqualTo("10.95"));
+        }
+
+        [Test]
+        public void WrongPasswordIsRefused()
+        {
+            var profile = UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database, "not-the-password");
+            services = new UmdbServices(profile);
+
+            Assert.That(adapter.Login(profile, services.Service.ConnectionService), Is.False);
+            Assert.That(adapter.IsRunning(services.Service), Is.False);
+            Assert.That(services.Notifications.Errors, Is.Not.Empty);
+        }
+
+        [Test]
+        public void ExportToFileAndImportBackRestoresTheUmdb()
+        {
+            UserManagementService umdb = LoginTo(UmdbTestEnvironment.Database2);
+            string mapName = UmdbTestEnvironment.Unique("map");
+            umdb.ConnectionService.GeoUserManagement.CreateMap(mapName, "exported");
+            umdb.ConnectionService.Commit();
+
+            string file = Path.Combine(services.Directory, "dump.sqlite");
+            Assert.That(adapter.ExportToFileThreaded(umdb, file, status.Add), Is.EqualTo(file), Failures());
+
+            umdb.ConnectionService.GeoUserManagement.FindMaps(mapName, "*").Single().Delete();
+            umdb.ConnectionService.Commit();
+            Assert.That(umdb.ConnectionService.GeoUserManagement.FindMaps(mapName, "*"), Is.Empty);
+
+            Assert.That(adapter.ImportXml(umdb, file, status.Add), Is.True, Failures());
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database2, check =>
+                Assert.That(check.FindMaps(mapName, "*").Single().Description, Is.EqualTo("exported")));
+        }
+
+        [Test]
+        public void SynchroniseUsersCopiesLoginAndPasswordToTheTarget()
+        {
+            string login = UmdbTestEnvironment.Unique("user");
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, source =>
+            {
+                source.CreateUser("Synchronised User", login, "secret").Email = "user@example.org";
+                source.Save();
+            });
+            UserManagementService umdb = LoginTo(UmdbTestEnvironment.Database);
+
+            bool done = adapter.SynchroniseUsers(umdb, UmdbTestEnvironment.Profile("staging", UmdbTestEnvironment.Database),
+                UmdbTestEnvironment.Profile("production", UmdbTestEnvironment.Database2),
+                true, true, true, true, true, true, true, true, status.Add, true);
+
+            Assert.That(done, Is.True, Failures());
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database2, target =>
+            {
+                GeoUser user = target.FindUsers("*", login).Single();
+                Assert.That(user.Email, Is.EqualTo("user@example.org"));
+                Assert.That(user.ValidatePassword("secret"), Is.True);
+            });
+        }
+
+        [Test]
+        public void GoLiveCopiesStagingToProductionWithReplacedHostsAndDataSources()
+        {
+            string service = UmdbTestEnvironment.Unique("service");
+            string dataSource = UmdbTestEnvironment.Unique("sde");
+            UserManagementService umdb = LoginTo(UmdbTestEnvironment.Database);
+            umdb.ConnectionService.GeoUserManagement.CreateMap("ags|http://staging-host/arcgis/rest/services/" + service, "");
+            umdb.ConnectionService.GeoUserManagement.CreateDataSourceSDE(dataSource, "staging-db", "5151", "gis", "reader", "", "");
+            umdb.ConnectionService.Commit();
+            var staging = UmdbTestEnvironment.Profile("staging", UmdbTestEnvironment.Database);
+            var production = UmdbTestEnvironment.Profile("production", UmdbTestEnvironment.Database2);
+
+            List<string> serviceUrls = adapter.GetServiceOrHostnames(umdb, staging, false).Item2;
+            var hosts = new ObservableCollection<MapServiceParameter> { new MapServiceParameter { ServerStaging = "staging-host", ServerProduction = "prod-host" } };
+            var dataSources = new ObservableCollection<DatasourceParameter> { new DatasourceParameter {
+                NameStaging = dataSource, NameProduction = dataSource,
+                ServerStaging = "staging-db", ServerProduction = "prod-db",
+                InstanceStaging = "5151", InstanceProduction = "5151",
+                DatabaseStaging = "gis", DatabaseProduction = "gis",
+                UserStaging = "reader", UserProduction = "reader" } };
+            Assert.That(adapter.ValidateMapServicesDataSources(umdb, staging, hosts, dataSources, serviceUrls), Is.True, Failures());
+
+            Assert.That(adapter.SetMapServicesDataSources(umdb, staging, production, hosts, dataSources, serviceUrls, status.Add), Is.True, Failures());
+
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database2, target =>
+            {
+                Assert.That(target.FindMaps("ags|http://prod-host/arcgis/rest/services/" + service, "*"), Has.Length.EqualTo(1));
+                Assert.That(target.FindMaps("*staging-host*" + service, "*"), Is.Empty);
+                Assert.That(((GeoDataSourceSDE)target.FindDataSources(dataSource).Single()).Server, Is.EqualTo("prod-db"));
+            });
+        }
+
+        [Test]
+        public void CleanupDeletesTheOrphanedLayersOnly()
+        {
+            string mapName = UmdbTestEnvironment.Unique("map");
+            UserManagementService umdb = LoginTo(UmdbTestEnvironment.Database);
+            IGeoMap map = umdb.ConnectionService.GeoUserManagement.CreateMap(mapName, "");
+            map.InsertLayer("orphaned", "orphaned", "");
+            map.InsertLayer("kept", "kept", "");
+            umdb.ConnectionService.Commit();
+
+            List<IGeoLayer> orphaned = adapter.GetLayers(umdb).Where(l => l.Map?.Name == mapName && l.Index == "orphaned").ToList();
+            adapter.Delete(umdb, new ObservableCollection<IGeoMap>(), new ObservableCollection<IGeoLayer>(orphaned),
+                new ObservableCollection<IGeoNamed>(), new ObservableCollection<IGeoTable>(), status.Add, status.Add);
+            umdb.ConnectionService.Commit();
+
+            Assert.That(orphaned, Has.Count.EqualTo(1));
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check =>
+                Assert.That(check.FindMaps(mapName, "*").Single().Layers.Select(l => l.Index), Is.EqualTo(new[] { "kept" })));
+        }
+    }
+}
