@@ -475,11 +475,11 @@ namespace Ixvetia.WebOffice
             // Throws on a body that is not XML. Callers catch it and report a failure.
             doc.LoadXml(responseText);
             // check if error occured
-            string xPath = "//RES/META";
+            string xPath = "//*[local-name()='RES']/*[local-name()='META']";
             var node = doc.SelectSingleNode(xPath);
             if (node != null)
             {
-                xPath = "//RES/META/STATUS";
+                xPath = "//*[local-name()='RES']/*[local-name()='META']/*[local-name()='STATUS']";
                 node = doc.SelectSingleNode(xPath);
                 // A STATUS element without a level attribute does not count as an error.
                 if (node != null && node.Attributes.GetNamedItem("level") != null)
@@ -494,7 +494,7 @@ namespace Ixvetia.WebOffice
                 }
             }
 
-            xPath = "//RES/RESOURCES";
+            xPath = "//*[local-name()='RES']/*[local-name()='RESOURCES']";
             node = doc.SelectSingleNode(xPath);
             // Success needs a RESOURCES element. A response with neither META errors nor RESOURCES
             // counts as failure.
@@ -524,9 +524,8 @@ namespace Ixvetia.WebOffice
 
             var doc = new System.Xml.XmlDocument();
             doc.LoadXml(responseText);
-            // The project list examples carry a default namespace. This unprefixed XPath matches
-            // only RESOURCE elements in no namespace, so a namespaced response yields no nodes.
-            const string xPath = "//RES/RESOURCES/RESOURCE";
+            // The responses carry a default namespace, so elements are matched by local name.
+            const string xPath = "//*[local-name()='RES']/*[local-name()='RESOURCES']/*[local-name()='RESOURCE']";
             var nodes = doc.SelectNodes(xPath);
             // An empty list returns null, not an empty array. LoadProjectList treats null as "no
             // projects".
@@ -562,7 +561,7 @@ namespace Ixvetia.WebOffice
             doc.LoadXml(responseText);
             // Matches only a description element that has a code attribute, so the check on the
             // next lines cannot fail after a match.
-            const string xPath = "//RES/META/STATUS/description[@code]";
+            const string xPath = "//*[local-name()='RES']/*[local-name()='META']/*[local-name()='STATUS']/*[local-name()='description'][@code]";
             var node = doc.SelectSingleNode(xPath);
             if (node == null)
             {
