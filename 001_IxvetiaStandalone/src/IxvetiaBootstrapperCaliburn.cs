@@ -247,7 +247,7 @@ namespace Ixvetia.Standalone
             var shellViewModel = windowUnityContainer.Resolve<IShellViewModel>();
             if (show)
             {
-                windowUnityContainer.Resolve<IWindowManager>().ShowWindow(shellViewModel);
+                windowUnityContainer.Resolve<IWindowManager>().ShowWindowAsync(shellViewModel);
                 WindowHelper.ActivateWindow(UnityContainer.Resolve<IxvetiaWindowManager>().GetMainWindow(shellViewModel));
             }
 

@@ -16,7 +16,6 @@ using Caliburn.Micro;
 using Infragistics.Windows.Ribbon;
 using log4net;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.Globalisation;
 using Ixvetia.Globalisation.Settings;
 using Ixvetia.Shared;
@@ -242,7 +241,7 @@ namespace Ixvetia.Standalone.Shell
                 if (_OpenedProject == null && ShellManagerService != null)
                 {
                     _OpenedProject = ShellManagerService.LoadNewProject(this, _WindowId);
-                    ActivateItem(_OpenedProject);
+                    ActivateItemAsync(_OpenedProject);
                     CreateProjectWizard?.Initialise(_OpenedProject?.ProjectService, ShellManagerService, EsriConnectorProjectConnectionManager, _OpenedProject?.WebOfficeService, PortalsManagerService, OpenProject);
                     CreateApplicationProfileWizard?.Initialise(this, _OpenedProject);
                     DispatcherHelper.PublishOnUiThreadSupportTesting(_EventAggregator, new Events.Event(EventType.ProjectItemListChanged));
@@ -254,7 +253,7 @@ namespace Ixvetia.Standalone.Shell
             set
             {
                 _OpenedProject = value;
-                ActivateItem(value);
+                ActivateItemAsync(value);
                 CreateProjectWizard?.Initialise(_OpenedProject?.ProjectService, ShellManagerService, EsriConnectorProjectConnectionManager, _OpenedProject?.WebOfficeService, PortalsManagerService, OpenProject);
                 CreateApplicationProfileWizard?.Initialise(this, _OpenedProject);
 
@@ -1299,7 +1298,7 @@ namespace Ixvetia.Standalone.Shell
                 if (result)
                 {
                     //close project in order to avoid mixed configurations.
-                    OpenedProject.ActivateItem(null);
+                    OpenedProject.ActivateItemAsync(null);
 
                     // The profile is applied first, so the UMDB connection and the WebOffice test
                     // below use the new settings.
@@ -2535,7 +2534,7 @@ namespace Ixvetia.Standalone.Shell
             {
                 if (result)
                 {
-                    OpenedProject.ActivateItem(null);
+                    OpenedProject.ActivateItemAsync(null);
                     _ConfigurationProfile.WOProjectPath = path;
 
                     RefreshLicenseLevel();
@@ -2808,11 +2807,11 @@ namespace Ixvetia.Standalone.Shell
         {
             if (alwaysClose)
             {
-                this.CloseItem(OpenedProject);
+                this.CloseItemAsync(OpenedProject);
             }
             else
             {
-                DeactivateItem(OpenedProject, close: true);
+                DeactivateItemAsync(OpenedProject, close: true);
             }
 
             // Clearing OpenedProject lets the next read load a new empty project, which

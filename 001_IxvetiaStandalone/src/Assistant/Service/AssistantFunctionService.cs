@@ -265,7 +265,7 @@ namespace Ixvetia.Standalone.Assistant.Service
                 return;
             }
 
-            eventAggregator.PublishOnCurrentThread(new Shared.Event.Event<Tuple<string, bool>>(
+            eventAggregator.PublishOnCurrentThreadAsync(new Shared.Event.Event<Tuple<string, bool>>(
                 new Tuple<string, bool>(key, false), EventType.CHANGE_RIBBON_MENU, projectConfiguration));
         }
 
@@ -280,7 +280,7 @@ namespace Ixvetia.Standalone.Assistant.Service
         public static void LockRibbonBar(IEventAggregator eventAggregator,
             IProjectConfiguration projectConfiguration)
         {
-            eventAggregator.PublishOnCurrentThread(new Events.Event(EventType.RIBBON_BAR_DISABLE_EDIT,
+            eventAggregator.PublishOnCurrentThreadAsync(new Events.Event(EventType.RIBBON_BAR_DISABLE_EDIT,
                 projectConfiguration, null));
         }
 
@@ -292,7 +292,7 @@ namespace Ixvetia.Standalone.Assistant.Service
             IProjectConfiguration projectConfig)
         {
             LockRibbonBar(eventAggregator, projectConfig);
-            eventAggregator.PublishOnCurrentThread(new Events.Event(
+            eventAggregator.PublishOnCurrentThreadAsync(new Events.Event(
                 EventType.RIBBONBAR_DISABLE_OR_ENABLE_FILE_ACTIONS_AND_OPEN_VALIDATION_ERRORS_VIEW, projectConfig,
                 null));
         }
@@ -309,7 +309,7 @@ namespace Ixvetia.Standalone.Assistant.Service
             IProjectConfiguration projectConfiguration)
         {
             LockRibbonBar(eventAggregator, projectConfiguration);
-            eventAggregator.PublishOnCurrentThread(
+            eventAggregator.PublishOnCurrentThreadAsync(
                 new Events.Event(EventType.TREE_VIEW_DISABLE_EDIT, projectConfiguration, null));
         }
 
@@ -323,7 +323,7 @@ namespace Ixvetia.Standalone.Assistant.Service
         /// </summary>
         public static void UnlockAll(IEventAggregator eventAggregator, IProjectConfiguration projectConfiguration)
         {
-            eventAggregator?.PublishOnCurrentThread(new Events.Event(EventType.UNLOCK_RIBBON_BAR_AND_TREE_VIEW,
+            eventAggregator?.PublishOnCurrentThreadAsync(new Events.Event(EventType.UNLOCK_RIBBON_BAR_AND_TREE_VIEW,
                 projectConfiguration, null));
         }
 

@@ -47,7 +47,7 @@ namespace Ixvetia.Standalone.Component.AddLayerAssistant
                     (Assistant as AddLayerAssistantViewModel).SelectedArcGisServiceLoadedMap,
                     l?.Layer)
                 ).ToList();
-            Assistant.EventAggregator.PublishOnCurrentThread(
+            Assistant.EventAggregator.PublishOnCurrentThreadAsync(
                 new Event<BaseCheckElementHandler>(
                     new CheckElementHandlerSelectMapViews(
                         () => checkElementServiceInTargetElement.OfType<CheckElementServiceTargetElement>().ToList(),

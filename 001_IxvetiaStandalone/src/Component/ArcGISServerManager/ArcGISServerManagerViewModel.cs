@@ -2,7 +2,7 @@ using Caliburn.Micro;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
@@ -40,19 +40,19 @@ namespace Ixvetia.Standalone.Component.ArcGISServerManager
                 // Preselects the first URL; with no users the selection is null.
                 SelectedArcGisServerUrl = ArcGisServerUrls.FirstOrDefault();
                 NotifyOfPropertyChange(() => SelectedArcGisServerUrl);
-                WindowManager.ShowDialog(this);
+                WindowManager.ShowDialogAsync(this);
             }, false);
         }
 
         public void OkClicked()
         {
             UrlHelper.OpenURL(SelectedArcGisServerUrl);
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         public void CancelClicked()
         {
-            TryClose(true);
+            TryCloseAsync(true);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using Caliburn.Micro;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Shared;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.NotificationService;
@@ -288,7 +288,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
 
             DispatcherHelper.SetWindowBusyState(busy: false);
 
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         public void OpenProject(ProjectToCheck projectToOpen)
@@ -321,7 +321,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
                 this.Projects.Clear();
                 this.ProjectsFiltered.Clear();
 
-                TryClose(true);
+                TryCloseAsync(true);
             });
         }
 

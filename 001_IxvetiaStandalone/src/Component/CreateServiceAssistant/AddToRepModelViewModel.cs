@@ -67,7 +67,7 @@ namespace Ixvetia.Standalone.Component.CreateServiceAssistant
             // published, so the user sees the intermediate result on this page.
             if (Assistant.GetPage<SetServicePageViewModel>().IsElementIsArcGisService)
             {
-                Assistant.EventAggregator.PublishOnCurrentThread(new Event<BaseCheckElementHandler>(new CheckElementHandlerSelectMapViews(() => new List<CheckElementServiceTargetElement> { new CheckElementServiceTargetElement(Assistant.GetPage<CreateServicePageViewModel>()?.CreatedService?.Element) }, null), EventType.ShowOperationTargetIntermediateResult, Assistant.AssistantService.ProjectConfig));
+                Assistant.EventAggregator.PublishOnCurrentThreadAsync(new Event<BaseCheckElementHandler>(new CheckElementHandlerSelectMapViews(() => new List<CheckElementServiceTargetElement> { new CheckElementServiceTargetElement(Assistant.GetPage<CreateServicePageViewModel>()?.CreatedService?.Element) }, null), EventType.ShowOperationTargetIntermediateResult, Assistant.AssistantService.ProjectConfig));
             }
 
             Assistant.GetPage<SetServicePageViewModel>().TestElementExists();

@@ -28,7 +28,7 @@ using Newtonsoft.Json;
 using log4net;
 using System.Windows;
 using Ixvetia.UmDb;
-using Unity.Attributes;
+using Unity;
 using System.Diagnostics;
 using System.Windows.Media.Animation;
 
@@ -532,7 +532,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
                 NotificationService.ShowNotificationByMessageKey(NotificationType.Info, "CREATE_SUPPORT_PACKAGE_SUCCESS");
                 // The dialog closes only after success; on failure it stays open so the user can
                 // try again.
-                this.TryClose(true);
+                this.TryCloseAsync(true);
             }
             catch (Exception e)
             {
@@ -544,7 +544,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
 
         public void CancelClicked()
         {
-            this.TryClose(true);
+            this.TryCloseAsync(true);
         }
 
         #endregion

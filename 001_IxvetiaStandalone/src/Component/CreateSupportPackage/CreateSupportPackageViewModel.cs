@@ -10,7 +10,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
     using Caliburn.Micro;
     using System.Collections.ObjectModel;
     using System.Threading.Tasks;
-    using Unity.Attributes;
+    using Unity;
     using Ixvetia.Shared;
     using Ixvetia.Shared.Helper;
     using Ixvetia.Shared.LoggerAdapter;
@@ -935,7 +935,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
                 this.NotificationService.ShowNotificationByMessageKey(NotificationType.Info, "CREATE_SUPPORT_PACKAGE_SUCCESS");
                 // The dialog closes only after success. After an error it stays open with the
                 // user's input.
-                this.TryClose(true);
+                this.TryCloseAsync(true);
             }
             catch (Exception e)
             {
@@ -952,7 +952,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
         public void CancelClicked()
         {
             // Closes with the same result value as a successful export.
-            this.TryClose(true);
+            this.TryCloseAsync(true);
         }
     }
 }

@@ -12,20 +12,20 @@ namespace Ixvetia.Standalone.Component.EditAllCommonGroundProjectList
     {
         #region Services
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public Ixvetia.XmlModel.XmlCommonGround.CommonGroundProjectConfiguration CommonSharedProjectConfiguration { get; protected set; }
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public Ixvetia.Shared.ConfigurationProfile ConfigurationProfile { get; protected set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public Ixvetia.UmDb.UserManagementService UserManagementService { get; protected set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public Ixvetia.Shared.NotificationService.INotificationService NotificationService { get; protected set; }
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public Caliburn.Micro.IEventAggregator EventAggregator { get; protected set; }
 
-	    [Unity.Attributes.Dependency]
+	    [Unity.Dependency]
         public Ixvetia.Standalone.Component.ProjectConfiguration.Models.CommonGroundProjectConfigurationContainer CommonGroundProjectConfigurationContainer { get; protected set; }
 		#endregion
 

@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Dynamic;
 using Caliburn.Micro;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Globalisation.Helper;
 
@@ -121,7 +121,7 @@ namespace Ixvetia.Standalone.Component.ExtentDialog
 		{
 			Execute.OnUIThread(() =>
 			{
-				WindowManager.ShowDialog(this);
+				WindowManager.ShowDialogAsync(this);
 			});
 		}
 

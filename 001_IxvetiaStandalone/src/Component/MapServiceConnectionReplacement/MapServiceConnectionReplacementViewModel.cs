@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.XmlModel;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
@@ -47,19 +47,19 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
         /// </summary>
         private readonly string DoNotSetString = "~~~~";
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IWindowManager WindowManager { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public INotificationService NotificationService { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public Ixvetia.Shared.ConfigurationProfile ConfigurationProfile { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IEventAggregator EventAggregator { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IMessageDialogService MessageDialogService { get; set; }
 
         public bool IsClosedByCancel { get; set; }
@@ -496,12 +496,12 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
         {
             // Changes are saved before the dialog closes.
             SaveServices();
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         public void CancelClicked()
         {
-            TryClose(true);
+            TryCloseAsync(true);
             // The flag is set after TryClose, so it is not yet set while the close is being
             // processed.
             IsClosedByCancel = true;

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using Caliburn.Micro;
 using log4net;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Additional;
 using Ixvetia.ArcGisApi.Model.ServiceInfo;
@@ -397,7 +397,7 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
         {
             IsLoading = false;
             DispatcherHelper.SetWindowBusyState(false);
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         /// <summary>

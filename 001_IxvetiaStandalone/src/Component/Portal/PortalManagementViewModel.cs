@@ -8,7 +8,7 @@ using Ixvetia.Standalone.Portal;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Control;
 using Ixvetia.Standalone.Shared.Dialogs;
-using Unity.Attributes;
+using Unity;
 
 namespace Ixvetia.Standalone.Component.Portal
 {

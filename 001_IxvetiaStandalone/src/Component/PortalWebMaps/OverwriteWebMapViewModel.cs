@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.WcfClient;
 using Ixvetia.ArcGisApi.WcfService.HttpService;
@@ -116,7 +115,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
         {
             IsCancled = true;
             DispatcherHelper.SetWindowBusyState(false);
-            TryClose(true);
+            TryCloseAsync(true);
         }
         /// <summary>
         /// Folders are loaded into a local collection first; the bound Folders list is replaced

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.XPath;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.WcfClient;
 using Ixvetia.ArcGisApi.WcfService.HttpService;
@@ -202,7 +201,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
         {
             IsCancled = true;
             DispatcherHelper.SetWindowBusyState(false);
-            TryClose(true);
+            TryCloseAsync(true);
         }
         /// <summary>
         /// Ignoring clicks while loading prevents a second CreateWebMap call from being started in

@@ -42,7 +42,6 @@ using System.Threading.Tasks;
 using Ixvetia.UmDb;
 using Ixvetia.Standalone.Component.IntegrationWizard;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.Project.Model;
 using Ixvetia.Standalone.Shared.Caliburn;

@@ -1,7 +1,7 @@
 using Caliburn.Micro;
 using GeoProject.ProjectLoader;
 using GeoProject.SpecialLayers;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.Model.MapContent;
@@ -402,6 +402,46 @@ namespace Ixvetia.Standalone.Component.Project
         {
         }
 
+        /// <summary>
+        /// The constructor ShellManagerService.LoadNewProject registers: one project view model per window,
+        /// subscribed to the window's events, with the connection timers and status handlers attached and
+        /// the window's HTTP connector registered and started.
+        /// </summary>
+        public ProjectViewModel(IEventAggregator eventAggregator, WcfServerHttpService wcfServerHttpService, UserManagementService userManagement, IBribeRoService webOfficeService, int windowId) : this()
+        {
+            this._EventAggregator = eventAggregator;
+            this.WcfServerHttpService = wcfServerHttpService;
+            this._UserManagement = userManagement;
+            this.WebOfficeService = webOfficeService;
+            this._WindowId = windowId;
+
+            this._EventAggregator.Subscribe(this);
+
+            if (this._UserManagement?.ConnectionService != null)
+            {
+                this._UserManagement.ConnectionService.StatusChanged += _UserManagement_StatusChanged;
+                this._UserManagement.ConnectionService.ActionLogAdded += ConnectionService_ActionLogAdded;
+            }
+            this.WebOfficeService.StatusChangedEvent += _WebOfficeService_StatusChangedEvent;
+
+            if (this._WcfPingConnectorsTimer != null)
+            {
+                this._WcfPingConnectorsTimer.Interval = Ixvetia.Shared.Configuration.WcfClientDiscoveryTimeout;
+                this._WcfPingConnectorsTimer.Tick += _WcfPingConnectorsTimer_Tick;
+                this._WcfPingConnectorsTimer.Start();
+            }
+            if (this._RefreshWcfConnectionsTimer != null && Ixvetia.Shared.Configuration.RefreshEnforceLoadWcfConnectedServiceIDs.TotalMilliseconds > 0)
+            {
+                this._RefreshWcfConnectionsTimer.Interval = Ixvetia.Shared.Configuration.RefreshEnforceLoadWcfConnectedServiceIDs;
+                this._RefreshWcfConnectionsTimer.Tick += _RefreshWcfConnectionsTimer_Tick;
+                this._RefreshWcfConnectionsTimer.Start();
+            }
+
+            // the window's own HTTP connector answers with this view model's messages
+            this.WcfServerHttpService.RegisterModel(this);
+            this.WcfServerHttpService.Start();
+        }
+
         private void ConnectionService_ActionLogAdded(object sender, EventArgs e)
         {
             NotifyOfPropertyChange(() => UserManagementConnectedLog);
@@ -704,7 +744,7 @@ namespace Ixvetia.Standalone.Component.Project
                         Task.Run(() =>
                         {
                             configurations.ProjectSave();
-                            (this.ProjectService.SpecialConfigurationManager.GetLoadedSpecialConfigurations(_WindowId).FirstOrDefault(s => string.Equals(s.FilePath, configurations.FilePath)))?.TryClose(true);
+                            (this.ProjectService.SpecialConfigurationManager.GetLoadedSpecialConfigurations(_WindowId).FirstOrDefault(s => string.Equals(s.FilePath, configurations.FilePath)))?.TryCloseAsync(true);
                             ProjectConfigurationDatabase.CloseProjectConfiguration(configurations.FilePath);
                             this.ProjectService.SpecialConfigurationManager.CloseSpecialConfiguration(configurations.FilePath);
                         });
@@ -713,7 +753,7 @@ namespace Ixvetia.Standalone.Component.Project
                     {
                         Task.Run(() =>
                         {
-                            (this.ProjectService.SpecialConfigurationManager.GetLoadedSpecialConfigurations(_WindowId).FirstOrDefault(s => string.Equals(s.FilePath, configurations.FilePath)))?.TryClose(true);
+                            (this.ProjectService.SpecialConfigurationManager.GetLoadedSpecialConfigurations(_WindowId).FirstOrDefault(s => string.Equals(s.FilePath, configurations.FilePath)))?.TryCloseAsync(true);
                             ProjectConfigurationDatabase.CloseProjectConfiguration(configurations.FilePath);
                             this.ProjectService.SpecialConfigurationManager.CloseSpecialConfiguration(configurations.FilePath);
                         });
@@ -784,7 +824,7 @@ namespace Ixvetia.Standalone.Component.Project
             }
             else
             {
-                TryClose();
+                TryCloseAsync();
             }
         }
 
@@ -2461,14 +2501,14 @@ namespace Ixvetia.Standalone.Component.Project
                 {
                     // Clearing the active item first forces LoadingTreeview to be activated anew
                     // when a special configuration was shown.
-                    base.ActivateItem(null);
+                    base.ActivateItemAsync(null);
                     base.ActiveItem = null;
 
                     // Activation must happen on the UI thread. The check goes through the platform
                     // provider's CheckAccess and throws off-thread.
                     if ((bool)Ixvetia.Shared.Helper.ReflectionHelper.InvokeMethod(PlatformProvider.Current, "CheckAccess", new object[0]))
                     {
-                        base.ActivateItem(LoadingTreeview);
+                        base.ActivateItemAsync(LoadingTreeview);
                     }
                     else
                     {
@@ -2687,7 +2727,7 @@ namespace Ixvetia.Standalone.Component.Project
             }
             if (message.EventType == Shared.Event.EventType.ReloadToolbarRibbons)
             {
-                base.ActivateItem(LoadingTreeview);
+                base.ActivateItemAsync(LoadingTreeview);
                 NotifyOfPropertyChange(() => IsApplicationConfigOrEsriResourceProxyConfigOpen);
             }
         }

@@ -12,7 +12,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
   using System.Windows;
   using System.Windows.Controls;
   using System.Windows.Input;
-  using Unity.Attributes;
+  using Unity;
   using Ixvetia.Globalisation.Helper;
   using Ixvetia.Globalisation.Settings;
   using Ixvetia.Shared;
@@ -52,7 +52,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     GlobalisedScreen,
     IAttributeContainerViewModel,
     IHandle<Event<Tuple<IXmlElement, string>>>,
-    IHandle,
     IHandle<Ixvetia.Standalone.Events.Event>,
     IDisposable
   {

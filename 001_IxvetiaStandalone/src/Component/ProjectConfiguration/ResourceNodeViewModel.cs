@@ -1,5 +1,5 @@
 using Caliburn.Micro;
-using Unity.Attributes;
+using Unity;
 using log4net;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Globalisation.Settings;

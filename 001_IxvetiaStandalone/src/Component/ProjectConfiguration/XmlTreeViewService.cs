@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     using System.Linq;
     using Caliburn.Micro;
     using Unity;
-    using Unity.Attributes;
     using Ixvetia.Shared;
     using Ixvetia.Shared.LoggerAdapter;
     using Ixvetia.Shared.NotificationService;

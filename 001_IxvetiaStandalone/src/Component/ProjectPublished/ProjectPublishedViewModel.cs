@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Caliburn.Micro;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Helper;
@@ -249,7 +249,7 @@ namespace Ixvetia.Standalone.Component.ProjectPublished
             // counts from when the dialog opens.
             Execute.OnUIThread(() =>
             {
-                WindowManager.ShowDialog(this);
+                WindowManager.ShowDialogAsync(this);
             });
         }
 
@@ -258,7 +258,7 @@ namespace Ixvetia.Standalone.Component.ProjectPublished
         /// </summary>
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         
@@ -327,7 +327,7 @@ namespace Ixvetia.Standalone.Component.ProjectPublished
         private void OpenUrl(string url)
         {
             UrlHelper.OpenURL(url);
-            if(AlwaysCloseAfterClickOnLinks) TryClose(true);
+            if(AlwaysCloseAfterClickOnLinks) TryCloseAsync(true);
         }
 
         #endregion

@@ -25,7 +25,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard
 
         public ProjectService ProjectService { get; private set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public EsriConnectorProjectConnectionManager EsriConnectorProjectConnectionManager { get; set; }
 
         /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Standalone.Component.Project.Model;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
@@ -335,7 +335,7 @@ namespace Ixvetia.Standalone.Component.SetWebOfficeTexts
         {
             // The dialog is closed before Reset so the cleared cache and filters are ready for the
             // next opening. Reset still raises change notifications on the closed view.
-            TryClose(true);
+            TryCloseAsync(true);
             Reset();
         }
 

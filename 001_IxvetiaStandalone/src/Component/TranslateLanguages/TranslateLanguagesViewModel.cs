@@ -18,7 +18,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-using Unity.Attributes;
+using Unity;
 
 using Ixvetia.XmlModel.Bralemex.IO;
 

@@ -3,7 +3,6 @@ using Caliburn.Micro;
 using System.Linq;
 using System.Windows;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Enum;

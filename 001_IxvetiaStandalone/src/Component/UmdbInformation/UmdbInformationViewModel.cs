@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.Model;

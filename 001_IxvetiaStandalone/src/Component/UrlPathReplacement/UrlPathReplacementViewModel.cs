@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.HttpClient.ArcGisServer;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Helper;
@@ -280,12 +280,12 @@ namespace Ixvetia.Standalone.Component.UrlPathReplacement
         public void OkClicked()
         {
             SaveChanges();
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         public void CancelClicked()
         {
-            TryClose(true);
+            TryCloseAsync(true);
         }
     }
 }

@@ -1,4 +1,4 @@
-using Unity.Attributes;
+using Unity;
 using Ixvetia.ArcGisApi.WcfService.HttpService;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.UserManagementCleanupWizard.Model;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using log4net;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.LoggerAdapter;
@@ -169,17 +169,17 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
     {
       // The dialog closes first, and the go-live run then shows its progress in the project's log
       // feedback view.
-      TryClose();
+      TryCloseAsync();
 
       try
       {
         var viewModelToUse = ProjectViewModel.ProjectService.LogFeedbackControlViewModel;
 
-        ProjectViewModel.ActivateItem(null);
+        ProjectViewModel.ActivateItemAsync(null);
         // Deliberately not awaited, so Ok returns at once while the run continues. Exceptions
         // after the first await are not caught here.
         _ = ExecuteAction(ProjectViewModel, viewModelToUse);
-        ProjectViewModel.ActivateItem(viewModelToUse);
+        ProjectViewModel.ActivateItemAsync(viewModelToUse);
       }
       catch (Exception ex)
       {
@@ -214,7 +214,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
     public void Cancel()
     {
       Reset(ProjectViewModel);
-      TryClose(true);
+      TryCloseAsync(true);
     }
 
     public void Persist()

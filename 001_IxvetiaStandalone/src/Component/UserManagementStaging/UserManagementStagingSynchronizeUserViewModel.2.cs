@@ -25,10 +25,10 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
     /// </summary>
     public class UserManagementStagingSynchronizeUserViewModel : GlobalisedScreen, IHandle<Event<IBaseRibbonAction>>
     {
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         protected UserManagementService UserManagementService { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         protected INotificationService NotificationService { get; set; }
 
         public IEventAggregator EventAggregator { get; }
@@ -203,7 +203,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
             }
             // The dialog closes before the run; errors are shown as notifications, not in the
             // dialog.
-            TryClose();
+            TryCloseAsync();
 
             try
             {
@@ -211,11 +211,11 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
                 LogFeedbackControlViewModel viewModelOriginal = ProjectViewModel.ProjectService.LogFeedbackControlViewModel;
                 // The feedback view is taken out and put back after the call; ExecuteAction is not
                 // awaited, so the swap back happens once its first await yields.
-                ProjectViewModel.ActivateItem(null);
+                ProjectViewModel.ActivateItemAsync(null);
 
                 ExecuteAction(ProjectViewModel, viewModelOriginal);
 
-                ProjectViewModel.ActivateItem(viewModelOriginal);
+                ProjectViewModel.ActivateItemAsync(viewModelOriginal);
             }
             catch (Exception ex)
             {
@@ -258,7 +258,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
             }
             if (!(message.Data is RibbonActionSynchroniseUserUmdb))
             {
-                TryClose();
+                TryCloseAsync();
             }
         }
     }

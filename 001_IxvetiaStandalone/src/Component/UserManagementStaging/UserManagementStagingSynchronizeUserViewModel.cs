@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
@@ -248,7 +248,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
             }
 
             // This screen closes before the feedback view takes over.
-            TryClose();
+            TryCloseAsync();
 
             //Feedback functionality
             try
@@ -256,9 +256,9 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
                 var viewModelToUse = ProjectViewModel.ProjectService
                     .LogFeedbackControlViewModel;
 
-                ProjectViewModel.ActivateItem(null);
+                ProjectViewModel.ActivateItemAsync(null);
                 ExecuteAction(ProjectViewModel, viewModelToUse);
-                ProjectViewModel.ActivateItem(viewModelToUse);
+                ProjectViewModel.ActivateItemAsync(viewModelToUse);
             }
             catch (Exception exception)
             {
@@ -300,7 +300,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
 
             if (!(message.Data is RibbonActionSynchroniseUserUmdb))
             {
-                TryClose();
+                TryCloseAsync();
             }
         }
     }

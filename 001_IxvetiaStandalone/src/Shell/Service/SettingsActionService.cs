@@ -5,7 +5,6 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.ManageView;
 using Ixvetia.Shared.NotificationService;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.Shared.Exceptions;
 
 namespace Ixvetia.Standalone.Shell.Service

@@ -8,7 +8,6 @@ using Ixvetia.Standalone.Shared.FileDialogs;
 using Ixvetia.Standalone.Shared.Control;
 using Ixvetia.UmDb;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.Standalone.Component.UmdbSettings.Service;
 
 namespace Ixvetia.Standalone.Shell.Service

@@ -27,7 +27,6 @@ using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
 using Ixvetia.UmDb.ProjectAdapter;
 using Unity;
-using Unity.Attributes;
 using Unity.Injection;
 using Unity.Lifetime;
 using Ixvetia.WebOffice;
@@ -263,9 +262,9 @@ namespace Ixvetia.Standalone.Shell.Services
         {
             var bootstrapper = Container.Resolve<IxvetiaBootstrapperCaliburn>();
             // The new window does not control movement on open.
-            var newViewModel = bootstrapper.CreateNewWindow(controlUmUisMovementOnOpen: false);
+            var newViewModel = bootstrapper.CreateNewWindow(show: false);
             newViewModel.InitWithLoadProject(absolutePathToOpen, autoSaveAfterOpen, isOpenedByCommonProject);
-            WindowManager.ShowWindow(newViewModel);
+            WindowManager.ShowWindowAsync(newViewModel);
             return newViewModel;
         }
 

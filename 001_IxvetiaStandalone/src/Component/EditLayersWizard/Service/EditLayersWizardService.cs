@@ -237,7 +237,7 @@ namespace Ixvetia.Standalone.Component.EditLayersWizard.Service
                     evt = new ReloadXmlChildrenEvent(xmlEditLayers.Item1, editLayer.XmlElementWrapper.XmlElement);
                 }
 
-                EventAggregator.PublishOnUIThread(evt);
+                EventAggregator.PublishOnUIThreadAsync(evt);
             }
             else
             {
@@ -253,7 +253,7 @@ namespace Ixvetia.Standalone.Component.EditLayersWizard.Service
 
                 // Fire an event to inform others of the change
                 var evt = new ReloadXmlChildrenEvent(parent, editLayer.XmlElementWrapper.XmlElement);
-                EventAggregator.PublishOnUIThread(evt);
+                EventAggregator.PublishOnUIThreadAsync(evt);
             }
         }
 

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Shared;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Shared.XmlAdapter.Service;
@@ -169,7 +169,7 @@ public class MapperService
     {
         HashSet<IXmlElement> parents = projectConfiguration.BralemexSchema.RemoveElementFromParentBralemexSpecificReturnParentToRefresh(projectConfiguration.XmlModel, childElement, true);
         // Each affected parent gets a reload event so tree views drop the removed child.
-        parents.ToList().ForEach(p => EventAggregator.PublishOnUIThread(new Ixvetia.Shared.XmlAdapter.History.Events.ReloadXmlChildrenEvent(p, childElement)));
+        parents.ToList().ForEach(p => EventAggregator.PublishOnUIThreadAsync(new Ixvetia.Shared.XmlAdapter.History.Events.ReloadXmlChildrenEvent(p, childElement)));
         
         foreach (IXmlElement p in parents.ToList<IXmlElement>())
         {

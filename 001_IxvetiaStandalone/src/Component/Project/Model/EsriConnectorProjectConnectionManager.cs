@@ -6,7 +6,7 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using log4net;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.ServiceInfo;
 using Ixvetia.ArcGisApi.WcfClient;

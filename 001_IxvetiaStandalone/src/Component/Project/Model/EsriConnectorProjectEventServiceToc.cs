@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.Model.Extension;
@@ -248,7 +247,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                     Container.Resolve<TakeTocFromServiceViewModel>()
                 );
 
-            takeTocFromServiceDialogViewModel.TakeTocFromServiceViewModel.Reset(projectConfiguration, tocMappingConfigElement, isRepModelSync, connectionMap, true, () => takeTocFromServiceDialogViewModel.TryClose());
+            takeTocFromServiceDialogViewModel.TakeTocFromServiceViewModel.Reset(projectConfiguration, tocMappingConfigElement, isRepModelSync, connectionMap, true, () => takeTocFromServiceDialogViewModel.TryCloseAsync());
 
             takeTocFromServiceDialogViewModel.ShowDialog(WindowManager, connectorEvent);
 

@@ -24,11 +24,11 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 viewModel.ProjectService.UserManagementStagingCleanUpWizardViewModel.Reset(viewModel);
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 // Opened before activation and UpdateWizard after mirror the integration wizard
                 // sequence.
                 viewModel.ProjectService.UserManagementStagingCleanUpWizardViewModel.Opened();
-                viewModel.ActivateItem(viewModel.ProjectService.UserManagementStagingCleanUpWizardViewModel);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.UserManagementStagingCleanUpWizardViewModel);
                 viewModel.ProjectService.UserManagementStagingCleanUpWizardViewModel.UpdateWizard();
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);

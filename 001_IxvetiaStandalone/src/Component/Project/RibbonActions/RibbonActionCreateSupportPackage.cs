@@ -19,8 +19,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
-                viewModel.ActivateItem(createSupportPackageViewModel);
+                viewModel.ActivateItemAsync(null);
+                viewModel.ActivateItemAsync(createSupportPackageViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

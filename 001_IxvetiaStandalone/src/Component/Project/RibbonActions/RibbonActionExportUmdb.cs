@@ -49,13 +49,13 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 // confirmed save starts a new export.
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
 
                 // Not awaited, so the log view is shown while the export runs and later failures
                 // are not caught here.
                 ExecuteAction(viewModel, userManagementService, filePath, viewModelToUse);
 
-                viewModel.ActivateItem(viewModelToUse);
+                viewModel.ActivateItemAsync(viewModelToUse);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -36,10 +36,10 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 // The wizard is reopened when another item is active or when it was cancelled; an
                 // active, running wizard is left alone. Deactivating first makes the reactivation
                 // fresh.
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 fullTextSearchWizard.Initialise(projectService, projectConfiguration, viewModel);
                 fullTextSearchWizard.Opened();
-                viewModel.ActivateItem(fullTextSearchWizard);
+                viewModel.ActivateItemAsync(fullTextSearchWizard);
                 fullTextSearchWizard.UpdateWizard();
                 // The view model is told to refresh these two properties after the active item
                 // changes.

@@ -22,9 +22,9 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
                 // Deactivates the current item first, so the reset view model is activated afresh
                 // even if it was already active.
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 viewModel.ProjectService.UserManagementStagingGoLiveViewModel.Reset(viewModel, true);
-                viewModel.ActivateItem(viewModel.ProjectService.UserManagementStagingGoLiveViewModel);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.UserManagementStagingGoLiveViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

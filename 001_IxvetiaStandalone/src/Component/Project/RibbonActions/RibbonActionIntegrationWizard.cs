@@ -17,12 +17,12 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 // Initialise and Opened run before activation; UpdateWizard runs after, once the
                 // wizard is shown.
                 integrationWizard.Initialise(viewModel.LoadingTreeview);
                 integrationWizard.Opened();
-                viewModel.ActivateItem(integrationWizard);
+                viewModel.ActivateItemAsync(integrationWizard);
                 integrationWizard.UpdateWizard();
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);

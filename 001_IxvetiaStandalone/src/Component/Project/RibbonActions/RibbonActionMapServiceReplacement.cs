@@ -21,8 +21,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 				mapServiceConnectionReplacementViewModel.Reset(viewModel.LoadingTreeview, loadingTreeViewApplicationConfiguration, viewModel.XsdVersionNumber);
 				if(!mapServiceConnectionReplacementViewModel.IsClosedByCancel)
                 {
-					viewModel.ActivateItem(null);
-					viewModel.ActivateItem(mapServiceConnectionReplacementViewModel);
+					viewModel.ActivateItemAsync(null);
+					viewModel.ActivateItemAsync(mapServiceConnectionReplacementViewModel);
 
 					viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
 					viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -36,11 +36,11 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 // reset active item
                 SendNewRibbonActionDone(viewModel.EventAggregator);
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 // Reset replaces the Initialise, Opened and UpdateWizard steps the wizards use,
                 // and it runs before activation.
                 overwriteWebMapViewModel.Reset(projectService, projectConfiguration);
-                viewModel.ActivateItem(overwriteWebMapViewModel);
+                viewModel.ActivateItemAsync(overwriteWebMapViewModel);
                 // The view model is told to refresh these two properties after the active item
                 // changes.
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);

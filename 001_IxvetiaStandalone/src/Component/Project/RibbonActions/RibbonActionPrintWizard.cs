@@ -37,10 +37,10 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 // The wizard is reopened when another item is active or when it was cancelled; an
                 // active, running wizard is left alone. Deactivating first makes the reactivation
                 // fresh.
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 printTemplateWizard.Initialise(projectService, projectConfiguration, viewModel);
                 printTemplateWizard.Opened();
-                viewModel.ActivateItem(printTemplateWizard);
+                viewModel.ActivateItemAsync(printTemplateWizard);
                 printTemplateWizard.UpdateWizard();
                 // The view model is told to refresh these two properties after the active item
                 // changes.

@@ -48,13 +48,13 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 {
                     SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                    viewModel.ActivateItem(null);
+                    viewModel.ActivateItemAsync(null);
 
                     // Not awaited: the log view is activated while the import is still running,
                     // and failures after the first await never reach the catch in DoAction.
                     ExecuteAction(viewModel, userManagementService, file, viewModelToUse);
 
-                    viewModel.ActivateItem(viewModelToUse);
+                    viewModel.ActivateItemAsync(viewModelToUse);
 
                     viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                     viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -50,10 +50,10 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 SendNewRibbonActionDone(viewModel.EventAggregator);
                 // The view model is reopened if it was cancelled or ended, and left alone while it
                 // is active and running.
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 // Reset runs before activation.
                 saveWebMapViewModel.Reset(projectService, projectConfiguration);
-                viewModel.ActivateItem(saveWebMapViewModel);                
+                viewModel.ActivateItemAsync(saveWebMapViewModel);                
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);
             }

@@ -34,11 +34,11 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 // reset active item
                 SendNewRibbonActionDone(viewModel.EventAggregator);
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 // Unlike the other wizards, Initialise here takes no view model.
                 selectIdentifyLayerWizard.Initialise(projectService, projectConfiguration);
                 selectIdentifyLayerWizard.Opened();
-                viewModel.ActivateItem(selectIdentifyLayerWizard);
+                viewModel.ActivateItemAsync(selectIdentifyLayerWizard);
                 selectIdentifyLayerWizard.UpdateWizard();
                 // The view model is told to refresh these two properties after the active item
                 // changes.

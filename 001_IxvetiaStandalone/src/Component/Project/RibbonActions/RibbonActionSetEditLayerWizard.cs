@@ -35,10 +35,10 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                 // Deactivating first lets a reopened, cancelled wizard be activated again as a
                 // fresh item. Initialise and Opened run before activation, and UpdateWizard runs
                 // after it.
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 editLayersWizard.Initialise(projectService, projectConfiguration, viewModel);
                 editLayersWizard.Opened();
-                viewModel.ActivateItem(editLayersWizard);
+                viewModel.ActivateItemAsync(editLayersWizard);
                 editLayersWizard.UpdateWizard();
                 // The view model is told to refresh these two properties after the active item
                 // changes.

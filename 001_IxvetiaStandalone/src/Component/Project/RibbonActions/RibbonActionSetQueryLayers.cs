@@ -34,12 +34,12 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 // reset active item
                 SendNewRibbonActionDone(viewModel.EventAggregator);
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
                 // Initialise here takes no view model. Reopening follows the same cancelled or
                 // not-active rule as the other wizards.
                 selectQueryLayerWizard.Initialise(projectService, projectConfiguration);
                 selectQueryLayerWizard.Opened();
-                viewModel.ActivateItem(selectQueryLayerWizard);
+                viewModel.ActivateItemAsync(selectQueryLayerWizard);
                 selectQueryLayerWizard.UpdateWizard();
                 // The view model is told to refresh these two properties after the active item
                 // changes.

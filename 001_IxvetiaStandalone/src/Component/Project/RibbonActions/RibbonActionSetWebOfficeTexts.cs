@@ -14,8 +14,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
 				wizard.Initialise();
 				
-				viewModel.ActivateItem(null);
-				viewModel.ActivateItem(wizard);
+				viewModel.ActivateItemAsync(null);
+				viewModel.ActivateItemAsync(wizard);
 
 				viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
 				viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

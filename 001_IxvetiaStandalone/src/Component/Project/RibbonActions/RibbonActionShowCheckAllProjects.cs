@@ -30,8 +30,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 // reset active item
                 SendNewRibbonActionDone(viewModel.EventAggregator);
-                viewModel.ActivateItem(null);
-                viewModel.ActivateItem(viewModel.ProjectService.CheckAllProjectsViewModel);
+                viewModel.ActivateItemAsync(null);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.CheckAllProjectsViewModel);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);
             }

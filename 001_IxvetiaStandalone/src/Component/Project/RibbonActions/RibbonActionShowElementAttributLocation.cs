@@ -15,13 +15,13 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
 
                 // Reset runs after deactivation and before activation so the view is rebuilt
                 // against the current profile and schema model.
                 viewModel.ProjectService.ShowElementAttributeLocationViewModel.Reset(viewModel.ConfigurationProfile, viewModel.ProjectService.ProjectConfigurationDatabase.XsdModelBase);
 
-                viewModel.ActivateItem(viewModel.ProjectService.ShowElementAttributeLocationViewModel);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.ShowElementAttributeLocationViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -18,8 +18,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
                 // Deactivating first makes the shared instance go through a fresh activation even
                 // if it was open earlier.
-                viewModel.ActivateItem(null);
-                viewModel.ActivateItem(viewModel.ProjectService.MissingSearchfieldIndicesViewModel);
+                viewModel.ActivateItemAsync(null);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.MissingSearchfieldIndicesViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -14,12 +14,12 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
 
                 // Reset sits between deactivation and activation so the tool opens empty.
                 viewModel.ProjectService.PasswordEncryptionToolViewModel.Reset();
 
-                viewModel.ActivateItem(viewModel.ProjectService.PasswordEncryptionToolViewModel);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.PasswordEncryptionToolViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -18,8 +18,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
-                viewModel.ActivateItem(model);
+                viewModel.ActivateItemAsync(null);
+                viewModel.ActivateItemAsync(model);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -23,13 +23,13 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
 
                 // Reset runs only on a switch, so the data is reloaded each time the view is
                 // opened anew.
                 viewModel.ProjectService.UmdbInformationViewModel.Reset();
 
-                viewModel.ActivateItem(viewModel.ProjectService.UmdbInformationViewModel);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.UmdbInformationViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -23,8 +23,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
-                viewModel.ActivateItem(userManagementSynchroniseUserViewModel);
+                viewModel.ActivateItemAsync(null);
+                viewModel.ActivateItemAsync(userManagementSynchroniseUserViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -15,8 +15,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 				wizard.Initialise(viewModel);
 				wizard.Opened();
 				
-				viewModel.ActivateItem(null);
-				viewModel.ActivateItem(wizard);
+				viewModel.ActivateItemAsync(null);
+				viewModel.ActivateItemAsync(wizard);
 
 				viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
 				viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -22,8 +22,8 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
 				urlPathReplacementViewModel.Reset(viewModel.LoadingTreeview);
 				
-				viewModel.ActivateItem(null);
-				viewModel.ActivateItem(urlPathReplacementViewModel);
+				viewModel.ActivateItemAsync(null);
+				viewModel.ActivateItemAsync(urlPathReplacementViewModel);
 
 				viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
 				viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

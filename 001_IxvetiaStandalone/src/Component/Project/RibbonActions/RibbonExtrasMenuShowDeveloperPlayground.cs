@@ -13,12 +13,12 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 
-                viewModel.ActivateItem(null);
+                viewModel.ActivateItemAsync(null);
 
                 // Reset only happens when the view is not already active.
                 viewModel.ProjectService.DeveloperPlaygroundViewModel.Reset();
 
-                viewModel.ActivateItem(viewModel.ProjectService.DeveloperPlaygroundViewModel);
+                viewModel.ActivateItemAsync(viewModel.ProjectService.DeveloperPlaygroundViewModel);
 
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsApplicationConfigOrEsriResourceProxyConfigOpen);
                 viewModel.NotifyOfPropertyChange(() => viewModel.IsConfigurationOpen);

@@ -39,7 +39,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
                                 // are read when the handler asks for them. Only the event is
                                 // published here, and the handler does the actual adding to the
                                 // repmodel.
-                                service.EventAggregator.PublishOnCurrentThread(new Event<BaseCheckElementHandler>(new CheckElementHandlerSelectMapViews(() => allSelectedItems.Select(i => new CheckElementServiceTargetElement(i.Element)).ToList(), null), EventType.AddMapToRepmodel, element.ProjectConfig));
+                                service.EventAggregator.PublishOnCurrentThreadAsync(new Event<BaseCheckElementHandler>(new CheckElementHandlerSelectMapViews(() => allSelectedItems.Select(i => new CheckElementServiceTargetElement(i.Element)).ToList(), null), EventType.AddMapToRepmodel, element.ProjectConfig));
                                 return Task.FromResult(0);
                             })
                     });

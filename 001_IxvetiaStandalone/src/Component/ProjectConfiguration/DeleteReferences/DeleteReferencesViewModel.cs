@@ -8,8 +8,8 @@ using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Unity.Attributes;
-using AttributeDependencyType = Unity.Attributes.DependencyAttribute;
+using Unity;
+using AttributeDependencyType = Unity.DependencyAttribute;
 
 using System;
 using System.Collections.Generic;
@@ -169,7 +169,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 		public void ClickOk()
 		{
 			this.Result = true;
-			TryClose(true);
+			TryCloseAsync(true);
 		}
 
 
@@ -190,7 +190,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 		public void TrueClicked()
 		{
 			this.Result = true;
-			this.TryClose(true);
+			this.TryCloseAsync(true);
 		}
 
 		public void CancelClicked()

@@ -1,6 +1,6 @@
 using Caliburn.Micro;
 using System.Collections.Generic;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.XmlModel.XmlCommonGround;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.Models

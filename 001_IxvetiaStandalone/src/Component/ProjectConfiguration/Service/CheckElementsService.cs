@@ -86,7 +86,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 {
                     // A non-empty key makes the project configuration refresh before elements are
                     // marked checkable.
-                    eventAggregator.PublishOnCurrentThread(new Shared.Event.Event<Tuple<string, bool>>(
+                    eventAggregator.PublishOnCurrentThreadAsync(new Shared.Event.Event<Tuple<string, bool>>(
                         new Tuple<string, bool>(handler.Key, false), EventType.RefreshProjectConfiguration,
                         XmlTreeViewModel.ProjectConfig));
                 }

@@ -1,5 +1,5 @@
 using System;
-using Unity.Attributes;
+using Unity;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Shared.Caliburn;

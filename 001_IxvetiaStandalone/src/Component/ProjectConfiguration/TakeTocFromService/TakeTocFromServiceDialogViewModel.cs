@@ -29,7 +29,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
 				}
 				else
 				{
-					WindowManager.ShowDialog(this);
+					WindowManager.ShowDialogAsync(this);
 				}
 			});
 		}

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Unity;
-using Unity.Attributes;
 using Ixvetia.ArcGisApi.WcfClient.MapServiceReference;
 using Ixvetia.Globalisation.Data.Globalisation;
 using Ixvetia.Globalisation.Helper;

@@ -65,7 +65,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
         List<XmlTreeModelElement> allSelectedItems, object parameter = null )
     {
       // Turns off automatic conflict resolution before the tree is changed.
-      treeModelElement.EventAggregator.PublishOnCurrentThread(
+      treeModelElement.EventAggregator.PublishOnCurrentThreadAsync(
         new Event( EventType.TreeViewSelectedAutoResolveConflictsOff, treeModelElement.ProjectConfig ) );
       List<XmlTreeModelElement> selectedItems = allSelectedItems.ToList();
       if( selectedItems.Count <= 0 )
