@@ -5,7 +5,7 @@ namespace Ixvetia.XmlModel.Bralemex
     /// <summary>
     /// Every value here is static readonly rather than const. Callers in other assemblies therefore
     /// read the current value at run time, so they pick up a change without being recompiled. Paths
-    /// that start with "//" match at any depth. Paths that start with "/bralemex:synxml" or another
+    /// that start with "//" match at any depth. Paths that start with "/synxml" or another
     /// root match only when the document has that root element.
     /// </summary>
     public class BralemexSchemaConstants
@@ -29,9 +29,8 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string SCHEMA_PROJECT_CONFIGURATION = "project-configuration";
 
         /// <summary>
-        /// Every XPath here uses the "bralemex:" prefix. Bind that prefix to this namespace URI in
-        /// the XmlNamespaceManager before evaluating any of these paths, or no node is found. The
-        /// XML stores only the URI, so the prefix text itself can differ between files.
+        /// The project XML is read without a namespace manager, so names and paths here need no
+        /// "bralemex:" prefix; a value that still carries it matches nothing.
         /// </summary>
         public static readonly string SCHEMA_NAMESPACE = "http://www.adv-online.de/namespaces/bralemex/schema/applicationconfiguration";
 
@@ -119,7 +118,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SYNXML_COMMON_GEOLOCATORS = "/bralemex:synxml/bralemex:common/bralemex:geolocators";
         public static readonly string ELEMENT_SYNXML_COMMON_WFC_SERVICES = "/bralemex:synxml/bralemex:common/bralemex:wfs-services";
         public static readonly string ELEMENT_SYNXML_COMMON_NETWORKANALYSIS = "/bralemex:synxml/bralemex:common/bralemex:network-analysis";
-        public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECTS = "/bralemex:synxml/bralemex:common/bralemex:dbconnects";
+        public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECTS = "/synxml/common/dbconnects";
         public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECT = "/bralemex:synxml/bralemex:common/bralemex:dbconnects/bralemex:dbconnect";
         /// <summary>
         /// The tool buttons under tools/custom share one element name, so the name attribute in the
@@ -317,18 +316,18 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_QUERYRESULT = "//bralemex:queryresult";
         public static readonly string ELEMENT_SEARCH_QUERYNAME = "//bralemex:query-name";
         public static readonly string ELEMENT_SEARCH_BING_MAPSERVICE = "//bralemex:bing-mapservice";
-        public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE = "//bralemex:ogc-mapservice";
-        public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE_WMTS = "//bralemex:ogc-mapservice-wmts";
-        public static readonly string ELEMENT_SEARCH_WFS_SERVICE = "//bralemex:wfs-service";
+        public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE = "ogc-mapservice";
+        public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE_WMTS = "ogc-mapservice-wmts";
+        public static readonly string ELEMENT_SEARCH_WFS_SERVICE = "wfs-service";
         public static readonly string ELEMENT_SEARCH_WFS_SERVICE_LIST = "//bralemex:wfs-servicelist";
-        public static readonly string ELEMENT_SEARCH_DBCONNECTS = "//bralemex:dbconnects";
-        public static readonly string ELEMENT_SEARCH_DBCONNECT = "//bralemex:dbconnect";
+        public static readonly string ELEMENT_SEARCH_DBCONNECTS = "dbconnects";
+        public static readonly string ELEMENT_SEARCH_DBCONNECT = "dbconnect";
         public static readonly string ELEMENT_SEARCH_WFS_SERVICES = "//bralemex:wfs-services";
-        public static readonly string ELEMENT_SEARCH_OSM_MAPSERVICE = "//bralemex:osm-mapservice";
-        public static readonly string ELEMENT_SEARCH_AGS_REST_NETWORKSERVICE = "//bralemex:ags-rest-networkservice";
+        public static readonly string ELEMENT_SEARCH_OSM_MAPSERVICE = "osm-mapservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_NETWORKSERVICE = "ags-rest-networkservice";
         public static readonly string ELEMENT_SEARCH_GEOLOCATOR_SERVICE = "//bralemex:rest-geolocator-service";
-        public static readonly string ELEMENT_SEARCH_AGS_FEATURE_SERVICE = "//bralemex:ags-feature-service";
-        public static readonly string ELEMENT_SEARCH_AGS_VECTOR_TILE_SERVICE = "//bralemex:ags-vector-tile-service";
+        public static readonly string ELEMENT_SEARCH_AGS_FEATURE_SERVICE = "ags-feature-service";
+        public static readonly string ELEMENT_SEARCH_AGS_VECTOR_TILE_SERVICE = "ags-vector-tile-service";
         public static readonly string ELEMENT_SEARCH_FEATURE_TYPE = "//bralemex:feature-type";
         public static readonly string ELEMENT_SEARCH_FEATURE_TYPES = "//bralemex:feature-types";
         public static readonly string ELEMENT_SEARCH_SELECTION_SYMBOLOGY = "//bralemex:selectionsymbology";
@@ -336,7 +335,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_LINESYMBOL_SELECTION = "//bralemex:linesymbol_selection";
         public static readonly string ELEMENT_SEARCH_POINTSYMBOL_SELECTION = "//bralemex:pointsymbol_selection";
         public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_LIST = "//bralemex:feature-layerid-list";
-        public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING = "//bralemex:feature-layerid-mapping";
+        public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING = "feature-layerid-mapping";
         public static readonly string ELEMENT_SEARCH_LAYERID_LIST = "//bralemex:layerid-list";
         public static readonly string ELEMENT_SEARCH_EDITLAYERS = "//bralemex:editlayers";
         public static readonly string ELEMENT_SEARCH_EDITLAYER = "//bralemex:editlayer";
@@ -344,19 +343,19 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE_EDITING = "//bralemex:table-arcgis-featureservice-editing";
         public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE = "//bralemex:table-arcgis-featureservice";
         public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE = "//bralemex:table-arcgis-mapservice";
-        public static readonly string ELEMENT_SEARCH_LAYERID_MAPPING = "//bralemex:layerid-mapping";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "//bralemex:ags-onpremise-image-service";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_SERVICE = "//bralemex:ags-onpremise-service";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EXTRACT_SERVICE = "//bralemex:ags-onpremise-extract-service";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "//bralemex:ags-onpremise-mapexport-service";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "//bralemex:ags-onpremise-epaper-service";
-        public static readonly string ELEMENT_SEARCH_AGS_REST_GPPRINTINGTOOLS = "//bralemex:ags-rest-gpprintingtools";
+        public static readonly string ELEMENT_SEARCH_LAYERID_MAPPING = "layerid-mapping";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "ags-onpremise-image-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_SERVICE = "ags-onpremise-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EXTRACT_SERVICE = "ags-onpremise-extract-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "ags-onpremise-mapexport-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "ags-onpremise-epaper-service";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_GPPRINTINGTOOLS = "ags-rest-gpprintingtools";
         public static readonly string ELEMENT_SEARCH_TOOLGROUP_EXPORT = "//bralemex:toolgroup-export";
-        public static readonly string ELEMENT_SEARCH_AGS_REST_GPSERVICE = "//bralemex:ags-rest-gpservice";
-        public static readonly string ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "//bralemex:ags-rest-gpservice['export-map']";
-        public static readonly string ELEMENT_SEARCH_AGS_REST_GEOMETRYSERVICE = "//bralemex:ags-rest-geometryservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_GPSERVICE = "ags-rest-gpservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "ags-rest-mapexport-gpservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_GEOMETRYSERVICE = "ags-rest-geometryservice";
         public static readonly string ELEMENT_SEARCH_WMS_SERVICE_DESC = "//bralemex:wms-service-desc";
-        public static readonly string ELEMENT_SEARCH_AGS_HOSTED_SERVICE = "//bralemex:ags-hosted-service";
+        public static readonly string ELEMENT_SEARCH_AGS_HOSTED_SERVICE = "ags-hosted-service";
         /// <summary>
         /// This takes the value of SEARCH_SYNEQUALS during type initialization. The field must
         /// therefore stay declared below SEARCH_SYNEQUALS, or it is initialized to null.
@@ -367,11 +366,11 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_SYN_GREATER = "//bralemex:syn-greater";
         public static readonly string ELEMENT_SEARCH_SYN_BETWEEN = "//bralemex:syn-between";
         public static readonly string ELEMENT_SEARCH_SYN_LIKE = "//bralemex:syn-like";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "//bralemex:ags-onpremise-print-service";
-        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "//bralemex:ags-onpremise-dynamic-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "ags-onpremise-print-service";
+        public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "ags-onpremise-dynamic-service";
         public static readonly string ELEMENT_SEARCH_OVERVIEW = "//bralemex:overview";
         public static readonly string ELEMENT_SEARCH_OV_DISPLAY_EXTENT = "//bralemex:ov-displayextent";
-        public static readonly string ELEMENT_SYNXML = "/bralemex:synxml";
+        public static readonly string ELEMENT_SYNXML = "synxml";
         public static readonly string ELEMENT_SYNXMLS = "//bralemex:synxmls";
         /// <summary>
         /// This path is identical to ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT. It matches
@@ -398,7 +397,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_MAPTIP = "//bralemex:tool-identify-maptip";
         public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_LAYER = "//bralemex:tool-identify-layer";
         public static readonly string ELEMENT_SEARCH_TOOL_CUSTOM = "//bralemex:custom";
-        public static readonly string ELEMENT_SEARCH_RESOURCE = "//bralemex:resource";
+        public static readonly string ELEMENT_SEARCH_RESOURCE = "resource";
         public static readonly string ELEMENT_SEARCH_TOOL_EDIT = "//bralemex:tool-edit";
         public static readonly string ELEMENT_SEARCH_BASEMAP_MODELS = "//bralemex:basemap-models";
         public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL = "//bralemex:basemap-model";

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using Ixvetia.Shared;
+using Ixvetia.XmlModel.Bralemex.Service;
+using Ixvetia.XmlModel.Helper;
+using NUnit.Framework;
+using XmlDocument = Ixvetia.Shared.XmlAdapter.XmlDocument;
+
+namespace Ixvetia.XmlModel.Tests
+{
+    /// <summary>
+    /// The services that match project XML elements by their schema names: url normalisation,
+    /// DbConnects, row ids and the schema's ref-attribute warnings.
+    /// </summary>
+    [TestFixture]
+    public class BralemexSchemaNamesTest
+    {
+        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:element name=""synxml"">
+    <xs:complexType>
+      <xs:sequence>
+        <xs:element name=""group"">
+          <xs:complexType>
+            <xs:sequence>
+              <xs:element name=""layer"" maxOccurs=""unbounded"">
+                <xs:complexType>
+                  <xs:sequence>
+                    <xs:element name=""resource"" minOccurs=""0"" maxOccurs=""unbounded"">
+                      <xs:complexType>
+                        <xs:attribute name=""rowid"" type=""nameType"" />
+                      </xs:complexType>
+                    </xs:element>
+                  </xs:sequence>
+                  <xs:attribute name=""rowid"" type=""nameType"" />
+                </xs:complexType>
+              </xs:element>
+            </xs:sequence>
+            <xs:attribute name=""rowid"" type=""nameType"" />
+            <xs:attribute name=""ref-locale"" type=""nameType"" />
+          </xs:complexType>
+        </xs:element>
+      </xs:sequence>
+    </xs:complexType>
+  </xs:element>
+  <xs:simpleType name=""nameType"">
+    <xs:restriction base=""xs:string"" />
+  </xs:simpleType>
+</xs:schema>";
+
+        private string directory;
+
+        [SetUp]
+        public void SetUp()
+        {
+            directory = Path.Combine(Path.GetTempPath(), "bralemexnamestest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            Configuration.WOAuthorAppDirectory = directory;
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            Directory.Delete(directory, true);
+        }
+
+        private XsdModel.XsdModel LoadModel()
+        {
+            var path = Path.Combine(directory, "project-configuration.xsd");
+            File.WriteAllText(path, Schema);
+            return XsdModel.XsdModel.CreateNewXsdModelCached(XsdModel.XsdModel.LoadSchema(path), null, null, false);
+        }
+
+        [Test]
+        public void ServiceElementsAreNormalisedByName()
+        {
+            Assert.IsTrue(UrlNormaliser.IsUrlNormaliseElement("wfs-service"));
+            Assert.IsFalse(UrlNormaliser.IsUrlNormaliseElement("layer"));
+        }
+
+        [Test]
+        public void DbConnectsAreReadFromTheCommonElement()
+        {
+            var document = new XmlDocument(@"<synxml><common><dbconnects><dbconnect id=""db1"" user=""u1"" database=""jdbc:x"" /></dbconnects></common></synxml>");
+            var service = new BralemexSchemaDbConnectService();
+
+            var dataSource = service.GetXmlDataSourceList(document).Single();
+
+            Assert.AreEqual(new[] { "db1", "u1", "jdbc:x" }, new[] { dataSource.Id, dataSource.User, dataSource.Url });
+            var dbConnect = document.EvaluateXPathSingleElement("//dbconnect");
+            Assert.IsTrue(service.IsDbConnectElement(dbConnect));
+            Assert.IsTrue(service.IsDbConnectsElement(dbConnect.Parent));
+        }
+
+        [Test]
+        public void ResourcesTakeTheRowIdOfTheirGrandparent()
+        {
+            var document = new XmlDocument("<synxml><group><layer><resource /></layer><layer /></group></synxml>");
+
+            var next = new BralemexSchemaRowIdService().GenerateRowIdsRecursive(LoadModel(), document.DocumentElement);
+
+            var layers = document.EvaluateXPath("//layer");
+            Assert.AreEqual(2, next);
+            Assert.IsFalse(layers[0].HasAttribute("rowid"));
+            Assert.AreEqual("0", layers[0].Children.Single().GetAttribute("rowid"));
+            Assert.AreEqual("1", layers[1].GetAttribute("rowid"));
+        }
+
+        [Test]
+        public void RefAttributeWithoutKeyrefIsWarnedAbout()
+        {
+            var model = LoadModel();
+
+            model.AddAttributeRefsWithoutReferenceWarnings();
+
+            Assert.AreEqual(1, model.SchemaWarnings.Count(w => w.Contains("ref-locale")));
+        }
+    }
+}
