@@ -225,10 +225,10 @@ namespace Ixvetia.Shared.Helper
 
         /// <summary>
         /// The service name of an ArcGIS REST url (".../rest/services/Folder/Name/MapServer/1"
-        /// gives "Name", with withFolder "Folder/Name"); urlDecode decodes it and toLower lowers
-        /// it. Null when the url holds no service.
+        /// gives "Name", with withFolder "Folder/Name"); urlDecode decodes it and trim removes
+        /// outer white space. The case is kept. Null when the url holds no service.
         /// </summary>
-        public static string ExtractArcGisServiceName(string url, bool withFolder = false, bool urlDecode = false, bool toLower = false)
+        public static string ExtractArcGisServiceName(string url, bool withFolder = false, bool urlDecode = false, bool trim = false)
         {
             if (string.IsNullOrEmpty(url))
             {
@@ -251,7 +251,7 @@ namespace Ixvetia.Shared.Helper
             {
                 name = Uri.UnescapeDataString(name);
             }
-            return toLower ? name.ToLower() : name;
+            return trim ? name.Trim() : name;
         }
 
         /// <summary>
