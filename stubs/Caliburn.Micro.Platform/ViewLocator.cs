@@ -44,13 +44,9 @@ namespace Caliburn.Micro
                 .FirstOrDefault(t => t != null && typeof(UIElement).IsAssignableFrom(t));
         };
 
-        /// <summary>Creates the view of a view model; a text block tells when none is found.</summary>
+        /// <summary>Creates a new view of a view model (a closed window cannot be shown again); a text block tells when none is found.</summary>
         public static UIElement LocateForModel(object model, DependencyObject displayLocation, object context)
         {
-            if (model is IViewAware viewAware && viewAware.GetView(context) is Window cached && !cached.IsVisible)
-            {
-                return cached;
-            }
             var viewType = LocateTypeForModelType(model.GetType(), displayLocation, context);
             if (viewType == null)
             {
