@@ -63,18 +63,28 @@ namespace Caliburn.Micro
             if (rootModel is IGuardClose guardClose)
             {
                 var closingChecked = false;
-                view.Closing += async (sender, args) =>
+                view.Closing += (sender, args) =>
                 {
                     if (closingChecked || args.Cancel)
                     {
                         return;
                     }
-                    args.Cancel = true;
-                    if (await guardClose.CanCloseAsync())
+                    var canClose = guardClose.CanCloseAsync();
+                    if (canClose.IsCompleted)
                     {
-                        closingChecked = true;
-                        view.Close();
+                        args.Cancel = !canClose.Result;
+                        return;
                     }
+                    // the guard answers later: keep the window open and close it once it agrees
+                    args.Cancel = true;
+                    canClose.ContinueWith(t =>
+                    {
+                        if (t.Status == TaskStatus.RanToCompletion && t.Result)
+                        {
+                            closingChecked = true;
+                            view.Close();
+                        }
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
                 };
             }
             return view;
