@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-
 using Ixvetia.Shared.LoggerAdapter;
 
 namespace Ixvetia.Shared.Wcf
@@ -42,7 +41,7 @@ namespace Ixvetia.Shared.Wcf
                 client.Abort();
             }
         }
-    
+
         /// <summary>
         /// Runs work on the client and closes it. On any failure the client is aborted and the
         /// exception handed to the exception callback, or rethrown when there is none.
@@ -65,5 +64,5 @@ namespace Ixvetia.Shared.Wcf
                 exception(e);
             }
         }
-}
+    }
 }
