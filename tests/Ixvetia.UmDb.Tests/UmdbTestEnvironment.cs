@@ -9,7 +9,6 @@ using Ixvetia.Standalone.Shared.Dialogs;
 using Moq;
 using NUnit.Framework;
 using Unity;
-using Unity.Injection;
 using Unity.Lifetime;
 
 namespace Ixvetia.UmDb.Tests
@@ -66,15 +65,15 @@ namespace Ixvetia.UmDb.Tests
     }
 
     /// <summary>
-    /// The UMDB services wired as the Standalone wires them (001 ShellServiceModule), with a recording notification
-    /// service and a dialog service that answers OK.
+    /// The UMDB services wired as the Standalone registers them (001 ShellServiceModule), with a recording notification
+    /// service and a dialog service that answers OK. UserManagementService and UserManagementProjectAdapter, 001's way in,
+    /// stay out of the build (they need 008's IProjectConfiguration); the tests call the services the adapter calls.
     /// </summary>
     internal class UmdbServices : IDisposable
     {
         internal readonly UnityContainer Container = new UnityContainer();
         internal readonly RecordingNotificationService Notifications = new RecordingNotificationService();
         internal readonly string Directory;
-        internal readonly UserManagementService Service;
 
         internal UmdbServices(ConfigurationProfile profile)
         {
@@ -90,26 +89,19 @@ namespace Ixvetia.UmDb.Tests
             Container.RegisterInstance(dialogs.Object);
             Container.RegisterInstance(profile, new ContainerControlledLifetimeManager());
 
-            // UserManagementService takes the concrete types: pointed at the registrations (asked of 001)
-            Container.RegisterType<UserManagementService>(new ContainerControlledLifetimeManager(),
-                new InjectionProperty(nameof(UserManagementService.ConnectionService), new ResolvedParameter<IUserManagementConnection>()),
-                new InjectionProperty(nameof(UserManagementService.ImportExportService), new ResolvedParameter<IUserManagementImportExport>()),
-                new InjectionProperty(nameof(UserManagementService.UserManagementLayerService), new ResolvedParameter<IUserManagementLayer>()),
-                new InjectionProperty(nameof(UserManagementService.UserManagementInformationService), new ResolvedParameter<IUserManagementInformation>()),
-                new InjectionProperty(nameof(UserManagementService.UserManagementStagingService), new ResolvedParameter<IUserManagementStaging>()));
-            Container.RegisterType<IUserManagementLayer, UserManagementLayer>(new ContainerControlledLifetimeManager());
-            Container.RegisterType<UserManagementSynchronisation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementStaging, UserManagementStaging>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementInformation, UserManagementInformation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementImportExport, UserManagementImportExport>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementConnection, UserManagementConnection>(new ContainerControlledLifetimeManager());
-
-            Service = Container.Resolve<UserManagementService>();
         }
+
+        internal UserManagementConnection Connection => (UserManagementConnection)Container.Resolve<IUserManagementConnection>();
+        internal IUserManagementImportExport ImportExport => Container.Resolve<IUserManagementImportExport>();
+        internal UserManagementStaging Staging => (UserManagementStaging)Container.Resolve<IUserManagementStaging>();
 
         public void Dispose()
         {
-            Service.ConnectionService.Logout(true);
+            Connection.Logout(true);
             Container.Dispose();
             try { System.IO.Directory.Delete(Directory, true); } catch (IOException) { }
         }
