@@ -259,7 +259,7 @@ namespace Ixvetia.UmDb
         {
             if (this.GeoUserManagement.DataChanged)
             {
-                var dialogResult = this.MessageDialogService.ShowDialogByMessageKey(MessageDialogType.OkCancelWarning, UmdbResources.ConfirmSaveData);
+                var dialogResult = this.MessageDialogService.ShowDialogByMessageKey(MessageDialogType.OkCancel, UmdbResources.ConfirmSaveData);
 
                 if (dialogResult == true)
                 {
