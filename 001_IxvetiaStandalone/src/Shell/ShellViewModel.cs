@@ -3095,6 +3095,11 @@ namespace Ixvetia.Standalone.Shell
                 UmdbSettingsViewModel.Model.UpdateProperties();
             }
 
+            if (message.EventType == EventType.CheckAllProjectsOpenApplicationConfiguration)
+            {
+                OpenedProject?.RibbonWOMenuShowApplicationConfiguration();
+            }
+
             if (message.EventType == EventType.ProjectItemListChanged)
             {
                 NotifyOfPropertyChange(() => ProjectsToOpen);
@@ -3117,6 +3122,12 @@ namespace Ixvetia.Standalone.Shell
             if (message.EventType == EventType.SelectNotificationApplicationMenu)
             {
                 OpenProject(message.Data, false, false, true);
+            }
+
+            // "open this project" of the check-all-projects list
+            if (message.EventType == EventType.CheckAllProjectsOpenProject)
+            {
+                OpenProject(message.Data);
             }
         }
 

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.ProjectAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
-using Ixvetia.Standalone.Component.TranslateLanguages;
+using Ixvetia.Standalone.Component.UserManagementStaging;
 
 namespace Ixvetia.Standalone.Component.Project.RibbonActions
 {
@@ -14,9 +14,9 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             // Does nothing unless the user management service is running.
             if (!userManagementProjectAdapter.IsRunning(viewModel.ProjectService.UserManagementService)) return;
 
-            // Only opens when the translations wizard is not the active item; any other item or
+            // Only opens when the go-live screen is not the active item; any other item or
             // none is replaced.
-            if (viewModel.ActiveItem == null || viewModel.ActiveItem.GetType() != typeof(TranslateLanguagesWizard))
+            if (viewModel.ActiveItem == null || viewModel.ActiveItem.GetType() != typeof(UserManagementStagingGoLiveViewModel))
             {
                 SendNewRibbonActionDone(viewModel.EventAggregator);
 

@@ -1,0 +1,348 @@
+namespace Ixvetia.Standalone.Component.ProjectConfiguration
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using System.Windows;
+    using Caliburn.Micro;
+    using Unity;
+    using Ixvetia.Shared;
+    using Ixvetia.Shared.Exceptions;
+    using Ixvetia.Shared.Helper;
+    using Ixvetia.Shared.NotificationService;
+    using Ixvetia.Shared.XmlAdapter;
+    using Ixvetia.Standalone.Component.EditAllCommonGroundProjectList;
+    using Ixvetia.Standalone.Component.ExtentDialog;
+    using Ixvetia.Standalone.Component.Project;
+    using Ixvetia.Standalone.Component.Project.Model;
+    using Ixvetia.Standalone.Component.ProjectConfiguration.AddArcGisServiceByWizard;
+    using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
+    using Ixvetia.Standalone.Component.ProjectConfiguration.Service;
+    using Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService;
+    using Ixvetia.Standalone.Shared.Assistant;
+    using Ixvetia.Standalone.Shared.Caliburn;
+    using Ixvetia.Standalone.Shared.Controls.FilterTextBox;
+    using Ixvetia.Standalone.Shared.Dialogs;
+    using Ixvetia.Standalone.Shared.Event;
+    using Ixvetia.Standalone.Shared.Helper;
+    using Ixvetia.UmDb;
+    using Ixvetia.XmlModel;
+    using Ixvetia.XmlModel.Bralemex.Service;
+    using Ixvetia.XmlModel.XmlCommonGround;
+
+    /// <summary>
+    /// View model of XmlTreeView: one loaded project configuration (project, application or special
+    /// configuration) shown as a tree, with the services that select, edit, validate, check and save it.
+    /// </summary>
+    public class XmlTreeViewModel : GlobalisedScreen, IDragDropable,
+        IHandle<Ixvetia.Standalone.Events.Event>,
+        IHandle<Event<Tuple<XmlTreeModelElement, IXmlElement>>>,
+        IHandle<Event<Tuple<XmlTreeModelElement, List<IXmlElement>>>>
+    {
+        private string _Title;
+        private bool _HasChanges;
+        private List<XmlTreeModelElement> _RootElemenFilteredByElementPath;
+        private AssistantViewModel _AssistantViewModel;
+        private TakeTocFromServiceViewModel _TakeTocFromServiceViewModel;
+
+        public XmlTreeViewModel(IEventAggregator eventAggregator, ProjectService projectService, string filePath)
+            : this(eventAggregator, projectService, filePath, null)
+        {
+        }
+
+        /// <summary>
+        /// Loads the file into its project configuration (or takes the configuration of the edit-all common
+        /// ground project) and builds the tree; a file that cannot be loaded throws XmlSchemaException.
+        /// </summary>
+        public XmlTreeViewModel(IEventAggregator eventAggregator, ProjectService projectService, string filePath, IProjectConfiguration projectConfigurationFromEditAllCommonElementsProject)
+        {
+            EventAggregator = eventAggregator;
+            ProjectService = projectService;
+            FilePath = filePath;
+            Container = projectService.Container;
+            ConfigurationProfile = projectService.ConfigurationProfile;
+            NotificationService = Container.Resolve<INotificationService>();
+            MessageDialogService = Container.Resolve<IMessageDialogService>();
+            UserManagementService = projectService.UserManagementService;
+            EsriConnectorProjectConnectionManager = projectService.EsriProjectConnectionManager;
+            CommonSharedProjectConfigurationContainer = Container.Resolve<CommonGroundProjectConfigurationContainer>();
+
+            ProjectConfig = projectConfigurationFromEditAllCommonElementsProject ?? LoadProjectConfiguration(projectService, filePath);
+
+            XmlTreeViewService = Container.Resolve<XmlTreeViewService>();
+            XmlTreeViewSelectionElementService = new XmlTreeViewSelectionElementService(this);
+            XmlTreeViewSelectionElementAttributesService = new XmlTreeViewSelectionElementAttributesService(this);
+            XmlTreeViewValidationErrorsWarningsService = new XmlTreeViewValidationErrorsWarningsService(this);
+            XmlTreeViewProjectService = new XmlTreeViewProjectService(this);
+            CheckElementsService = new CheckElementsService(this);
+            FilterTextBoxViewModel = new FilterTextBoxViewModel(() => Title);
+
+            if (ProjectConfig is CommonGroundProjectConfiguration)
+            {
+                EditAllCommonGroundProjectListViewModel = Container.Resolve<EditAllCommonGroundProjectListViewModel>();
+            }
+
+            RootElement = XmlTreeViewService.CreateXmlTreeModelElementRootElement(ProjectConfig);
+            StartElementFilterSelectionChanged(null);
+            DisplayName = ProjectConfig.GetProjectName(ConfigurationProfile?.ProjectLanguage) ?? System.IO.Path.GetFileNameWithoutExtension(filePath);
+
+            EventAggregator.Subscribe(this);
+        }
+
+        private IProjectConfiguration LoadProjectConfiguration(ProjectService projectService, string filePath)
+        {
+            var projectConfiguration = projectService.ProjectConfigurationDatabase.OpenProjectConfiguration(filePath, CommonSharedProjectConfigurationContainer?.CommonGroundProjectConfiguration);
+            Exception loadException = null;
+            projectConfiguration.Load(projectService.ProjectConfigurationDatabase.XsdModelBase, projectService.XmlCache, (fileName, exception) => loadException = exception, () => { });
+            if (loadException != null || projectConfiguration.XmlModel?.XMLDocument?.DocumentElement == null)
+            {
+                projectService.ProjectConfigurationDatabase.CloseProjectConfiguration(filePath);
+                if (loadException is XmlSchemaException)
+                {
+                    throw loadException;
+                }
+                throw new XmlSchemaException(loadException?.Message ?? filePath, loadException);
+            }
+            return projectConfiguration;
+        }
+
+        #region Properties
+
+        public UnityContainer Container { get; }
+
+        public IEventAggregator EventAggregator { get; }
+
+        public ProjectService ProjectService { get; }
+
+        public ConfigurationProfile ConfigurationProfile { get; }
+
+        public INotificationService NotificationService { get; }
+
+        public IMessageDialogService MessageDialogService { get; }
+
+        public UserManagementService UserManagementService { get; }
+
+        public EsriConnectorProjectConnectionManager EsriConnectorProjectConnectionManager { get; }
+
+        public CommonGroundProjectConfigurationContainer CommonSharedProjectConfigurationContainer { get; }
+
+        public IProjectConfiguration ProjectConfig { get; }
+
+        public string FilePath { get; }
+
+        public string WOProjectId => ProjectConfig?.WOProjectID;
+
+        public bool HasChanges
+        {
+            get { return _HasChanges; }
+            set
+            {
+                _HasChanges = value;
+                NotifyOfPropertyChange(() => HasChanges);
+            }
+        }
+
+        /// <summary>
+        /// The localisation key of the tree's title (e.g. the ribbon entry that filtered it).
+        /// </summary>
+        public string Title
+        {
+            get { return _Title; }
+            set
+            {
+                _Title = value;
+                NotifyOfPropertyChange(() => Title);
+            }
+        }
+
+        public XmlTreeViewService XmlTreeViewService { get; }
+
+        public XmlTreeViewSelectionElementService XmlTreeViewSelectionElementService { get; }
+
+        public XmlTreeViewSelectionElementAttributesService XmlTreeViewSelectionElementAttributesService { get; }
+
+        public XmlTreeViewValidationErrorsWarningsService XmlTreeViewValidationErrorsWarningsService { get; }
+
+        public XmlTreeViewProjectService XmlTreeViewProjectService { get; }
+
+        public CheckElementsService CheckElementsService { get; }
+
+        public FilterTextBoxViewModel FilterTextBoxViewModel { get; }
+
+        public AttributeAndResourceListViewModel AttributeAndResourceListViewModel => XmlTreeViewSelectionElementAttributesService.AttributeAndResourceListViewModel;
+
+        public EditAllCommonGroundProjectListViewModel EditAllCommonGroundProjectListViewModel { get; }
+
+        public ExtentDialogViewModel ExtentDialogViewModel => Container.Resolve<ExtentDialogViewModel>();
+
+        public AddArcGisServiceByWizardViewModel AddArcGisServiceByWizardViewModel => Container.Resolve<AddArcGisServiceByWizardViewModel>();
+
+        /// <summary>
+        /// The assistant shown above the tree, null when none runs.
+        /// </summary>
+        public AssistantViewModel AssistantViewModel
+        {
+            get { return _AssistantViewModel; }
+            set
+            {
+                _AssistantViewModel = value;
+                NotifyOfPropertyChange(() => AssistantViewModel);
+            }
+        }
+
+        public TakeTocFromServiceViewModel TakeTocFromServiceViewModel
+        {
+            get { return _TakeTocFromServiceViewModel; }
+            set
+            {
+                _TakeTocFromServiceViewModel = value;
+                NotifyOfPropertyChange(() => TakeTocFromServiceViewModel);
+            }
+        }
+
+        /// <summary>
+        /// The node of the document element.
+        /// </summary>
+        public XmlTreeModelElement RootElement { get; private set; }
+
+        /// <summary>
+        /// The first root of the tree as last filtered (the document element without a filter).
+        /// </summary>
+        public XmlTreeModelElement LastRootElement => RootElemenFilteredByElementPath?.FirstOrDefault() ?? RootElement;
+
+        /// <summary>
+        /// The roots the tree shows: the document element, or the elements at the filter's element path.
+        /// </summary>
+        public List<XmlTreeModelElement> RootElemenFilteredByElementPath
+        {
+            get { return _RootElemenFilteredByElementPath; }
+            private set
+            {
+                _RootElemenFilteredByElementPath = value;
+                NotifyOfPropertyChange(() => RootElemenFilteredByElementPath);
+                NotifyOfPropertyChange(() => BralemexProjectTreeView);
+            }
+        }
+
+        /// <summary>
+        /// The items of the tree view of the same name.
+        /// </summary>
+        public List<XmlTreeModelElement> BralemexProjectTreeView => RootElemenFilteredByElementPath;
+
+        /// <summary>
+        /// The element path the tree is filtered by; null shows the whole document.
+        /// </summary>
+        public string StartElementFilter { get; private set; }
+
+        #endregion Properties
+
+        #region Filter
+
+        public void StartElementFilterSelectionChanged(string filter)
+        {
+            StartElementFilter = filter;
+            if (string.IsNullOrEmpty(filter))
+            {
+                RootElemenFilteredByElementPath = new List<XmlTreeModelElement> { RootElement };
+                return;
+            }
+            var filteredElement = ProjectConfig.XmlModel.XMLDocument.DocumentElement.SearchElementByElementPath(filter, null, true);
+            var filtered = RootElement.SearchXmlTreeModelElementByXmlElement(filteredElement, false);
+            if (filtered != null)
+            {
+                filtered.IsExpanded = true;
+            }
+            RootElemenFilteredByElementPath = filtered == null ? new List<XmlTreeModelElement>() : new List<XmlTreeModelElement> { filtered };
+        }
+
+        #endregion Filter
+
+        #region Save
+
+        public void ProjectSave()
+        {
+            if (XmlTreeViewProjectService.SaveUmdbAndProjectConfiguration(NotificationService, ConfigurationProfile, ProjectConfig, true))
+            {
+                HasChanges = false;
+            }
+        }
+
+        /// <summary>
+        /// Saves the configuration to path; with a project name the configuration is renamed to it first.
+        /// </summary>
+        public void ProjectSaveAs(string path, string projectName = null)
+        {
+            if (projectName != null)
+            {
+                new BralemexSchemaProjectService().SetProjectNameCreateTocConfigWhenNotExisting(ProjectConfig.BralemexSchema, ProjectConfig.XmlModel.XMLDocument, ProjectConfig.XmlModel, projectName, ConfigurationProfile.ProjectLanguage);
+            }
+            if (XmlTreeViewProjectService.SaveUmdbAndProjectConfiguration(NotificationService, ConfigurationProfile, ProjectConfig, true, path))
+            {
+                HasChanges = false;
+            }
+        }
+
+        public bool TryLockFile()
+        {
+            return FileLockHelper.TryLockFile(MessageDialogService, ProjectConfig);
+        }
+
+        #endregion Save
+
+        #region Drag and drop
+
+        public bool CanDropElements(object targetElement, DropPosition pos, IDataObject dragData) => XmlTreeViewSelectionElementService.CanDropElements(targetElement, pos, dragData);
+
+        public Task DropElements(object targetElement, DropPosition pos, IDataObject dragData, bool copy) => XmlTreeViewSelectionElementService.DropElements(targetElement, pos, dragData, copy);
+
+        public object GetDragData() => this;
+
+        #endregion Drag and drop
+
+        #region Events
+
+        public Task HandleAsync(Ixvetia.Standalone.Events.Event message, CancellationToken cancellationToken)
+        {
+            if (message.ProjectConfiguration == null || message.ProjectConfiguration == ProjectConfig)
+            {
+                XmlTreeViewSelectionElementService.HandleProjectConfigChecked(message);
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task HandleAsync(Event<Tuple<XmlTreeModelElement, IXmlElement>> message, CancellationToken cancellationToken)
+        {
+            if (message.Data?.Item1?.ProjectConfig == ProjectConfig)
+            {
+                XmlTreeViewSelectionElementService.HandleProjectConfigChecked(message);
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task HandleAsync(Event<Tuple<XmlTreeModelElement, List<IXmlElement>>> message, CancellationToken cancellationToken)
+        {
+            if (message.Data?.Item1?.ProjectConfig == ProjectConfig)
+            {
+                XmlTreeViewSelectionElementService.HandleProjectConfigChecked(XmlTreeViewService, message);
+            }
+            return Task.CompletedTask;
+        }
+
+        #endregion Events
+
+        protected override async Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
+        {
+            await base.OnDeactivateAsync(close, cancellationToken);
+            if (close)
+            {
+                EventAggregator.Unsubscribe(this);
+                if (ProjectConfig?.AbsolutePath != null)
+                {
+                    ProjectService.ProjectConfigurationDatabase.CloseProjectConfiguration(ProjectConfig.AbsolutePath);
+                }
+            }
+        }
+    }
+}
