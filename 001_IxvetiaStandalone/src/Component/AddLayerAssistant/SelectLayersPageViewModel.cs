@@ -9,7 +9,6 @@ using Ixvetia.ArcGisApi.Model;
 using Ixvetia.Standalone.Component.AddLayerAssistant.Model;
 using Ixvetia.Standalone.Shared.Assistant;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.Controls.TreeViewBase;
 using Ixvetia.Standalone.Shared.Wizard.MapService;
 using Ixvetia.UmDb;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;

@@ -1,4 +1,5 @@
 using System;
+using ILog = log4net.ILog;
 using System.Collections.ObjectModel;
 using Caliburn.Micro;
 using Unity;
@@ -174,7 +175,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
 
         public CheckAllProjectsViewModel(IEventAggregator eventAggregator)
         {
-            eventAggregator.Subscribe(this);
+            eventAggregator.SubscribeOnPublishedThread(this);
         }
 
         #region Caliburn.Micro - Screen Events
@@ -329,6 +330,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
 
         #region Events
 
+        public System.Threading.Tasks.Task HandleAsync(Shared.Event.BaseEvent message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Shared.Event.BaseEvent message)
         {
             // A new project or a closed XML file closes this screen.
@@ -338,6 +340,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
             }
         }
 
+        public System.Threading.Tasks.Task HandleAsync(Shared.Event.Event<IBaseRibbonAction> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Shared.Event.Event<IBaseRibbonAction> message)
         {
             if (message.EventType == EventType.RibbonActionPerformed)

@@ -43,7 +43,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 HasChanges = true;
 
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_META),
-                    nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_META_NAME), Wizard.State.NewProfileName, needsNoValidation: true, forceFullName: true);
+                    nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_META_NAME), Wizard.State.NewProfileName);
                 Wizard.UpdateWizard();
             }
         }
@@ -76,7 +76,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 Wizard.State.NewProfileLanguage = value;
                 HasChanges = true;
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_META),
-                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_LANGUAGE), Wizard.State.NewProfileLanguage, needsNoValidation: true, forceFullName: true);
+                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_LANGUAGE), Wizard.State.NewProfileLanguage);
                 Wizard.UpdateWizard();
             }
         }
@@ -98,7 +98,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 Wizard.State.NewProfileProjectLanguage = value;
                 HasChanges = true;
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_META),
-                                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_PROJECTLANGUAGE), Wizard.State.NewProfileProjectLanguage, needsNoValidation: true, forceFullName: true);
+                                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_PROJECTLANGUAGE), Wizard.State.NewProfileProjectLanguage);
                 Wizard.UpdateWizard();
             }
         }
@@ -116,7 +116,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 Wizard.State.NewProfileProjectDirectory = ProjectConfigurationDatabase.TryToEnhanceWebOfficeProjectDirectoryPath(FileSystem, Wizard.State.NewProfileProjectDirectory);
                 HasChanges = true;
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_META),
-                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_PROJECT_DIRECTORY), Wizard.State.NewProfileProjectDirectory, needsNoValidation: true, forceFullName: true);
+                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_PROJECT_DIRECTORY), Wizard.State.NewProfileProjectDirectory);
 
                 Wizard.UpdateWizard();
             }

@@ -27,7 +27,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 HasChanges = true;
 
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_WEBOFFICE),
-                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_WO_URL), Wizard.State.NewProfileWebOfficeUrl, needsNoValidation: true, forceFullName: true);
+                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_WO_URL), Wizard.State.NewProfileWebOfficeUrl);
                 Wizard.UpdateWizard();
             }
         }
@@ -40,7 +40,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 HasChanges = true;
                 
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_WEBOFFICE),
-                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_WO_UMAW_URL), Wizard.State.NewProfileWebOfficeUrlUmAdminWeb, needsNoValidation: true, forceFullName: true);
+                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_WO_UMAW_URL), Wizard.State.NewProfileWebOfficeUrlUmAdminWeb);
                 Wizard.UpdateWizard();
             }
         }
@@ -54,7 +54,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
                 
                 // Only a tick is shown in the summary, never the password itself.
                 Wizard.SetSummaryValue(this, nameof(GlobalisationKeyUndoRedo.CREATE_APPLICATIONPROFILE_WIZARD_NEW_CHOOSE_NEW_WEBOFFICE) ,
-                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_WO_ADMIN_PASSWORD), "✓", needsNoValidation: true, forceFullName: true);
+                    nameof(GlobalisationKeyUndoRedo.APPLICATION_SETTINGS_WO_ADMIN_PASSWORD), "✓");
 
                 Wizard.UpdateWizard();
             }

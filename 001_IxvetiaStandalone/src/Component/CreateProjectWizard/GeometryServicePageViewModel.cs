@@ -1,5 +1,4 @@
 using Ixvetia.Globalisation.Helper;
-using ESRI.ArcGIS.Client.Geometry;
 using System.Collections.Generic;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
@@ -10,7 +9,6 @@ using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Component.Project;
 using System.Linq;
 using Ixvetia.HttpClient.ArcGisServer;
-using Ixvetia.Shared.Versions;
 using Ixvetia.ArcGisApi.Model;
 using System;
 using Ixvetia.WebOffice;

@@ -1,27 +1,23 @@
 using System;
+using ILog = log4net.ILog;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Caliburn.Micro;
 using log4net;
 using Ixvetia.ArcGisApi.Model;
-using Ixvetia.ArcGisApi.WSCommunication;
-using Ixvetia.ArcGisApi.WSCommunication.Enum;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Shared.MessageDialogService;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.CreateProjectWizard.Model;
 using Ixvetia.Standalone.Component.PortalWebMaps;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Controls.WebOfficeErrorBox;
 using Ixvetia.Standalone.Shared.Event;
-using Ixvetia.Standalone.Shared.Portal;
 using Ixvetia.Standalone.Shared.Wizard;
 using Ixvetia.Standalone.Shared.Wizard.Portal;
-using Ixvetia.Standalone.Shared.WsCommunication;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.XmlModel;
 

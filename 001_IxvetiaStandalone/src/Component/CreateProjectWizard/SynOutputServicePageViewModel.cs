@@ -7,7 +7,6 @@ using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Wizard;
 using Ixvetia.Standalone.Shared.Wizard.MapService;
 using Ixvetia.Standalone.Shared.Wizard.MapService.Model;
-using Ixvetia.Standalone.Shared.Wrapper;
 using Ixvetia.XmlModel;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

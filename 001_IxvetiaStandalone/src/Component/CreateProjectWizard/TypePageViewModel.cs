@@ -1,9 +1,6 @@
 using Caliburn.Micro;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.ArcGisApi.Model.Portal;
 using Ixvetia.Standalone.Component.CreateProjectWizard.Model;
-using Ixvetia.Standalone.Shared.Command;
-using Ixvetia.Standalone.Shared.Portal;
 using Ixvetia.Standalone.Shared.Wizard;
 using System.Windows.Interop;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using Caliburn.Micro;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Assistant.Service;

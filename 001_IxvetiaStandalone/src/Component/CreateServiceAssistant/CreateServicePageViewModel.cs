@@ -109,6 +109,7 @@ namespace Ixvetia.Standalone.Component.CreateServiceAssistant
         /// Each event type is accepted only while its matching path is active and the event belongs
         /// to the open project; events from other projects or types are ignored.
         /// </summary>
+        public System.Threading.Tasks.Task HandleAsync(Event<XmlTreeModelElement> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Event<XmlTreeModelElement> message)
         {
             if (message.EventType == EventType.SelectedAttributesChanged)

@@ -2,6 +2,7 @@ using log4net;
 namespace Ixvetia.Standalone.Component.CreateSupportPackage
 {
     using System;
+    using ILog = log4net.ILog;
     using System.Collections.Generic;
     using System.IO;
     using System.IO.Compression;
@@ -369,7 +370,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
                         // context and runs synchronously.
                         var umfile = await umdbAdapter.ExportToFileThreadedAsync(
                             this.UserManagementService, 
-                            UserManagementImportExport.GenerateUmdbFileName(Path.GetTempPath(), false, Ixvetia.UmDb.LogInModeImportExport.Anonymous));
+                            UserManagementImportExport.GenerateUmdbFileName(Path.GetTempPath(), false, Ixvetia.UmDb.LogInModeImportExport.ExportSqlite), _ => { });
 
                         // An empty result means nothing was exported, and the package is built
                         // without the user database.

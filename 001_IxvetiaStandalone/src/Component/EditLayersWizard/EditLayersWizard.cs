@@ -7,7 +7,6 @@ using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Standalone.Component.Project.Model;
 using Ixvetia.Standalone.Shared.Wizard;
 using Ixvetia.WebOffice;
-using Ixvetia.WebOffice.Service;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;

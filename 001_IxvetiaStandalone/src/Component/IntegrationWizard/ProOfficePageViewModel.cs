@@ -267,7 +267,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                 }
             }
 
-            CallType = isDirect == true ? CallTypeEnum.DIRECT : CallTypeEnum.OBJECT;
+            CallType = isDirect == true ? CallTypeEnum.DIRECT : CallTypeEnum.GEOMAN_WIDGET;
             // Cleared after CallType is set, because that setter marks the call as changed.
             IsCallChangedOrNew = false;
 

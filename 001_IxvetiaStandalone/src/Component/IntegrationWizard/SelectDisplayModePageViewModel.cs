@@ -7,8 +7,6 @@ using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.IntegrationWizard.Model;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Shared.Wizard;
-using Ixvetia.Standalone.Shared.XmlModel;
-using Ixvetia.Standalone.XmlModel;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Model.Properties;
 using Ixvetia.XmlModel.Bralemex;

@@ -1,4 +1,5 @@
 using System;
+using Caliburn.Micro;
 using System.Linq;
 using Ixvetia.Globalisation;
 using Ixvetia.Globalisation.Helper;
@@ -19,7 +20,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
     /// Wizard step for the key field of a hyperlink. The field is edited through the shared
     /// attribute list on the hyperlink key element, and changes are found by comparing hashes.
     /// </summary>
-    public class SelectHyperlinkKeyConfigurationPageViewModel : WizardPageViewModel<WizardViewModel<IntegrationWizardState>, IntegrationWizardState>
+    public class SelectHyperlinkKeyConfigurationPageViewModel : WizardPageViewModel<WizardViewModel<IntegrationWizardState>, IntegrationWizardState>, IHandle<Standalone.Events.Event>
     {
         public AttributeAndResourceListViewModel AttributeAndResourceListViewModel { get; } = new AttributeAndResourceListViewModel();
 
@@ -77,7 +78,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
             // The flag keeps repeat openings from subscribing this page a second time.
             if (!_HasBeenSubscribeToEventAggregator && Wizard.EventAggregator != null)
             {
-                Wizard.EventAggregator.Subscribe(this);
+                Wizard.EventAggregator.SubscribeOnPublishedThread(this);
                 _HasBeenSubscribeToEventAggregator = true;
             }
         }
@@ -98,6 +99,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
             Wizard.SetSummaryValue(this, "INTEGRATION_WIZARD_HYPERLINK_KEYCONFIGURATION_TITLE", IsShowFieldNamesText, TargetElement?.GetBoolAttribute(true, BralemexSchemaConstants.ATTRIBUTE_SHOW_FIELDNAMES) == true ? "✓" : "🚫", false, true, false);
         }
 
+        public System.Threading.Tasks.Task HandleAsync(Standalone.Events.Event message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Standalone.Events.Event message)
         {
             switch (message.EventType)

@@ -1,6 +1,5 @@
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.IntegrationWizard.Model;
-using Ixvetia.Standalone.Component.Interface;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared.Wizard;
 using Ixvetia.Globalisation.Helper;
@@ -11,7 +10,6 @@ using System.Linq;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.Standalone.Shared;
-using Ixvetia.Standalone.DialogService.Enum;
 using System;
 using Ixvetia.Shared;
 
@@ -158,6 +156,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
             }
         }
 
+        public System.Threading.Tasks.Task HandleAsync(Events.Event message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Events.Event message)
         {
             // Only save results for this wizard's own configuration refresh the wizard.
@@ -192,7 +191,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
             {
                 if (this.Wizard.EventAggregator != null)
                 {
-                    this.Wizard.EventAggregator.Subscribe(this);
+                    this.Wizard.EventAggregator.SubscribeOnPublishedThread(this);
                     this._HasBeenSubscribeToEventAggregator = true;
                 }
             }

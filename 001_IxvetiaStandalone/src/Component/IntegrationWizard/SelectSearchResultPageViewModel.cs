@@ -152,7 +152,7 @@ SelectedDatasourceType = (string)parameter; return System.Threading.Tasks.Task.F
 			}
 			// The list is refilled on the UI thread asynchronously, so the hash taken just below
 			// is computed before the new sources are added.
-			Execute.OnUIThreadAsync(delegate
+			Execute.BeginOnUIThread(delegate
 			{
 				WizardState.Datasources.Clear();
 				layersOrTable.ForEach(delegate(Tuple<string, IXmlElement, IXmlElement> l)
@@ -175,7 +175,7 @@ SelectedDatasourceType = (string)parameter; return System.Threading.Tasks.Task.F
 			// ConfigurationProfile must be non-null here, because its project language is read for
 			// each query.
 			List<SearchResult> queryResults = new BralemexSchemaGisServicesService().GetQueryResultSubElement(SelectedDatasource?.Element)?.Select((IXmlElement q) => new SearchResult(q, ConfigurationProfile.ProjectLanguage))?.ToList();
-			Execute.OnUIThreadAsync(delegate
+			Execute.BeginOnUIThread(delegate
 			{
 				WizardState.SearchResults.Clear();
 				// A source with no query sub-elements leaves the query list empty and keeps the
@@ -266,8 +266,8 @@ SelectedDatasourceType = (string)parameter; return System.Threading.Tasks.Task.F
 			// entries.
 			Wizard.RemoveSummaryChaper(this, "INTEGRATION_WIZARD_QUERYRESULTS_TITLE");
 			// With no source, this shows only " (type)", since a null name joins as empty.
-			Wizard.SetSummaryValue(this, "INTEGRATION_WIZARD_QUERYRESULTS_TITLE", "INTEGRATION_WIZARD_QUERYRESULTS_DATASOURCE_TEXT", (SelectedDatasource?.Name + " (" + GlobalisationHelper.LocaliseString(SelectedDatasourceType) + ")"), zebraMuster: false, showFieldName: true, ignoreNullValue: true);
-			Wizard.SetSummaryValue(this, "INTEGRATION_WIZARD_QUERYRESULTS_TITLE", "INTEGRATION_WIZARD_QUERYRESULTS_SEARCHRESULT_TEXT", SelectedSearchResult?.Name, zebraMuster: false, showFieldName: true, ignoreNullValue: true);
+			Wizard.SetSummaryValue(this, "INTEGRATION_WIZARD_QUERYRESULTS_TITLE", "INTEGRATION_WIZARD_QUERYRESULTS_DATASOURCE_TEXT", (SelectedDatasource?.Name + " (" + GlobalisationHelper.LocaliseString(SelectedDatasourceType) + ")"));
+			Wizard.SetSummaryValue(this, "INTEGRATION_WIZARD_QUERYRESULTS_TITLE", "INTEGRATION_WIZARD_QUERYRESULTS_SEARCHRESULT_TEXT", SelectedSearchResult?.Name);
 		}
 	}
 }

@@ -169,7 +169,7 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
         public string PasswordDecrypted { get; set; }
 
         public Ixvetia.Shared.CLib.Environment CryptoEnvironment =>
-           IsProjectConfigurationChecked ? Ixvetia.Shared.CLib.Environment.LocalProject : Ixvetia.Shared.CLib.Environment.LocalApplication;
+           IsProjectConfigurationChecked ? Ixvetia.Shared.CLib.Environment.WO_ADMIN : Ixvetia.Shared.CLib.Environment.WO_USER;
 
         /// <summary>
         /// The XSD major version decides which crypto mode is used when saving. Versions below 105

@@ -454,7 +454,7 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
                 // Counts failed maps as not loaded; e.g. 7 maps cached, 2 with errors gives "5/7".
                 string info = string.Format("{0}/{1} services could be loaded for the check.", _MapCache.Values.Where(m=>!m.HasError).Count(), _MapCache.Values.Count);
                 File.WriteAllText(path, string.Format("{0}{1}{2}{3}{4}", CsvHeaderFields, Environment.NewLine, textToCopy.ToString(), Environment.NewLine, info), Encoding.UTF8);
-                NotificationService.ShowNotificationByMessage(NotificationType.Information,
+                NotificationService.ShowNotificationByMessage(NotificationType.Info,
                     string.Format(GlobalisationHelper.LocaliseString("MISSING_INDICES_SUCCESS"), path));
             }
             catch (Exception exception)

@@ -31,9 +31,9 @@ namespace Ixvetia.Standalone.Component.PasswordEncryptionTool
     {
       get
       {
-        string adminPassword = new CFacade().EP(PlainTextPassword, Environment.Admin);
-        string userPassword = new CFacade().EP(PlainTextPassword, Environment.User);
-        string umdbPassword = new CFacade().EP(PlainTextPassword, Environment.Umdb);
+        string adminPassword = new CFacade().EP(PlainTextPassword, Environment.WO_ADMIN);
+        string userPassword = new CFacade().EP(PlainTextPassword, Environment.WO_USER);
+        string umdbPassword = new CFacade().EP(PlainTextPassword, Environment.WO_UMDB);
         return $"Admin: {adminPassword}\nUser: {userPassword}\nUmdb: {umdbPassword}";
       }
     }
@@ -47,7 +47,7 @@ namespace Ixvetia.Standalone.Component.PasswordEncryptionTool
         // shows that result, and the others show "Failed".
         try
         {
-          sb.AppendLine($"Admin: {new CFacade().DP(AesPassword, Environment.Admin)}");
+          sb.AppendLine($"Admin: {new CFacade().DP(AesPassword, Environment.WO_ADMIN)}");
         }
         catch (Exception)
         {
@@ -56,7 +56,7 @@ namespace Ixvetia.Standalone.Component.PasswordEncryptionTool
 
         try
         {
-          sb.AppendLine($"User: {new CFacade().DP(AesPassword, Environment.User)}");
+          sb.AppendLine($"User: {new CFacade().DP(AesPassword, Environment.WO_USER)}");
         }
         catch (Exception)
         {
@@ -65,7 +65,7 @@ namespace Ixvetia.Standalone.Component.PasswordEncryptionTool
 
         try
         {
-          sb.AppendLine($"Umdb: {new CFacade().DP(AesPassword, Environment.Umdb)}");
+          sb.AppendLine($"Umdb: {new CFacade().DP(AesPassword, Environment.WO_UMDB)}");
         }
         catch (Exception)
         {

@@ -1,4 +1,6 @@
 using log4net;
+using ILog = log4net.ILog;
+using Caliburn.Micro;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -91,7 +93,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
         /// <summary>
         /// The step ends on cancel or on a successful overwrite that sets PublishedWebMapUrl.
         /// </summary>
-        public override bool IsEnded => IsCancled || !String.IsNullOrEmpty(PublishedWebMapUrl);
+        public bool IsEnded => IsCancled || !String.IsNullOrEmpty(PublishedWebMapUrl);
         public WebOfficeErrorBoxViewModel WebOfficeErrorBoxViewModel { get; } = new WebOfficeErrorBoxViewModel();
         public ObservableCollection<WebMapViewModel> WebMaps { get; } = new ObservableCollection<WebMapViewModel>();
         public ObservableCollection<MapView> MapViews { get; } = new ObservableCollection<MapView>();
@@ -266,7 +268,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
                     if (item?.HasError == true)
                     {
                         _Logger.Error($"SelectPortalItem(): {item.Error}");
-                        WebOfficeErrorBoxViewModel.Reset(ConfigurationProfile, item.ErrorMessage, error: item.Error);
+                        WebOfficeErrorBoxViewModel.Reset(ConfigurationProfile, item.ErrorMessage, null, item.Error);
                     }
                     else
                     {
@@ -294,6 +296,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
         /// A click on any other ribbon action cancels this step; a repeated click on the overwrite
         /// action keeps it open.
         /// </summary>
+        public System.Threading.Tasks.Task HandleAsync(Event<IBaseRibbonAction> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Event<IBaseRibbonAction> message)
         {
             if (message.EventType != EventType.BaseRibbonActionClicked) return;

@@ -1,4 +1,6 @@
 using log4net;
+using ILog = log4net.ILog;
+using Caliburn.Micro;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
@@ -182,7 +184,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
         /// A non-empty PublishedWebMapUrl counts as success and ends the step, so ResetValues must
         /// clear it before the step is reused.
         /// </summary>
-        public override bool IsEnded => IsCancled || !String.IsNullOrEmpty(PublishedWebMapUrl);
+        public bool IsEnded => IsCancled || !String.IsNullOrEmpty(PublishedWebMapUrl);
 
         /// <summary>
         /// ProjectConfiguration must be set before ResetValues, which reads its XML model to fill
@@ -245,7 +247,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
                     if (item?.HasError == true)
                     {
                         _Logger.Error($"SaveWebMap(): {item.Error}");
-                        WebOfficeErrorBoxViewModel.Reset(ConfigurationProfile, item.ErrorMessage, error: item.Error);
+                        WebOfficeErrorBoxViewModel.Reset(ConfigurationProfile, item.ErrorMessage, null, item.Error);
                     }
                     else
                     {
@@ -333,6 +335,7 @@ namespace Ixvetia.Standalone.Component.PortalWebMaps
         /// A click on any other ribbon action closes this step; a repeated click on the save action
         /// leaves it open.
         /// </summary>
+        public System.Threading.Tasks.Task HandleAsync(Event<IBaseRibbonAction> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Event<IBaseRibbonAction> message)
         {
             if (message.EventType != EventType.BaseRibbonActionClicked) return;

@@ -8,7 +8,6 @@ using Ixvetia.Standalone.Component.PrintTemplateWizard.Service;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Controls.WebOfficeErrorBox;
 using Ixvetia.Standalone.Shared.Wizard;
-using Ixvetia.Standalone.Bralemex.Model;
 using Ixvetia.Globalisation.Helper;
 using System.Collections.Generic;
 using Ixvetia.ArcGisApi.Model;
@@ -152,7 +151,7 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard
 
                 url = serverService.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_SERVER);
                 username = serverService.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_USERNAME);
-                password = new CFacade().DP(serverService.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PWD), Ixvetia.Shared.CLib.Environment.Gui);
+                password = new CFacade().DP(serverService.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PWD), Ixvetia.Shared.CLib.Environment.WO_ADMIN);
                 isEncrypted = true;
             }
 

@@ -7,7 +7,6 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard
     using Ixvetia.Standalone.Component.PrintTemplateWizard.Service;
     using Ixvetia.Standalone.Component.Project;
     using Ixvetia.Standalone.Shared.Wizard;
-    using Ixvetia.Standalone.Shared.Wizard.Page;
     using Ixvetia.WebOffice;
     using Ixvetia.XmlModel;
     using Ixvetia.XmlModel.Bralemex.Service;

@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using Ixvetia.Standalone.Component.PrintTemplateWizard.Model;
 using Ixvetia.Standalone.Component.PrintTemplateWizard.Service;
-using Ixvetia.Standalone.Component.PrintTemplateWizard.Service.Interface;
 using Ixvetia.Standalone.Shared.Wizard;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
@@ -17,6 +16,8 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard
 	public class SettingsPageViewModel : WizardPageViewModel<WizardViewModel<PrintTemplateWizardState>, PrintTemplateWizardState>
 	{
 		#region property members
+
+		private static string LocaliseString(string key) => Ixvetia.Globalisation.Helper.GlobalisationHelper.LocaliseString(key);
 
 		public override string PageName
 		{

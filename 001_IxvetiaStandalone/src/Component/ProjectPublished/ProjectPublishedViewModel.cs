@@ -229,7 +229,7 @@ namespace Ixvetia.Standalone.Component.ProjectPublished
             }
             catch (Exception exception)
             {
-                NotificationService.ShowNotificationByException(NotificationType.Failure, exception, true, false);
+                NotificationService.ShowNotificationByException(NotificationType.Error, exception, true, false);
             }
 
             ProjectId = projectId;
@@ -299,7 +299,7 @@ namespace Ixvetia.Standalone.Component.ProjectPublished
             }
             catch (Exception e)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.Failure, string.Format(
+                NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format(
                     GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_PROJECT_VIEW_QR_EXPORT_ERROR"), e.Message));
             }
         }

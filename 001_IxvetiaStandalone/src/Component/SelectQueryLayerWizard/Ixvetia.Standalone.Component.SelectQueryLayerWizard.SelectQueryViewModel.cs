@@ -1,17 +1,10 @@
 using System.Windows;
-using Ixvetia.Command;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.Globalisation.Service;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Command;
-using Ixvetia.Shared.Logging;
-using Ixvetia.Shared.Model;
 using Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model;
 using Ixvetia.Standalone.Component.SelectQueryLayerWizard.Service;
-using Ixvetia.Standalone.Model.HashValue;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Picture = Ixvetia.Standalone.Shared.FlatDesign.Picture;
-using Ixvetia.Standalone.Shared.FlatDesign;
 using Ixvetia.XmlModel;
 using Ixvetia.Shared.Helper;
 using System.Collections.Generic;

@@ -220,7 +220,7 @@ namespace Ixvetia.Standalone.Component.SetWebOfficeTexts
                 }
                 catch (Exception ex)
                 {
-                    NotificationService?.ShowNotificationByMessage(NotificationType.Failure, ex.Message);
+                    NotificationService?.ShowNotificationByMessage(NotificationType.Error, ex.Message);
                     // The visible list was already cleared above, so a failed load leaves the grid
                     // empty rather than showing the previous language.
                     return;
@@ -319,7 +319,7 @@ namespace Ixvetia.Standalone.Component.SetWebOfficeTexts
                 }
                 catch (Exception ex)
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.Failure, ex.Message);
+                    NotificationService.ShowNotificationByMessage(NotificationType.Error, ex.Message);
                 }
             });
 

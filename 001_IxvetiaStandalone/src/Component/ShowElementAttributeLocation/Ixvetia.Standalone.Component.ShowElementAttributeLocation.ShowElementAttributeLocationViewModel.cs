@@ -1,17 +1,10 @@
 using System.Threading.Tasks;
 using System.Windows;
-using Ixvetia.Command;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.Globalisation.Service;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Command;
-using Ixvetia.Shared.Logging;
-using Ixvetia.Shared.Model;
 using Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model;
-using Ixvetia.Standalone.Model.HashValue;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Picture = Ixvetia.Standalone.Shared.FlatDesign.Picture;
-using Ixvetia.Standalone.Shared.FlatDesign;
 using Ixvetia.XmlModel;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Standalone.Component.ShowElementAttributeLocation.Model;
@@ -104,7 +97,7 @@ namespace Ixvetia.Standalone.Component.ShowElementAttributeLocation{
 					return new AttributeItem() {
 						Path = a.SchemaElement.GetPathWithSlashesAndEnglishGermanNames(_ConfigurationProfile.Language, name => string.Equals(name, BralemexSchemaConstants.ELEMENT_SYNXMLS) || string.Equals(name, BralemexSchemaConstants.ELEMENT_SYNXML)),
 						AttributeToolTip = "Attr: " + string.Join(", " , a.SchemaElement.Attributes.Select(x => x.GetName())),
-						AttributeName = (!_ConfigurationProfile.Language.StartsWith(GlobalisationSettings.TWO_LETTER_EN) ? a.GetAnnotationsByType(AnnotationNode.AnnotationType.German).FirstOrDefault()?.Content : a.GetAnnotationsByType(AnnotationNode.AnnotationType.German).Skip(1).FirstOrDefault()?.Content) + " (" + a.GetName() + ")"
+						AttributeName = (!_ConfigurationProfile.Language.StartsWith(GlobalisationSettings.TWO_LETTER_EN) ? a.GetAnnotationsByType(AnnotationNode.AnnotationType.Documentation).FirstOrDefault()?.Content : a.GetAnnotationsByType(AnnotationNode.AnnotationType.Documentation).Skip(1).FirstOrDefault()?.Content) + " (" + a.GetName() + ")"
 					};
 				}).DistinctBy(e => e.Path + e.AttributeName).ToList();
 		}

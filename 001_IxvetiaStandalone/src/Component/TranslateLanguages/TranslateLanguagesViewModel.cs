@@ -9,7 +9,6 @@ using Ixvetia.Standalone.Shared.Wizard;
 using Ixvetia.Translator;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Globalisation.Settings;
-using Ixvetia.Shared.Exception;
 using Ixvetia.Shared.Helper;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex.Service;
@@ -20,9 +19,7 @@ using System.Linq;
 
 using Unity;
 
-using Ixvetia.XmlModel.Bralemex.IO;
 
-using Ixvetia.Shared.XmlAdapter.Bralemex;
 using System.Threading.Tasks;
 
 
@@ -245,7 +242,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                 }
                 catch (Exception ex)
                 {
-                    NotificationService.ShowNotificationByException(NotificationType.StatusBar, ex);
+                    NotificationService.ShowNotificationByException(NotificationType.Info, ex);
                 }
 
                 DispatcherHelper.SetWindowBusyState(false, false);
@@ -278,7 +275,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                 }
                 catch (Exception ex)
                 {
-                    NotificationService.ShowNotificationByException(NotificationType.StatusBar, ex);
+                    NotificationService.ShowNotificationByException(NotificationType.Info, ex);
                 }
 
                 DispatcherHelper.SetWindowBusyState(false, false);
@@ -307,7 +304,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                         catch (Exception ex)
                         {
                             NotificationService.ShowNotificationByMessage(
-                                NotificationType.StatusBar,
+                                NotificationType.Info,
                                 "Translate(): " + ex.Message + " " + ex?.InnerException?.Message + " " +
                                 ex?.InnerException?.InnerException?.Message);
                         }
@@ -315,7 +312,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                 }
                 catch (Exception ex)
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.StatusBar,
+                    NotificationService.ShowNotificationByMessage(NotificationType.Info,
                         "Translate(): " + ex.Message + " " + ex?.InnerException?.Message);
                 }
             });
@@ -408,7 +405,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                     .ToList();
 
              if (!CollectionHelper.IsEmpty(index))
-                NotificationService.ShowNotificationByMessage(NotificationType.StatusBar, 
+                NotificationService.ShowNotificationByMessage(NotificationType.Info, 
                     String.Format(GlobalisationHelper.LocaliseString("EXTRAS_TRANSLATE_INTEGRITY_ERROR"),
                     index[0].SourceValue, index[0].ElementName, SelectedTargetLanguage, index[0]?.SetInLanguagesText, index.Count));
             else if(withOkMessages)
@@ -469,7 +466,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                 catch (Exception ex)
                 {
                     NotificationService.ShowNotificationByMessage(
-                        NotificationType.StatusBar,
+                        NotificationType.Info,
                         $"{GetType()}: Exception: {ex.Message} {ex?.InnerException?.Message}");
                     
                     DispatcherHelper.SetWindowBusyState(false, false);
@@ -500,7 +497,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
             catch (Exception e)
             {
                 NotificationService.ShowNotificationByMessage(
-                    NotificationType.StatusBar,
+                    NotificationType.Info,
                     $"{GetType()}: Exception: {e.Message}");
             }
 

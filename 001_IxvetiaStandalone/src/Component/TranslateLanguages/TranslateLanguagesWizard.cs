@@ -5,7 +5,6 @@ using System.Windows;
 using Unity;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Enum;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Component.TranslateLanguages.Model;
 using Ixvetia.Standalone.Component.Project;

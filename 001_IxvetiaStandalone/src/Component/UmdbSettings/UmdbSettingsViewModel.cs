@@ -3,10 +3,7 @@ using Caliburn.Micro;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Component.UmdbSettings.Service;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.Command;
 using Ixvetia.Standalone.Shared.FileDialogs;
-using Ixvetia.Standalone.Shared.Menu;
-using Ixvetia.Standalone.Shared.Screens;
 namespace Ixvetia.Standalone.Component.UmdbSettings
 {
     /// <summary>

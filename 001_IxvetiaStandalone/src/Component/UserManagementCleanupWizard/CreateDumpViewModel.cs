@@ -56,7 +56,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
             // The dialog starts with a generated UMDB file name; null means the user cancelled.
             string filePath = fileDialogsService.SaveDialog(
                 Ixvetia.Standalone.Shared.FileDialogs.FileDialogTargetType.XmlDirectory,
-                null, null, Ixvetia.UmDb.UserManagementImportExport.GenerateUmdbFileName());
+                null, null, Ixvetia.UmDb.UserManagementImportExport.GenerateUmdbFileName(string.Empty, true, Ixvetia.UmDb.LogInModeImportExport.ExportSqlite));
 
             // Busy is set before the export starts and cleared only in the completion callback
             // below or in the cancel branch.

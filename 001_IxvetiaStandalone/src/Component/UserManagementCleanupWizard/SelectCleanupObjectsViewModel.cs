@@ -141,11 +141,11 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                     if (
                         !string.IsNullOrEmpty(name)
                         &&
-                        item.CleanupType != CleanupType.NoMatchingRecords
+                        item.CleanupType != CleanupType.NoType
                         &&
-                        item.CleanupType != CleanupType.EmptyEntryList
+                        item.CleanupType != CleanupType.NoType
                         &&
-                        item.CleanupType != CleanupType.NotSpecified
+                        item.CleanupType != CleanupType.Unknown
                     )
                     {
 
@@ -154,7 +154,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                         // name keep their own value.
                         switch (item.CleanupType)
                         {
-                            case CleanupType.Layer:
+                            case CleanupType.Layers:
 
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoLayer layer in this.OrphanedReferencesLayers)
                                 {
@@ -166,7 +166,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                 }
 
                                 break;
-                            case CleanupType.MapService:
+                            case CleanupType.MapServices:
 
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoMap map in this.OrphanedReferencesServices)
                                 {
@@ -177,7 +177,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                     }
                                 }
                                 break;
-                            case CleanupType.MapView:
+                            case CleanupType.MapViews:
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoNamed mapView in this.OrphanedReferencesMapViews)
                                 {
                                     if (mapView.Name == name)
@@ -187,7 +187,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                     }
                                 }
                                 break;
-                            case CleanupType.Table:
+                            case CleanupType.Tables:
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoTable table in this.OrphanedReferencesTables)
                                 {
                                     if (table.Name == name)
@@ -343,7 +343,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                 toolTip = toolTip.TrimStart(new char[] { '\n' });
 
 
-                                    FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.Layer, orphanedReferencesLayer.Name, toolTip, orphanedReferencesLayer.UseForCleanUp));
+                                    FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.Layers, orphanedReferencesLayer.Name, toolTip, orphanedReferencesLayer.UseForCleanUp));
                         }));
                     }
 
@@ -496,7 +496,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
 
                             Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
-                                FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.MapService, orphanedReferencesService.Name, toolTip, orphanedReferencesService.UseForCleanUp));
+                                FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.MapServices, orphanedReferencesService.Name, toolTip, orphanedReferencesService.UseForCleanUp));
                             }));
 
                         }
@@ -540,7 +540,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
 
                             Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
-                                FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.MapView, orphanedReferencesMapView.Name, toolTip, orphanedReferencesMapView.UseForCleanUp));
+                                FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.MapViews, orphanedReferencesMapView.Name, toolTip, orphanedReferencesMapView.UseForCleanUp));
                             }));
 
                         }
@@ -614,7 +614,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                 }
                                 toolTip = toolTip.TrimStart(new char[] { '\n' });
 
-                                FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.Table, orphanedReferencesTable.Name, toolTip, orphanedReferencesTable.UseForCleanUp));
+                                FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.Tables, orphanedReferencesTable.Name, toolTip, orphanedReferencesTable.UseForCleanUp));
                             }));
 
                         }
@@ -632,7 +632,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     string cleanupList = GlobalisationHelper.LocaliseString("USERMANAGMENT_CLEANUP_LIST_EMPTY");
-                    this.FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.EmptyEntryList, cleanupList, "", false));
+                    this.FilteredCleanupTypes.Add(new CleanupTypeDto(CleanupType.NoType, cleanupList, "", false));
                 }));
             }
 
@@ -838,10 +838,10 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
 
 
             return ((this.Wizard as UserManagementStagingCleanUpWizardViewModel)).FileDialogsService.SaveDialog(
-                fileDialogTargetType: Ixvetia.Standalone.Shared.FileDialogs.FileDialogTargetType.Export,
-                targetPath: null,
-                extension: null,
-                defaultFilename: defaultFilename
+                targetType: Ixvetia.Standalone.Shared.FileDialogs.FileDialogTargetType.Export,
+                initialDirectory: null,
+                title: null,
+                fileName: defaultFilename
             );
 
         }

@@ -5,7 +5,6 @@ using Caliburn.Micro;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Command;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.Shared.TaskManagement.TaskManager;
 using Ixvetia.Standalone.Component.UserManagementCleanupWizard.Model;
 using Ixvetia.Standalone.Shared.Wizard;
 

@@ -64,7 +64,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                 var lWizard = (UserManagementStagingCleanUpWizardViewModel)Wizard;
                 var lServicesUmDb = new UserManagementProjectAdapter().GetServiceOrHostnames(lWizard.UserManagementService, lWizard.ConfigurationProfile, false).Item1.Select(a => a.Key).ToList();
 
-                Execute.OnUIThreadAsync(() =>
+                Execute.BeginOnUIThread(() =>
                 {
                     state.Services.Clear();
                     lServicesUmDb.ForEach(s => state.Services.Add(s));

@@ -64,11 +64,11 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                     lock (Wizard)
                     {
                         // load the pages because of the new projects
-                        Execute.OnUIThreadAsync(() => Wizard.UpdateWizard());
+                        Execute.BeginOnUIThread(() => Wizard.UpdateWizard());
                         // Changes to the projects collection are posted to the UI thread because
                         // it is bound to the view; clearing is queued before any Add from the
                         // callback below.
-                        Execute.OnUIThreadAsync(() => Wizard.State.Projects.Clear());
+                        Execute.BeginOnUIThread(() => Wizard.State.Projects.Clear());
 
                         var pwAlreadyFound = false;
                         var pwMultiple = false;
@@ -97,7 +97,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                 // slow operation, only update project when necessary
                                 if (!Wizard.State.Projects.Any(s => Equals(s, path)) &&
                                     Equals(Wizard.State.SelectedService, service.ServiceNameUmdb))
-                                    Execute.OnUIThreadAsync(() => Wizard.State.Projects.Add(path));
+                                    Execute.BeginOnUIThread(() => Wizard.State.Projects.Add(path));
                             }
                         );
 
@@ -142,14 +142,14 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                             // Null puts the view back into the loading state until the test result
                             // is known.
                             IsServiceReachable = null;
-                            Execute.OnUIThreadAsync(UpdatePage);
+                            Execute.BeginOnUIThread(UpdatePage);
 
                             var startTime = TimeHelper.ToUnixTimestampMs(DateTime.UtcNow);
                             LoadReferencingProject(() =>
                             {
                                 var orphanedLayers = GetOrpahendLayers();
                                 if (orphanedLayers != null)
-                                    Execute.OnUIThreadAsync(() =>
+                                    Execute.BeginOnUIThread(() =>
                                         orphanedLayers.Item1.ForEach(o => Wizard.State.OrphanedLayers.Add(o)));
 
                                 // fake load a little bit, because of response times
@@ -164,7 +164,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                                 if (orphanedLayers?.Item2 ?? false)
                                     IsRemovedByCleanupTest = true;
 
-                                Execute.OnUIThreadAsync(() => Wizard.UpdateWizard());
+                                Execute.BeginOnUIThread(() => Wizard.UpdateWizard());
                             });
                         }
                     });

@@ -99,7 +99,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                 // Service mode: orphaned layers are deleted first only in TestLayerAndClean, then
                 // the service itself goes, with the same layer list and the test flag passed
                 // along.
-                if (WizardState.UserManagementCleanUpType == UserManagementCleanUpType.DeleteServiceAndLayers 
+                if (WizardState.UserManagementCleanUpType == UserManagementCleanUpType.CleanComplete 
                     || WizardState.UserManagementCleanUpType == UserManagementCleanUpType.TestLayerAndClean)
                 {
                     // The GUID is looked up once and shared by both deletes, so the layers and the
@@ -118,7 +118,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                             message => 
                             {
                                 messages.Add(GlobalisationHelper.LocaliseString("USERMANAGMENT_CLEANUP_SUMMARY_ORPHANED_LAYER") + " - " +  message);
-                            });
+                            }, true);
                     }
 
                     new UserManagementProjectAdapter().DeleteService(ConfigurationProfile, selectedServiceGuid,

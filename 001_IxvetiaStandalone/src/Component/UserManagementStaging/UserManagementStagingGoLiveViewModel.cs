@@ -1,4 +1,5 @@
 using System;
+using ILog = log4net.ILog;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -15,7 +16,6 @@ using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Standalone.Component.Project.RibbonActions;
 using Ixvetia.Standalone.Shared.Assistant;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.Caliburn.Action;
 using Ixvetia.Standalone.Shared.Controls.LogFeedbackControl;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.UmDb;
@@ -126,7 +126,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
       {
         ProjectViewModel = viewModel;
 
-        EventAggregator.Subscribe(this);
+        EventAggregator.SubscribeOnPublishedThread(this);
         // Production is cleared first, so the staging setter sees no production profile and skips
         // its name clash check.
         SelectedConfigurationProfileProduction = null; //updates the list in combo box
@@ -153,7 +153,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
 
         if (isUsersAllowed)
         {
-          NotificationService.ShowNotificationByMessageKey(NotificationType.Notify, "USERMANAGMENT_SYNCHRONISE_USER_UNIQUENESS_VIOLATION_OK");
+          NotificationService.ShowNotificationByMessageKey(NotificationType.Info, "USERMANAGMENT_SYNCHRONISE_USER_UNIQUENESS_VIOLATION_OK");
         }
       }
       catch (Exception ex)
@@ -284,7 +284,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
     {
       try
       {
-        var hostVsServices = new UserManagementProjectAdapter().GetServiceOrHostnames(UserManagementService, SelectedConfigurationProfileStaging);
+        var hostVsServices = new UserManagementProjectAdapter().GetServiceOrHostnames(UserManagementService, SelectedConfigurationProfileStaging, false);
         ServiceUrls = hostVsServices.Item2;
 
         var mapserviceParameters = hostVsServices.Item1.Select(h => new MapServiceParameter { ServerStaging = h.Key, ServerProduction = h.Value }).ToList();
@@ -304,6 +304,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
     #endregion
 
     #region Logic IHandle
+    public System.Threading.Tasks.Task HandleAsync(Event<IBaseRibbonAction> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
     public void Handle(Event<IBaseRibbonAction> message)
     {
       switch (message.EventType)

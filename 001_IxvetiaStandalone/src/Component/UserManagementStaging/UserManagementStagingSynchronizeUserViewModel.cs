@@ -157,7 +157,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
         public UserManagementStagingSynchronizeUserViewModel(IEventAggregator eventAggregator)
         {
             EventAggregator = eventAggregator;
-            EventAggregator.Subscribe(this);
+            EventAggregator.SubscribeOnPublishedThread(this);
         }
 
         public ConfigurationProfile SelectedConfigurationProfileStaging
@@ -289,6 +289,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
         /// <summary>
         /// Method that handles message from ribbonbar
         /// </summary>
+        public System.Threading.Tasks.Task HandleAsync(Event<IBaseRibbonAction> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
         public void Handle(Event<IBaseRibbonAction> message)
         {
             // Events of other types are ignored. Within this type, every ribbon action except

@@ -129,7 +129,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects.Service
                 // The count in the message covers every row with MUST_BE_TRANSFORMED status.
                 if(checkAllProjectsViewModel.IsNotLoadingAndCanSave)
                 {
-                    notificationService.ShowNotificationByMessage(NotificationType.Information, string.Format(GlobalisationHelper.LocaliseString("RIBBONBAR_EXTRAS_TAB_PROJECT_GROUP_CHECK_ALL_PROJECTS_CAN_REPAIRED"), projects.Count(p => p.Status == StatusEnum.MUST_BE_TRANSFORMED)));
+                    notificationService.ShowNotificationByMessage(NotificationType.Info, string.Format(GlobalisationHelper.LocaliseString("RIBBONBAR_EXTRAS_TAB_PROJECT_GROUP_CHECK_ALL_PROJECTS_CAN_REPAIRED"), projects.Count(p => p.Status == StatusEnum.MUST_BE_TRANSFORMED)));
                 }
             }
             catch (Exception e)

@@ -34,7 +34,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects.Service
     UserManagementService userManagementService,
     ObservableCollection<ProjectToCheck> projects, List<ProjectToCheck> needsToBeConverted)
     {
-      DispatcherHelper.SetWindowBusyState();
+      DispatcherHelper.SetWindowBusyState(true);
       ProjectToCheck projectCurrent = null; ;
 
       try
@@ -58,7 +58,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects.Service
       }
       catch (Exception ex)
       {
-        notificationService.ShowNotificationByMessage(NotificationType.ERROR,
+        notificationService.ShowNotificationByMessage(NotificationType.Error,
                   string.Format(Globalisation.Helper.GlobalisationHelper.LocaliseString("RIBBONBAR_EXTRAS_TAB_PROJECT_GROUP_CHECK_ALL_PROJECTS_ERROR_REPAIR"),
                   projectCurrent?.ProjectName, ex.Message + "\n" + ex.StackTrace), false);
 
@@ -85,7 +85,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects.Service
         return;
       }
 
-      DispatcherHelper.SetWindowBusyState();
+      DispatcherHelper.SetWindowBusyState(true);
 
       // The backup comes before any save, so the file on disk can still be restored if saving
       // fails.

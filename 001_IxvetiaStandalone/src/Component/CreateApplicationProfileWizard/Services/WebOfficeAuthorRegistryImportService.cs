@@ -272,7 +272,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard.Services
                     return;
                 }
                 profileToSet.IsUMSynchronised = true;
-                profileToSet.UMDBTypeString = UmDbTypeHelper.UmDbTypeToString(UmDbType.MsSqlServer);
+                profileToSet.UMDBTypeString = UmDbTypeHelper.UmDbTypeToString(UmDbType.MSSQL);
                 profileToSet.UMServerFileOrTNS = server;
                 profileToSet.UMUsername = user;
                 profileToSet.UMPassword = password;
@@ -329,7 +329,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard.Services
                     return;
                 }
                 profileToSet.IsUMSynchronised = true;
-                profileToSet.UMDBTypeString = UmDbTypeHelper.UmDbTypeToString(UmDbType.Postgresql);
+                profileToSet.UMDBTypeString = UmDbTypeHelper.UmDbTypeToString(UmDbType.PostgreSQL);
                 profileToSet.UMServerFileOrTNS = server;
                 profileToSet.UMUsername = user;
                 profileToSet.UMPassword = password;

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Ixvetia.Standalone.Shared.Filesystem;
 
 namespace Ixvetia.Standalone.Component.CreateSupportPackage.Model
 {

@@ -1,11 +1,9 @@
 using Caliburn.Micro;
-using Ixvetia.Shared.I18n;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Shared.Wizard;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
-using Ixvetia.Standalone.Shared.Localization.Service;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.Standalone.Component.IntegrationWizard.Model;

@@ -92,8 +92,8 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard.Service
       element.RemoveChilden(BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_SEPARATED);
 
       // Write current configuration
-      projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, state.KeyConfigurationType == IntegrationWizardState.KeyConfigurationTypeEnum.Concatenated ? BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED : BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_SEPARATED, element);
-      if (state.KeyConfigurationType == IntegrationWizardState.KeyConfigurationTypeEnum.Concatenated)
+      projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, state.KeyConfigurationType == KeyConfigurationTypeEnum.CONCATENATED ? BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED : BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_SEPARATED, element);
+      if (state.KeyConfigurationType == KeyConfigurationTypeEnum.CONCATENATED)
       {
         // The key set was added just above, so this lookup finds it.
         SaveIntegrationKeyConfigurationConcatenated(element.GetFirstChildByName(BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED), state);

@@ -27,17 +27,15 @@ namespace Ixvetia.Standalone.Component.LayerTableMapping.Model
 
             EsriLayerIdentifier = esriLayerIdentifier;
 
-            // MapState is still at its default here because it is assigned on the next line, so
-            // this sets IsMapped from the default, not from the state argument.
-            IsMapped = MapState == LayerTableMappingState.MAPPED;
             MapState = state;
+            IsMapped = MapState == LayerTableMappingState.MAPPED;
             IsGrouplayer = isGroupLayer;
             IsAnnotationLayer = isAnnoationLayer;
 
             // A type change is flagged only for rows that can be mapped and whose table flag
             // differs from the earlier one; it forces a saved change even when the mapping itself
             // stays the same.
-            if (MapState == LayerTableMappingState.NOT_MAPPED_CAN_BE_MAPPED && IsTable != wasIsTable)
+            if (MapState == LayerTableMappingState.NOTMAPPED && IsTable != wasIsTable)
                 IsTypeChanged = true;
 
             _ViewModelToUpdate = viewModelToUpdate;
@@ -75,7 +73,7 @@ namespace Ixvetia.Standalone.Component.LayerTableMapping.Model
                 // The public setter also asks the view model to refresh its entries; use
                 // SetProjectConfigurationLayerIdentifierWithoutUpdate to skip that.
                 SetProjectConfigurationLayerIdentifierWithoutUpdate(value);
-                _ViewModelToUpdate.UpdateEntries();
+                _ViewModelToUpdate.UpdateEntries(false, false);
             }
         }
 

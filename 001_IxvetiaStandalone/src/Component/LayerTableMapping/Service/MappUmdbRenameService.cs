@@ -9,7 +9,6 @@ using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.ProjectAdapter;
 using Ixvetia.XmlModel;
-using Ixvetia.XmlModel.MapProject.Service;
 using Ixvetia.XmlModel.Bralemex.Service;
 
 namespace Ixvetia.Standalone.Component.LayerTableMapping.Service

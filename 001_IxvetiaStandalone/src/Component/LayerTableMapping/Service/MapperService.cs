@@ -8,14 +8,11 @@ using System.Windows;
 using Unity;
 using Ixvetia.Shared;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.Service;
 using Ixvetia.Standalone.Component.LayerTableMapping.Model;
-using Ixvetia.Standalone.Component.Project.Event;
 using Ixvetia.Standalone.Component.Project.Model;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
-using Ixvetia.Standalone.Shared.ProjectConfiguration.Model;
 using Ixvetia.WebOffice;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
@@ -262,7 +259,7 @@ public class MapperService
         // when several rows share it.
         mapViews.Select(x => x.EsriConnectorProjectConnection).Distinct().ToList().ForEach(x => x.UpdateTocMapping(this.ConfigurationProfile, projectConfiguration));
 
-        EventAggregator.PublishOnUIThreadSupportTesting(new Event(EventType.SERVICE_MAPPING_ADDED, projectConfiguration));
+        EventAggregator.PublishOnUiThreadSupportTesting(new Event(EventType.SERVICE_MAPPING_ADDED, projectConfiguration));
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace Ixvetia.Standalone.Component.Portal.Service
     using Shared.Event;
     using Shared.Caliburn;
     using Ixvetia.Standalone.Portal;
-    using Ixvetia.Shared.Configuration;
+    using static Ixvetia.Shared.Configuration;
     using Ixvetia.Shared.Helper;
 
     /// <summary>
@@ -196,7 +196,7 @@ namespace Ixvetia.Standalone.Component.Portal.Service
             ApplicationUserConfiguration.PortalConnections.Clear();
             ConfiguredPortals.ToList().ForEach(p => ApplicationUserConfiguration.PortalConnections.Add(p));
             ApplicationUserConfiguration.PortalConnections = ApplicationUserConfiguration.PortalConnections.Distinct().ToList();
-            ApplicationUserConfiguration.SaveApplicationUserConfiguration();
+            SaveApplicationUserConfiguration();
             // Reload resets the form and repopulates ConfiguredPortals, which drops the current
             // selection binding; callers reselect afterwards.
             ReloadPortalList();

@@ -188,7 +188,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Model
         /// <returns>
         ///     The executed <see cref="Task" />.
         /// </returns>
-        private Task MoveItemTopExecuted(object par)
+        private Task<int> MoveItemTopExecuted(object par)
         {
             // Remove before Insert so the element appears only once; inserting at 0 works whatever
             // its old position was.
@@ -222,7 +222,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Model
         /// <returns>
         ///     The executed <see cref="Task" />.
         /// </returns>
-        private Task MoveItemUpExecuted(object par)
+        private Task<int> MoveItemUpExecuted(object par)
         {
             var index = ParentSearchResult.SearchResultFieldElements.IndexOf(this);
             // Guard against an element no longer in the list; the can-execute check normally
@@ -265,7 +265,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Model
         /// <returns>
         ///     The executed <see cref="Task" />.
         /// </returns>
-        private Task MoveItemDownExecuted(object par)
+        private Task<int> MoveItemDownExecuted(object par)
         {
             var index = ParentSearchResult.SearchResultFieldElements.IndexOf(this);
             if (index < 0)
@@ -304,7 +304,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Model
         /// <returns>
         ///     The executed <see cref="Task" />.
         /// </returns>
-        private Task MoveItemBottomExecuted(object par)
+        private Task<int> MoveItemBottomExecuted(object par)
         {
             ParentSearchResult.SearchResultFieldElements.Remove(this);
             // Count is read after Remove, so this inserts at the end of the list.

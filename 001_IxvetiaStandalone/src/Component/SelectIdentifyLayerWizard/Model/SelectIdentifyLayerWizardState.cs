@@ -145,7 +145,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Model
         /// <value>
         /// <c>true</c> if this instance is WFS map; otherwise, <c>false</c>.
         /// </value>
-        public bool IsWfsMap => SelectedArcGisServiceLoadedMap?.MapType == MapType.OGC_Wfs;
+        public bool IsWfsMap => SelectedArcGisServiceLoadedMap?.MapType == MapType.WfsMap;
 
         /// <summary>
         /// Gets or sets a value indicating whether this instance is all map tip set.

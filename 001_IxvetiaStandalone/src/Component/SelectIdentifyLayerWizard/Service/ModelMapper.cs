@@ -91,7 +91,7 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Service
         private LayerElement GetLayerFromConnectedLayer(Map m, string serviceId, IXmlModel xmlModel, BaseLayer layer, string projectLanguage)
         {
             bool hasWfsLayerFunability = false;
-            if (m.MapType == MapType.WFSMap)
+            if (m.MapType == MapType.WfsMap)
             {
                 // On a WFS map, a new layer starts with identify, search and the layer-mapping
                 // flag on only if its feature type is already configured for this service. On
@@ -116,11 +116,11 @@ namespace Ixvetia.Standalone.Component.SelectIdentifyLayerWizard.Service
 
             // Only WFS and JDBC maps collect search results for new layers. Other map types get an
             // empty list, without even the leading null entry.
-            if (m.MapType == MapType.WFSMap)
+            if (m.MapType == MapType.WfsMap)
             {
                 this.AddStoredQueriesAndSearchResultsToLayerElement(xmlModel, null, serviceId, layer.LayerIdentifier, newLayerElement, false, true, false, projectLanguage);
             }
-            if (m.MapType == MapType.JDBC)
+            if (m.MapType == MapType.JdbcTableMap)
             {
                 this.AddStoredQueriesAndSearchResultsToLayerElement(xmlModel, null, serviceId, layer.LayerIdentifier, newLayerElement, false, false, true, projectLanguage);
             }

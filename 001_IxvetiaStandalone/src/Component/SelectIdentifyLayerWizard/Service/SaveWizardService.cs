@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Caliburn.Micro;
 using System.Linq;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.Shared;

@@ -44,7 +44,7 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
                     return false;
                 }
 
-                return SelectedArcGisServiceLoadedMap.MapType == MapType.WFS;
+                return SelectedArcGisServiceLoadedMap.MapType == MapType.WfsMap;
             }
         }
 
@@ -57,7 +57,7 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
                     return false;
                 }
 
-                return SelectedArcGisServiceLoadedMap.MapType == MapType.JDBC;
+                return SelectedArcGisServiceLoadedMap.MapType == MapType.JdbcTableMap;
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LayerElement = Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model.LayerElement;
 using System.Linq;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.Globalisation.Helper;

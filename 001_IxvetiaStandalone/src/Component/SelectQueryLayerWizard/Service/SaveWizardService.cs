@@ -1,4 +1,5 @@
 using Caliburn.Micro;
+using LayerElement = Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model.LayerElement;
 using System;
 using System.Collections.Generic;
 using System.Linq;

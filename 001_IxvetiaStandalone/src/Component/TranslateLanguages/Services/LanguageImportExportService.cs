@@ -10,6 +10,8 @@ using Ixvetia.Shared.XmlAdapter;
 using System.Collections.Generic;
 using Ixvetia.XmlModel.Helper;
 using Ixvetia.XmlModel.Bralemex;
+using XmlDocument = System.Xml.XmlDocument;
+using XmlElement = System.Xml.XmlElement;
 
 
 namespace Ixvetia.Standalone.Component.TranslateLanguages.Services
@@ -96,7 +98,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages.Services
 
             var missingValues = new Dictionary<string, string>(); // <source, target>
 
-            foreach (var translationElement in documentElement.GetChildElementNodeList().Where(c=>string.Equals(c.Name,TranslationElement)))
+            foreach (var translationElement in NodeHelper.GetChildElementNodeList(documentElement).Where(c=>string.Equals(c.Name,TranslationElement)))
             {
                 var target = translationElement.GetAttribute(TargetAttribute);
                 var source = translationElement.GetAttribute(SourceAttribute);

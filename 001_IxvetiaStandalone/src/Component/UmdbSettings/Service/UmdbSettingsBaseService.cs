@@ -12,8 +12,6 @@ using Ixvetia.Standalone.Component.UmdbSettings.Model;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Control;
 using Ixvetia.Standalone.Shared.FileDialogs;
-using Ixvetia.Standalone.Shared.Filesystem;
-using Ixvetia.Standalone.Shared.Screens;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.ProjectAdapter;
 using Ixvetia.XmlModel;
@@ -195,7 +193,7 @@ namespace Ixvetia.Standalone.Component.UmdbSettings.Service
         /// <summary>
         /// Stops at the first failed check, so only one message is shown. Returns true when
         /// synchronisation is off. The server is always required; database, username and password
-        /// are required only for MySQL and Oracle. SQLite passes with just a file.
+        /// are required only for SQL Server and Oracle. SQLite passes with just a file.
         /// </summary>
         public virtual bool ValidateUMDBSettings(bool showMessage)
         {
@@ -210,8 +208,8 @@ namespace Ixvetia.Standalone.Component.UmdbSettings.Service
                 return false;
             }
 
-            // Invalid: schemaname / username is empty, and the user has selected Mysql or Oracle
-            if (IsApplicationSettingsUmSynchronise && string.IsNullOrEmpty(ApplicationSettingsUMDatabase) && (ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.MySQL || ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.Oracle))
+            // Invalid: schemaname / username is empty, and the user has selected SQL Server or Oracle
+            if (IsApplicationSettingsUmSynchronise && string.IsNullOrEmpty(ApplicationSettingsUMDatabase) && (ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.MSSQL || ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.Oracle))
             {
                 if (showMessage)
                 {
@@ -221,8 +219,8 @@ namespace Ixvetia.Standalone.Component.UmdbSettings.Service
                 return false;
             }
 
-            // Invalid: Username is null or empty, but user selected Mysql or Oracle
-            if (IsApplicationSettingsUmSynchronise && string.IsNullOrEmpty(ApplicationSettingsUMUsername) && (ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.MySQL || ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.Oracle))
+            // Invalid: Username is null or empty, but user selected SQL Server or Oracle
+            if (IsApplicationSettingsUmSynchronise && string.IsNullOrEmpty(ApplicationSettingsUMUsername) && (ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.MSSQL || ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.Oracle))
             {
                 if (showMessage)
                 {
@@ -232,9 +230,9 @@ namespace Ixvetia.Standalone.Component.UmdbSettings.Service
                 return false;
             }
 
-            // Invalid: password is empty, but user selected mysql or oracle
+            // Invalid: password is empty, but user selected SQL Server or Oracle
             // Valid: password is empty, and user selected sqlite
-            if (IsApplicationSettingsUmSynchronise && string.IsNullOrEmpty(ApplicationSettingsUMPassword) && ApplicationSettingsSelectedUMDBTypeEnum != UmDbType.SQLite && (ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.MySQL || ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.Oracle))
+            if (IsApplicationSettingsUmSynchronise && string.IsNullOrEmpty(ApplicationSettingsUMPassword) && ApplicationSettingsSelectedUMDBTypeEnum != UmDbType.SQLite && (ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.MSSQL || ApplicationSettingsSelectedUMDBTypeEnum == UmDbType.Oracle))
             {
                 if (showMessage)
                 {

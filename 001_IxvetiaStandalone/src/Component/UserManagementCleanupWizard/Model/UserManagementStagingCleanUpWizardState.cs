@@ -1,4 +1,3 @@
-using Ixvetia.UmDb.Wrapper;
 using Ixvetia.XmlModel;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

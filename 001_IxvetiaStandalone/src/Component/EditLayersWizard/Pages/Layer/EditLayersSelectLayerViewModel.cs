@@ -6,17 +6,12 @@ using System.Windows;
 using System.Windows.Data;
 using Caliburn.Micro;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.Standalone.Component.ArcGisConnection.Wfs.ArcGisDataAccess;
-using Ixvetia.Standalone.Component.CreateStep1Wizard;
 using Ixvetia.Standalone.Component.EditLayersWizard.Model;
 using Ixvetia.Standalone.Component.EditLayersWizard.Service;
-using Ixvetia.Standalone.Component.ProgressForWaiting;
-using Ixvetia.Standalone.Component.UserControlArcGisConnection;
 using Ixvetia.Standalone.Shared;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Controls.FilterTextBox;
 using Ixvetia.Standalone.Shared.Wizard;
-using Ixvetia.Standalone.Shared.Wizard.SummaryExpander;
 using Ixvetia.XmlModel;
 
 namespace Ixvetia.Standalone.Component.EditLayersWizard.Pages.Layer

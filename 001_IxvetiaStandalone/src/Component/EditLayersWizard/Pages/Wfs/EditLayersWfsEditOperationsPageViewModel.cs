@@ -3,7 +3,6 @@ using Caliburn.Micro;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.EditLayersWizard.Model;
 using Ixvetia.Standalone.Component.EditLayersWizard.Service;
-using Ixvetia.Standalone.Shared.Wizard.SummaryExpander;
 
 namespace Ixvetia.Standalone.Component.EditLayersWizard.Pages.Wfs
 {

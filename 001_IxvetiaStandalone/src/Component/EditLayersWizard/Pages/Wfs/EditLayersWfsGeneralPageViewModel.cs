@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.EditLayersWizard.Model;
 using Ixvetia.Standalone.Component.EditLayersWizard.Service;
-using Ixvetia.Standalone.Component.EditLayersWizard.Validation;
-using Ixvetia.Standalone.Component.EditLayersWizard.Validation.Layer;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Shared.Wizard;
 
