@@ -299,6 +299,14 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         public object GetDragData() => this;
 
+        /// <summary>
+        /// The tree view's selection goes to the selection service.
+        /// </summary>
+        public void BralemexProjectTreeViewSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            XmlTreeViewSelectionElementService.BoundSelectedItem = e?.NewValue as XmlTreeModelElement;
+        }
+
         #endregion Drag and drop
 
         #region Events

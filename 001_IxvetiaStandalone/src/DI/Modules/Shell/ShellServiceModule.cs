@@ -2,6 +2,7 @@ using System.IO.Abstractions;
 using Caliburn.Micro;
 using Unity;
 using Unity.Extension;
+using Unity.Injection;
 using Unity.Lifetime;
 using Ixvetia.ArcGisApi.WcfService.HttpService;
 using Ixvetia.Shared;
@@ -19,6 +20,7 @@ using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shell.Service;
+using Ixvetia.Standalone.Shell.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 
 namespace Ixvetia.Standalone.DI.Modules.Shell
@@ -48,6 +50,7 @@ namespace Ixvetia.Standalone.DI.Modules.Shell
             Container.RegisterType<EsriConnectorProjectConnectionManager>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IFileDialogsService, FileDialogs>(new TransientLifetimeManager());
             Container.RegisterType<ProjectService>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<ShellManagerService>(new ContainerControlledLifetimeManager());
 
             Container.RegisterType<XmlTreeViewCommonGroundService>(new TransientLifetimeManager());
             Container.RegisterType<XmlTreeViewSelectionService>(new TransientLifetimeManager());
@@ -57,7 +60,13 @@ namespace Ixvetia.Standalone.DI.Modules.Shell
             Container.RegisterType<IXmlCache, XmlCache>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IXmlElementHistoryService, XmlElementHistoryService>(new ContainerControlledLifetimeManager());
 
-            Container.RegisterType<UserManagementService>(new ContainerControlledLifetimeManager());
+            // the service's concrete properties are the registered (interface) services, not new instances
+            Container.RegisterType<UserManagementService>(new ContainerControlledLifetimeManager(),
+                new InjectionProperty(nameof(UserManagementService.ConnectionService), new ResolvedParameter<IUserManagementConnection>()),
+                new InjectionProperty(nameof(UserManagementService.ImportExportService), new ResolvedParameter<IUserManagementImportExport>()),
+                new InjectionProperty(nameof(UserManagementService.UserManagementLayerService), new ResolvedParameter<IUserManagementLayer>()),
+                new InjectionProperty(nameof(UserManagementService.UserManagementInformationService), new ResolvedParameter<IUserManagementInformation>()),
+                new InjectionProperty(nameof(UserManagementService.UserManagementStagingService), new ResolvedParameter<IUserManagementStaging>()));
             Container.RegisterType<IUserManagementLayer, UserManagementLayer>(new ContainerControlledLifetimeManager());
             Container.RegisterType<UserManagementSynchronisation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementStaging, UserManagementStaging>(new ContainerControlledLifetimeManager());
@@ -65,8 +74,8 @@ namespace Ixvetia.Standalone.DI.Modules.Shell
             Container.RegisterType<IUserManagementImportExport, UserManagementImportExport>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementConnection, UserManagementConnection>(new ContainerControlledLifetimeManager());
 
-            Container.RegisterInstance<IConnectorInformationDecorator>(
-                Container.Resolve<EsriConnectorProjectConnectionManager>().EsriConnectorProjectConnectionManagerConnectorInformation,
+            Container.RegisterFactory<IConnectorInformationDecorator>(
+                c => c.Resolve<EsriConnectorProjectConnectionManager>().EsriConnectorProjectConnectionManagerConnectorInformation,
                 new ContainerControlledLifetimeManager());
         }
 
