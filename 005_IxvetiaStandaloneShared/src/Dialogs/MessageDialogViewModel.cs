@@ -7,7 +7,6 @@ using Dependency = Unity.DependencyAttribute;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.LoggerAdapter;
-using Ixvetia.Standalone.Shared.Helper;
 
 namespace Ixvetia.Standalone.Shared.Dialogs
 {
