@@ -15,11 +15,11 @@ using System.Windows.Threading;
 using Caliburn.Micro;
 using Infragistics.Windows.Ribbon;
 using log4net;
+using ILog = log4net.ILog;
 using Unity;
 using Ixvetia.Globalisation;
 using Ixvetia.Globalisation.Settings;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Caliburn;
 using Ixvetia.Shared.Command;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
@@ -2742,15 +2742,22 @@ namespace Ixvetia.Standalone.Shell
             IsApplicationMenuOpened = true;
         }
 
-        public override void CanClose(Action<bool> callback)
+        public void CanClose(Action<bool> callback)
         {
             OpenedProject.CanClose(callback, false);
         }
 
-        bool _isClosed = false;
-        protected override void OnDeactivate(bool close)
+        public override System.Threading.Tasks.Task<bool> CanCloseAsync(System.Threading.CancellationToken cancellationToken = default)
         {
-            base.OnDeactivate(close);
+            var closing = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            CanClose(c => closing.TrySetResult(c));
+            return closing.Task;
+        }
+
+        bool _isClosed = false;
+        protected override async System.Threading.Tasks.Task OnDeactivateAsync(bool close, System.Threading.CancellationToken cancellationToken)
+        {
+            await base.OnDeactivateAsync(close, cancellationToken);
 
             if (close)
             {
@@ -2875,6 +2882,8 @@ namespace Ixvetia.Standalone.Shell
                 }
             }
         }
+
+        public System.Threading.Tasks.Task HandleAsync(Events.Event message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
         public void Handle(Events.Event message)
         {
@@ -3109,6 +3118,8 @@ namespace Ixvetia.Standalone.Shell
             }
         }
         
+
+        public System.Threading.Tasks.Task HandleAsync(Shared.Event.Event<string> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
         public void Handle(Shared.Event.Event<string> message)
         {

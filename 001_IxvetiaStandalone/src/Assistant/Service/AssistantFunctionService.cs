@@ -7,13 +7,12 @@ using Caliburn.Micro;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.Project;
+using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared.Assistant;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
-using Ixvetia.Standalone.Shared.Extension;
-using Ixvetia.Standalone.Shared.Project;
 using Ixvetia.XmlModel;
 using ConfigurationProfile = Ixvetia.Shared.ConfigurationProfile;
 

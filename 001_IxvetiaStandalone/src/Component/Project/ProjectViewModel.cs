@@ -1,15 +1,9 @@
 using Caliburn.Micro;
-using GeoProject.ProjectLoader;
-using GeoProject.SpecialLayers;
 using Unity;
 using Ixvetia.ArcGisApi.Model;
-using Ixvetia.ArcGisApi.Model.Events;
-using Ixvetia.ArcGisApi.Model.MapContent;
 using Ixvetia.ArcGisApi.Model.MessageHandler;
-using Ixvetia.ArcGisApi.Model.ProjectHandler;
 using Ixvetia.ArcGisApi.WcfClient;
 using Ixvetia.ArcGisApi.WcfClient.DuplexServiceReference;
-using Ixvetia.ArcGisApi.WcfClient.ExtensionHelper;
 using Ixvetia.ArcGisApi.WcfClient.Model;
 using Ixvetia.ArcGisApi.WcfClient.ServiceManagerServiceReference;
 using Ixvetia.ArcGisApi.WcfService.HttpService;
@@ -22,7 +16,6 @@ using Ixvetia.Shared.Enums;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
-using Ixvetia.Shared.MessageManager;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.Wcf;
 using Ixvetia.Shared.XmlAdapter;
@@ -34,12 +27,9 @@ using Ixvetia.Standalone.Component.MapServiceConnectionReplacement;
 using Ixvetia.Standalone.Component.Portal.Service;
 using Ixvetia.Standalone.Component.Project.Model;
 using Ixvetia.Standalone.Component.Project.RibbonActions;
-using Ixvetia.Standalone.Component.Project.ServiceDependencyGraph;
-using Ixvetia.Standalone.Component.Project.ServiceDependencyGraph.Model;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Component.ProjectPublished;
-using Ixvetia.Standalone.Component.Settings.Model;
 using Ixvetia.Standalone.Component.UrlPathReplacement;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared;
@@ -48,8 +38,6 @@ using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Dialogs;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.Standalone.Shared.FileDialogs;
-using Ixvetia.Standalone.Shared.Logger;
-using Ixvetia.Standalone.Shared.XmlTreeRenderer;
 using Ixvetia.Standalone.Shell.Services;
 using Ixvetia.Standalone.Shell.Service;
 using Ixvetia.UmDb;
@@ -57,12 +45,7 @@ using Ixvetia.UmDb.ProjectAdapter;
 using Ixvetia.WebOffice;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
-using Ixvetia.XmlModel.Bralemex.Enums;
-using Ixvetia.XmlModel.Bralemex.Model.LanguageService;
-using Ixvetia.XmlModel.Bralemex.Model.Layers.Symbology;
-using Ixvetia.XmlModel.Bralemex.Model.Layers.Symbology.Legend;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Ixvetia.XmlModel.ToolsConfig;
 using Ixvetia.XmlModel.XmlCommonGround;
 using System;
 using System.Collections.Generic;
@@ -73,14 +56,10 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using Ixvetia.Standalone.Shared.Logger.Model;
-using Ixvetia.Shared.Helper.String;
 using System.ServiceModel;
-using Ixvetia.Shared.Wcf.WcfTupleConvertor;
 using System.Windows.Threading;
-using Ixvetia.Standalone.Shared.SerializableType;
-using Ixvetia.Standalone.Component.ProjectConfiguration.ProjectSetup;
 using System.Runtime.CompilerServices;
+using DependencyAttribute = Unity.DependencyAttribute;
 using Ixvetia.Standalone.Component.Project.SpecialConfiguration;
 
 namespace Ixvetia.Standalone.Component.Project
@@ -794,18 +773,20 @@ namespace Ixvetia.Standalone.Component.Project
             callback(close);
         }
 
-        public override void CanClose(Action<bool> callback)
+        public override Task<bool> CanCloseAsync(System.Threading.CancellationToken cancellationToken = default)
         {
-            CanClose(callback, false);
+            var closing = new TaskCompletionSource<bool>();
+            CanClose(c => closing.TrySetResult(c), false);
+            return closing.Task;
         }
 
         /// <summary>
         /// A real close (close is true) closes the project, sending the close event, and then
         /// disposes the view model.
         /// </summary>
-        protected override void OnDeactivate(bool close)
+        protected override async Task OnDeactivateAsync(bool close, System.Threading.CancellationToken cancellationToken)
         {
-            base.OnDeactivate(close);
+            await base.OnDeactivateAsync(close, cancellationToken);
 
             if (close)
             {
@@ -2644,6 +2625,8 @@ namespace Ixvetia.Standalone.Component.Project
         }
         #endregion WebOffice        
 
+        public Task HandleAsync(Event<XmlTreeModelElement> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return Task.CompletedTask; }
+
         public void Handle(Event<XmlTreeModelElement> message)
         {
             if (message.EventType == Shared.Event.EventType.ApplicationConfigMapDisplayChanged)
@@ -2655,6 +2638,8 @@ namespace Ixvetia.Standalone.Component.Project
                 RefreshHttpServices();
             }
         }
+
+        public Task HandleAsync(Event<Tuple<IXmlElement, string>> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return Task.CompletedTask; }
 
         public void Handle(Event<Tuple<IXmlElement, string>> message)
         {
@@ -2684,6 +2669,8 @@ namespace Ixvetia.Standalone.Component.Project
             this.ShellManagerService.WindowWithEditAllCommonGroundProject?.OpenedProject?.LoadingTreeview?.EditAllCommonGroundProjectListViewModel?.ProjectClosed(this.AbsolutePath);
             LoadWcfConnectedServiceIDs(false, false, false, false, CommunicationState.Faulted);
         }
+
+        public Task HandleAsync(Event message, System.Threading.CancellationToken cancellationToken) { Handle(message); return Task.CompletedTask; }
 
         public void Handle(Event message)
         {
@@ -2781,6 +2768,8 @@ namespace Ixvetia.Standalone.Component.Project
             // as null.
             return MessageDialogService.ShowDialogByMessage(MessageDialogType.YesNoCancel, message).Value;
         }
+
+        public Task HandleAsync(Event<Tuple<string, bool>> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return Task.CompletedTask; }
 
         public void Handle(Event<Tuple<string, bool>> message)
         {

@@ -3,6 +3,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 {
   using Caliburn.Micro;
   using log4net;
+  using ILog = log4net.ILog;
   using System;
   using System.Collections.Generic;
   using System.Collections.ObjectModel;
@@ -1078,7 +1079,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       return true;
     }
 
+    public System.Threading.Tasks.Task HandleAsync(Ixvetia.Standalone.Events.Event message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
+
     public void Handle(Ixvetia.Standalone.Events.Event message) => this.AttributeNodeConnectionService.Handle(message);
+
+    public System.Threading.Tasks.Task HandleAsync(Event<Tuple<IXmlElement, string>> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return System.Threading.Tasks.Task.CompletedTask; }
 
     public void Handle(Event<Tuple<IXmlElement, string>> message)
     {

@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using Unity;
 using log4net;
+using ILog = log4net.ILog;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Globalisation.Settings;
 using Ixvetia.Shared;

@@ -2,7 +2,6 @@ using System;
 using Ixvetia.Standalone.Shared.FileDialogs;
 using Ixvetia.Shared;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.Standalone.ManageView;
 using Ixvetia.Shared.NotificationService;
 using Unity;
 using Ixvetia.Shared.Exceptions;

@@ -10,19 +10,15 @@ using Ixvetia.ArcGisApi.WcfService.HttpService;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Shared.Logging;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Control;
 using Ixvetia.Standalone.Shared.Dialogs;
-using Ixvetia.Standalone.Shared.Enums;
-using Ixvetia.Standalone.Shell.About;
 using Ixvetia.Standalone.Shell.Model;
 using Ixvetia.Standalone.Shell.Service;
 using Ixvetia.UmDb;
 using Ixvetia.XmlModel;
-using IxvetiaStandalone.Events;
 using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
 using Ixvetia.UmDb.ProjectAdapter;
@@ -31,7 +27,6 @@ using Unity.Injection;
 using Unity.Lifetime;
 using Ixvetia.WebOffice;
 using Ixvetia.Standalone.Shared.FileDialogs;
-using Ixvetia.XmlModel.Models.Common;
 using Ixvetia.Globalisation.Helper;
 
 namespace Ixvetia.Standalone.Shell.Services

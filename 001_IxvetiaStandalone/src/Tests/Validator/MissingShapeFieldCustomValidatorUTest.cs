@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Additional;
-using Ixvetia.Standalone.BusinessLogic.Service;
 using Ixvetia.Standalone.Validator;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Ixvetia.Standalone.Tests.Mocks;
 using Ixvetia.XmlModel;
 using Moq;
 

@@ -6,16 +6,10 @@ using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.WcfClient.DuplexServiceReference;
 using Ixvetia.ArcGisApi.WcfClient.Model;
 using Ixvetia.ArcGisApi.WcfService;
-using Ixvetia.ArcGisApi.WcfService.Core;
 using Ixvetia.Shared;
-using Ixvetia.Shared.DI.Unity;
 using Ixvetia.Shared.Enums;
-using Ixvetia.Shared.HttpClient;
-using Ixvetia.Shared.Http.Model;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.Wcf;
-using Ixvetia.Standalone.Library.Base.Project;
-using Ixvetia.Standalone.View.Base.Project;
 using Ixvetia.XmlModel;
 
 namespace Ixvetia.Standalone.Component.Project.Model

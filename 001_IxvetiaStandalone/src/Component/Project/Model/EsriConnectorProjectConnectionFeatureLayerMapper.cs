@@ -11,7 +11,6 @@ using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.UmDb;
 using Ixvetia.XmlModel;
-using Ixvetia.XmlModel.EsriConnector;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 

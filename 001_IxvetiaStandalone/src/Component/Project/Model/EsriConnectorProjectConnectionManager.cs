@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using log4net;
+using ILog = log4net.ILog;
 using Unity;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.ServiceInfo;

@@ -5,7 +5,6 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Enums;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Standalone.Shared.Model.Bralemex;
 using Ixvetia.XmlModel;
 
 namespace Ixvetia.Standalone.Component.Project.Model

@@ -4,18 +4,15 @@ using System.Linq;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.WcfClient.MapServiceReference;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Event;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.Version;
 using Ixvetia.Shared.Wcf;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Standalone.Event.Endpoint;
 using Ixvetia.Standalone.Shared.Helper;
 using Ixvetia.UmDb;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Ixvetia.XmlModel.Bralemex.V102;
 using Caliburn.Micro;
 
 namespace Ixvetia.Standalone.Component.Project.Model

@@ -19,13 +19,10 @@ using Ixvetia.Standalone.Shared;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Dialogs;
 using Ixvetia.Standalone.Shared.Event;
-using Ixvetia.Standalone.Shared.Wcf;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Ixvetia.XmlModel.Bralemex.Wnk;
-using Ixvetia.XmlModel.Bralemex.Wnk.Service;
 
 namespace Ixvetia.Standalone.Component.Project.Model
 {

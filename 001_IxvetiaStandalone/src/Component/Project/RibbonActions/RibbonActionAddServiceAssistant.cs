@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Ixvetia.Standalone.Assistant.Service;
 using Ixvetia.Standalone.Component.Project;
-using Ixvetia.Standalone.Component.Project.RibbonButtons;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.XmlModel;

@@ -1,9 +1,6 @@
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Standalone.Component.AssistantManager.Interfaces;
-using Ixvetia.Standalone.Component.AssistantManager.Model;
 using Ixvetia.Standalone.Component.Project;
-using Ixvetia.Standalone.Shared.Enum;
 using Ixvetia.XmlModel;
 using System.Threading.Tasks;
 

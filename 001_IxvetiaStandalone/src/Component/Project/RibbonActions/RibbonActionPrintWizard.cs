@@ -2,7 +2,6 @@ using Caliburn.Micro;
 using Ixvetia.Standalone.Component.EditLayersWizard;
 using Ixvetia.Standalone.Component.FullTextSearchWizard;
 using Ixvetia.Standalone.Component.Project;
-using Ixvetia.Standalone.Component.Project.RibbonButtons;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.XmlModel;

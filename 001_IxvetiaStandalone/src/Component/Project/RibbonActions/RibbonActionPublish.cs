@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Helper.Xml;
 using Ixvetia.Standalone.Component.ProjectPublished;
 using Ixvetia.XmlModel;
 

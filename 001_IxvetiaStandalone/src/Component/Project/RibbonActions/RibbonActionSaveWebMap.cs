@@ -4,7 +4,6 @@ using Ixvetia.Standalone.Component.EditLayersWizard;
 using Ixvetia.Standalone.Component.FullTextSearchWizard;
 using Ixvetia.Standalone.Component.PortalWebMaps;
 using Ixvetia.Standalone.Component.Project;
-using Ixvetia.Standalone.Component.Project.RibbonButtons;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.XmlModel;

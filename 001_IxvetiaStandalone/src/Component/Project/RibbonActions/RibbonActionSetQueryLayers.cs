@@ -1,7 +1,5 @@
 using Caliburn.Micro;
 using Ixvetia.Standalone.Component.Project;
-using Ixvetia.Standalone.Component.Project.RibbonButtons;
-using Ixvetia.Standalone.Component.SetQueryLayers.QueryLayers;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.XmlModel;

@@ -1,8 +1,6 @@
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.Shared.ViewService;
-using Ixvetia.Shared.WaitingService;
 using Ixvetia.Standalone.Component.Portal.Service;
 using Ixvetia.Standalone.Component.Project;
 using Ixvetia.Standalone.Shared.Caliburn;

@@ -2,12 +2,10 @@ using System;
 using System.Threading.Tasks;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Shared.Helper.Xml;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.XmlModel;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.XmlModel.EsriConnector;
 
 namespace Ixvetia.Standalone.Component.Project.RibbonActions
 {

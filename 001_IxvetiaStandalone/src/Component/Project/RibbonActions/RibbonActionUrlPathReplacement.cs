@@ -1,13 +1,11 @@
 using System.Threading.Tasks;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Shared.Helper.Xml;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.XmlModel;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Component.UrlPathReplacement;
-using Ixvetia.XmlModel.EsriConnector;
 
 namespace Ixvetia.Standalone.Component.Project.RibbonActions
 {

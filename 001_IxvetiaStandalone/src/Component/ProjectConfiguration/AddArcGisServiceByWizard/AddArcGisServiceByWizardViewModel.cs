@@ -3,30 +3,21 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.WcfClient;
-using Ixvetia.ArcGisApi.WcfClient.Exception;
 using Ixvetia.ArcGisApi.WcfService.HttpService;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.HttpClient.ArcGisServer;
 using Ixvetia.Shared;
-using Ixvetia.Shared.ConfigurationTransformer;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Assistant.Service;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Dialogs;
-using Ixvetia.Standalone.Shared.Events;
-using Ixvetia.Standalone.Shared.Util;
 using Ixvetia.Standalone.Shared.Wizard;
-using Ixvetia.Standalone.Shared.Wizard.Map;
 using Ixvetia.Standalone.Shared.Wizard.MapService;
 using Ixvetia.Standalone.Shared.Wizard.MapService.Model;
 using Ixvetia.WebOffice;
 using Ixvetia.XmlModel;
-using Ixvetia.XmlModel.Connection;
-using Ixvetia.XmlModel.Encryption;
-using Ixvetia.XmlModel.Shared;
-using Ixvetia.XmlModel.Shared.Model;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.AddArcGisServiceByWizard
 {

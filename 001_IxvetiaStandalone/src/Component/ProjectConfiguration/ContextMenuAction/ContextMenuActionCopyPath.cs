@@ -2,13 +2,9 @@ using Ixvetia.Shared.ContextMenu;
 using Ixvetia.Shared.Command;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
-using Ixvetia.Standalone.Function.ProjectConfiguration.ContextMenuAction;
-using Ixvetia.Standalone.Function.ProjectConfiguration.ProjectTreeView.Service;
 using Ixvetia.Standalone.Shared;
 using Ixvetia.Standalone.Component.Project.Model;
-using Ixvetia.Standalone.Component.ProjectConfiguration.ProjectTreeView;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.XmlModel.XmlDocument;
 using System.Collections.Generic;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction

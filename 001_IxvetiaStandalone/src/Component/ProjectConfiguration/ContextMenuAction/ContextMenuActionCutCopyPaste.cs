@@ -6,7 +6,6 @@ using Ixvetia.XmlModel.XmlCommonGround;
 using Ixvetia.Standalone.Component.Project.Model;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Globalisation;
-using Ixvetia.Shared.Dialog;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 

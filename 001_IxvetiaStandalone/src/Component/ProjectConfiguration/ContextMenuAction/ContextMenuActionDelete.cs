@@ -3,10 +3,8 @@ using Ixvetia.Shared.Command;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
-using Ixvetia.Standalone.Function.ProjectConfiguration.ContextMenuAction;
 using Ixvetia.Standalone.Shared;
 using Ixvetia.Standalone.Component.Project.Model;
-using Ixvetia.Standalone.Component.ProjectConfiguration.ProjectTreeView;
 using System.Collections.Generic;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction

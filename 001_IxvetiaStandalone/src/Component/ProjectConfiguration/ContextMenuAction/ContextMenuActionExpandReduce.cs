@@ -13,13 +13,10 @@ using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.Services.InputDialogService;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.XmlCommonGround;
 using Ixvetia.Globalisation;
-using Ixvetia.Shared.Dialog;
 using Ixvetia.Standalone.Shared.Event;
-using Ixvetia.Standalone.Shared.Localisation;
 using Ixvetia.XmlModel;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction

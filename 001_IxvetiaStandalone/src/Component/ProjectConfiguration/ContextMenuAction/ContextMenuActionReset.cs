@@ -3,13 +3,9 @@ using Ixvetia.Shared.Command;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
-using Ixvetia.Standalone.Function.ProjectConfiguration.ContextMenuAction;
-using Ixvetia.Standalone.Function.ProjectConfiguration.ProjectTreeView.Service;
 using Ixvetia.Standalone.Shared;
 using Ixvetia.Standalone.Component.Project.Model;
-using Ixvetia.Standalone.Component.ProjectConfiguration.ProjectTreeView;
 using System.Collections.Generic;
-using Ixvetia.XmlModel.XmlDocument;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
 {

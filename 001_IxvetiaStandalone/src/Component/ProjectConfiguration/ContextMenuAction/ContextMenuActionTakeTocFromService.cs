@@ -8,10 +8,8 @@ using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Component.Project.Model;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Globalisation;
-using Ixvetia.Shared.Dialog;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Standalone.Shared.Event;
-using Ixvetia.Standalone.Shared.Localisation;
 using Ixvetia.XmlModel.Bralemex.Service;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction

@@ -3,11 +3,8 @@ using Ixvetia.Shared.Command;
 using Ixvetia.Globalisation.Helper;
 using System.Threading.Tasks;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Ixvetia.XmlModel.XmlDocument;
-using Ixvetia.Standalone.Function.ProjectConfiguration.ContextMenuAction;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Component.Project.Model;
-using Ixvetia.Standalone.Component.ProjectConfiguration.ProjectTreeView;
 using System.Collections.Generic;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction

@@ -11,8 +11,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
     using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
     using Ixvetia.Standalone.Component.ProjectConfiguration.Service;
     using Ixvetia.Standalone.Shared.Event;
-    using Ixvetia.XmlModel.Connector.Model;
-    using Ixvetia.XmlModel.Bralemex.Model.Definition;
     using Ixvetia.XmlModel.Bralemex.Service;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Ixvetia.Shared.Action;
 using Ixvetia.Shared.ContextMenu;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction

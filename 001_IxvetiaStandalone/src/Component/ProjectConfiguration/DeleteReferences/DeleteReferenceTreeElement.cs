@@ -5,7 +5,6 @@ using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
-using Ixvetia.Standalone.Component.ProjectConfiguration.Views;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Model.Properties;

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Ixvetia.Standalone.Component.ArcGisWebOffice;
-using Ixvetia.Standalone.Shared.Adapter;
 using Ixvetia.Standalone.Shared.Window;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences;

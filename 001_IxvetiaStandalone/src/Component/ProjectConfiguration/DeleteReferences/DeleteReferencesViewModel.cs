@@ -1,5 +1,6 @@
 using Caliburn.Micro;
 using log4net;
+using ILog = log4net.ILog;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.LoggerAdapter;
@@ -205,9 +206,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 		/// When we deactivate ourselves, cancel the loading process
 		/// </summary>
 		/// <param name="close">Whether or not we are going to actually close.</param>
-		protected override void OnDeactivate(bool close)
+		protected override async System.Threading.Tasks.Task OnDeactivateAsync(bool close, System.Threading.CancellationToken cancellationToken)
 		{
-			base.OnDeactivate(close);
+			await base.OnDeactivateAsync(close, cancellationToken);
 
 			if (close == true)
 			{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Standalone.Component.ProjectConfiguration.Configuration;
 using Ixvetia.Standalone.Shared.Caliburn;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.Models

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
-using Ixvetia.Standalone.Component.ProjectConfiguration.Configuration;
 using Ixvetia.Standalone.Shared.Caliburn;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.Models

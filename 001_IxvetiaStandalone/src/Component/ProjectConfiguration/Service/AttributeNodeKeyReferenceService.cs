@@ -4,7 +4,6 @@ using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
-using Ixvetia.Standalone.Helper;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Model.Properties;
 using Ixvetia.XmlModel.Bralemex;

@@ -5,7 +5,6 @@ using System.Windows;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.Shared.Resources.Icon;
 using Ixvetia.Standalone.Assistant.Service;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Shared.Event;

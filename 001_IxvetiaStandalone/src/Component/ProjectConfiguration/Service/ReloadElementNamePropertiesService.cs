@@ -9,6 +9,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
     using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
     using Ixvetia.Standalone.Shared.Caliburn;
     using log4net;
+    using ILog = log4net.ILog;
     using Ixvetia.XmlModel.Model.Properties;
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using Caliburn.Micro;
 using log4net;
+using ILog = log4net.ILog;
 using Ixvetia.Shared.ContextMenu;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
@@ -18,7 +19,7 @@ using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Events;
 using Ixvetia.Standalone.Shared.Caliburn;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Annotations;
+using JetBrains.Annotations;
 using Ixvetia.Standalone.Shared.Event;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service

@@ -1,9 +1,7 @@
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
-using Ixvetia.Standalone.Component.ProjectConfiguration.View;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Ui;
 using Ixvetia.XmlModel.Bralemex.Service;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Unity;
 using Ixvetia.ArcGisApi.WcfClient.MapServiceReference;
-using Ixvetia.Globalisation.Data.Globalisation;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;

@@ -3,9 +3,7 @@ using Ixvetia.Shared.ContextMenu;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Shared.Caliburn;
-using Ixvetia.Standalone.Shared.ContextMenu;
 using Ixvetia.XmlModel;
-using Ixvetia.XmlModel.Connection;
 using Ixvetia.XmlModel.Bralemex.Service;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Enricher

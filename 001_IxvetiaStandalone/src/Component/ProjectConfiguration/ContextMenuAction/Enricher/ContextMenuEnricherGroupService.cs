@@ -4,7 +4,6 @@ using System.Linq;
 using Ixvetia.Shared.ContextMenu;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
-using Ixvetia.Standalone.Shared.ContextMenu;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Enricher
 {

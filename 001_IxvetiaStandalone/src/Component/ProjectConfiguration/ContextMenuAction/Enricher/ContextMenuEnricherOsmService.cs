@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Ixvetia.Shared.ContextMenu;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
-using Ixvetia.Standalone.Shared.ContextMenu;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
 

@@ -10,7 +10,6 @@ using Ixvetia.XmlModel;
 using System.Threading.Tasks;
 using System.Linq;
 using System.Collections.Generic;
-using Ixvetia.ArcGisApi.Model.Xml;
 using System;
 using Ixvetia.Globalisation.Helper;
 
