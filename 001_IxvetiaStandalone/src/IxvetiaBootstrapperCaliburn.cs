@@ -134,7 +134,7 @@ namespace Ixvetia.Standalone
                 Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
             }
 
-            UnityContainer.Resolve<INotificationService>().ShowNotificationByMessageKey(NotificationType.INFO, "APPLICATION_STARTED", true);
+            UnityContainer.Resolve<INotificationService>().ShowNotificationByMessageKey(NotificationType.Info, "APPLICATION_STARTED", true);
 
             // The busy state and loading window cover the connection start and first window
             // creation, and are cleared only after both return.
@@ -147,6 +147,7 @@ namespace Ixvetia.Standalone
             // does not reach it.
             UnityContainer.Resolve<IWcfConnectionManager>().WcfClientStatusChanged += IxvetiaBootstrapperCaliburn_StatusChanged;
             CreateNewWindow(!IsTestMode);
+            PreloadCahedUiItems();
 
             loadingWindow?.Close();
             DispatcherHelper.SetWindowBusyState(false);
@@ -188,7 +189,7 @@ namespace Ixvetia.Standalone
             try { stackTrace = Environment.StackTrace + "\n-\n" + (e?.Exception?.InnerException != null ? e?.Exception?.InnerException?.StackTrace : e?.Exception?.StackTrace); } catch (Exception) { }
             try
             {
-                UnityContainer.Resolve<INotificationService>().ShowNotificationByMessage(NotificationType.ERROR, $"{e.Exception.GetType()}: {exceptionWithSender}\n\n{stackTrace}");
+                UnityContainer.Resolve<INotificationService>().ShowNotificationByMessage(NotificationType.Error, $"{e.Exception.GetType()}: {exceptionWithSender}\n\n{stackTrace}");
                 // The exception is marked handled only when the notification was shown; if that
                 // fails it is logged and left unhandled.
                 e.Handled = true;
@@ -258,7 +259,7 @@ namespace Ixvetia.Standalone
             // Connection status changes are shown only in dev configuration.
             if (Configuration.IsDev)
             {
-                UnityContainer.Resolve<INotificationService>().ShowNotificationByMessage(e.IsRunning ? NotificationType.INFO : NotificationType.WARNING,
+                UnityContainer.Resolve<INotificationService>().ShowNotificationByMessage(e.IsRunning ? NotificationType.Info : NotificationType.Warning,
                     string.Format(e.IsRunning ? GlobalisationHelper.LocaliseString("WCF_CONNECTION_STATUS_CHANGED_CONNECTED")
                                 : GlobalisationHelper.LocaliseString("WCF_CONNECTION_STATUS_CHANGED_DISCONNECTED"), e.ConnectorType, e.Endpoint?.Address?.Uri));
             }

@@ -520,7 +520,7 @@ namespace Ixvetia.Standalone.Shell
                         // VERSION_UNKNOWN_STRING, stays silent.
                         if (!oldVersion.Equals(BralemexSchemaConstants.VERSION_UNKNOWN_STRING) && !oldVersion.Equals(XsdVersionNumber))
                         {
-                            NotificationService.ShowNotificationByMessage(NotificationType.Notification,
+                            NotificationService.ShowNotificationByMessage(NotificationType.Info,
                             string.Format(Globalisation.Helper.GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_OLD_XSD_CONFIG"), oldVersion, XsdVersionNumber));
                         }
                     }))
@@ -1065,7 +1065,7 @@ namespace Ixvetia.Standalone.Shell
             // Opening for a common project skips the already-opened check.
             if (ShellManagerService.IsPathAlreayOpened(absolutePath) && !isOpenedByCommonProject && !IsOpenedByCommonProject)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.Notification, string.Format(Globalisation.Helper.GlobalisationHelper.LocaliseString("OPEN_PROJECT_ALREADY_OPENED"), Path.GetFileNameWithoutExtension(absolutePath)));
+                NotificationService.ShowNotificationByMessage(NotificationType.Info, string.Format(Globalisation.Helper.GlobalisationHelper.LocaliseString("OPEN_PROJECT_ALREADY_OPENED"), Path.GetFileNameWithoutExtension(absolutePath)));
                 return;
             }
 
@@ -1390,7 +1390,7 @@ namespace Ixvetia.Standalone.Shell
                 if (string.IsNullOrEmpty(SelectedConfigurationProfileName) ||
                     SelectedConfigurationProfileName.Equals(Configuration.DefaultProfileName))
                 {
-                    NotificationService.ShowNotificationByMessageKey(NotificationType.Information,
+                    NotificationService.ShowNotificationByMessageKey(NotificationType.Info,
                         "APPLICATION_SETTINGS_LOADPROFILE_DELETE_DEFAULT_MESSAGE");
                 }
             }
@@ -1449,7 +1449,7 @@ namespace Ixvetia.Standalone.Shell
                     Configuration.TestLoadConfigurationProfile(Configuration.ImportConfigurationProfile(importPath));
                     ApplicationSettingsChanged();
                     NotificationService.ShowNotificationByMessage(
-                        NotificationType.Information,
+                        NotificationType.Info,
                         string.Format(Globalisation.Helper.GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_IMPORT_SUCCESSFULLY"),
                                       Configuration.GetConfigurationProfileNameFromPath(importPath)));
                     _Logger.Info($"Imported profile {SelectedConfigurationProfileName} from {importPath}.");
@@ -1489,7 +1489,7 @@ namespace Ixvetia.Standalone.Shell
             SelectedConfigurationProfileName = ApplicationSettingsConfigurationProfileNameToSave;
 
             NotificationService.ShowNotificationByMessage(
-                        NotificationType.Information,
+                        NotificationType.Info,
                         string.Format(Globalisation.Helper.GlobalisationHelper.LocaliseString("USERMANAGMENT_ACTIONLOG_SAVE_APPLICATIONPROFILE"),
                                       ApplicationSettingsConfigurationProfileNameToSave));
             ApplicationSettingsChanged();
@@ -2609,11 +2609,11 @@ namespace Ixvetia.Standalone.Shell
 
                 if (await WebOfficeService.TestIsOnlineAsync())
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.Information, Globalisation.Helper.GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_WO_TEST_CONNECTION_SUCCESS"));
+                    NotificationService.ShowNotificationByMessage(NotificationType.Info, Globalisation.Helper.GlobalisationHelper.LocaliseString("APPLICATION_SETTINGS_WO_TEST_CONNECTION_SUCCESS"));
                 }
                 else if (!CreateApplicationProfileWizard.IsWizardShownAndNoProfileHaveBeenExistingWhenLoading)
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.Notification, Globalisation.Helper.GlobalisationHelper.LocaliseString(WebOfficeService.IsLoginRejected ? "AUTHORISATION_DENIED" : "APPLICATION_SETTINGS_WO_TEST_CONNECTION_FAILED"));
+                    NotificationService.ShowNotificationByMessage(NotificationType.Info, Globalisation.Helper.GlobalisationHelper.LocaliseString(WebOfficeService.IsLoginRejected ? "AUTHORISATION_DENIED" : "APPLICATION_SETTINGS_WO_TEST_CONNECTION_FAILED"));
                 }
                 _TestWebofficeConnectionRunning = false;
 
@@ -2868,7 +2868,7 @@ namespace Ixvetia.Standalone.Shell
                         ShellManagerService.DeleteProject(projectPath);
                         DispatcherHelper.PublishOnUiThreadSupportTesting(_EventAggregator, new Events.Event(EventType.ProjectItemListChanged));
                         NotificationService.ShowNotificationByMessage(
-                               NotificationType.Information,
+                               NotificationType.Info,
                                string.Format(Globalisation.Helper.GlobalisationHelper
                                                      .LocaliseString("OPEN_PROJECT_DELETE_QUESTION_SUCCESSFULLY"), System.IO.Path.GetFileName(projectPath)));
                     }

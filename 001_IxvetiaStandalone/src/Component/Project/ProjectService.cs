@@ -392,7 +392,7 @@ namespace Ixvetia.Standalone.Component.Project
                 }
                 catch (Exception exception)
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.Failure, string.Format(GlobalisationHelper.LocaliseString(failedMessageKey), exception.Message));
+                    NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format(GlobalisationHelper.LocaliseString(failedMessageKey), exception.Message));
                 }
             }
 
@@ -449,12 +449,12 @@ namespace Ixvetia.Standalone.Component.Project
             {
                 if (!BribeRoService.ShowBribeRoInBrowser())
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.Failure, GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_NO_URL"));
+                    NotificationService.ShowNotificationByMessage(NotificationType.Error, GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_NO_URL"));
                 }
             }
             catch (Exception exc)
             {
-                NotificationService.ShowNotificationByException(NotificationType.Failure, exc);
+                NotificationService.ShowNotificationByException(NotificationType.Error, exc);
             }
         }
 
@@ -468,7 +468,7 @@ namespace Ixvetia.Standalone.Component.Project
 
             if (GetTreeViewModel(windowId) == null)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.Failure, "Project not loaded yet.");
+                NotificationService.ShowNotificationByMessage(NotificationType.Error, "Project not loaded yet.");
                 return;
             }
 
@@ -478,7 +478,7 @@ namespace Ixvetia.Standalone.Component.Project
             // goes ahead.
             if (GetTreeViewModel(windowId).XmlTreeViewValidationErrorsWarningsService.FilteredValidationErrors.Count > 0)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.Failure, $"{GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_PROJECT_STATUS")} ({appName}) {GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_PROJECT_VALIDATION_ERRORS")}");
+                NotificationService.ShowNotificationByMessage(NotificationType.Error, $"{GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_PROJECT_STATUS")} ({appName}) {GlobalisationHelper.LocaliseString("BRIBERO_PUBLISH_PROJECT_VALIDATION_ERRORS")}");
                 return;
             }
 
@@ -496,7 +496,7 @@ namespace Ixvetia.Standalone.Component.Project
             {
                 // Each progress message from the server is shown as a notification, as a failure
                 // when the error flag is set.
-                NotificationService.ShowNotificationByMessage(error ? NotificationType.Failure : NotificationType.OK, message, !error);
+                NotificationService.ShowNotificationByMessage(error ? NotificationType.Error : NotificationType.Info, message, !error);
             });
 
             DispatcherHelper.SetWindowBusyState(false);

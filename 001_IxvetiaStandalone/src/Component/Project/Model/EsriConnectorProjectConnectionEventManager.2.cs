@@ -165,7 +165,7 @@ public class EsriConnectorProjectConnectionEventManager {
 									// Information, Warning or Critical.
 									var notificationType = NotificationType.Error;
 									if (httpResponse.Type == HttpResponseMessageEventType.Information) {
-										notificationType = NotificationType.Information;
+										notificationType = NotificationType.Info;
 									}
 									if (httpResponse.Type == HttpResponseMessageEventType.Warning) {
 										notificationType = NotificationType.Warning;
@@ -173,7 +173,7 @@ public class EsriConnectorProjectConnectionEventManager {
 									if (httpResponse.Type == HttpResponseMessageEventType.Critical) {
 										// Critical responses are the only ones shown with a system
 										// dialog as well.
-										notificationType = NotificationType.Exception;
+										notificationType = NotificationType.Error;
 										withSystemDialog = true;
 									}
 									// Debug mode shows the DebugMessage text; otherwise the
@@ -185,14 +185,14 @@ public class EsriConnectorProjectConnectionEventManager {
 					} catch (Exception e2) {
 						// Failures while fetching or handling the event are shown as information
 						// notifications and do not reach the outer catch.
-						_Manager.NotificationService.ShowNotificationByException(NotificationType.Information, e2, false, false);
+						_Manager.NotificationService.ShowNotificationByException(NotificationType.Info, e2, false, false);
 					}
 				}, null, 2);
 			} catch (Exception ex) {
 				// Errors from creating or running the client are shown only in development builds;
 				// otherwise they are swallowed.
 				if (Configuration.IsDev) {
-					_Manager.NotificationService.ShowNotificationByException(NotificationType.Information, ex, false, false);
+					_Manager.NotificationService.ShowNotificationByException(NotificationType.Info, ex, false, false);
 				}
 			}
 		}

@@ -228,17 +228,17 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                                 NotificationType type = NotificationType.Error;
                                                 if (httpResponse.Type == HttpResponseMessageEventType.ERROR)
                                                 {
-                                                    type = NotificationType.ERROR;
+                                                    type = NotificationType.Error;
                                                 }
 
                                                 if (httpResponse.Type == HttpResponseMessageEventType.STATUS_CODE)
                                                 {
-                                                    type = NotificationType.WARNING;
+                                                    type = NotificationType.Warning;
                                                 }
 
                                                 if (httpResponse.Type == HttpResponseMessageEventType.TOKEN)
                                                 {
-                                                    type = NotificationType.INFO;
+                                                    type = NotificationType.Info;
                                                     // Token problems are shown as info, but with the
                                                     // system dialog so the user notices them.
                                                     showSysDialog = true;
@@ -255,7 +255,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                 {
                                     // Failures while fetching or applying an event are always
                                     // shown to the user.
-                                    _Manager.NotificationService.ShowNotificationByException(NotificationType.ERROR, ex);
+                                    _Manager.NotificationService.ShowNotificationByException(NotificationType.Error, ex);
                                 }
                             },
                             null,
@@ -267,7 +267,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                         // only in development configuration. Otherwise they are swallowed.
                         if (Configuration.IsDev)
                         {
-                            _Manager.NotificationService.ShowNotificationByException(NotificationType.ERROR, ex);
+                            _Manager.NotificationService.ShowNotificationByException(NotificationType.Error, ex);
                         }
                     }
                 }

@@ -831,7 +831,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
 
             if (addedTexts != null && !CollectionHelper.IsEmpty(addedTexts))
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.Information, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_STATUS_CHANGED_CONNECTED_TO_PROJECT"), projectPath, string.Join(Environment.NewLine, addedTexts).Trim()));
+                NotificationService.ShowNotificationByMessage(NotificationType.Info, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_STATUS_CHANGED_CONNECTED_TO_PROJECT"), projectPath, string.Join(Environment.NewLine, addedTexts).Trim()));
             }
 
             if (removedTexts != null && !CollectionHelper.IsEmpty(removedTexts))

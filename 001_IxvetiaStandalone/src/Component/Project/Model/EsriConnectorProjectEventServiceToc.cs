@@ -212,13 +212,13 @@ namespace Ixvetia.Standalone.Component.Project.Model
                         }
                         catch (GuiException ex)
                         {
-                            NotificationService.ShowNotificationByMessage(NotificationType.Information, string.Format("{0}", ex.Message), false);
+                            NotificationService.ShowNotificationByMessage(NotificationType.Info, string.Format("{0}", ex.Message), false);
                         }
                     });
             }
             catch (Exception ex)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.DetailError, String.Format("OnSynchroniseFields(), MapId: {0}: {1}", addinActionEvent.MapId, ex.Message), true);
+                NotificationService.ShowNotificationByMessage(NotificationType.Error, String.Format("OnSynchroniseFields(), MapId: {0}: {1}", addinActionEvent.MapId, ex.Message), true);
             }
 		}
 

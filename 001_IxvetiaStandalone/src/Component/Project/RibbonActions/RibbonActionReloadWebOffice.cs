@@ -28,7 +28,7 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
                     (message, error) =>
                     {
                         notificationService.ShowNotificationByMessage(
-                             error ? NotificationType.Information : NotificationType.Debug,
+                             error ? NotificationType.Info : NotificationType.Debug,
                             message,
                              false,
                              false,
@@ -38,7 +38,7 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
             catch (Exception ex)
             {
                 notificationService.ShowNotificationByException(
-                             NotificationType.Information,
+                             NotificationType.Info,
                              ex,
                              false,
                             false);

@@ -28,7 +28,7 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
 
                 if (publishers.Count == 0)
                 {
-                    notificationService.ShowNotificationByMessage(NotificationType.Notify, GlobalisationHelper.LocaliseString("ARCGISSERVERMANAGER_NO_USERS"));
+                    notificationService.ShowNotificationByMessage(NotificationType.Info, GlobalisationHelper.LocaliseString("ARCGISSERVERMANAGER_NO_USERS"));
                     return;
                 }
 

@@ -156,7 +156,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
 												new Events.Event(EventType.MainProjectTreeViewChanged, element.ProjectConfig));
 										}
 
-										element.NotificationService.ShowNotificationByMessage(NotificationType.Information, 
+										element.NotificationService.ShowNotificationByMessage(NotificationType.Info, 
 											string.Format(GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_IMPORT_FIELDS_SUCCESS"), fieldsImportedOrDeleted));
 									}
 									else

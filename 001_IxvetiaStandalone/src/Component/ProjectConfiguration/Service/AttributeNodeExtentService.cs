@@ -129,7 +129,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 {
                     var messageKey = isMainMapServiceReference ? "XML_MAIN_MAPSERVICE_NOT_PROVIDED" : "XML_MAPSERVICE_NOT_PROVIDED";
                     this.AttributeNodeViewModel.NotificationService.ShowNotificationByMessageKey(
-                        NotificationType.ERROR,  messageKey);
+                        NotificationType.Error,  messageKey);
                     return;
                 }
 
@@ -139,7 +139,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 {
                     var messageKey = isMainMapServiceReference ? "XML_MAIN_MAPSERVICE_NOT_CONNECTED" : "XML_MAPSERVICE_NOT_CONNECTED";
                     this.AttributeNodeViewModel.NotificationService.ShowNotificationByMessageKey(
-                        NotificationType.ERROR, messageKey);
+                        NotificationType.Error, messageKey);
                     return;
                 }
 
@@ -158,7 +158,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 {
                     var messageKey = isMainMapServiceReference ? "XML_MAIN_MAPSERVICE_NOT_CONNECTED" : "XML_MAPSERVICE_NOT_CONNECTED";
                     this.AttributeNodeViewModel.NotificationService.ShowNotificationByMessageKey(
-                        NotificationType.ERROR, messageKey);
+                        NotificationType.Error, messageKey);
                     return;
                 }
             }

@@ -82,7 +82,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
 
                     // A target that is neither a layer nor carries a service id only yields a
                     // warning and adds nothing.
-                    notificationService.ShowNotificationByMessage(NotificationType.WARNING, GlobalisationHelper.LocaliseString("WIZARD_ADD_SERVICE_ADD_TO_REPMODEL_NO_SERVICEID"));
+                    notificationService.ShowNotificationByMessage(NotificationType.Warning, GlobalisationHelper.LocaliseString("WIZARD_ADD_SERVICE_ADD_TO_REPMODEL_NO_SERVICEID"));
                 }));
 
             //Bespoke event notification needs to be published for this specific action:

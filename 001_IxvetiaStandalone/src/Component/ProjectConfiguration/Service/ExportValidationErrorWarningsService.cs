@@ -49,7 +49,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                     xmlModel.Warnings.ToList());
 
                 notificationService.ShowNotificationByMessage(
-                    NotificationType.Okay,
+                    NotificationType.Info,
                     string.Format(GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_VALIDATIONERRORS_EXPORT_SUCCESS"), file));
             }
             catch (Exception ex)

@@ -395,7 +395,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 // Other results show no notification.
                 if (result == 1)
                 {
-                    this.XmlTreeViewModel.NotificationService.ShowNotificationByMessage(NotificationType.WARNING, GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_DRAGDROP_NOT_POSSIBLE"));
+                    this.XmlTreeViewModel.NotificationService.ShowNotificationByMessage(NotificationType.Warning, GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_DRAGDROP_NOT_POSSIBLE"));
                 }
             }
         }

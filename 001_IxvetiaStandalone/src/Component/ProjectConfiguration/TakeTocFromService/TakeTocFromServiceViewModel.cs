@@ -221,18 +221,18 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
                         }
                         catch (GuiException gEx)
                         {
-                            NotificationService.ShowNotificationByMessage(NotificationType.ERROR, string.Format("{0}", gEx.Message));
+                            NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format("{0}", gEx.Message));
                         }
                         catch (Exception ex)
                         {
-                            NotificationService.ShowNotificationByMessage(NotificationType.ERROR, string.Format("OnSynchroniseToc(), MapId: {0}: {1}", _EsriConnectorProjectConnection.MapId, ex.Message));
+                            NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format("OnSynchroniseToc(), MapId: {0}: {1}", _EsriConnectorProjectConnection.MapId, ex.Message));
                             return;
                         }
                     });
                 }
                 catch (Exception ex)
                 {
-                    NotificationService.ShowNotificationByMessage(NotificationType.ERROR, string.Format("OnSynchroniseToc(), MapId: {0}: {1}", _EsriConnectorProjectConnection.MapId, ex.Message));
+                    NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format("OnSynchroniseToc(), MapId: {0}: {1}", _EsriConnectorProjectConnection.MapId, ex.Message));
                 }
 
                 DispatcherHelper.SetWindowBusyState(false);
@@ -314,7 +314,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
                 // check mandatory fields
                 if (IsEnableRepModelCreation && SelectedRepModelValue == null && string.IsNullOrEmpty(SelectedRepModelText))
                 {
-                    NotificationService.ShowNotificationByMessageKey(NotificationType.ERROR, "WCF_CONNECTION_TOC_SYNCHRONISATION_MISSINGREPMODEL");
+                    NotificationService.ShowNotificationByMessageKey(NotificationType.Error, "WCF_CONNECTION_TOC_SYNCHRONISATION_MISSINGREPMODEL");
                     return;
                 }
 
@@ -421,18 +421,18 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
 
                 if (IsEnableRepModelCreation)
                 {
-                    NotificationService.ShowNotificationByMessageKey(NotificationType.INFORMATION, "WCF_CONNECTION_REPMODEL_SYNCHRONISATION_SUCCESS");
+                    NotificationService.ShowNotificationByMessageKey(NotificationType.Info, "WCF_CONNECTION_REPMODEL_SYNCHRONISATION_SUCCESS");
                     EventHelper.PublishElementChanged(SelectedRepModelValue.Parent, _ProjectConfig, EventAggregator);
                 }
                 else
                 {
-                    NotificationService.ShowNotificationByMessageKey(NotificationType.INFORMATION, "WCF_CONNECTION_TOC_SYNCHRONISATION_SUCCESS");
+                    NotificationService.ShowNotificationByMessageKey(NotificationType.Info, "WCF_CONNECTION_TOC_SYNCHRONISATION_SUCCESS");
                     EventHelper.PublishElementChanged(_TocMap.Parent, _ProjectConfig, EventAggregator);
                 }
             }
             catch (Exception ex)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.ERROR, string.Format("ClickedOk(), MapId: {0}: {1}", _EsriConnectorProjectConnection.MapId, ex.Message));
+                NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format("ClickedOk(), MapId: {0}: {1}", _EsriConnectorProjectConnection.MapId, ex.Message));
             }
 
             // The dialog closes after success and after any error caught above.
@@ -456,7 +456,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
             }
             catch (Exception ex)
             {
-                NotificationService.ShowNotificationByException(NotificationType.ERROR, ex);
+                NotificationService.ShowNotificationByException(NotificationType.Error, ex);
             }
 
             if (!_IsDialog)
@@ -511,7 +511,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
                         }
                         else
                         {
-                            NotificationService.ShowNotificationByMessage(NotificationType.ERROR, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_TOC_LAYERMAPPING_NOT_FOUND"), string.Join(", ", notMatchingLayerParentPath)));
+                            NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_TOC_LAYERMAPPING_NOT_FOUND"), string.Join(", ", notMatchingLayerParentPath)));
                             break;
                         }
                     }
@@ -646,7 +646,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
 
             if (notMatchingLayerParentPath.Count > 0)
             {
-                NotificationService.ShowNotificationByMessage(NotificationType.WARNING, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_TOC_LAYERMAPPING_NOT_FOUND"), string.Join(", ", notMatchingLayerParentPath)));
+                NotificationService.ShowNotificationByMessage(NotificationType.Warning, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_TOC_LAYERMAPPING_NOT_FOUND"), string.Join(", ", notMatchingLayerParentPath)));
             }
 
             // In keep-old mode the earlier settings are applied over the fresh proposal after it

@@ -78,7 +78,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
               }
 
               // The message is shown even when nothing was added, for example with a count of 0.
-              notificationService.ShowNotificationByMessage( NotificationType.Information,
+              notificationService.ShowNotificationByMessage( NotificationType.Info,
                 string.Format( GlobalisationHelper.LocaliseString( AddAllSuccessTextKey ), addAllProjectText ) );
               return Task.FromResult( 0 );
             } )
