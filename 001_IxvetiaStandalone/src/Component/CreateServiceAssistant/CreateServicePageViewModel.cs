@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Caliburn.Micro;
 using Ixvetia.Globalisation.Helper;
+using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
 using Ixvetia.Standalone.Shared.Assistant;
 using Ixvetia.Standalone.Shared.Event;
