@@ -41,7 +41,7 @@ namespace Ixvetia.Shared
         /// File endings and names of the user-management database dumps and backups (lower case).
         /// </summary>
         public const string SqliteExtension = ".sqlite";
-        public const string SqlitePhoningExtension = ".db";
+        public const string SqlitePhoningExtension = ".sqlite.dump";
         public const string XmlExtension = ".xml";
         public const string VerwaltungsdatenbankDumpPrefix = "UMDB_";
         public const string VerwaltungsdatenbankDumpDateDelimiter = "_";

@@ -159,7 +159,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// Every char not allowed in a file name becomes "_".
         /// </summary>
-        public static string ReplaceInvalidFileNameCharacters(string value)
+        public static string ReplaceInvalidFileNameCharacters(this string value)
         {
             if (value == null)
             {

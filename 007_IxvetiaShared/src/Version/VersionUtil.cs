@@ -14,7 +14,7 @@ namespace Ixvetia.Shared.Version
         /// fromEnd the numbers are counted from the last dot, so a text prefix ("v 109.5.2") does
         /// not matter.
         /// </summary>
-        public static int GetXsdVersionNumberMajor(string version, bool fromEnd = false)
+        public static int GetXsdVersionNumberMajor(this string version, bool fromEnd = false)
         {
             return GetPart(version, 0, fromEnd);
         }
