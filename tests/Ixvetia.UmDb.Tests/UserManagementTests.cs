@@ -134,6 +134,19 @@ namespace Ixvetia.UmDb.Tests
         }
 
         [Test]
+        public void GoLiveIsRefusedWhenTwoStagingServicesWouldBecomeOneProductionService()
+        {
+            services = new UmdbServices(UmdbTestEnvironment.Profile("staging", UmdbTestEnvironment.Database));
+            var hosts = new ObservableCollection<MapServiceParameter> {
+                new MapServiceParameter { ServerStaging = "staging-a", ServerProduction = "prod-host" },
+                new MapServiceParameter { ServerStaging = "staging-b", ServerProduction = "prod-host" } };
+            var serviceUrls = new List<string> { "ags|http://staging-a/arcgis/rest/services/roads", "ags|http://staging-b/arcgis/rest/services/roads" };
+
+            Assert.That(services.Staging.ValidateMapServicesDataSources(null, hosts, new ObservableCollection<DatasourceParameter>(), serviceUrls), Is.False);
+            Assert.That(services.Notifications.Errors, Has.Count.EqualTo(1));
+        }
+
+        [Test]
         public void CleanupDeletesTheOrphanedLayersOnly()
         {
             string mapName = UmdbTestEnvironment.Unique("map");
