@@ -7,6 +7,7 @@ using bralemex.UserMgmt;
 using Ixvetia.UmDb.GeoProjectAdapter;
 using Ixvetia.UmDb.Model;
 using NUnit.Framework;
+using Unity;
 
 namespace Ixvetia.UmDb.Tests
 {
@@ -55,6 +56,24 @@ namespace Ixvetia.UmDb.Tests
             Assert.That(services.Connection.Login(profile), Is.False);
             Assert.That(services.Connection.IsRunning, Is.False);
             Assert.That(services.Notifications.Errors, Is.Not.Empty);
+        }
+
+        [Test]
+        public void InformationTreeShowsAProjectWithItsMapsAndBaseMaps()
+        {
+            string projectName = UmdbTestEnvironment.Unique("prj"), mapName = UmdbTestEnvironment.Unique("map");
+            UserManagementConnection umdb = LoginTo(UmdbTestEnvironment.Database);
+            IGeoProject project = umdb.GeoUserManagement.CreateProject(projectName, "a project", "config.xml");
+            project.AppendMap(umdb.GeoUserManagement.CreateMap(mapName, ""));
+            project.InsertBaseMap("aerial", "aerial photos");
+            umdb.Commit();
+
+            var information = (UserManagementInformation)services.Container.Resolve<IUserManagementInformation>();
+            var tree = information.GetProjects().Single(p => p.Name == projectName);
+            tree.UpdateProject();
+
+            Assert.That(tree.Maps.Select(m => m.GeoMap.Name), Is.EqualTo(new[] { mapName }));
+            Assert.That(tree.BaseMaps.Single().ToString(), Does.StartWith("GeoBaseMap: ").And.Contains(", Name: aerial, Description: aerial photos"));
         }
 
         [Test]
