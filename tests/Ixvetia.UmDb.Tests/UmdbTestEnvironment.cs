@@ -7,6 +7,7 @@ using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Shared.Dialogs;
 using Moq;
+using Npgsql;
 using NUnit.Framework;
 using Unity;
 using Unity.Lifetime;
@@ -59,6 +60,23 @@ namespace Ixvetia.UmDb.Tests
             var umdb = new GeoUserMgmt(new GeoOLEDBPostgreSQL(Host, int.Parse(Port), database, User, Password));
             try { job(umdb); }
             finally { umdb.Dispose(); }
+        }
+
+        /// <summary>
+        /// A map row as UMDBs written before 6.2.10 hold them (015 lower-cases every new map name).
+        /// </summary>
+        internal static void InsertLegacyMap(string database, string name)
+        {
+            using (var connection = new NpgsqlConnection($"Server={Host};Port={Port};Database={database};User Id={User};Password={Password}"))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand("INSERT INTO UM_SERVICE (ID, NAME, DESCRIPTION) VALUES (@id, @name, '')", connection))
+                {
+                    command.Parameters.AddWithValue("id", Guid.NewGuid().ToString());
+                    command.Parameters.AddWithValue("name", name);
+                    command.ExecuteNonQuery();
+                }
+            }
         }
 
         internal static string Unique(string prefix) => prefix + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);

@@ -77,6 +77,31 @@ namespace Ixvetia.UmDb.Tests
         }
 
         [Test]
+        public void LowerCaseMigrationLowersLegacyServiceNamesOnceAndMarksTheUmdb()
+        {
+            string firstMap = UmdbTestEnvironment.Unique("Roads"), laterMap = UmdbTestEnvironment.Unique("Rivers");
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database2, umdb =>
+            {
+                foreach (GeoConfigurationItem marker in umdb.FindConfigurationiItems(VersionController.ControllerKey, VersionController.MigrationTableKeyLowerCase))
+                    marker.Delete();
+                umdb.Save();
+            });
+            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database2, firstMap);
+            UserManagementConnection connection = LoginTo(UmdbTestEnvironment.Database2);
+            var migration = new UserManagementMigrationLowerCase();
+
+            migration.MakeServiceLayerAndTableNamesLowerCase(connection);
+            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database2, laterMap);
+            migration.MakeServiceLayerAndTableNamesLowerCase(connection);
+
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database2, check =>
+            {
+                Assert.That(check.FindMaps(firstMap.ToLower(), "*").Single().Name, Is.EqualTo(firstMap.ToLower()));
+                Assert.That(check.FindMaps(laterMap, "*").Single().Name, Is.EqualTo(laterMap));
+            });
+        }
+
+        [Test]
         public void ExportToFileAndImportBackRestoresTheUmdb()
         {
             UserManagementConnection umdb = LoginTo(UmdbTestEnvironment.Database2);
