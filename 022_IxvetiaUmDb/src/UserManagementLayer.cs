@@ -64,7 +64,7 @@ namespace Ixvetia.UmDb
                 {
                     // Map names are compared case-sensitively against the encoded service name
                     // here, unlike the lowercase match in DeleteLayer.
-                    var map = project.Maps.FirstOrDefault(m => string.Equals(m.Name, UserManagementSynchronisation.EncodeServiceUrlForUmdb(service.ServiceNameUmdb)));
+                    var map = project.Maps.FirstOrDefault(m => string.Equals(m.Name, Shared.Helper.UrlHelper.EncodeUmdbString(service.ServiceNameUmdb, true, Ixvetia.Globalisation.Constants.EncodeServiceUrlForUmdbValidChars)));
                     if (map == null)
                     {
                         Logger.Error("Project does not contain a service: " + layerIdentifierOld + " Rename to new name " + layerIdentifierNew?.ToLower() + " cannot be processed.");
@@ -122,7 +122,7 @@ namespace Ixvetia.UmDb
                 {
                     // Both map name and encoded service name are lowered, so this match ignores
                     // case.
-                    var map = project.Maps.FirstOrDefault(m => string.Equals(m.Name?.ToLower(), UserManagementSynchronisation.EncodeServiceUrlForUmdb(service.ServiceNameUmdb)?.ToLower()));
+                    var map = project.Maps.FirstOrDefault(m => string.Equals(m.Name?.ToLower(), Shared.Helper.UrlHelper.EncodeUmdbString(service.ServiceNameUmdb, true, Ixvetia.Globalisation.Constants.EncodeServiceUrlForUmdbValidChars)?.ToLower()));
                     if (map == null)
                     {
                         // A missing map stops the whole loop, leaving later services untouched.

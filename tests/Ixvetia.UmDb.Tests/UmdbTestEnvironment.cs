@@ -107,6 +107,7 @@ namespace Ixvetia.UmDb.Tests
             Container.RegisterInstance(dialogs.Object);
             Container.RegisterInstance(profile, new ContainerControlledLifetimeManager());
 
+            Container.RegisterType<IUserManagementLayer, UserManagementLayer>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementStaging, UserManagementStaging>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementInformation, UserManagementInformation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementImportExport, UserManagementImportExport>(new ContainerControlledLifetimeManager());
@@ -114,6 +115,7 @@ namespace Ixvetia.UmDb.Tests
         }
 
         internal UserManagementConnection Connection => (UserManagementConnection)Container.Resolve<IUserManagementConnection>();
+        internal IUserManagementLayer Layers => Container.Resolve<IUserManagementLayer>();
         internal IUserManagementImportExport ImportExport => Container.Resolve<IUserManagementImportExport>();
         internal UserManagementStaging Staging => (UserManagementStaging)Container.Resolve<IUserManagementStaging>();
 

@@ -6,6 +6,7 @@ using System.Linq;
 using bralemex.UserMgmt;
 using Ixvetia.UmDb.GeoProjectAdapter;
 using Ixvetia.UmDb.Model;
+using Ixvetia.XmlModel.Bralemex.Model;
 using NUnit.Framework;
 using Unity;
 
@@ -188,6 +189,23 @@ namespace Ixvetia.UmDb.Tests
 
             Assert.That(services.Staging.ValidateMapServicesDataSources(null, hosts, new ObservableCollection<DatasourceParameter>(), serviceUrls), Is.False);
             Assert.That(services.Notifications.Errors, Has.Count.EqualTo(1));
+        }
+
+        [Test]
+        public void RenameLayerRenamesTheLayerInTheProjectsServiceIgnoringCase()
+        {
+            string projectId = UmdbTestEnvironment.Unique("prj"), service = "ags|http://host/arcgis/rest/services/" + UmdbTestEnvironment.Unique("roads");
+            UserManagementConnection umdb = LoginTo(UmdbTestEnvironment.Database);
+            IGeoMap map = umdb.GeoUserManagement.CreateMap(service, "");
+            map.InsertLayer("roads", "roads", "");
+            umdb.GeoUserManagement.CreateProject(projectId, "", "").AppendMap(map);
+            umdb.Commit();
+
+            services.Layers.RenameLayer(projectId, new List<ServiceData> { new ServiceData { ServiceNameUmdb = service } }, "Roads", "Streets", false);
+            umdb.Commit();
+
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check =>
+                Assert.That(check.FindMaps(service, "*").Single().Layers.Select(l => l.Index), Is.EqualTo(new[] { "streets" })));
         }
 
         [Test]
