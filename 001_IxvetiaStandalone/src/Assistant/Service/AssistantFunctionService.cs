@@ -26,6 +26,11 @@ namespace Ixvetia.Standalone.Assistant.Service
 
         public IProjectConfiguration ProjectConfig => TreeViewModel.ProjectConfig;
 
+        /// <summary>
+        /// The item active in the project view (the tree, a special configuration, a wizard...).
+        /// </summary>
+        public object ActiveItem => ProjectViewModel?.ActiveItem;
+
         public IEventAggregator EventAggregator { get; private set; }
 
         public INotificationService NotificationService => TreeViewModel?.NotificationService;

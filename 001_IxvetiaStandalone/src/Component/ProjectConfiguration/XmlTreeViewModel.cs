@@ -68,6 +68,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             UserManagementService = projectService.UserManagementService;
             EsriConnectorProjectConnectionManager = projectService.EsriProjectConnectionManager;
             CommonSharedProjectConfigurationContainer = Container.Resolve<CommonGroundProjectConfigurationContainer>();
+            Database = projectService.ProjectConfigurationDatabase;
 
             ProjectConfig = projectConfigurationFromEditAllCommonElementsProject ?? LoadProjectConfiguration(projectService, filePath);
 
@@ -129,6 +130,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         public CommonGroundProjectConfigurationContainer CommonSharedProjectConfigurationContainer { get; }
 
         public IProjectConfiguration ProjectConfig { get; }
+
+        /// <summary>
+        /// The database the configuration was opened in (its schema and the other opened configurations).
+        /// </summary>
+        public ProjectConfigurationDatabase Database { get; }
 
         public string FilePath { get; }
 
