@@ -98,8 +98,6 @@ namespace Ixvetia.UmDb.Tests
             Directory = Path.Combine(Path.GetTempPath(), UmdbTestEnvironment.Unique("umdbtest"));
             System.IO.Directory.CreateDirectory(Directory);
             Configuration.WOAuthorAppDirectory = Directory;
-            // Ixvetia.Shared carries no program version here; the UMDB is 10.95
-            Configuration.IsDoUMDBVersionCheck = false;
 
             var dialogs = new Mock<IMessageDialogService>();
             dialogs.Setup(d => d.ShowDialogByMessageKey(It.IsAny<MessageDialogType>(), It.IsAny<string>())).Returns(true);
