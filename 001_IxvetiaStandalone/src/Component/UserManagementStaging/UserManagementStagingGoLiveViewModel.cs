@@ -284,7 +284,7 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
     {
       try
       {
-        var hostVsServices = new UserManagementProjectAdapter().GetServiceOrHostnames(UserManagementService, SelectedConfigurationProfileStaging, false);
+        var hostVsServices = new UserManagementProjectAdapter().GetServiceOrHostnames(UserManagementService, SelectedConfigurationProfileStaging, true);
         ServiceUrls = hostVsServices.Item2;
 
         var mapserviceParameters = hostVsServices.Item1.Select(h => new MapServiceParameter { ServerStaging = h.Key, ServerProduction = h.Value }).ToList();
