@@ -118,7 +118,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                             message => 
                             {
                                 messages.Add(GlobalisationHelper.LocaliseString("USERMANAGMENT_CLEANUP_SUMMARY_ORPHANED_LAYER") + " - " +  message);
-                            }, true);
+                            }, false);
                     }
 
                     new UserManagementProjectAdapter().DeleteService(ConfigurationProfile, selectedServiceGuid,
