@@ -234,28 +234,44 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
 
         /// <summary>
-        /// Generates the names again (of the element, and of the children when recursive) and tells the
-        /// view; with reloadIsConnected the connection state is announced too.
+        /// Generates the names again (of the element, and of the subtree when recursive, through the window's
+        /// reload queue) and tells the view; with reloadIsConnected the connection state is announced too.
         /// </summary>
         public void ReloadNameAndIsConnected(bool recursive = true, bool reloadIsConnected = true)
+        {
+            if (recursive && XmlTreeViewService?.ReloadElementNamePropertiesService != null)
+            {
+                XmlTreeViewService.ReloadElementNamePropertiesService.ReloadElementRecursive(this, false, true, reloadIsConnected);
+                return;
+            }
+            ReloadName();
+            if (reloadIsConnected)
+            {
+                UpdateIsConnected();
+            }
+        }
+
+        /// <summary>
+        /// Drops the cached name and tells the view.
+        /// </summary>
+        public void ReloadName()
         {
             if (ProjectConfig != null && Element != null && _LoadedNames.TryGetValue(ProjectConfig, out var names))
             {
                 names.TryRemove(Element, out _);
             }
-            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
-            {
-                NotifyOfPropertyChange(() => Name);
-                if (reloadIsConnected)
-                {
-                    NotifyOfPropertyChange(() => IsServiceOrLayerOrFromParentConnected);
-                }
-            });
-            if (recursive && _Children != null)
-            {
-                _Children.ToList().ForEach(c => c.ReloadNameAndIsConnected(true, reloadIsConnected));
-            }
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => NotifyOfPropertyChange(() => Name));
         }
+
+        public void UpdateIsConnected()
+        {
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => NotifyOfPropertyChange(() => IsServiceOrLayerOrFromParentConnected));
+        }
+
+        /// <summary>
+        /// The schema documentation of the element.
+        /// </summary>
+        public string ToolTip => SchemaElement == null ? null : ProjectConfig?.BralemexSchema?.GetNodeDocumentationByAnnotation(SchemaElement, GlobalisationSettings.Instance.Language, true);
 
         #endregion Names
 
@@ -306,6 +322,70 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 NotifyOfPropertyChange(() => Children);
                 NotifyOfPropertyChange(() => FilteredChildren);
             });
+        }
+
+/// <summary>
+        /// This node and all nodes below it, level by level.
+        /// </summary>
+        public List<XmlTreeModelElement> GetChildrenRecursiveBreadthFirst()
+        {
+            var result = new List<XmlTreeModelElement>();
+            var level = new List<XmlTreeModelElement> { this };
+            while (level.Count > 0)
+            {
+                result.AddRange(level);
+                level = level.SelectMany(e => e.Children).ToList();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The number of nodes of this subtree (this one included).
+        /// </summary>
+        public int NrSubElements => 1 + Children.Sum(c => c.NrSubElements);
+
+        /// <summary>
+        /// Nodes of the resource bundles below the element (the tree itself does not show them).
+        /// </summary>
+        public List<XmlTreeModelElement> ResourceBundleChildren
+        {
+            get
+            {
+                if (Element == null || ProjectConfig?.XsdModel == null)
+                {
+                    return new List<XmlTreeModelElement>();
+                }
+                var resourceService = new BralemexSchemaResourceService();
+                return Element.Children.Where(c => resourceService.IsResourceBundle(ProjectConfig.XsdModel, c)).Select(CreateChild).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Shows a child that was added to the element: the tree gets it, opens and selects it, and the
+        /// document is validated.
+        /// </summary>
+        public void ChildrenHasBeenCreated(IXmlElement newXmlElement)
+        {
+            RefreshChildren();
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
+            {
+                IsExpanded = true;
+                var created = Children.FirstOrDefault(c => c.Element == newXmlElement);
+                if (created != null)
+                {
+                    created.IsSelected = true;
+                }
+            });
+            _ = RefreshElementAndValidateDocumentAsync(false, true, true, true);
+        }
+
+        /// <summary>
+        /// After an attribute change: the names of the subtree are generated again and the document is validated.
+        /// </summary>
+        public void ValidateXmlAndReloadNamesInTree()
+        {
+            ReloadNameAndIsConnected();
+            Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
         }
 
         public void RefreshFilteredChildren()
