@@ -376,7 +376,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                     created.IsSelected = true;
                 }
             });
-            _ = RefreshElementAndValidateDocumentAsync(false, true, true, true);
+            _ = RefreshElementAndValidateDocumentAsync(false, true, false, true);
         }
 
         /// <summary>
@@ -403,27 +403,45 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
 
         /// <summary>
-        /// Refreshes the node (or its parent when refreshFromParent), optionally expands it, and validates
-        /// the document against the schema and the custom validators.
+        /// Refreshes the node (or its parent when refreshFromParent): its children are built again from the XML
+        /// (with deleteFollowingSiblingsFromView as new nodes, dropping the old ones), it is optionally expanded,
+        /// names are generated again for the tree view, and the document is validated unless validateDocument is false.
         /// </summary>
-        public async Task RefreshElementAndValidateDocumentAsync(bool refreshFromParent = false, bool setIsExpanded = false, bool reloadNames = true, bool validate = true)
+        public async Task RefreshElementAndValidateDocumentAsync(bool refreshFromParent = false, bool setIsExpanded = false, bool deleteFollowingSiblingsFromView = false, bool isFromProjectTreeView = false, bool validateDocument = true)
         {
             var toRefresh = refreshFromParent && ParentElement != null ? ParentElement : this;
+            if (deleteFollowingSiblingsFromView && toRefresh._Children != null)
+            {
+                DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => toRefresh._Children.Clear());
+            }
             toRefresh.ReloadChildrenRecursive();
             if (setIsExpanded)
             {
                 toRefresh.IsExpanded = true;
             }
-            if (reloadNames)
+            if (isFromProjectTreeView)
             {
                 toRefresh.ReloadNameAndIsConnected();
             }
             GetAddablePositionsAndRefreshHasElementNoMissingSubelements();
-            if (validate)
+            if (validateDocument)
             {
-                await Common.ValidateAgainstSchemaThreaded(NotificationService, ConfigurationProfile, ProjectConfig);
+                await ValidateDocumentAgainstSchemaAsync();
             }
         }
+
+        /// <summary>
+        /// Validates the whole document against the schema and the custom validators.
+        /// </summary>
+        public async Task ValidateDocumentAgainstSchemaAsync(bool removeResourcesIfEmpty = true)
+        {
+            await Common.ValidateAgainstSchemaThreaded(NotificationService, ConfigurationProfile, ProjectConfig, removeResourcesIfEmpty);
+        }
+
+        /// <summary>
+        /// The node of the document element this node belongs to.
+        /// </summary>
+        public XmlTreeModelElement RootElement => ParentElement == null ? this : ParentElement.RootElement;
 
         public XmlTreeModelElement SearchXmlTreeModelElementByXmlElement(IXmlElement element, bool expand = true)
         {
@@ -529,7 +547,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             {
                 addedNode.IsSelected = true;
             }
-            _ = RefreshElementAndValidateDocumentAsync(false, true, true, true);
+            _ = RefreshElementAndValidateDocumentAsync(false, true, false, true);
             return Task.FromResult(0);
         }
 
