@@ -3135,8 +3135,8 @@ namespace Ixvetia.Standalone.Shell
                 OpenProject(message.Data, false, false, true);
             }
 
-            // "open this project" of the check-all-projects list
-            if (message.EventType == EventType.CheckAllProjectsOpenProject)
+            // "open this project" of the check-all-projects list and of the common-ground project list
+            if (message.EventType == EventType.CheckAllProjectsOpenProject || message.EventType == EventType.StartProjectLoading)
             {
                 OpenProject(message.Data);
             }

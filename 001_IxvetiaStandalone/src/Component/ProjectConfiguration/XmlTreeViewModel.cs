@@ -39,7 +39,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     public class XmlTreeViewModel : GlobalisedScreen, IDragDropable,
         IHandle<Ixvetia.Standalone.Events.Event>,
         IHandle<Event<Tuple<XmlTreeModelElement, IXmlElement>>>,
-        IHandle<Event<Tuple<XmlTreeModelElement, List<IXmlElement>>>>
+        IHandle<Event<Tuple<XmlTreeModelElement, List<IXmlElement>>>>,
+        IHandle<Event<BaseCheckElementHandler>>
     {
         private string _Title;
         private bool _HasChanges;
@@ -323,6 +324,15 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             {
                 XmlTreeViewSelectionElementService.HandleProjectConfigChecked(message);
             }
+            // attributes rewritten outside the tree (URL/path replacement, map-service connection replacement)
+            if (message.ProjectConfiguration == ProjectConfig &&
+                (message.EventType == EventType.ProjectConfigurationRefresh || message.EventType == EventType.ModelChanged))
+            {
+                HasChanges = true;
+                RootElement.ReloadChildrenRecursive();
+                RootElement.ReloadNameAndIsConnected();
+                Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
+            }
             return Task.CompletedTask;
         }
 
@@ -340,6 +350,19 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (message.Data?.Item1?.ProjectConfig == ProjectConfig)
             {
                 XmlTreeViewSelectionElementService.HandleProjectConfigChecked(XmlTreeViewService, message);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// A check handler (add map to representation models, select the service in map views) starts the
+        /// checking of the tree's elements.
+        /// </summary>
+        public Task HandleAsync(Event<BaseCheckElementHandler> message, CancellationToken cancellationToken)
+        {
+            if (message.ProjectConfiguration == ProjectConfig && message.Data != null)
+            {
+                CheckElementsService.ActivateChecking(EventAggregator, ConfigurationProfile, message.Data);
             }
             return Task.CompletedTask;
         }
