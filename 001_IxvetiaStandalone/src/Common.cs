@@ -29,6 +29,17 @@ namespace Ixvetia.Standalone
         /// </summary>
         private static ConcurrentDictionary<ValidationCallbackParameters, IDisposable> _validationSubscriptions = new ConcurrentDictionary<ValidationCallbackParameters, IDisposable>();
 
+        /// <summary>
+        /// Runs the action with the value when there is one.
+        /// </summary>
+        public static void DoWhenNotNull<T>(T value, Action<T> action) where T : class
+        {
+            if (value != null)
+            {
+                action(value);
+            }
+        }
+
         public static async Task ShowExpiredLicenseWarnings(ConfigurationProfile profile, INotificationService notificationService, IProjectConfiguration configuration)
         {
             // Without a schema file there is nothing to check licences against, so no warning is

@@ -446,7 +446,7 @@ namespace Ixvetia.Standalone.Shell
                         IsApplicationSettingsWOProjectPathValid = false;
                         _ApplicationSettingsWOProjectPathLastTest = _ConfigurationProfile.WOProjectPath;
                         IsSchemaLoading = false;
-                        Execute.OnUIThreadAsync(() =>
+                        Execute.BeginOnUIThread(() =>
                         {
                             IsSchemaLoading = false;
                             if (wasSchemaLoading)
@@ -466,7 +466,7 @@ namespace Ixvetia.Standalone.Shell
                         Task.Run(() =>
                         {
                             NotifyOfPropertyChange(() => XsdVersionNumber);
-                            Execute.OnUIThreadAsync(() =>
+                            Execute.BeginOnUIThread(() =>
                             {
                                 NotifyOfPropertyChange(() => IsBralemexProjectConfiguration);
                                 NotifyOfPropertyChange(() => IsProjectAvailable);
@@ -531,7 +531,7 @@ namespace Ixvetia.Standalone.Shell
                             IsProjectSettingsExpanded = true;
                         }
                         ApplicationSettingsWOProjectPathLoaded.Release();
-                        Execute.OnUIThreadAsync(() =>
+                        Execute.BeginOnUIThread(() =>
                         {
                             IsSchemaLoading = false;
                         });
@@ -561,7 +561,7 @@ namespace Ixvetia.Standalone.Shell
                 {
                     NotificationService.ShowNotificationByMessage(NotificationType.Warning, $"Exception ApplicationSettingsWOProjectPath: {e.Message}");
                     ApplicationSettingsWOProjectPathLoaded.Release();
-                    Execute.OnUIThreadAsync(() =>
+                    Execute.BeginOnUIThread(() =>
                     {
                         IsSchemaLoading = false;
                     });
@@ -2716,7 +2716,7 @@ namespace Ixvetia.Standalone.Shell
             {
                 if (ApplicationMenu != null)
                 {
-                    Execute.OnUIThreadAsync(() =>
+                    Execute.BeginOnUIThread(() =>
                     {
                         ApplicationMenu.SelectedTabItem = ApplicationMenu.Items[value];
                     });
@@ -2904,7 +2904,7 @@ namespace Ixvetia.Standalone.Shell
                 }
                 IsApplicationMenuOpened = true;
                 RefreshOpenedProjects();
-                Execute.OnUIThreadAsync(() =>
+                Execute.BeginOnUIThread(() =>
                 {
                     SelecteMenuItemIndex = 2;
                 });

@@ -75,13 +75,13 @@ namespace Ixvetia.Standalone.Validator
                                 .Where(l => l.Item1 is IFieldLayer)
                                 .Where(l => l.Item1 is FeatureLayer)
                                 .Where(l => !l.Item2.HttpIsFeatureService)
-                                .Where(l => l.Item2.MapType == Ixvetia.Shared.Enums.MapType.AGSLocalReadOnly || (l.Item1 as IFieldLayer).Fields.Any(f => f.IsShapeField))
+                                .Where(l => l.Item2.MapType == Ixvetia.Shared.Enums.MapType.ArcGisRestMap || (l.Item1 as IFieldLayer).Fields.Any(f => f.IsShapeField))
                                 .Where(l => !(l.Item1 as IFieldLayer).Fields.Any(f => f.IsShapeField && f.IsEnabled))
                                 .Select(l =>
                                 {
                                     // For local read-only maps the URI is appended so identically
                                     // named maps can be told apart.
-                                    var mapUrl = l.Item2.MapType == Ixvetia.Shared.Enums.MapType.AGSLocalReadOnly ? " (" + l.Item2.Uri + ")" : "";
+                                    var mapUrl = l.Item2.MapType == Ixvetia.Shared.Enums.MapType.ArcGisRestMap ? " (" + l.Item2.Uri + ")" : "";
                                     return new ValidationError()
                                     {
                                         IsWarning = true,

@@ -325,7 +325,7 @@ namespace Ixvetia.Standalone.Assistant.Service
         /// <summary>
         /// A null aggregator makes this a no-op.
         /// </summary>
-        public static void UnlockAll(IEventAggregator eventAggregator, IProjectConfiguration projectConfiguration)
+        public static void UnlockAll(IEventAggregator eventAggregator, IProjectConfiguration projectConfiguration = null)
         {
             eventAggregator?.PublishOnCurrentThreadAsync(new Events.Event(EventType.UNLOCK_RIBBON_BAR_AND_TREE_VIEW,
                 projectConfiguration, null));

@@ -428,7 +428,7 @@ namespace Ixvetia.Standalone.Component.Project
         /// UI thread; the ProjectOpen event is published on the UI thread even when loading failed
         /// or was skipped.
         /// </summary>
-        public async Task DoLoadProjectThreaded(int windowId, string absolutePath, ProjectLoaded projectLoaded, bool autoMapOnLoad, bool autoSaveOnLoaded, IProjectConfiguration projectConfigurationFromEditAllCommonElementsProject = null)
+        public async Task DoLoadProjectThreaded(int windowId, string absolutePath, ProjectLoaded projectLoaded, bool autoMapOnLoad = false, bool autoSaveOnLoaded = false, IProjectConfiguration projectConfigurationFromEditAllCommonElementsProject = null)
         {
             await Task.Run(() =>
             {

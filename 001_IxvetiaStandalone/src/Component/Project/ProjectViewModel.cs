@@ -1452,7 +1452,7 @@ namespace Ixvetia.Standalone.Component.Project
                 // In ArcMap mode, HTTP and ArcGIS Pro SDK connectors are excluded.
                 // DistinctBy(MapId) yields one connect entry per map even when several connections
                 // point to it.
-                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsNotConnected.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HttpService && c.WcfConnection.ConnectorType != ConnectorType.ArcGisForServerProSdk).DistinctBy(s => s.MapId).ToList().ForEach(c =>
+                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsNotConnected.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP && c.WcfConnection.ConnectorType != ConnectorType.ArcgisPro).DistinctBy(s => s.MapId).ToList().ForEach(c =>
                 {
                     ContextMenuElement connector = new ContextMenuElement()
                     {
@@ -1462,7 +1462,7 @@ namespace Ixvetia.Standalone.Component.Project
                     // The service choices are the mapable project services that are not yet
                     // connected, joined with the mapable services that are already connected via
                     // HTTP. Union removes duplicate service ids.
-                    this.ProjectService.EsriProjectConnectionManager.NotConnectedProjectServices.Where(s => s.Value.IsLayerMapable).Select(s => s.Key).ToList().Union(this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x.IsMapableLayers && x.WcfConnection.ConnectorType == ConnectorType.HttpService).Select(e => e.ProjectServiceID)).ToList().ForEach(serviceId =>
+                    this.ProjectService.EsriProjectConnectionManager.NotConnectedProjectServices.Where(s => s.Value.IsLayerMapable).Select(s => s.Key).ToList().Union(this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x.IsMapableLayers && x.WcfConnection.ConnectorType == ConnectorType.HTTP).Select(e => e.ProjectServiceID)).ToList().ForEach(serviceId =>
                     {
                         ContextMenuElement reconnector = new ContextMenuElement()
                         {
@@ -1485,7 +1485,7 @@ namespace Ixvetia.Standalone.Component.Project
 
                 // Disconnect entries are not de-duplicated by map, so each connection gets its own
                 // entry.
-                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HttpService && c.WcfConnection.ConnectorType != ConnectorType.ArcGisForServerProSdk).ToList().ForEach(c =>
+                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP && c.WcfConnection.ConnectorType != ConnectorType.ArcgisPro).ToList().ForEach(c =>
                 {
                     ContextMenuElement disconnector = new ContextMenuElement()
                     {
@@ -1511,13 +1511,13 @@ namespace Ixvetia.Standalone.Component.Project
 
 
                 // In ArcGIS Pro mode, the ArcMap connector is excluded instead of the Pro SDK.
-                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsNotConnected.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HttpService && c.WcfConnection.ConnectorType != ConnectorType.ArcGisForServerArcMap).DistinctBy(s => s.MapId).ToList().ForEach(c =>
+                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsNotConnected.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP && c.WcfConnection.ConnectorType != ConnectorType.ArcMap).DistinctBy(s => s.MapId).ToList().ForEach(c =>
                 {
                     ContextMenuElement connector = new ContextMenuElement()
                     {
                         Text = ProjectService.EsriProjectConnectionManager.EsriConnectorProjectConnectionManagerState.GetNotConnectedConnectionString(LoadingTreeview.ProjectConfig, c)
                     };
-                    this.ProjectService.EsriProjectConnectionManager.NotConnectedProjectServices.Where(s => s.Value.IsLayerMapable).Select(s => s.Key).ToList().Union(this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x.IsMapableLayers && x.WcfConnection.ConnectorType == ConnectorType.HttpService).Select(e => e.ProjectServiceID)).ToList().ForEach(serviceId =>
+                    this.ProjectService.EsriProjectConnectionManager.NotConnectedProjectServices.Where(s => s.Value.IsLayerMapable).Select(s => s.Key).ToList().Union(this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x.IsMapableLayers && x.WcfConnection.ConnectorType == ConnectorType.HTTP).Select(e => e.ProjectServiceID)).ToList().ForEach(serviceId =>
                     {
                         ContextMenuElement reconnector = new ContextMenuElement()
                         {
@@ -1538,7 +1538,7 @@ namespace Ixvetia.Standalone.Component.Project
 
 
 
-                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HttpService && c.WcfConnection.ConnectorType != ConnectorType.ArcGisForServerArcMap).ToList().ForEach(c =>
+                this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP && c.WcfConnection.ConnectorType != ConnectorType.ArcMap).ToList().ForEach(c =>
                 {
                     ContextMenuElement disconnector = new ContextMenuElement()
                     {
@@ -1559,13 +1559,13 @@ namespace Ixvetia.Standalone.Component.Project
 
             // No client is selected (MouseOverArcMap is null), so every non-HTTP connector is
             // offered.
-            this.ProjectService.EsriProjectConnectionManager.EsriConnectionsNotConnected.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HttpService).DistinctBy(s => s.MapId).ToList().ForEach(c =>
+            this.ProjectService.EsriProjectConnectionManager.EsriConnectionsNotConnected.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP).DistinctBy(s => s.MapId).ToList().ForEach(c =>
             {
                 ContextMenuElement connector = new ContextMenuElement()
                 {
                     Text = ProjectService.EsriProjectConnectionManager.EsriConnectorProjectConnectionManagerState.GetNotConnectedConnectionString(LoadingTreeview.ProjectConfig, c)
                 };
-                this.ProjectService.EsriProjectConnectionManager.NotConnectedProjectServices.Where(s => s.Value.IsLayerMapable).Select(s => s.Key).ToList().Union(this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x.IsMapableLayers && x.WcfConnection.ConnectorType == ConnectorType.HttpService).Select(e => e.ProjectServiceID)).ToList().ForEach(serviceId =>
+                this.ProjectService.EsriProjectConnectionManager.NotConnectedProjectServices.Where(s => s.Value.IsLayerMapable).Select(s => s.Key).ToList().Union(this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x.IsMapableLayers && x.WcfConnection.ConnectorType == ConnectorType.HTTP).Select(e => e.ProjectServiceID)).ToList().ForEach(serviceId =>
                 {
                     ContextMenuElement reconnector = new ContextMenuElement()
                     {
@@ -1586,7 +1586,7 @@ namespace Ixvetia.Standalone.Component.Project
 
 
 
-            this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HttpService).ToList().ForEach(c =>
+            this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP).ToList().ForEach(c =>
             {
                 ContextMenuElement disconnector = new ContextMenuElement()
                 {
@@ -1690,7 +1690,7 @@ namespace Ixvetia.Standalone.Component.Project
 
             // Null mappings and HTTP connectors are skipped. Only desktop client connections are
             // pinged.
-            this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x != null && x.WcfConnection?.ConnectorType != ConnectorType.HttpService).ToList().ForEach(delegate (EsriConnectorProjectConnectionServiceMapping ec)
+            this.ProjectService.EsriProjectConnectionManager.EsriConnectionsThreadSafeCopy.Where(x => x != null && x.WcfConnection?.ConnectorType != ConnectorType.HTTP).ToList().ForEach(delegate (EsriConnectorProjectConnectionServiceMapping ec)
             {
                 // Failures are logged at debug level and swallowed, so one unreachable connector
                 // does not stop the others from being pinged.
@@ -1742,7 +1742,7 @@ namespace Ixvetia.Standalone.Component.Project
 
         private void WcfConnectionManager_WcfClientStatusChanged(object sender, WcfStatusEventArgs e)
         {
-            if (e.ConnectorType == ConnectorType.ArcGisForServerArcMap)
+            if (e.ConnectorType == ConnectorType.ArcMap)
             {
                 // A faulted channel always clears the connecting state. Any other state follows
                 // IsRunning.
@@ -1760,7 +1760,7 @@ namespace Ixvetia.Standalone.Component.Project
                 this.ConnectedArcMapServicesUpdated();
                 this.ArcMapConnectedUpdated();
             }
-            if (e.ConnectorType == ConnectorType.ArcGisForServerProSdk)
+            if (e.ConnectorType == ConnectorType.ArcgisPro)
             {
                 if (e.State != CommunicationState.Faulted)
                 {
@@ -1804,7 +1804,7 @@ namespace Ixvetia.Standalone.Component.Project
                 // the previous one are dropped. For example, if the last event was at 10000 ms and
                 // this one is at 12500 ms, the cutoff is 12500 − 4000 = 8500, which is below
                 // 10000, so it is ignored. Only the HTTP connector type is throttled this way.
-                if (_LastHttpMapChangedEvent > (Ixvetia.Shared.Helper.TimeHelper.ToUnixTimestampMs(DateTime.UtcNow) - TimeSpan.FromSeconds(4).TotalMilliseconds) && e.ConnectorType == ConnectorType.HttpService)
+                if (_LastHttpMapChangedEvent > (Ixvetia.Shared.Helper.TimeHelper.ToUnixTimestampMs(DateTime.UtcNow) - TimeSpan.FromSeconds(4).TotalMilliseconds) && e.ConnectorType == ConnectorType.HTTP)
                 {
                     return;
                 }
@@ -1831,7 +1831,7 @@ namespace Ixvetia.Standalone.Component.Project
 
             // Events from either desktop client republish the active-map event on the UI thread.
             // HTTP events never do.
-            if (e.ConnectorType == ConnectorType.ArcGisForServerArcMap || e.ConnectorType == ConnectorType.ArcGisForServerProSdk)
+            if (e.ConnectorType == ConnectorType.ArcMap || e.ConnectorType == ConnectorType.ArcgisPro)
             {
                 DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Event(Shared.Event.EventType.ActiveMapWindowHasChanged, LoadingTreeview?.ProjectConfig));//send map information
             }

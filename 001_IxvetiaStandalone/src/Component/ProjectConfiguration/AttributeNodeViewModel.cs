@@ -154,7 +154,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
     public bool IsOptional { get; set; }
 
-    public bool IsProhibited => this.Attribute != null && this.Attribute.Use == AttributeUse.prohibited;
+    public bool IsProhibited => this.Attribute != null && this.Attribute.Use == AttributeUse.Prohibited;
 
     public AttributeUse? UseType => this.Attribute?.Use;
 
@@ -330,7 +330,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       }
     }
 
-    public Ixvetia.Shared.CLib.Environment CryptoEnvironmentType => this.IsPassword && this.Attribute != null ? this.ProjectConfiguration.BralemexSchema.GetCryptoEnvironment(this.Attribute) : Ixvetia.Shared.CLib.Environment.ENVIRONMENT_TARGET;
+    public Ixvetia.Shared.CLib.Environment CryptoEnvironmentType => this.IsPassword && this.Attribute != null ? this.ProjectConfiguration.BralemexSchema.GetCryptoEnvironment(this.Attribute) : Ixvetia.Shared.CLib.Environment.WO_ADMIN;
 
     /// <summary>
     /// With no element models this is always false. Otherwise non-password attributes and XSD major
@@ -452,7 +452,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
         if (selectedAllowedValue != this._SelectedAllowedValue)
         {
-          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, (object) null));
+          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
           // Changing a search publisher element can change which servers count as federated, so
           // the cached lookup is cleared.
           if (Enumerable.Any<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => string.Equals(e.Name, BralemexSchemaConstants.ELEMENT_SEARCH_PUBLISHER))))
@@ -682,14 +682,14 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       // publishes no events.
       this._SelectedAllowedValue = this._Value = content;
       this.SetIsDefault(this._Value);
-      this.IsRequired = this.Attribute?.Use == AttributeUse.required;
-      this.IsOptional = this.Attribute?.Use == AttributeUse.optional;
+      this.IsRequired = this.Attribute?.Use == AttributeUse.Required;
+      this.IsOptional = this.Attribute?.Use == AttributeUse.Optional;
       // Only a restricted string content type gets a value list; other content stays a plain
       // string.
       if (this._SchemaNode.SimpleTypeElementRestriction != SchemaSimpleTypeElementRestriction.StringWithRestriction)
         return;
       this.Type = AttributeType.StringFilter;
-      this.SetRestrictionString(this._SchemaNode.SimpleTypeElementRestrictionStringWithRestriction, this.Attribute?.Use == AttributeUse.optional);
+      this.SetRestrictionString(this._SchemaNode.SimpleTypeElementRestrictionStringWithRestriction, this.Attribute?.Use == AttributeUse.Optional);
     }
 
     /// <summary>
@@ -771,15 +771,15 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       this.SetIsDefault(this._Value);
       if (this.ProjectConfiguration.BralemexSchema.IsTableListBoxAttributeByAnnotation(this.Attribute) || this.ProjectConfiguration.BralemexSchema.IsAllLayersListBoxAttributeByAnnotation(this.Attribute) || this.ProjectConfiguration.BralemexSchema.IsLGroupLayersListBoxAttributeByAnnotation(this.Attribute) || this.ProjectConfiguration.BralemexSchema.IsLayerListBoxAttributeByAnnotation(this.Attribute) || this.ProjectConfiguration.BralemexSchema.IsLayerWithoutAnnotationLayersListBoxAttributeByAnnotation(this.Attribute) || this.ProjectConfiguration.BralemexSchema.IsLayerFieldListBoxAttributeByAnnotation(this.Attribute) || this.ProjectConfiguration.BralemexSchema.IsWfsFeatureTypeListBoxAttributeByAnnotation(this.Attribute))
         this.AttributeNodeConnectionService.SetAsLayerAttribute(this.ProjectConfiguration.BralemexSchema.IsFeatureServiceListBoxAttributeByAnnotation(this.Attribute), this.ProjectConfiguration.BralemexSchema.IsMapServiceListBoxAttributeByAnnotation(this.Attribute));
-      this.IsRequired = this.Attribute?.Use == AttributeUse.required;
-      this.IsOptional = this.Attribute?.Use == AttributeUse.optional;
+      this.IsRequired = this.Attribute?.Use == AttributeUse.Required;
+      this.IsOptional = this.Attribute?.Use == AttributeUse.Optional;
       // Layer field lists fed from a connected layer, and WFS feature type lists, are filled by
       // the connection service, so they skip restriction and key handling unless the layer field
       // uses key references.
       if ((!this.ProjectConfiguration.BralemexSchema.IsLayerFieldListBoxAttributeByAnnotation(this.Attribute) || this.Attribute?.Restriction is SchemaRestrictionReferenceKeys) && !this.ProjectConfiguration.BralemexSchema.IsWfsFeatureTypeListBoxAttributeByAnnotation(this.Attribute))
       {
         SchemaRestrictionString restrictionString = this.Attribute?.Restriction as SchemaRestrictionString;
-        if (restrictionString == null || !this.SetRestrictionString(restrictionString, this.Attribute?.Use == AttributeUse.optional))
+        if (restrictionString == null || !this.SetRestrictionString(restrictionString, this.Attribute?.Use == AttributeUse.Optional))
         {
           if (this.Attribute?.Restriction is SchemaRestrictionReferenceKeys)
           {
@@ -789,7 +789,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
               this.IsEnabled = false;
             else
               this.AttributeNodeKeyReferenceService.SetKeyReferences(this.AllowedKeys);
-            if (this.Attribute?.Use == AttributeUse.optional)
+            if (this.Attribute?.Use == AttributeUse.Optional)
             {
               // A null entry at the top lets an optional reference be cleared.
               this.AllowedKeys.Insert(0, (MultiProjectNamedReferencedKeyRefTarget) null);
@@ -897,7 +897,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             flag2 = true;
         }
         if (flag2)
-          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, (object) null));
+          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
         if (flag1)
           this.ValidateXmlAndReloadNamesInTree();
       }
@@ -910,7 +910,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         if (xmlElement != null && string.IsNullOrEmpty(elementValue) || !elementValue.Equals(this.Value))
         {
           xmlElement.InnerText = this.Value;
-          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, (object) null));
+          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
           this.ValidateXmlAndReloadNamesInTree();
         }
       }
@@ -946,7 +946,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         return;
       IXmlElement groundElementFromProjectElement = ConnectedXmlElementHelper.GetCommonGroundElementFromProjectElement(e, connectionStore);
       // Outside common ground the container is null and no events go out.
-      this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationChanged, (IProjectConfiguration) null, (object) null));
+      this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationChanged, (IProjectConfiguration) null, null));
       EventHelper.PublishElementAndParentChanged(groundElementFromProjectElement, commonGroundProjectConfigurationContainer.CommonGroundProjectConfiguration, commonGroundProjectConfigurationContainer.CommonGroundEventAggregator);
     }
 
@@ -1034,7 +1034,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       // changed.
       if (oldValue != this._SelectedAllowedKey)
       {
-        this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, (object) null));
+        this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
         if (Enumerable.Any<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => string.Equals(e.Name, BralemexSchemaConstants.ELEMENT_SEARCH_PUBLISHER))))
           new BralemexSchemaApplicationConfigurationService().ClearIsServerOfUrlFederatedCache();
       }
@@ -1070,11 +1070,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       // Element content uses the schema content type, attributes use the type name. "long" and
       // "integer" both pass the first test, so the int range check below is never reached for
       // attributes.
-      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer4 : string.Equals(this.Attribute?.GetAttributeType(), "long") || string.Equals(this.Attribute?.GetAttributeType(), "integer"))
+      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Long : string.Equals(this.Attribute?.GetAttributeType(), "long") || string.Equals(this.Attribute?.GetAttributeType(), "integer"))
         return long.TryParse(text, out long _);
       // Values are parsed as long and then bounded, so "3000000000" fails the int range while a
       // non-number fails the parse.
-      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer2 : string.Equals(this.Attribute?.GetAttributeType(), "integer"))
+      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer : string.Equals(this.Attribute?.GetAttributeType(), "integer"))
         return long.TryParse(text, out long result) && result >= (long) int.MinValue && result <= (long) int.MaxValue;
       return true;
     }

@@ -165,7 +165,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
                               string licenseCode = node.GetAnnotationsAppInfoBySource(BralemexSchemaConstants.ANNOTATION_SOURCE_LIC).FirstOrDefault();
 
-                              return ConfigurationProfile.LicenseService.CheckLicenseForElementLicenseCode(licenseCode) != LicenseLevel.LicenseLevelNotFound;
+                              return ConfigurationProfile.LicenseService.CheckLicenseForElementLicenseCode(licenseCode) != Ixvetia.Shared.WoLicense.LicenseElement.NoLicense;
                           }
                           return false;
                       }
@@ -443,7 +443,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             // Setting the flag true and then false straight away fires two change notifications,
             // which the view can use to trigger a one-shot highlight. This runs synchronously on
             // the UI thread.
-            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => { IsHighlightBlueBorderElement = true; IsHighlightBlueBorderElement = false; }, async: false);
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => { IsHighlightBlueBorderElement = true; IsHighlightBlueBorderElement = false; });
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
                     DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => {
                         Items.Add(new EditResourceItem { Language = language, Text = newValue });
-                    }, async: false);
+                    });
                 }
                 else
                 {
@@ -511,7 +511,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 this.NotifyOfPropertyChange(() => Items);
                 Items.Where(i => i?.Text != null).ToList().ForEach(i => this.NotifyOfPropertyChange(() => i.Text));
                 this.NotifyOfPropertyChange(() => Value);
-            }, async: false);
+            });
 
             // The tree names are reloaded because some names derive from this resource through id
             // references. After that, a background validation of the document is requested.
@@ -570,7 +570,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 {
                     DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => {
                         Items.Add(new EditResourceItem { Language = language, Text = newValue });
-                    }, async: false);
+                    });
                 }
                 else
                 {

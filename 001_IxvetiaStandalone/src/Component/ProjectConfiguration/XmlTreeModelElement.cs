@@ -443,7 +443,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         /// </summary>
         public XmlTreeModelElement RootElement => ParentElement == null ? this : ParentElement.RootElement;
 
-        public XmlTreeModelElement SearchXmlTreeModelElementByXmlElement(IXmlElement element, bool expand = true)
+        /// <summary>
+        /// The node of the element below this node (opening the nodes on the way when expand); with
+        /// loadChildren false only nodes that the tree has already built are searched.
+        /// </summary>
+        public XmlTreeModelElement SearchXmlTreeModelElementByXmlElement(IXmlElement element, bool expand = true, bool loadChildren = true)
         {
             if (element == null)
             {
@@ -454,13 +458,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 return this;
             }
             // only the children on the way from this node to the element are searched
-            if (!element.ElementsRootToThis.Contains(Element))
+            if (!element.ElementsRootToThis.Contains(Element) || (!loadChildren && _Children == null))
             {
                 return null;
             }
-            foreach (var child in Children)
+            foreach (var child in Children.ToList())
             {
-                var found = child.SearchXmlTreeModelElementByXmlElement(element, expand);
+                var found = child.SearchXmlTreeModelElementByXmlElement(element, expand, loadChildren);
                 if (found != null)
                 {
                     if (expand)
@@ -471,6 +475,36 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// Takes the node of a removed child out of the tree (the XML element is removed by the caller).
+        /// </summary>
+        public void RemoveChildElement(XmlTreeModelElement child)
+        {
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => _Children?.Remove(child));
+        }
+
+        /// <summary>
+        /// Generates the names of the whole tree again (names can come from referenced elements).
+        /// </summary>
+        public void ReloadAllNamesInTree(bool reloadIsConnected = true)
+        {
+            RootElement.ReloadNameAndIsConnected(true, reloadIsConnected);
+        }
+
+        public void RequestBackgroundValidationOfDocument()
+        {
+            Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
+        }
+
+        /// <summary>
+        /// True when this element or an element below it is referenced by an element outside the given ones
+        /// (and outside their subtrees).
+        /// </summary>
+        public bool CalculateHasReferencesOrChildReferences(HashSet<IXmlElement> ignoredElements)
+        {
+            return GetReferencesToThisElement(true).Any(r => !ignoredElements.Any(i => r.Item1.Element == i || r.Item1.Element.ElementsRootToThis.Contains(i)));
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
             var treeviewModel = item.GetTree().DataContext as IDragDropable;
 
-            DropPosition position = DropPosition.Into;
+            DropPosition position = DropPosition.In;
 
             var theGrid = e.OriginalSource as Grid;
 
@@ -100,7 +100,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
             var treeviewModel = item.GetTree().DataContext as IDragDropable;
 
-            DropPosition position = DropPosition.Into;
+            DropPosition position = DropPosition.In;
 
             // Here any FrameworkElement's name is tested, whereas treeView_DragOver accepts only a
             // Grid.

@@ -30,7 +30,7 @@ namespace Ixvetia.Standalone.Shell.Service
 
             // The default file name is a date prefix, then the profile name, e.g.
             // "<date>-Default.json".
-            string file = FileDialogsService.SaveDialog(FileDialogTargetType.ApplicationConfigurationToJson, defaultFileName: DateTime.Now.ToString(GlobalConstants.DATE_PATH) + "-" + selectedConfigurationProfileName + ".json");
+            string file = FileDialogsService.SaveDialog(FileDialogTargetType.ApplicationConfigurationToJson, fileName: DateTime.Now.ToString(GlobalConstants.DATE_PATH) + "-" + selectedConfigurationProfileName + ".json");
             // Null means the save dialog was cancelled.
             if (file != null)
             {

@@ -131,7 +131,7 @@ namespace Ixvetia.Standalone.Shell.Service
         public override void CreateUMDBConnection(bool showMouseIcon, bool showWarningWhenMultipleServicesWithSameName)
         {
             this.CreateUMDBConnection(
-                userManagementConnection: ShellViewModel?.UserManagementService?.ConnectionService,
+                userManagementService: ShellViewModel?.UserManagementService?.ConnectionService,
                 showMouseIcon: showMouseIcon,
                 showWarningWhenMultipleServicesWithSameName: showWarningWhenMultipleServicesWithSameName
             );
@@ -139,7 +139,7 @@ namespace Ixvetia.Standalone.Shell.Service
 
         public override void ApplicationSettingsStopUMDBConnection()
         {
-            this.ApplicationSettingsStopUMDBConnection(userManagementConnection: ShellViewModel?.UserManagementService?.ConnectionService);
+            this.ApplicationSettingsStopUMDBConnection(service: ShellViewModel?.UserManagementService?.ConnectionService);
         }
 
         public override void SetApplicationSettingsUMPassword(PasswordChangedEventArgs e)

@@ -53,7 +53,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             {
                 // Html connectors only have their HTTP response events handled. Every other event
                 // type from them is skipped before a client is created.
-                if (e.Type == EventType.HttpResponseMessage || connection.WcfConnection.ConnectorType != ConnectorType._Html)
+                if (e.Type == EventType.HttpResponseMessage || connection.WcfConnection.ConnectorType != ConnectorType.HTTP)
                 {
                     try
                     {
@@ -73,7 +73,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                         // Action and layer events are applied only for non-Html
                                         // connectors. HTTP responses below are handled for every
                                         // connector type.
-                                        if (connection.WcfConnection.ConnectorType != ConnectorType._Html)
+                                        if (connection.WcfConnection.ConnectorType != ConnectorType.HTTP)
                                         {
                                             if (e.Type == EventType.ConnectorActionBookmarks)
                                             {
@@ -220,7 +220,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                             connection = _Manager.EsriConnectionsThreadSafeCopy.FirstOrDefault(c => c.WcfConnection.InstanceGuid.Equals(e.ConnectorInstanceId) && c.MapId == httpResponse.MapId);
                                             // Successful responses are silent. Any other status
                                             // produces a notification.
-                                            if (httpResponse.MapErrorType != System.Net.HttpStatusCode.OK)
+                                            if (httpResponse.MapErrorType != Ixvetia.ArcGisApi.Model.Additional.MapErrorType.OK)
                                             {
                                                 bool showSysDialog = false;
                                                 // Response types other than the three checked below

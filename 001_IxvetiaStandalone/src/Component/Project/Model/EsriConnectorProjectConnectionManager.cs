@@ -312,7 +312,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                 )
                 ||
                 (
-                    added.Any(c => c.WcfConnection.ConnectorType != ConnectorType.Edi
+                    added.Any(c => c.WcfConnection.ConnectorType != ConnectorType.HTTP
                         && (c.TocMapping.GetNotConnectedEsriConnectorLayers().Count > 0 || c.TocMapping.GetNotConnectedProjectConfigurationLayers().Count > 0)
                     )
                 )
@@ -335,7 +335,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             _EsriConnections.Remove(c);
 
             _EsriConnectionsAvailable
-                .Where(e => string.Equals(e.ProjectServiceID, c.ProjectServiceID) && e.WcfConnection.ConnectorType == ConnectorType.Edi)
+                .Where(e => string.Equals(e.ProjectServiceID, c.ProjectServiceID) && e.WcfConnection.ConnectorType == ConnectorType.HTTP)
                 .ToList()
                 .ForEach(x => _EsriConnectionsAvailable.Remove(x));
 
@@ -358,7 +358,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                 {
                     // HTTP connections from any other service instance are ignored. They come back
                     // with an empty map list.
-                    if (c.ConnectorType == ConnectorType.Edi && !c.InstanceGuid.Equals(WcfServerHttpService.InstanceID))
+                    if (c.ConnectorType == ConnectorType.HTTP && !c.InstanceGuid.Equals(WcfServerHttpService.InstanceID))
                     {
                         return new Tuple<IWcfConnection, List<Map>>(c, maps);
                     }
@@ -396,7 +396,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                 {
                     if (onlyNonHttp)
                     {
-                        return c.Item1.ConnectorType != ConnectorType.Edi;
+                        return c.Item1.ConnectorType != ConnectorType.HTTP;
                     }
 
                     return true;
@@ -404,7 +404,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                 .OrderBy(o =>
                 {
                     // false sorts before true, so HTTP connections are listed first.
-                    return o.Item1.ConnectorType != ConnectorType.Edi;
+                    return o.Item1.ConnectorType != ConnectorType.HTTP;
                 })
                 .Where(e => e.Item2.Any(map => string.Equals(map?.Name?.ToLower(), name.ToLower())))
                 .ToList();
@@ -480,7 +480,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
 
                                 if (
                                     !string.IsNullOrEmpty(m.HttpKey) 
-                                    && connectionWithMaps?.Item1?.ConnectorType == ConnectorType.Edi
+                                    && connectionWithMaps?.Item1?.ConnectorType == ConnectorType.HTTP
                                 )
                                 {
                                     serviceInformationDtos = BralemexSchemaGisServicesService
@@ -502,7 +502,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                             , projectConfiguration?.XsdModel
                                             , projectConfiguration?.XmlModel?.XMLDocument
                                             , m.Name
-                                            , connectionWithMaps.Item1.ConnectorType == ConnectorType.Edi ? m.HttpIsFeatureService : (bool?)null
+                                            , connectionWithMaps.Item1.ConnectorType == ConnectorType.HTTP ? m.HttpIsFeatureService : (bool?)null
                                             , serviceCache);
                                 }
 
@@ -528,7 +528,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                         // A map offered through the HTTP service (Edi) is dropped when a desktop
                         // connector offers the same project service, so the desktop map wins. This
                         // does not apply when the user has disconnected that service.
-                        foundConnections.Where(c => c.WcfConnection.ConnectorType == ConnectorType.Edi).Where(c => !_disconnectedServiceIds.Contains(c.ProjectServiceID)).Where(c => foundConnections.Any(d => d != c && d.ProjectServiceID == c.ProjectServiceID && d.WcfConnection.ConnectorType != ConnectorType.Edi))
+                        foundConnections.Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP).Where(c => !_disconnectedServiceIds.Contains(c.ProjectServiceID)).Where(c => foundConnections.Any(d => d != c && d.ProjectServiceID == c.ProjectServiceID && d.WcfConnection.ConnectorType != ConnectorType.HTTP))
                             .ToList()
                             .ForEach(ca => foundConnections.Remove(ca));
                         // After this step at most one HTTP mapping remains per project service ID.
@@ -557,7 +557,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                             .ToList()
                             .ForEach(connectionRemoved =>
                             {
-                                if (connectionRemoved.WcfConnection.ConnectorType != ConnectorType.Edi || ConfigurationProfile.IsDebugMode)
+                                if (connectionRemoved.WcfConnection.ConnectorType != ConnectorType.HTTP || ConfigurationProfile.IsDebugMode)
                                 {
                                     removedTexts.Add(EsriConnectorProjectConnectionManagerState.GetConnectedConnectionString(projectConfiguration, connectionRemoved));
                                 }
@@ -582,7 +582,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                         // An HTTP connection is dropped whenever any other connection uses the
                         // same project service ID, whichever connector that other one uses.
                         EsriConnectionsThreadSafeCopy
-                            .Where(c => c.WcfConnection.ConnectorType == ConnectorType.Edi)
+                            .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP)
                             .Where(e => EsriConnectionsThreadSafeCopy.Any(ec => ec != e && ec.ProjectServiceID == e.ProjectServiceID))
                             .ToList()
                             .ForEach(c =>
@@ -625,7 +625,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                             });
 
                         EsriConnectionsThreadSafeCopy
-                            .Where(c => c.MapType == MapType.Remote)
+                            .Where(c => c.MapType == MapType.ArcGisRestMap)
                             .ToList()
                             .ForEach(m => m.UpdateFieldCache());
 
@@ -651,7 +651,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
 
                             if (projectViewModel != null)
                             {
-                                if (ec.WcfConnection.ConnectorType == ConnectorType.ArcGisPro)
+                                if (ec.WcfConnection.ConnectorType == ConnectorType.ArcgisPro)
                                 {
                                     projectViewModel.ConnectingArcGisPro = false;
                                     projectViewModel.ConnectedArcGisProServicesUpdated();
@@ -683,7 +683,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
         #region Sub-Methods
         private void UpdateErrors(List<EsriConnectorProjectConnectionServiceMapping> foundConnections, List<EsriConnectorProjectConnectionServiceMapping> connectionsThatLostErros)
         {
-            foundConnections.Where(c => c.WcfConnection.ConnectorType == ConnectorType.Edi)
+            foundConnections.Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP)
                 .ToList()
                 .ForEach(fc =>
                 {
@@ -725,19 +725,19 @@ namespace Ixvetia.Standalone.Component.Project.Model
             // service the user disconnected is also added. In both cases the map must not already
             // be connected.
             connectionsAdded
-                .Where(c => _EsriConnectionsAvailable.Any(old => c.MapId.Equals(old.MapId)) == false || (_disconnectedServiceIds.Contains(c.ProjectServiceID) && c.WcfConnection.ConnectorType == ConnectorType.Edi))
+                .Where(c => _EsriConnectionsAvailable.Any(old => c.MapId.Equals(old.MapId)) == false || (_disconnectedServiceIds.Contains(c.ProjectServiceID) && c.WcfConnection.ConnectorType == ConnectorType.HTTP))
                 .Where(c => EsriConnectionsThreadSafeCopy.Any(old => c.MapId.Equals(old.MapId)) == false)
                 .ToList()
                 .ForEach(a =>
                 {
                     // Desktop maps the user disconnected stay disconnected on reloads, until
                     // ConnectService is called for them.
-                    if (_disconnectedMapIds.Contains(a.MapId) && a.WcfConnection.ConnectorType != ConnectorType.Edi)
+                    if (_disconnectedMapIds.Contains(a.MapId) && a.WcfConnection.ConnectorType != ConnectorType.HTTP)
                         return;
 
                     // HTTP connections are announced only in debug mode; the same rule applies to
                     // removals.
-                    if (a.WcfConnection.ConnectorType != ConnectorType.Edi || ConfigurationProfile.IsDebugMode)
+                    if (a.WcfConnection.ConnectorType != ConnectorType.HTTP || ConfigurationProfile.IsDebugMode)
                     {
                         addedTexts.Add(EsriConnectorProjectConnectionManagerState.GetConnectedConnectionString(projectConfiguration, a));
                     }
@@ -757,13 +757,13 @@ namespace Ixvetia.Standalone.Component.Project.Model
             // name, ignoring case. Of the disconnected services, only the HTTP mappings are left
             // out. Ambiguous mappings move to the no-service list.
             foundConnections
-                .Where(c => foundConnections.Any(old => old != c && c.ProjectServiceID.Equals(old.ProjectServiceID) && c.MapName.ToLower().Equals(old.MapName.ToLower())) && ((_disconnectedServiceIds.Contains(c.ProjectServiceID) && c.WcfConnection.ConnectorType != ConnectorType.Edi) || !_disconnectedServiceIds.Contains(c.ProjectServiceID)))
+                .Where(c => foundConnections.Any(old => old != c && c.ProjectServiceID.Equals(old.ProjectServiceID) && c.MapName.ToLower().Equals(old.MapName.ToLower())) && ((_disconnectedServiceIds.Contains(c.ProjectServiceID) && c.WcfConnection.ConnectorType != ConnectorType.HTTP) || !_disconnectedServiceIds.Contains(c.ProjectServiceID)))
                 .ToList()
                 .ForEach(a =>
                 {
                     // The warning is shown only for desktop connectors, and only the first time
                     // such a service and map name appear.
-                    if (a.WcfConnection.ConnectorType != ConnectorType.Edi && !_EsriConnectionsAvailable.Any(old => (a.ProjectServiceID.Equals(old.ProjectServiceID) && old.WcfConnection.ConnectorType != ConnectorType.Edi) && a.MapName.ToLower().Equals(old.MapName.ToLower())))
+                    if (a.WcfConnection.ConnectorType != ConnectorType.HTTP && !_EsriConnectionsAvailable.Any(old => (a.ProjectServiceID.Equals(old.ProjectServiceID) && old.WcfConnection.ConnectorType != ConnectorType.HTTP) && a.MapName.ToLower().Equals(old.MapName.ToLower())))
                     {
                         tooManyTexts.Add(EsriConnectorProjectConnectionManagerState.GetConnectedConnectionString(projectConfiguration, a));
                     }
@@ -786,7 +786,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                 .ToList()
                 .ForEach(connectionRemoved =>
                     {
-                        if (connectionRemoved.WcfConnection.ConnectorType != ConnectorType.Edi || ConfigurationProfile.IsDebugMode)
+                        if (connectionRemoved.WcfConnection.ConnectorType != ConnectorType.HTTP || ConfigurationProfile.IsDebugMode)
                         {
                             removedTexts.Add(EsriConnectorProjectConnectionManagerState.GetConnectedConnectionString(projectConfiguration, connectionRemoved));
                         }

@@ -70,7 +70,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
           WcfHelper.Using(c.WcfConnection.GetNewMapServiceClient(), (client) =>
           {
             client.SynchroniseMapExtent();
-            map = client.GetOpenedMapById(c.MapId);
+            map = client.GetOpenedMapById(c.MapId, false);
           }, null, 2);
         }
         

@@ -75,13 +75,13 @@ namespace Ixvetia.Standalone.Component.Project.Model
         public List<EsriConnectorProjectConnectionServiceMapping> GetConnectedServicesArcGisProItem(IProjectConfiguration projectConfiguration)
         {
             return _Manager.EsriConnectionsThreadSafeCopy
-                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.ArcGisPro).ToList();
+                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.ArcgisPro).ToList();
         }
 
         public string GetConnectedServicesArcGisPro(IProjectConfiguration projectConfiguration)
         {
             var allString = string.Join(", ", _Manager.EsriConnectionsThreadSafeCopy
-                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.ArcGisPro)
+                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.ArcgisPro)
                 .Select(c => $"{c.MapName.ShortStringAfter(30)} <-> {$"{_Manager.BralemexSchemaGisServicesService.GetServiceNameByServiceId(_Manager.ConfigurationProfile, projectConfiguration, c.ProjectServiceID, true)}".ShortStringAfter(30)}"));
             if (!string.IsNullOrEmpty(allString))
             {
@@ -97,12 +97,12 @@ namespace Ixvetia.Standalone.Component.Project.Model
         public int GetConnectedServicesHttpWithErrorNr()
         {
             return _Manager.EsriConnectionsThreadSafeCopy
-                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HttpService && c.ErrorMessage != null).Count();
+                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP && c.ErrorMessage != null).Count();
         }
         public int GetConnectedServicesHttpWithoutErrorNr()
         {
             return _Manager.EsriConnectionsThreadSafeCopy
-                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HttpService && c.ErrorMessage == null).Count();
+                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP && c.ErrorMessage == null).Count();
         }
 
         public string GetConnectedServicesHttp(IProjectConfiguration projectConfiguration)
@@ -127,7 +127,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
         #region arcGisPro - tooltip
         public string GetConnectedServicesArcGisProTooltip(IProjectConfiguration projectConfiguration)
         {
-            return string.Format(GlobalisationHelper.LocaliseString("FOOTER_ARCGISPRO_CONNECTED_DESCRIPTION"), string.Join("\n", _Manager.EsriConnectionsThreadSafeCopy.ToList().Where(c => c.WcfConnection.ConnectorType == ConnectorType.ArcGisPro).Select(c => $"- {c.DisplayName} <-> {_Manager.BralemexSchemaGisServicesService.GetServiceNameByServiceId(_Manager.ConfigurationProfile,projectConfiguration, c.ProjectServiceID, true)}")));
+            return string.Format(GlobalisationHelper.LocaliseString("FOOTER_ARCGISPRO_CONNECTED_DESCRIPTION"), string.Join("\n", _Manager.EsriConnectionsThreadSafeCopy.ToList().Where(c => c.WcfConnection.ConnectorType == ConnectorType.ArcgisPro).Select(c => $"- {c.DisplayName} <-> {_Manager.BralemexSchemaGisServicesService.GetServiceNameByServiceId(_Manager.ConfigurationProfile,projectConfiguration, c.ProjectServiceID, true)}")));
         }
         #endregion
 
@@ -142,7 +142,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             var lst = new List<HttpServicesEntry>();
             foreach (var c in _Manager.EsriConnectionsThreadSafeCopy)
             {
-                if (c.WcfConnection.ConnectorType == ConnectorType.HttpService)
+                if (c.WcfConnection.ConnectorType == ConnectorType.HTTP)
                 {
                     if (c.ErrorMessage == null)
                     {
@@ -176,7 +176,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             }
             foreach (var c in _Manager.EsriConnectionsThreadSafeCopy)
             {
-                if (c.WcfConnection.ConnectorType == ConnectorType.HttpService)
+                if (c.WcfConnection.ConnectorType == ConnectorType.HTTP)
                 {
                     // This pass adds the failing links after the unlinked services. The first pass
                     // already added the working ones.
@@ -206,13 +206,13 @@ namespace Ixvetia.Standalone.Component.Project.Model
             var refreshTimeInSec = (int)Configuration.RefreshArcMapConnectorHttpServiceServicesMs.TotalMinutes;
 
             var setConnectedAll = string.Join("\n", _Manager.EsriConnectionsThreadSafeCopy.ToList()
-                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HttpService && c.ErrorMessage == null)
+                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP && c.ErrorMessage == null)
                 .Select(c => $"- {c.DisplayName} <-> {_Manager.BralemexSchemaGisServicesService.GetServiceNameByServiceId(_Manager.ConfigurationProfile, projectConfiguration, c.ProjectServiceID, true)}"));
 
             var setNotConnectedAll = string.Join("\n", _Manager.NotConnectedProjectServices.Values.ToList().Select(v => v.ServiceId)
                 .Select(v => _Manager.BralemexSchemaGisServicesService.GetServiceNameByServiceId(_Manager.ConfigurationProfile, projectConfiguration, v, true))
                 .Concat(_Manager.EsriConnectionsThreadSafeCopy.ToList()
-                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HttpService && c.ErrorMessage != null)
+                .Where(c => c.WcfConnection.ConnectorType == ConnectorType.HTTP && c.ErrorMessage != null)
                 .Select(c => $"- {c.DisplayName} <-> {_Manager.BralemexSchemaGisServicesService.GetServiceNameByServiceId(_Manager.ConfigurationProfile, projectConfiguration, c.ProjectServiceID, true)} - {(string.Equals(c.ErrorMessage, "") ? GlobalisationHelper.LocaliseString("FOOTER_HTTP_CONNECTED_NOT_YET") : c.ErrorMessage)}")));
 
             // The localised format takes the working list, the failing list and the refresh value

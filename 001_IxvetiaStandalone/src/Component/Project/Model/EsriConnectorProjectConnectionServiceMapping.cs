@@ -116,7 +116,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                 throw new GuiException("UpdateFieldCache(): TocMapping is null. This should never happen.");
                             }
 
-                            if (MapType == MapType.WfsMapType)
+                            if (MapType == MapType.WfsMap)
                             {
                                 //Wfs layer only contains fields of the checked layer
                                 TocMapping.GetWfsTableIds(layer, Map?.NormalisedUrl).ForEach(layerId =>
@@ -142,7 +142,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                 return;
                             }
 
-                            if (MapType == MapType.BingMapType)
+                            if (MapType == MapType.BingMap)
                             {
                                 hasFields = true;
                                 string key = layer?.LayerIdentifier?.ToLower() + ProjectServiceID + _FieldSeperator;
@@ -275,7 +275,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
         public bool HasError => !string.IsNullOrEmpty(ErrorMessage);
 
 
-        public string DisplayName => string.Format("{0} ({1})", (!string.IsNullOrEmpty(ProjectServiceUrlRest)) ? ProjectServiceUrlRest : (Map?.MapType == MapType.BingMapType) ? "https://www.bing.com/maps" : Map?.Name, WcfConnection.ConnectorType);
+        public string DisplayName => string.Format("{0} ({1})", (!string.IsNullOrEmpty(ProjectServiceUrlRest)) ? ProjectServiceUrlRest : (Map?.MapType == MapType.BingMap) ? "https://www.bing.com/maps" : Map?.Name, WcfConnection.ConnectorType);
         public string MapName => _Map?.Name;
         public Guid MapId => _Map.Id;
         public Map Map
@@ -289,11 +289,11 @@ namespace Ixvetia.Standalone.Component.Project.Model
         {
             get
             {
-                return WcfConnection?.ConnectorType == ConnectorType.ArcMapWcfConnector || WcfConnection?.ConnectorType == ConnectorType.ArcProWcfConnector;
+                return WcfConnection?.ConnectorType == ConnectorType.ArcMap || WcfConnection?.ConnectorType == ConnectorType.ArcgisPro;
             }
         }
 
-        public bool IsHttpConnection => WcfConnection?.ConnectorType == ConnectorType.HttpConnector;
+        public bool IsHttpConnection => WcfConnection?.ConnectorType == ConnectorType.HTTP;
         public string MapUri => _Map.Uri;
         public string MapNormalisedUrl => _Map.NormalisedUrl;
         public IWcfConnection WcfConnection { get; set; }

@@ -107,7 +107,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
 
             // The map service client is created per call and disposed by WcfHelper.Using. A null
             // map leaves the instance with no layers.
-            WcfHelper.Using<MapServiceClient>(connection.WcfConnection.GetNewMapServiceClient(), u => map = u.GetOpenedMapById(connection.MapId));
+            WcfHelper.Using<MapServiceClient>(connection.WcfConnection.GetNewMapServiceClient(), u => map = u.GetOpenedMapById(connection.MapId, false));
 
             if (map == null)
                 return;
@@ -208,7 +208,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
 
         #region EsriTableService
 
-        public List<string> GetWfsTableIds(BaseLayer layer, string normalisedUrl, bool checkUrlInsteadId)
+        public List<string> GetWfsTableIds(BaseLayer layer, string normalisedUrl, bool checkUrlInsteadId = false)
         {
             if (layer is WfsLayer wfs)
             {

@@ -23,6 +23,8 @@ using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Service;
+using Event = Ixvetia.Standalone.Events.Event;
+using EventType = Ixvetia.Standalone.Shared.Event.EventType;
 
 namespace Ixvetia.Standalone.Component.Project.Model
 {
@@ -56,7 +58,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             {
                 try
                 {
-                    var map = channel.GetOpenedMapById(addinActionEvent.SelectedMapId);
+                    var map = channel.GetOpenedMapById(addinActionEvent.SelectedMapId, false);
                     if (map != null)
                     {
                         // An empty or missing bookmark list stops before the overwrite question,
@@ -122,7 +124,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             {
                 try
                 {
-                    var map = channel.GetOpenedMapById(addinActionEvent.SelectedMapId);
+                    var map = channel.GetOpenedMapById(addinActionEvent.SelectedMapId, false);
                     if (map != null)
                     {
                         var askedIfOverwrite = false;

@@ -25,9 +25,11 @@ using Ixvetia.UmDb;
 using Ixvetia.UmDb.ProjectAdapter;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
+using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
 using Ixvetia.XmlModel.Bralemex.Service;
 using static Ixvetia.Standalone.Component.Project.Model.EsriConnectorProjectEventServiceToc;
+using EventType = Ixvetia.Standalone.Shared.Event.EventType;
 
 namespace Ixvetia.Standalone.Component.Project.Model
 {
@@ -108,7 +110,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
 
                         UserManagementProjectAdapter userManagementProjectAdapter = new UserManagementProjectAdapter();
                         BralemexSchemaGisServicesService bralemexSchemaGisServicesService = new BralemexSchemaGisServicesService();
-                        List<ServiceItem> currentServices = bralemexSchemaGisServicesService.GetXmlServicesListByServiceName(projectConfiguration.BralemexSchema, projectConfiguration.XmlModel.XMLDocument, layerEvent.OldLayer.MapName);
+                        List<ServiceData> currentServices = bralemexSchemaGisServicesService.GetXmlServicesListByServiceName(projectConfiguration.BralemexSchema, projectConfiguration.XmlModel.XMLDocument, layerEvent.OldLayer.MapName);
 
                         userManagementProjectAdapter.RenameLayer(projectConfiguration.WOProjectID, UserManagementService, currentServices, oldLayerIdentifier, newLayerIdentifier);
 

@@ -39,7 +39,7 @@ namespace Ixvetia.Standalone.Component.Project.RibbonActions
         {
             // The suggested file name comes from GenerateUmdbFileName for XML login mode with an
             // empty first argument.
-            string filePath = fileDialogsService.SaveDialog(FileDialogTargetType.HTMLDocument, fileName: UserManagementImportExport.GenerateUmdbFileName("", false, LogInModeImportExport.xml));
+            string filePath = fileDialogsService.SaveDialog(FileDialogTargetType.HTMLDocument, fileName: UserManagementImportExport.GenerateUmdbFileName("", false, LogInModeImportExport.ExportXml));
             // A cancelled save dialog returns null and ends the action.
             if (filePath != null)
             {

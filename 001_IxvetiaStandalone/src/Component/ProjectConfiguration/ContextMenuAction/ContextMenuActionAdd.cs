@@ -145,7 +145,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
                 // null.
                 switch (icon)
                 {
-                    case LicenseIcon.GPS:
+                    case LicenseIcon.Standard:
                         return ResourceHelper.GetResourceImage("license_standard", 15, 15);
                     case LicenseIcon.Basic:
                         return ResourceHelper.GetResourceImage("license_basic", 15, 15);

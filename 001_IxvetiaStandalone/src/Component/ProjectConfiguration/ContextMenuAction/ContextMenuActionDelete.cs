@@ -33,13 +33,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
                 Command = new DelegatedCommand(t => isDeletable,
                                                o =>
                                                {
-                                                   // The elements to delete come from the command
-                                                   // parameter o. The flag tells DeleteService this
-                                                   // call did not come from the same tree view context.
+                                                   // The command parameter o goes along; the elements
+                                                   // to delete are the tree view's selection.
                                                    return new DeleteService().ExecuteDeleteElement(service,
                                                                                         element.ProjectConfig,
-                                                                                        o,
-                                                                                        isCalledFromSameTreeViewContext: false);
+                                                                                        o);
                                                })
             });
 

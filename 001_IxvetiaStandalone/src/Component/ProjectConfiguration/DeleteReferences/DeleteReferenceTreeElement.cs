@@ -40,7 +40,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
         public DeleteReferenceTreeElement(DeleteReferencesViewModel deleteReferenceViewModel, bool isReferenceElement, XmlTreeModelElement element, string attributeName, DeleteReferenceTreeElement parent)
         {
             this._Attribute = isReferenceElement ? element.SchemaElement.Attributes.Where(a => a.GetName().Equals(attributeName)).FirstOrDefault() : null;
-            this._IsAttributeDeletable = this._Attribute != null && this._Attribute.Use != SchemaAttributeUse.Required;
+            this._IsAttributeDeletable = this._Attribute != null && this._Attribute.Use != AttributeUse.Required;
             this._DeleteReferenceViewModel = deleteReferenceViewModel;
             this.IsReferenceElement = isReferenceElement;
             this.Element = element;

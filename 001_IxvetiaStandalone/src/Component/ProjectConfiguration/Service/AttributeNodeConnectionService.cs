@@ -178,7 +178,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
         IsLayerConnected = null;
         IsLayerFieldAttribute = false;
         var restriction = ProjectConfiguration.XsdModel.GetSimpleType("geolocator_field_list").Restriction as SchemaRestrictionString;
-        AttributeNodeViewModel.SetRestrictionString(restriction, Attribute?.Use == AttributeUse.REQUIRED);
+        AttributeNodeViewModel.SetRestrictionString(restriction, Attribute?.Use == AttributeUse.Required);
       }
       else if (!string.IsNullOrEmpty(_LayerId) && ProjectConfiguration?.ConnectorNamesDecorator?.IsLayerConnected(_LayerElementName, _LayerId, _JdbcTableId, out _LayerOrServiceErrorMessage) == true)
       {
@@ -252,7 +252,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
         }
       }
 
-      AttributeNodeViewModel.SetRestrictionString(restriction, Attribute?.Use == AttributeUse.REQUIRED);
+      AttributeNodeViewModel.SetRestrictionString(restriction, Attribute?.Use == AttributeUse.Required);
       // The field index and field error properties depend on this; they return defaults unless
       // every element is a search field.
       IsLayerSearchFieldFromService = AttributeNodeViewModel.Elements.All(e => string.Equals(e.Name, BralemexSchemaConstants.ELEMENT_SEARCH_SEARCHFIELD));

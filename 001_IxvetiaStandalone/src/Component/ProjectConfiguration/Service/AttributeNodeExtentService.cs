@@ -91,7 +91,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
 
             // The busy state is cleared in the finally block, so every early return below still
             // restores the window.
-            DispatcherHelper.SetWindowBusyState();
+            DispatcherHelper.SetWindowBusyState(true);
             // Starts true so the error messages refer to the main map service unless a directly
             // referenced service was found.
             var isMainMapServiceReference = true;

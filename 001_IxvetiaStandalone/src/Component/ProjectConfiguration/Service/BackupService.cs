@@ -68,7 +68,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
             // For paths under configuration\projects the backup folder sits directly below that
             // folder, shared by every project in it; otherwise it goes next to the file.
             var fullFolder = path.ToLower().Contains(@"configuration\projects")
-                ? path.CutAfter(@"configuration\projects")
+                ? path.CutAfterStarts(@"configuration\projects", true)
                 : Path.GetDirectoryName(path);
             // A bare file name has no directory part, so no backup is written and null is
             // returned.

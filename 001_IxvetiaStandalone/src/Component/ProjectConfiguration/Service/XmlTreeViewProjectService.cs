@@ -159,7 +159,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 },
                 (service, serviceUrl, alsoRestServices) => XmlTreeViewModel?.EsriConnectorProjectConnectionManager != null &&
                                               XmlTreeViewModel.EsriConnectorProjectConnectionManager.EsriConnectionsThreadSafeCopy
-                                                  .Any(e => (e.WcfConnection.ConnectorType != ConnectorType.Http || (alsoRestServices && string.IsNullOrEmpty(e.ErrorMessage))) && (string.Equals(e.ProjectServiceNameRest, service) || (e.MapUri?.Length > 5 && string.Equals(e.MapUri?.ToLower(), serviceUrl?.ToLower())))),
+                                                  .Any(e => (e.WcfConnection.ConnectorType != ConnectorType.HTTP || (alsoRestServices && string.IsNullOrEmpty(e.ErrorMessage))) && (string.Equals(e.ProjectServiceNameRest, service) || (e.MapUri?.Length > 5 && string.Equals(e.MapUri?.ToLower(), serviceUrl?.ToLower())))),
                 (service, serviceUrl, isFeatureService) => {
                     if (XmlTreeViewModel?.EsriConnectorProjectConnectionManager == null)
                     {

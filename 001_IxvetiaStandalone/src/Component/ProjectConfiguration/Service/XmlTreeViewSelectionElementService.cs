@@ -346,7 +346,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
             {
                 // Dropping before or after an item inserts into that item's parent, so the check
                 // runs against the parent. A root item has no parent and refuses the drop.
-                if (pos == DropPosition.PREVIEW || pos == DropPosition.NEXT)
+                if (pos == DropPosition.Before || pos == DropPosition.After)
                 {
                     target = target.ParentElement;
                 }
@@ -377,13 +377,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 // + 1, for example 3 for an item at 2.
                 int index = -1;
 
-                if (pos == DropPosition.PREVIEW)
+                if (pos == DropPosition.Before)
                 {
                     index = target.IndexInParent;
                     target = target.ParentElement;
                 }
 
-                if (pos == DropPosition.NEXT)
+                if (pos == DropPosition.After)
                 {
                     index = target.IndexInParent + 1;
                     target = target.ParentElement;

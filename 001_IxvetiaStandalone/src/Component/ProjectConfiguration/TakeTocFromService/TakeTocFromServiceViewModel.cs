@@ -209,7 +209,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
         {
             Task.Run(() =>
             {
-                DispatcherHelper.SetWindowBusyState();
+                DispatcherHelper.SetWindowBusyState(true);
                 try
                 {
                     WcfHelper.Using(_EsriConnectorProjectConnection.WcfConnection.GetNewMapServiceClient(TimeSpan.FromMinutes(3)), (MapServiceClient channel) =>

@@ -41,7 +41,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
         /// <returns></returns>
         public bool CanClipboardPaste(List<XmlTreeModelElement> allSelectedItems, IProjectConfiguration projectConfig, string clipboardText = null)
         {
-            if(FeatureFlags.IsOpenMultiProjectDisabledAddOrMoveElements0047445 && XmlCommonGround.CommonGroundProjectConfiguration.IsCommonGroundProjectConfiguration(projectConfig))
+            if(FeatureFlags.IsOpenMultiProjectDisabledAddOrMoveElements0047445 && Ixvetia.XmlModel.XmlCommonGround.CommonGroundProjectConfiguration.IsCommonGroundProjectConfiguration(projectConfig))
             {
                 return false;
             }
@@ -431,7 +431,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
             // text is built from.
             await ExecuteCopyElement(treeViewService, configurationProfile, projectConfig, false, parameter);
             //delete should be done after copy
-            await new DeleteService().DeleteElements(treeViewService, eventAggregator, projectConfig, treeViewService.XmlTreeViewSelectionService.SelectedItemsReducedParentToDeleteCopyMove, true, isFromPaste: true);
+            await new DeleteService().DeleteElements(treeViewService, eventAggregator, projectConfig, treeViewService.XmlTreeViewSelectionService.SelectedItemsReducedParentToDeleteCopyMove, true);
             return 0;
         }
 
@@ -453,7 +453,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                 var nodes = element.Split(new string[] { _PASTE_IDENTIFIER_REFERENCE_TYPE }, StringSplitOptions.RemoveEmptyEntries);
 
                 var reader = new XmlCache(null);
-                var document = reader.GetXmlDocument(new XmlDocument());
+                var document = reader.GetXmlDocument(new System.Xml.XmlDocument());
                 document.LoadXml(nodes[0].Replace(_PASTE_IDENTIFIER_ELEMENT, string.Empty));
                 var pasteRootElement = document.DocumentElement;
 
@@ -463,7 +463,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                     var referenceNode = nodes[i].Split(new string[] { _PASTE_IDENTIFIER_REFERENCE }, StringSplitOptions.RemoveEmptyEntries);
                     var typeAdditionalNode = referenceNode[0].Split(new string[] { _PASTE_IDENTIFIER_REFERENCE_ADDITIONAL }, StringSplitOptions.RemoveEmptyEntries);
 
-                    document = reader.GetXmlDocument(new XmlDocument());
+                    document = reader.GetXmlDocument(new System.Xml.XmlDocument());
                     // referenceNode[1] is the XML after the reference marker; a block without that
                     // marker throws here, and the outer catch in PasteElement reports it.
                     document.LoadXml(referenceNode[1]);

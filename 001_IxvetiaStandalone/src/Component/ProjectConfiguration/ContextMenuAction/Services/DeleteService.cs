@@ -28,7 +28,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
         }
 
         public bool AreElementsDeletable(XmlTreeViewService service, IProjectConfiguration projectConfig, List<XmlTreeModelElement> elements,
-            bool dontDeleteRoot)
+            bool dontDeleteRoot = false)
         {
             // Even with the root flag set, only the filter root is excluded here; any other
             // element is left to the schema check.
@@ -230,7 +230,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                 var selectNext = currentElementsToDelete.FirstOrDefault()?.ParentElement;
                 var paths = currentElementsToDelete.Select(e => e.Element.PathStringWithSlashes).ToList();
                 // delete
-                currentElementsToDelete.Where(x => x.ParentElement != null).ForEach(e =>
+                currentElementsToDelete.Where(x => x.ParentElement != null).ToList().ForEach(e =>
                 {
                     e.ParentElement.RemoveChildElement(e);
                 });
