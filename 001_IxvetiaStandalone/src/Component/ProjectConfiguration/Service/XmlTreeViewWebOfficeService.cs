@@ -6,10 +6,12 @@ using Ixvetia.ArcGisApi.Model.WebOffice;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Models;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Service;
-using WebOffice = Ixvetia.ArcGisApi.Model.WebOffice;
 
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
 {
+    // inside the namespace, so it is found before the namespace Ixvetia.WebOffice
+    using WebOffice = Ixvetia.ArcGisApi.Model.WebOffice;
+
     /// <summary>
     /// Exposes the print templates and project details of the configuration loaded in one tree view
     /// to the map connector, converted into the connector's own model types.
