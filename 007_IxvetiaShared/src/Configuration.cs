@@ -139,6 +139,11 @@ namespace Ixvetia.Shared
             get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryUIData, "GoLiveStaging")).FullName; }
         }
 
+        public static string WOAuthorAppDirectoryUIDataValidationErrors
+        {
+            get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryUIData, "ValidationErrors")).FullName; }
+        }
+
         public static string ConfigurationUMDBBackupDirectory
         {
             get { return Directory.CreateDirectory(Path.Combine(WOAuthorAppDirectoryData, "UMDBBackup")).FullName; }

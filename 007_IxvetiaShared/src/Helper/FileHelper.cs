@@ -35,7 +35,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// True when the file exists and carries the read-only attribute.
         /// </summary>
-        public static bool CheckFileAccessIsReadonlyAlsoUncPaths(string path)
+        public static bool CheckFileAccessIsReadonlyAlsoUncPaths(this string path)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
             {
@@ -47,7 +47,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// True when the file can be opened for writing (it is not created when missing).
         /// </summary>
-        public static bool CheckFileAccessWrite(string path)
+        public static bool CheckFileAccessWrite(this string path)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
             {
@@ -69,7 +69,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// Removes the read-only attribute; a missing file or a failure is ignored.
         /// </summary>
-        public static void TrySetFileNotReadOnly(string path)
+        public static void TrySetFileNotReadOnly(this string path)
         {
             try
             {

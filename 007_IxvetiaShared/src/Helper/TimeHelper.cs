@@ -25,7 +25,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// Runs the function and logs "text: n ms" at debug level when isLog is set.
         /// </summary>
-        public static void MeasureTimeDebug(TimedFunction function, string text, bool isLog)
+        public static void MeasureTimeDebug(TimedFunction function, string text = null, bool isLog = false)
         {
             Stopwatch stopwatch = Stopwatch.StartNew();
             function();

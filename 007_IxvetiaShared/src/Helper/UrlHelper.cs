@@ -143,15 +143,24 @@ namespace Ixvetia.Shared.Helper
         }
 
         /// <summary>
-        /// Opens the file or folder with the program the system assigns to it.
+        /// Opens the file or folder with the program the system assigns to it; false when it
+        /// cannot be opened.
         /// </summary>
-        public static void OpenFile(string path)
+        public static bool OpenFile(string path)
         {
             if (string.IsNullOrEmpty(path))
             {
-                return;
+                return false;
             }
-            Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+            try
+            {
+                Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

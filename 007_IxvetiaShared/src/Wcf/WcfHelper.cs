@@ -43,25 +43,37 @@ namespace Ixvetia.Shared.Wcf
         }
 
         /// <summary>
-        /// Runs work on the client and closes it. On any failure the client is aborted and the
-        /// exception handed to the exception callback, or rethrown when there is none.
+        /// Runs work on the client and closes it. A failed work is tried again, up to nrOfTries
+        /// times in all, while the client is not faulted. On the last failure the client is
+        /// aborted and the exception handed to the exception callback, or rethrown when there is
+        /// none.
         /// </summary>
-        public static void Using<TClient>(this TClient client, Action<TClient> work, Action<Exception> exception = null)
+        public static void Using<TClient>(this TClient client, Action<TClient> work, Action<Exception> exception = null, int nrOfTries = 1)
             where TClient : ICommunicationObject
         {
-            try
+            for (int attempt = 1; ; attempt++)
             {
-                work(client);
-                client.Close();
-            }
-            catch (Exception e)
-            {
-                client.Abort();
-                if (exception == null)
+                try
                 {
-                    throw;
+                    work(client);
+                    client.Close();
+                    return;
                 }
-                exception(e);
+                catch (Exception e)
+                {
+                    if (attempt < nrOfTries && client.State != CommunicationState.Faulted)
+                    {
+                        Log.Warn(e);
+                        continue;
+                    }
+                    client.Abort();
+                    if (exception == null)
+                    {
+                        throw;
+                    }
+                    exception(e);
+                    return;
+                }
             }
         }
     }
