@@ -304,7 +304,7 @@ namespace Ixvetia.Standalone.Shell
         {
             // True only for a loaded configuration of type project. IsProjectAvailable below
             // accepts any type.
-            get { return OpenedProject != null && !OpenedProject.IsEmptyProjectContainer && OpenedProject.LoadingTreeview != null && OpenedProject.LoadingTreeview.ProjectConfig != null && OpenedProject.LoadingTreeview.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.project; }
+            get { return OpenedProject != null && !OpenedProject.IsEmptyProjectContainer && OpenedProject.LoadingTreeview != null && OpenedProject.LoadingTreeview.ProjectConfig != null && OpenedProject.LoadingTreeview.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.WOProject; }
         }
 
         public bool IsProjectAvailable

@@ -45,7 +45,7 @@ namespace Ixvetia.Standalone.Validator
                         warnings.Add(new ValidationError
                         {
                             IsWarning = true,
-                            Category = CategoryType.MissingLayer,
+                            Category = CategoryType.VALIDATION_WARNING_CATEGORY_MISSING_LAYER,
                             Message = string.Format(GlobalisationHelper.LocaliseString("VALIDATION_LAYER_MISSING"), layerName),
                             ElementAttributeMessage = string.Format(GlobalisationHelper.LocaliseString("VALIDATION_LAYER_MISSING_LAYER_MAPPING"), layerName, serviceName, serviceUrl),
                             Element = null,
@@ -85,7 +85,7 @@ namespace Ixvetia.Standalone.Validator
                                     return new ValidationError()
                                     {
                                         IsWarning = true,
-                                        Category = CategoryType.ShapeMissing,
+                                        Category = CategoryType.VALIDATION_WARNING_CATEGORY_MISSING_FIELD_SHAPE,
                                         Message = string.Format(GlobalisationHelper.LocaliseString("VALIDATION_SHAPE_FIELDS_MISSING"), string.Join("/", l.Item1?.TotalPath), l.Item2.Name + mapUrl)
                                     };
                                 })
@@ -137,7 +137,7 @@ namespace Ixvetia.Standalone.Validator
                             warnings.Add(new ValidationError()
                             {
                                 IsWarning = true,
-                                Category = CategoryType.FieldMissing,
+                                Category = CategoryType.VALIDATION_WARNING_CATEGORY_MISSING_FIELD,
                                 ElementAttributeMessage = string.Join("/", xmlField.ElementsRootToThis.Select(e =>
                                     projectConfig.BralemexSchema.GenerateNodeName(projectConfig, e, Globalisation.Settings.GlobalisationSettings.Instance.Language, config.ProjectLanguage))),
                                 Message = string.Format(isTable ? GlobalisationHelper.LocaliseString("VALIDATION_FIELDS_MISSING_TABLE") : GlobalisationHelper.LocaliseString("VALIDATION_FIELDS_MISSING_LAYER"), fieldName),
@@ -150,7 +150,7 @@ namespace Ixvetia.Standalone.Validator
                             warnings.Add(new ValidationError()
                             {
                                 IsWarning = true,
-                                Category = CategoryType.FieldNoIndex,
+                                Category = CategoryType.VALIDATION_WARNING_CATEGORY_MISSING_INDEX,
                                 ElementAttributeMessage = string.Join("/", xmlField.ElementsRootToThis.Select(e =>
                                     projectConfig.BralemexSchema.GenerateNodeName(projectConfig, e, Globalisation.Settings.GlobalisationSettings.Instance.Language, config.ProjectLanguage))),
                                 Message = string.Format(GlobalisationHelper.LocaliseString("VALIDATION_FIELDS_NO_INDEX"), fieldName),

@@ -381,7 +381,7 @@ namespace Ixvetia.Standalone.Component.Project
                         // Only for an application configuration
                         if(projectConfigurationWindowId.HasValue)
                         {
-                            if (result?.ProjectConfig?.ProjectconfigurationType == XmlModel.ProjectconfigurationType.Is_WO_Application)
+                            if (result?.ProjectConfig?.ProjectconfigurationType == XmlModel.ProjectconfigurationType.ApplicationConfiguration)
                             {
                                 TestApplicationConfigurationSchemaVersionIsProjectSchemaVersion(windowId, result?.ProjectConfig, projectConfigurationWindowId.Value);
                             }

@@ -344,7 +344,7 @@ namespace Ixvetia.Standalone.Component.Project
         {
             get
             {
-                return LoadingTreeview?.ProjectConfig?.ProjectconfigurationType == ProjectconfigurationType.CommonGround;
+                return LoadingTreeview?.ProjectConfig?.ProjectconfigurationType == ProjectconfigurationType.CommonGroundWOProject;
             }
         }
 
@@ -691,19 +691,19 @@ namespace Ixvetia.Standalone.Component.Project
                 if (configurations.ProjectConfig != null && configurations.HasChanges)
                 {
                     string questionText;
-                    if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.EsriProxyConfig)
+                    if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.EsriProxyConfiguration)
                     {
                         questionText = GlobalisationHelper.LocaliseString("PROJECT_SAVE_BEFORE_CHANGE_FROM_ESRIPROXYCONFIG");
                     }
-                    else if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.MobilePlus)
+                    else if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.MobilePlusConfiguration)
                     {
                         questionText = GlobalisationHelper.LocaliseString("PROJECT_SAVE_BEFORE_CHANGE_FROM_MOBILEPLUS");
                     }
-                    else if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.ApplicationConfig)
+                    else if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.ApplicationConfiguration)
                     {
                         questionText = GlobalisationHelper.LocaliseString("PROJECT_SAVE_BEFORE_CHANGE_FROM_APPCONFIG");
                     }
-                    else if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.PlanningInformation)
+                    else if (configurations.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.PlanningInformationConfiguration)
                     {
                         questionText = GlobalisationHelper.LocaliseString("PROJECT_SAVE_BEFORE_CHANGE_FROM_PLANNINGINFORMATION");
                     }

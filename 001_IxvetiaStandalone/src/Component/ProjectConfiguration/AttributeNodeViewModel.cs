@@ -383,7 +383,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       }
     }
 
-    public bool IsCommonGroundProject => this.ProjectConfiguration.ProjectconfigurationType == ProjectconfigurationType.CommonGround;
+    public bool IsCommonGroundProject => this.ProjectConfiguration.ProjectconfigurationType == ProjectconfigurationType.CommonGroundWOProject;
 
     public void ValidateXmlAndReloadNamesInTree() => this.ElementsModel?.ForEach(e => e?.ValidateXmlAndReloadNamesInTree());
 

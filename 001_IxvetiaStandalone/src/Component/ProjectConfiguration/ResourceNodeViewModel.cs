@@ -590,7 +590,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         {
             get
             {
-                return _ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.Commonground;
+                return _ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.CommonGroundWOProject;
             }
         }
         #endregion // Methods

@@ -358,7 +358,7 @@ namespace Ixvetia.Standalone.Component.Project.SpecialConfiguration
         {
             // Planning information is not listed here, although the manager handles it like the
             // other three.
-            return type == ProjectconfigurationType.Application || type == ProjectconfigurationType.ResourceProxy || type == ProjectconfigurationType.MobilePlus;
+            return type == ProjectconfigurationType.ApplicationConfiguration || type == ProjectconfigurationType.EsriProxyConfiguration || type == ProjectconfigurationType.MobilePlusConfiguration;
         }
         
         /// <summary>

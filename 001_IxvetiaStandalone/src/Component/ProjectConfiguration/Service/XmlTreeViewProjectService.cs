@@ -61,7 +61,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
             {
                 // Backups named by the transformer are created before TransformToNew changes the
                 // configuration, so each backup holds the state before transformation.
-                projectConfiguration.GetProjectTransformer().GetNeededBackup(configurationProfile, projectConfiguration, TransformTrigger.UserSaveConfiguration)
+                projectConfiguration.GetProjectTransformer().GetNeededBackup(configurationProfile, projectConfiguration, TransformTrigger.ON_SAVE)
                     .ForEach(
                         b =>
                             {
@@ -70,7 +70,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                                 backupService.CreateBackupFilePath(b.BackupName, false, projectConfiguration.AbsolutePath);
                             });
 
-                projectConfiguration.GetProjectTransformer().TransformToNew(configurationProfile, projectConfiguration, TransformTrigger.UserSaveConfiguration)
+                projectConfiguration.GetProjectTransformer().TransformToNew(configurationProfile, projectConfiguration, TransformTrigger.ON_SAVE)
                     .Messages.ForEach(m => m.Notify(notificationService));
             }
             catch (Exception ex)
@@ -98,7 +98,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
         /// <param name="projectConfiguration"></param>
         private void ShowSaveUmdbandProjectConfigurationSuccess(INotificationService notificationService, IProjectConfiguration projectConfiguration)
         {
-            if (projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.ProjectApplicationConfiguration)
+            if (projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.ApplicationConfiguration)
             {
                 notificationService.ShowNotificationByMessage(NotificationType.Success, GlobalisationHelper.LocaliseString("OPEN_PROJECT_APPLICATION_CONFIGURATION_SAVE_QUESTION_SUCCESSFULLY"));
             }

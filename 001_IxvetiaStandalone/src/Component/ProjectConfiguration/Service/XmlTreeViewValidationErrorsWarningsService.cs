@@ -98,7 +98,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 // element, so reselecting the same entry does nothing.
                 if (value != null && value != _SelectedValidationError && value.Element != null)
                 {
-                    new AssistantFunctionService(XmlTreeViewModel).ShowElementInTree(value.Element, filterByError: true, attributeNames: new List<string> { value.AttributeName });
+                    new AssistantFunctionService(XmlTreeViewModel).ShowElementInTree(value.Element, new List<string> { value.AttributeName });
                 }
 
                 _SelectedValidationError = value;

@@ -44,7 +44,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
 
     public override bool IsActionAllowedOnContextMenuElement( IProjectConfiguration projectConfiguration,
       string elementName ) =>
-      projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.Application &&
+      projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.ApplicationConfiguration &&
       BralemexSchemaElementService.IsElementLandingPageProjectTitles( elementName );
   }
 }

@@ -43,7 +43,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
 
     public override bool IsActionAllowedOnContextMenuElement( IProjectConfiguration projectConfiguration,
       string elementName ) =>
-      projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.Application &&
+      projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.ApplicationConfiguration &&
       BralemexSchemaElementService.IsElementProjectInfos( elementName );
   }
 }
