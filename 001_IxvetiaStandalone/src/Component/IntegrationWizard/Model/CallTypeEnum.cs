@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard.Model
 {
   using System.ComponentModel;
 
-  using Ixvetia.Standalone.Shared.Helper;
 
   /// <summary>
   /// How the integration is called.

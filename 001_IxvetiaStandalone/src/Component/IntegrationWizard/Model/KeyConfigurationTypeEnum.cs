@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard.Model
 {
   using System.ComponentModel;
 
-  using Ixvetia.Standalone.Shared.Helper;
 
   /// <summary>
   /// Whether keys are configured as one concatenated value or as separate values.

@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.LayerTableMapping.Model
 {
   using System.ComponentModel;
 
-  using Ixvetia.Standalone.Shared.Helper;
 
   /// <summary>
   /// Whether a layer-table row has been mapped.

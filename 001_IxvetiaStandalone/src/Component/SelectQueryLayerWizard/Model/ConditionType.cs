@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
 {
   using System.ComponentModel;
 
-  using Ixvetia.Standalone.Shared.Helper;
 
   /// <summary>
   /// Comparison operators for stored queries. Each Description holds the resource key for its

@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
 {
   using System.ComponentModel;
 
-  using Ixvetia.Standalone.Shared.Helper;
 
   /// <summary>
   /// How stored-query conditions are combined. The Description is the resource key.

@@ -4,7 +4,6 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
 {
   using System.ComponentModel;
 
-  using Ixvetia.Standalone.Shared.Helper;
 
   /// <summary>
   /// Input kinds for stored-query search fields. The Description texts must match the resource keys
