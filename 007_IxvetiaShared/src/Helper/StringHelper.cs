@@ -90,6 +90,28 @@ namespace Ixvetia.Shared.Helper
         }
 
         /// <summary>
+        /// The value before the nr-th occurrence of c (e.g. a portal url cut before its fourth '/');
+        /// the whole value when c occurs fewer times; null and empty pass through.
+        /// </summary>
+        public static string CutWhenNrOccurrence(this string value, char c, int nr)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            int pos = -1;
+            for (int i = 0; i < nr; i++)
+            {
+                pos = value.IndexOf(c, pos + 1);
+                if (pos < 0)
+                {
+                    return value;
+                }
+            }
+            return value.Substring(0, pos);
+        }
+
+        /// <summary>
         /// At most length chars of the value.
         /// </summary>
         public static string CutAfterLength(this string value, int length)

@@ -13,7 +13,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// True for an absolute http or https url.
         /// </summary>
-        public static bool CheckUrlSyntax(string url)
+        public static bool CheckUrlSyntax(this string url)
         {
             if (string.IsNullOrWhiteSpace(url))
             {
