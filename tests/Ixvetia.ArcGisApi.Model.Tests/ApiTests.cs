@@ -79,14 +79,9 @@ namespace Ixvetia.ArcGisApi.Model.Tests
         }
 
         /// <summary>
-        /// Every connector button (ArcMap command and ArcGIS Pro button names) raises the
-        /// ConnectorAction event of its kind for the selected map and sends it to all clients.
+        /// Every connector button raises the ConnectorAction event of its kind for the selected
+        /// map and sends it to all clients (the ArcMap command names are the same enum values).
         /// </summary>
-        [TestCase(EventType.SyncBookmarks, typeof(ConnectorActionBookmarksEvent))]
-        [TestCase(EventType.RepModel, typeof(ConnectorActionRepModelEvent))]
-        [TestCase(EventType.SelectionColor, typeof(ConnectorActionSelectionColorEvent))]
-        [TestCase(EventType.Toc, typeof(ConnectorActionTocEvent))]
-        [TestCase(EventType.UserManagement, typeof(ConnectorActionUserManagementEvent))]
         [TestCase(EventType.GET_BOOKMARKS, typeof(ConnectorActionBookmarksEvent))]
         [TestCase(EventType.GET_REPORTMODEL, typeof(ConnectorActionRepModelEvent))]
         [TestCase(EventType.GET_SELECTIONCOLOR, typeof(ConnectorActionSelectionColorEvent))]
