@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Threading.Tasks;
+using System.Web;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.HttpService.Authentification;
+using Ixvetia.Support;
 using Moq;
 using NUnit.Framework;
 
@@ -91,6 +94,18 @@ namespace Ixvetia.WebOffice.Tests
 
             Assert.IsFalse(_service.TestIsOnline(0));
             Assert.AreEqual(false, online);
+        }
+
+        [Test]
+        public void PreviewUrlCarriesTheServiceAndTheEncryptedCredentials()
+        {
+            KeyMaterial.KeyFile = Path.Combine(Path.GetTempPath(), "Ixvetia.WebOffice.Tests", "keymaterial.bin");
+
+            string url = _service.GetPreviewUrl("http://gis.example/arcgis/rest/services/Roads/MapServer", "http://gis.example/arcgis", "u", "p");
+
+            StringAssert.StartsWith(WebOffice + "pub/admin_pages/jsapi_service_preview.jsp?service=http%3a%2f%2fgis.example%2farcgis%2frest%2fservices%2fRoads%2fMapServer&server=http%3a%2f%2fgis.example%2farcgis%2frest%2fservices&credentials=", url);
+            string credentials = new CFacade().DP(HttpUtility.UrlDecode(url.Substring(url.IndexOf("&credentials=") + 13)), Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, "");
+            StringAssert.IsMatch("^u:username@(\\d+)&p:password@\\1$", credentials);
         }
 
         [Test]
