@@ -102,5 +102,32 @@ namespace bralemex.UserMgmt.Tests
                 umdb.Reset();
             });
         }
+
+        [Test]
+        public void LayerPermissionOfAUserJoinsTheRightsAndQueryFiltersOfItsGroups()
+        {
+            UmdbPostgres.With(umdb =>
+            {
+                GeoUser user = umdb.CreateUser("Test User", UmdbPostgres.Unique("user"), "secret");
+                GeoLayer layer = umdb.CreateMap(UmdbPostgres.Unique("map"), "").InsertLayer("roads", "roads", "");
+                var north = (GeoQueryFilter)umdb.CreateFilter(UmdbPostgres.Unique("north"), GeoFilterType.QueryFilter);
+                north.WhereClause = "ZONE = 'N'";
+                var south = (GeoQueryFilter)umdb.CreateFilter(UmdbPostgres.Unique("south"), GeoFilterType.QueryFilter);
+                south.WhereClause = "ZONE = 'S'";
+                GeoGroup viewers = umdb.CreateGroup(UmdbPostgres.Unique("viewers"), ""), editors = umdb.CreateGroup(UmdbPostgres.Unique("editors"), "");
+                viewers.AppendUser(user);
+                editors.AppendUser(user);
+                layer.AddPermission(viewers, north, true, true, false, false, false, false, false);
+                layer.AddPermission(editors, south, true, false, false, false, true, true, false);
+
+                IGeoLayerPermission permission = user.GetLayerPermission(layer);
+
+                Assert.That(new[] { GeoLayerPermissionType.View, GeoLayerPermissionType.Select, GeoLayerPermissionType.CreateObject, GeoLayerPermissionType.ModifyObject }
+                    .Select(permission.Permission), Has.All.True);
+                Assert.That(permission.Permission(GeoLayerPermissionType.DeleteObject), Is.False);
+                Assert.That(((IGeoQueryFilter)permission.Filter).WhereClause, Is.EqualTo("(ZONE = 'N') OR (ZONE = 'S')").Or.EqualTo("(ZONE = 'S') OR (ZONE = 'N')"));
+                umdb.Reset();
+            });
+        }
     }
 }
