@@ -209,6 +209,38 @@ namespace Ixvetia.UmDb.Tests
         }
 
         [Test]
+        public void DeleteLayerRemovesTheLayerFromTheProjectsServiceAndLogsIt()
+        {
+            string projectId = UmdbTestEnvironment.Unique("prj"), service = "ags|http://host/arcgis/rest/services/" + UmdbTestEnvironment.Unique("roads");
+            UserManagementConnection umdb = LoginTo(UmdbTestEnvironment.Database);
+            IGeoMap map = umdb.GeoUserManagement.CreateMap(service, "");
+            map.InsertLayer("roads", "roads", "");
+            map.InsertLayer("rivers", "rivers", "");
+            umdb.GeoUserManagement.CreateProject(projectId, "", "").AppendMap(map);
+            umdb.Commit();
+
+            services.Layers.DeleteLayer(projectId, new List<ServiceData> { new ServiceData { ServiceNameUmdb = service } }, "Roads");
+            umdb.Commit();
+
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check =>
+                Assert.That(check.FindMaps(service, "*").Single().Layers.Select(l => l.Index), Is.EqualTo(new[] { "rivers" })));
+            Assert.That(umdb.ActionLog.OfType<ActionLog.DeleteLayerActionLog>().Single().ToString(), Does.StartWith("Delete Layer | roads (").And.Contains("| From " + service + " ("));
+        }
+
+        [Test]
+        public void LogoutAsksAndSavesUnsavedChanges()
+        {
+            string mapName = UmdbTestEnvironment.Unique("map");
+            UserManagementConnection umdb = LoginTo(UmdbTestEnvironment.Database);
+            umdb.GeoUserManagement.CreateMap(mapName, "");
+
+            Assert.That(umdb.Logout(), Is.True);
+
+            Assert.That(umdb.GeoUserManagement, Is.Null);
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check => Assert.That(check.FindMaps(mapName, "*"), Has.Length.EqualTo(1)));
+        }
+
+        [Test]
         public void CleanupDeletesTheOrphanedLayersOnly()
         {
             string mapName = UmdbTestEnvironment.Unique("map");
