@@ -352,7 +352,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_AGS_REST_GPPRINTINGTOOLS = "ags-rest-gpprintingtools";
         public static readonly string ELEMENT_SEARCH_TOOLGROUP_EXPORT = "//bralemex:toolgroup-export";
         public static readonly string ELEMENT_SEARCH_AGS_REST_GPSERVICE = "ags-rest-gpservice";
-        public static readonly string ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "ags-rest-mapexport-gpservice";
+        public static readonly string ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "ags-rest-gpservice";
         public static readonly string ELEMENT_SEARCH_AGS_REST_GEOMETRYSERVICE = "ags-rest-geometryservice";
         public static readonly string ELEMENT_SEARCH_WMS_SERVICE_DESC = "//bralemex:wms-service-desc";
         public static readonly string ELEMENT_SEARCH_AGS_HOSTED_SERVICE = "ags-hosted-service";
