@@ -11,9 +11,14 @@ namespace Ixvetia.Standalone.Shell.Service
 {
     public class UpdateService
     {
+        /// <summary>
+        /// Build server that serves the newest setup: a setting, this machine unless set otherwise.
+        /// </summary>
+        public static string BuildServerUrl = "http://127.0.0.1:9000/";
+
         public void InstallByTeamCity(INotificationService notificationService)
         {
-            string url = @"http://buildserver.example:9000/guestAuth/repository/download/WebOffice_WebOfficeAuthorNext_WebOfficeAuthorStandaloneMastercodebaseReleaseSetu/.lastSuccessful/de-DE/SetupWebOfficeAuthorStandalone.msi?anti_proxy_time=" + DateTime.Now.ToString(GlobalConstants.XML_TIME);
+            string url = BuildServerUrl + @"guestAuth/repository/download/WebOffice_WebOfficeAuthorNext_WebOfficeAuthorStandaloneMastercodebaseReleaseSetu/.lastSuccessful/de-DE/SetupWebOfficeAuthorStandalone.msi?anti_proxy_time=" + DateTime.Now.ToString(GlobalConstants.XML_TIME);
             string directory = Path.Combine(Path.GetTempPath(), $"WebOfficeAuthorInstaller_{TimeHelper.ToUnixTimestampMs(DateTime.Now)}");
             Directory.CreateDirectory(directory);
             string file = Path.Combine(directory, "WebOfficeAuthorInstaller.msi");
