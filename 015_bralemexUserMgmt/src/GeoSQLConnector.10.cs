@@ -57,7 +57,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoApplicationRole.sqlApplicationGUID).Append("=")
 				.Append(GetParameterBindingName("P_" + GeoApplicationRole.sqlApplicationGUID)).Append(")")
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, 36, pGeoApplication.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlApplicationGUID, OleDbType.VarChar, 36, pGeoApplication.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);
 			cmd.ExecuteNonQuery();

@@ -104,6 +104,21 @@ namespace bralemex.UserMgmt.Tests
         }
 
         [Test]
+        public void DeleteAllRolesRemovesTheRolesOfAnApplicationWithTheirAccessFlagLinks()
+        {
+            UmdbPostgres.With(umdb =>
+            {
+                GeoApplication application = umdb.CreateApplication(UmdbPostgres.Unique("app"));
+                application.AddRole("editor", "").AppendAccessFlag(application.AddAccessFlag("edit", ""));
+
+                application.DeleteAllRoles();
+
+                Assert.That(application.Roles, Is.Empty);
+                umdb.Reset();
+            });
+        }
+
+        [Test]
         public void LayerPermissionOfAUserJoinsTheRightsAndQueryFiltersOfItsGroups()
         {
             UmdbPostgres.With(umdb =>
