@@ -68,7 +68,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.Portal.Model
 
 					if (target == null)
 					{
-						var item = new ServiceItem() { Name = mapmemberNames[i], DeselectAction = DeselectAction, SelectAction = itemSelected, PortalConnection = connection };
+						var item = new ServiceItem() { Name = mapmemberNames[i], Folder = childFolder, DeselectAction = DeselectAction, SelectAction = itemSelected, PortalConnection = connection };
 						parent.ChildServices.Add(item);
 						target = item;
 					}
