@@ -110,5 +110,25 @@ namespace Ixvetia.XmlModel.Tests
 
             Assert.IsInstanceOf<XmlSchemaException>(error);
         }
+
+        [Test]
+        public void KeyLinksAreReadBackFromTheSchemaCacheFile()
+        {
+            var path = WriteSchema(@"<xs:simpleType name=""cacheType""><xs:restriction base=""xs:string"" /></xs:simpleType>");
+            XsdModel.XsdModel.CreateNewXsdModelCached(XsdModel.XsdModel.LoadSchema(path), null, null, false);
+            // the next load takes the key links from the file, not from a new search
+            var cacheFile = Directory.GetFiles(Configuration.WOAuthorAppDirectorySchemaCache).Single();
+            File.WriteAllText(cacheFile, File.ReadAllText(cacheFile).Replace("\"id\"]", "\"user\"]"));
+            var model = new UncachedXsdModel();
+
+            model.InitSchema(XsdModel.XsdModel.LoadSchema(path), null, null, false);
+
+            var targets = model.FindTargetReferenceForKey(model.GetKeyByName("dbconnectKey"));
+            Assert.AreEqual(new[] { "user" }, targets.Select(t => t.AttributeNodeBase.GetName()).ToArray());
+        }
+
+        private sealed class UncachedXsdModel : XsdModel.XsdModel
+        {
+        }
     }
 }

@@ -360,10 +360,10 @@ namespace Ixvetia.XmlModel.XsdModel
             }
             else
             {
-              SchemaNodeBase schemaNodeBase1 = this.namedElementPathMap[tupleInFileCache.Item2];
+              SchemaNodeBase schemaNodeBase1 = this.namedElementPathMap[tupleInFileCache.Item2]?.GetElement();
               // Item4 is looked up without a check. If it is missing, the exception is caught
               // below and the key is recomputed.
-              SchemaNodeBase schemaNodeBase2 = this.namedElementPathMap[tupleInFileCache.Item4];
+              SchemaNodeBase schemaNodeBase2 = this.namedElementPathMap[tupleInFileCache.Item4]?.GetElement();
               if (schemaNodeBase1 != null && schemaNodeBase1 is SchemaElementNode && (schemaNodeBase2 != null && schemaNodeBase2 is SchemaElementNode))
               {
                 AttributeNodeBase attributeNodeBase = ((IEnumerable<AttributeNodeBase>) ((SchemaElementNode) schemaNodeBase1).Attributes).FirstOrDefault<AttributeNodeBase>((Func<AttributeNodeBase, bool>) (att => tupleInFileCache.Item5.Equals(att.GetName())));
