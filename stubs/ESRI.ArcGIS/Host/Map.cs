@@ -40,7 +40,7 @@ namespace ESRI.ArcGIS.Carto
 
         public IEnumLayer this[UID uid, bool recursive] => new EnumLayer(recursive ? _Layers.SelectMany(Flatten) : _Layers);
 
-        /// <summary>Adds a layer on top of the table of contents, as the host does, and raises ItemAdded.</summary>
+        /// <summary>Adds a layer below the ones added before (table-of-contents order) and raises ItemAdded, as the host does.</summary>
         public void AddLayer(ILayer layer)
         {
             _Layers.Add(layer);
@@ -111,13 +111,6 @@ namespace ESRI.ArcGIS.ArcMapUI
 
         /// <summary>The host has opened this document: raises OpenDocument.</summary>
         public void RaiseOpenDocument() => OpenDocument?.Invoke();
-
-        /// <summary>The host closes this document: asks BeforeCloseDocument, then raises CloseDocument.</summary>
-        public void RaiseCloseDocument()
-        {
-            BeforeCloseDocument?.Invoke();
-            CloseDocument?.Invoke();
-        }
 
         public event IDocumentEvents_NewDocumentEventHandler NewDocument;
         public event IDocumentEvents_OpenDocumentEventHandler OpenDocument;
