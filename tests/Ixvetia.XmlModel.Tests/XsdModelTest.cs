@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
+using Ixvetia.XmlModel.XmlModel;
 using NUnit.Framework;
 
 namespace Ixvetia.XmlModel.Tests
@@ -125,6 +126,19 @@ namespace Ixvetia.XmlModel.Tests
 
             var targets = model.FindTargetReferenceForKey(model.GetKeyByName("dbconnectKey"));
             Assert.AreEqual(new[] { "user" }, targets.Select(t => t.AttributeNodeBase.GetName()).ToArray());
+        }
+
+        [Test]
+        public void ContentModelDecidesChildOrderAndWhereAChildMayBeAdded()
+        {
+            var schema = XsdModel.XsdModel.LoadSchema(WriteSchema(@"<xs:simpleType name=""orderType""><xs:restriction base=""xs:string"" /></xs:simpleType>"));
+            var common = XsdModel.XsdModel.CreateNewXsdModelCached(schema, null, null, false).GetSchemaElementByName("common");
+
+            var machine = new DFAMachine(common.Child);
+
+            Assert.IsTrue(machine.CanSymbolsBeExecuted(new[] { "dbconnects", "table", "table" }));
+            Assert.IsFalse(machine.CanSymbolsBeExecuted(new[] { "table", "dbconnects" }));
+            Assert.AreEqual(1, machine.GetAddablePositions(new[] { "dbconnects" })["table"]);
         }
 
         private sealed class UncachedXsdModel : XsdModel.XsdModel
