@@ -128,6 +128,7 @@ namespace Ixvetia.UmDb.Tests
     internal class RecordingNotificationService : INotificationService
     {
         internal readonly List<string> Errors = new List<string>();
+        internal readonly List<string> Warnings = new List<string>();
 
         public event SelectedNotificationHandler NotificationSelected;
         public event SelectedNotificationHandler NotificationAdded;
@@ -141,6 +142,8 @@ namespace Ixvetia.UmDb.Tests
         {
             if (type == NotificationType.Error)
                 Errors.Add(message);
+            if (type == NotificationType.Warning)
+                Warnings.Add(message);
         }
 
         public void ShowNotificationByException(NotificationType type, Exception exception, bool onlyLog = false, bool isDebugMode = false)

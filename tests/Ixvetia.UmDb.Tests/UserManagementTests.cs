@@ -103,6 +103,20 @@ namespace Ixvetia.UmDb.Tests
         }
 
         [Test]
+        public void ServiceNamesThatDifferOnlyInCaseAreWarnedAboutAndTheUmdbStaysUnmarked()
+        {
+            string name = UmdbTestEnvironment.Unique("Roads");
+            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database, name);
+            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database, name.ToUpper());
+            UserManagementConnection connection = LoginTo(UmdbTestEnvironment.Database);
+
+            new UserManagementMigrationLowerCase().ShowInitialWarningWhenMultipleServicesWithSameName(services.Notifications, connection);
+
+            Assert.That(services.Notifications.Warnings, Has.One.Contains(name.ToLower()));
+            Assert.That(connection.GeoUserManagement.FindConfigurationItems(VersionController.ControllerKey, VersionController.InitialTableLayerWarning), Is.Empty);
+        }
+
+        [Test]
         public void ExportToFileAndImportBackRestoresTheUmdb()
         {
             UserManagementConnection umdb = LoginTo(UmdbTestEnvironment.Database2);
