@@ -34,6 +34,8 @@ namespace ProHost
             // the connector keeps its data (and the events of earlier runs) here: start afresh
             Ixvetia.Shared.Configuration.WOAuthorAppDirectory = Path.Combine(Path.GetTempPath(), "ProHost");
             if (Directory.Exists(Ixvetia.Shared.Configuration.WOAuthorAppDirectory)) Directory.Delete(Ixvetia.Shared.Configuration.WOAuthorAppDirectory, true);
+            // the connector's discovery beacon stays on this machine
+            Ixvetia.Shared.Configuration.WcfDiscoveryEndpoint = new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 18786);
             var addInsDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AddIns");
 
             Console.WriteLine("== Loading the add-ins");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework;
@@ -30,6 +31,8 @@ namespace Ixvetia.ArcGis.Connector.Pro.Tests
         public void LoadModule()
         {
             Configuration.WOAuthorAppDirectory = Path.Combine(Path.GetTempPath(), "ProConnectorTests-" + Path.GetRandomFileName());
+            // the connector's discovery beacon stays on this machine
+            Configuration.WcfDiscoveryEndpoint = new IPEndPoint(IPAddress.Loopback, 18786);
             FrameworkApplication.AddModule("ProConnector", () => (Module)Create("ProConnector"));
             var module = FrameworkApplication.FindModule("ProConnector");
             _Api = (ApiPro)module.GetType().GetProperty("ApiInstance").GetValue(module);
