@@ -51,7 +51,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap
             types.Add(typeof(IDuplexService), typeof(DuplexService));
             types.Add(typeof(IMapService), typeof(MapService));
 
-            // The duplex and map service contracts are served over web HTTP.
+            // The duplex and map service contracts are announced as the ArcMap connector's.
             base.Start(ConnectorType.ArcMap, types, GetNewWcfServiceUrls());
         }
 
