@@ -64,6 +64,21 @@ namespace Ixvetia.ArcGis.Connector.ArcMap.Tests
             Assert.AreEqual(_Api.SelectedMapId, action.SelectedMapId);
         }
 
+        /// <summary>Each click flips "Sort layer IDs always automatically" and saves it; the second click restores it.</summary>
+        [Test]
+        public void CommandAlwaysSortLayerIds_Click_TogglesAndSavesTheSetting()
+        {
+            var command = new CommandAlwaysSortLayerIds();
+            command.OnCreate(_Application);
+
+            command.OnClick();
+            Assert.IsFalse(command.Checked);
+            StringAssert.Contains("\"IsArcMapAutomaticallySortLayerIds\": false", File.ReadAllText(Configuration.ApplicationUserConfigurationFile));
+
+            command.OnClick();
+            Assert.IsTrue(Configuration.ApplicationUserConfiguration.IsArcMapAutomaticallySortLayerIds);
+        }
+
         [Test]
         public void LayerAddedInArcMap_ReachesTheApisMapModel()
         {
