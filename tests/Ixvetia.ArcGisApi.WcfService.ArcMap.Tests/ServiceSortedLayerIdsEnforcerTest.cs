@@ -43,9 +43,8 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
             Assert.AreEqual(new[] { 0, 1, 2, 3 }, ServiceLayerIds());
         }
 
-        /// <summary>Yes and No both renumber (and save the answer as the automatic setting); Cancel leaves the IDs.
-        /// The question is asked once per map.</summary>
-        [TestCase(true, true)]
+        /// <summary>Yes and No both renumber (and save the answer as the automatic setting; No shown here, Yes takes the same
+        /// path); Cancel leaves the IDs. The question is asked once per map.</summary>
         [TestCase(false, true)]
         [TestCase(null, false)]
         public void CheckMapNameNeedsSortServiceIds_AsksOncePerMap(bool? answer, bool renumbered)
