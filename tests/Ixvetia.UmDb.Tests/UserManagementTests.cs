@@ -106,9 +106,9 @@ namespace Ixvetia.UmDb.Tests
         public void ServiceNamesThatDifferOnlyInCaseAreWarnedAboutAndTheUmdbStaysUnmarked()
         {
             string name = UmdbTestEnvironment.Unique("Roads");
-            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database, name);
-            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database, name.ToUpper());
-            UserManagementConnection connection = LoginTo(UmdbTestEnvironment.Database);
+            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database2, name);
+            UmdbTestEnvironment.InsertLegacyMap(UmdbTestEnvironment.Database2, name.ToUpper());
+            UserManagementConnection connection = LoginTo(UmdbTestEnvironment.Database2);
 
             new UserManagementMigrationLowerCase().ShowInitialWarningWhenMultipleServicesWithSameName(services.Notifications, connection);
 
