@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework;
@@ -11,6 +12,7 @@ using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.WcfService.Pro;
 using Ixvetia.Shared;
 using NUnit.Framework;
+using Module = ArcGIS.Desktop.Framework.Contracts.Module;
 
 namespace Ixvetia.ArcGis.Connector.Pro.Tests
 {
@@ -77,6 +79,27 @@ namespace Ixvetia.ArcGis.Connector.Pro.Tests
 
             var action = _Api.Events.Values.OfType<ConnectorActionRepModelEvent>().Single();
             Assert.That(action.SelectedMapId, Is.EqualTo(_Api.SelectedMapId));
+        }
+
+        /// <summary>Synchronize TOC is offered only while the selected map is connected and automatic synchronization is
+        /// off; the connector's timer (every RefreshWCFClientConnectedMapMs) sets it.</summary>
+        [Test]
+        public void ButtonSynchronizeTOC_EnabledOnlyWhileConnectedAndAutomaticSynchronizationOff()
+        {
+            OpenProject("Village");
+            var button = (Button)Create("ButtonSynchronizeTOC");
+            var module = FrameworkApplication.FindModule("ProConnector");
+            var setAutomaticSynchronization = module.GetType().GetMethod("SetAutomaticSynchronization", BindingFlags.Instance | BindingFlags.NonPublic);
+            Action waitForTimer = () => Thread.Sleep(Configuration.RefreshWCFClientConnectedMapMs + Configuration.RefreshWCFClientConnectedMapMs);
+
+            _Api.PingWebOfficeAuthorToMapConnected(_Api.SelectedMapId.Value);
+            setAutomaticSynchronization.Invoke(module, new object[] { false });
+            waitForTimer();
+            Assert.IsTrue(button.Enabled);
+
+            setAutomaticSynchronization.Invoke(module, new object[] { true });
+            waitForTimer();
+            Assert.IsFalse(button.Enabled);
         }
     }
 }
