@@ -128,7 +128,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                         {
                             messages.Add(message) ;
                         },
-                        true,
+                        false,
                         orphanedLayers);
                 }
                 else if (WizardState.UserManagementCleanUpType == UserManagementCleanUpType.CleanAllProjects 
