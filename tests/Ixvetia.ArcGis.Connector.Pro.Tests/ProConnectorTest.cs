@@ -8,6 +8,7 @@ using ArcGIS.Desktop.Core;
 using ArcGIS.Desktop.Framework;
 using ArcGIS.Desktop.Framework.Contracts;
 using ArcGIS.Desktop.Mapping;
+using ArcGIS.Desktop.Mapping.Events;
 using Ixvetia.ArcGisApi.Model.Events;
 using Ixvetia.ArcGisApi.WcfService.Pro;
 using Ixvetia.Shared;
@@ -67,6 +68,19 @@ namespace Ixvetia.ArcGis.Connector.Pro.Tests
             var model = _Api.LastSynchronisedMaps.Single(m => m.Uri == map.URI);
             Assert.That(model.Layers.Select(l => l.DisplayName), Is.EqualTo(new[] { "Orthophoto" }));
             Assert.That(_Api.SelectedMapId, Is.EqualTo(model.Id));
+        }
+
+        [Test]
+        public void LayerAddedInPro_ReachesTheApisMapModel()
+        {
+            var map = OpenProject("Hamlet");
+
+            map.AddLayer(new RasterLayer("Rivers"));
+            LayersAddedEvent.Publish(new LayerEventsArgs());
+            for (var i = 0; i < 200 && _Api.LastSynchronisedMaps.Single(m => m.Uri == map.URI).Layers.Count < 2; i++)
+                Thread.Sleep(50);
+
+            Assert.That(_Api.LastSynchronisedMaps.Single(m => m.Uri == map.URI).Layers.Select(l => l.DisplayName), Is.EqualTo(new[] { "Orthophoto", "Rivers" }));
         }
 
         [Test]
