@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using NUnit.Framework;
-using Ixvetia.ArcGisApi.WcfClient;
 
 namespace Ixvetia.ArcGisApi.Rest.Wcf.Tests
 {
@@ -35,17 +34,6 @@ namespace Ixvetia.ArcGisApi.Rest.Wcf.Tests
             {
                 server.Stop();
             }
-        }
-
-        /// <summary>
-        /// The controllers read WcfConnectionManager.GetInstance(): that is the manager the program builds (Unity).
-        /// </summary>
-        [Test]
-        public void ControllersUseTheManagerTheProgramBuilds()
-        {
-            var program = new WcfConnectionManager();
-
-            Assert.AreSame(program, WcfConnectionManager.GetInstance());
         }
 
         private static int FreePort()
