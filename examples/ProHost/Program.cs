@@ -46,7 +46,7 @@ namespace ProHost
             var map = NewCityMap();
             Project.Open(Path.Combine(Path.GetTempPath(), "ProHost", "City.aprx"), map);
             MapView.Active = new MapView(map, new Envelope(2600000, 1200000, 2601000, 1200500));
-            ActiveMapViewChangedEvent.Publish(new ActiveMapViewChangedEventArgs(MapView.Active));
+            ActiveMapViewChangedEvent.Publish(new ActiveMapViewChangedEventArgs());
 
             RunConnector();
             RunPrintingAuthor(map);

@@ -14,12 +14,6 @@ namespace ArcGIS.Desktop.Mapping.Events
 
     public class ActiveMapViewChangedEventArgs
     {
-        public ActiveMapViewChangedEventArgs(MapView incomingView)
-        {
-            IncomingView = incomingView;
-        }
-
-        public MapView IncomingView { get; }
     }
 
     public class MapMemberPropertiesChangedEventArgs
