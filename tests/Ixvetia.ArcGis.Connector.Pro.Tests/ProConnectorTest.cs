@@ -19,7 +19,7 @@ namespace Ixvetia.ArcGis.Connector.Pro.Tests
 {
     /// <summary>
     /// The connector add-in loaded by the Pro stand-in as Pro does (module id ProConnector), without the WCF host
-    /// (it cannot open under Mono): the project-open start of the Api and a button's connector event.
+    /// (it cannot open under Mono): the project-open start of the Api, a Pro event reaching it, the buttons.
     /// </summary>
     [TestFixture]
     public class ProConnectorTest
