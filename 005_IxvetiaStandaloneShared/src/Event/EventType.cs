@@ -144,7 +144,7 @@ namespace Ixvetia.Standalone.Shared.Event
         PROJECT_CONFIG_TREE_SELECT_NEXT_ITEM_ON_ELEMENT_REMOVED = 97,
         PROJECT_REVALIDATE_REQUEST = 98,
         PROJECT_UPDATED = 99,
-        PortalActiveChanged = 100,
+        PortalActiveChanged = Changed_Active_Portal,
         ProjectConfigReferenceTarget = 101,
         ProjectConfigurationChangeDocumentFailure = 102,
         ProjectConfigurationChanged = 103,
