@@ -13,7 +13,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests
 {
     /// <summary>
     /// The portal web-map operations of the HTTP connector, through the WebOffice REST API (here on 127.0.0.1): the
-    /// user's web maps are listed, and a new web map's id is read from the Location the WebOffice answers with.
+    /// user's web maps and portal folders are listed, a project is made from a web map, and a new web map's id is read from the Location the WebOffice answers with.
     /// </summary>
     [TestFixture]
     public class PortalWebMapsTest
@@ -47,6 +47,29 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests
             Assert.AreEqual(new[] { "m1", "m2" }, maps.WebMaps.Select(m => m.Id));
             Assert.AreEqual("Roads", maps.WebMaps[0].Title);
             StringAssert.EndsWith("/webauthor/agol/webmaps", _WebOffice.Requests.Single().Path);
+        }
+
+        [Test]
+        public void PortalFoldersOfTheUserAreListed()
+        {
+            _Reply.Body = "{\"folders\":[{\"id\":\"f1\",\"title\":\"Town\"}]}";
+
+            var folders = _Service.GetAgolFoldersOfUser(_Profile, Portal, "editor", null).Result;
+
+            Assert.AreEqual("Town", folders.Folders.Single().Title);
+            StringAssert.EndsWith("/webauthor/agol/folders", _WebOffice.Requests.Single().Path);
+        }
+
+        [Test]
+        public void ProjectIsCreatedFromAWebMap()
+        {
+            _Reply.Body = "{\"id\":\"p1\",\"config_xml\":\"<project/>\"}";
+
+            var project = _Service.CreateProjectFromWebMap(_Profile, Portal, "editor", null, "m1").Result;
+
+            Assert.AreEqual("<project/>", project.ProjectXml);
+            Assert.AreEqual("POST", _WebOffice.Requests.Single().Method);
+            StringAssert.EndsWith("/webauthor/agol/webmaps-to-projects/m1", _WebOffice.Requests.Single().Path);
         }
 
         [Test]
