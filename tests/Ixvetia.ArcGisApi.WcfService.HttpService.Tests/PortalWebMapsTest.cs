@@ -13,7 +13,8 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests
 {
     /// <summary>
     /// The portal web-map operations of the HTTP connector, through the WebOffice REST API (here on 127.0.0.1): the
-    /// user's web maps and portal folders are listed, a project is made from a web map, and a new web map's id is read from the Location the WebOffice answers with.
+    /// user's web maps and portal folders are listed, a project is made from a web map, and a new web map's id is read
+    /// from the Location the WebOffice answers with.
     /// </summary>
     [TestFixture]
     public class PortalWebMapsTest
