@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using System.Text;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace Ixvetia.WebOffice.Rest.Model {
     /// <summary>
@@ -13,22 +10,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
     [DataContract]
     public class ArrayOfDouble : List<double?>, IEquatable<ArrayOfDouble>
     {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="ArrayOfDouble" /> class.
-        /// </summary>
-        public ArrayOfDouble() : base()
-        {
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
-        }
-
         /// <summary>
         /// Returns true if objects are equal
         /// </summary>

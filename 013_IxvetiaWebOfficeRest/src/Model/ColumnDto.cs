@@ -1,7 +1,3 @@
-using System;
-using System.Linq;
-using System.Text;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -11,7 +7,7 @@ namespace Ixvetia.WebOffice.Rest.Model {
     /// Column of a database table
     /// </summary>
     [DataContract]
-    public class ColumnDto :  IEquatable<ColumnDto>
+    public class ColumnDto
     { 
         /// <summary>
         /// Gets or Sets Type
@@ -82,77 +78,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         /// </summary>
         [DataMember(Name="name", EmitDefaultValue=false)]
         public string Name { get; set; }
-        /// <summary>
-        /// Returns the string presentation of the object
-        /// </summary>
-        /// <returns>String presentation of the object</returns>
-        public override string ToString()
-        {
-            var sb = new StringBuilder();
-            sb.Append("class ColumnDto {\n");
-            sb.Append("  Name: ").Append(Name).Append("\n");
-            sb.Append("  Type: ").Append(Type).Append("\n");
-            sb.Append("}\n");
-            return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
-        }
-
-        /// <summary>
-        /// Returns true if objects are equal
-        /// </summary>
-        /// <param name="obj">Object to be compared</param>
-        /// <returns>Boolean</returns>
-        public override bool Equals(object obj)
-        {
-            return this.Equals(obj as ColumnDto);
-        }
-
-        /// <summary>
-        /// Returns true if ColumnDto instances are equal
-        /// </summary>
-        /// <param name="other">Instance of ColumnDto to be compared</param>
-        /// <returns>Boolean</returns>
-        public bool Equals(ColumnDto other)
-        {
-            if (other == null)
-                return false;
-
-            return (
-                    this.Name == other.Name ||
-                    this.Name != null &&
-                    this.Name.Equals(other.Name)
-                ) && 
-                (
-                    this.Type == other.Type ||
-                    this.Type != null &&
-                    this.Type.Equals(other.Type)
-                );
-        }
-
-        /// <summary>
-        /// Gets the hash code
-        /// </summary>
-        /// <returns>Hash code</returns>
-        public override int GetHashCode()
-        {
-            unchecked // Overflow is fine, just wrap
-            {
-                int hash = 41;
-                if (this.Name != null)
-                    hash = hash * 59 + this.Name.GetHashCode();
-                if (this.Type != null)
-                    hash = hash * 59 + this.Type.GetHashCode();
-                return hash;
-            }
-        }
     }
 
 }

@@ -1,7 +1,5 @@
 using System;
-using System.Linq;
 using System.Text;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -108,24 +106,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         /// </summary>
         [DataMember(Name="type", EmitDefaultValue=false)]
         public TypeEnum? Type { get; set; }
-        /// <summary>
-        /// Initializes a new instance of the <see cref="Field" /> class.
-        /// </summary>
-        /// <param name="Name">Name.</param>
-        /// <param name="Type">Type.</param>
-        /// <param name="Alias">Alias.</param>
-        /// <param name="Length">Length.</param>
-        /// <param name="Domain">Domain.</param>
-        /// <param name="SynType">SynType.</param>
-        public Field(string Name = default(string), TypeEnum? Type = default(TypeEnum?), string Alias = default(string), int? Length = default(int?), TypeDomain Domain = default(TypeDomain), string SynType = default(string))
-        {
-            this.Name = Name;
-            this.Type = Type;
-            this.Alias = Alias;
-            this.Length = Length;
-            this.Domain = Domain;
-            this.SynType = SynType;
-        }
 
         /// <summary>
         /// Gets or Sets Name
@@ -138,21 +118,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         [DataMember(Name="alias", EmitDefaultValue=false)]
         public string Alias { get; set; }
         /// <summary>
-        /// Gets or Sets Length
-        /// </summary>
-        [DataMember(Name="length", EmitDefaultValue=false)]
-        public int? Length { get; set; }
-        /// <summary>
-        /// Gets or Sets Domain
-        /// </summary>
-        [DataMember(Name="domain", EmitDefaultValue=false)]
-        public TypeDomain Domain { get; set; }
-        /// <summary>
-        /// Gets or Sets SynType
-        /// </summary>
-        [DataMember(Name="syn_Type", EmitDefaultValue=false)]
-        public string SynType { get; set; }
-        /// <summary>
         /// Returns the string presentation of the object
         /// </summary>
         /// <returns>String presentation of the object</returns>
@@ -163,20 +128,8 @@ namespace Ixvetia.WebOffice.Rest.Model {
             sb.Append("  Name: ").Append(Name).Append("\n");
             sb.Append("  Type: ").Append(Type).Append("\n");
             sb.Append("  Alias: ").Append(Alias).Append("\n");
-            sb.Append("  Length: ").Append(Length).Append("\n");
-            sb.Append("  Domain: ").Append(Domain).Append("\n");
-            sb.Append("  SynType: ").Append(SynType).Append("\n");
             sb.Append("}\n");
             return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
         }
 
         /// <summary>
@@ -213,21 +166,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
                     this.Alias == other.Alias ||
                     this.Alias != null &&
                     this.Alias.Equals(other.Alias)
-                ) && 
-                (
-                    this.Length == other.Length ||
-                    this.Length != null &&
-                    this.Length.Equals(other.Length)
-                ) && 
-                (
-                    this.Domain == other.Domain ||
-                    this.Domain != null &&
-                    this.Domain.Equals(other.Domain)
-                ) && 
-                (
-                    this.SynType == other.SynType ||
-                    this.SynType != null &&
-                    this.SynType.Equals(other.SynType)
                 );
         }
 
@@ -246,12 +184,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
                     hash = hash * 59 + this.Type.GetHashCode();
                 if (this.Alias != null)
                     hash = hash * 59 + this.Alias.GetHashCode();
-                if (this.Length != null)
-                    hash = hash * 59 + this.Length.GetHashCode();
-                if (this.Domain != null)
-                    hash = hash * 59 + this.Domain.GetHashCode();
-                if (this.SynType != null)
-                    hash = hash * 59 + this.SynType.GetHashCode();
                 return hash;
             }
         }

@@ -1,17 +1,12 @@
-using System;
-using System.Linq;
-using System.Text;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace Ixvetia.WebOffice.Rest.Model {
     /// <summary>
     /// Print template
     /// </summary>
     [DataContract]
-    public class PrintTemplateDto :  IEquatable<PrintTemplateDto>
+    public class PrintTemplateDto
     { 
         /// <summary>
         /// Initializes a new instance of the <see cref="PrintTemplateDto" /> class.
@@ -41,85 +36,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         /// </summary>
         [DataMember(Name="name", EmitDefaultValue=false)]
         public string Name { get; set; }
-        /// <summary>
-        /// Returns the string presentation of the object
-        /// </summary>
-        /// <returns>String presentation of the object</returns>
-        public override string ToString()
-        {
-            var sb = new StringBuilder();
-            sb.Append("class PrintTemplateDto {\n");
-            sb.Append("  Error: ").Append(Error).Append("\n");
-            sb.Append("  Warnings: ").Append(Warnings).Append("\n");
-            sb.Append("  Name: ").Append(Name).Append("\n");
-            sb.Append("}\n");
-            return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
-        }
-
-        /// <summary>
-        /// Returns true if objects are equal
-        /// </summary>
-        /// <param name="obj">Object to be compared</param>
-        /// <returns>Boolean</returns>
-        public override bool Equals(object obj)
-        {
-            return this.Equals(obj as PrintTemplateDto);
-        }
-
-        /// <summary>
-        /// Returns true if PrintTemplateDto instances are equal
-        /// </summary>
-        /// <param name="other">Instance of PrintTemplateDto to be compared</param>
-        /// <returns>Boolean</returns>
-        public bool Equals(PrintTemplateDto other)
-        {
-            if (other == null)
-                return false;
-
-            return (
-                    this.Error == other.Error ||
-                    this.Error != null &&
-                    this.Error.Equals(other.Error)
-                ) && 
-                (
-                    this.Warnings == other.Warnings ||
-                    this.Warnings != null &&
-                    this.Warnings.SequenceEqual(other.Warnings)
-                ) && 
-                (
-                    this.Name == other.Name ||
-                    this.Name != null &&
-                    this.Name.Equals(other.Name)
-                );
-        }
-
-        /// <summary>
-        /// Gets the hash code
-        /// </summary>
-        /// <returns>Hash code</returns>
-        public override int GetHashCode()
-        {
-            unchecked // Overflow is fine, just wrap
-            {
-                int hash = 41;
-                if (this.Error != null)
-                    hash = hash * 59 + this.Error.GetHashCode();
-                if (this.Warnings != null)
-                    hash = hash * 59 + this.Warnings.GetHashCode();
-                if (this.Name != null)
-                    hash = hash * 59 + this.Name.GetHashCode();
-                return hash;
-            }
-        }
     }
 
 }

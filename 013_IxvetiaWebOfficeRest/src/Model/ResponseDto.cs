@@ -1,110 +1,17 @@
-using System;
-using System.Linq;
-using System.Text;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace Ixvetia.WebOffice.Rest.Model {
     /// <summary>
     /// Reply of a WebOffice REST check without further content
     /// </summary>
     [DataContract]
-    public class ResponseDto :  IEquatable<ResponseDto>
+    public class ResponseDto
     { 
-        /// <summary>
-        /// Initializes a new instance of the <see cref="ResponseDto" /> class.
-        /// </summary>
-        /// <param name="Error">Error.</param>
-        /// <param name="Warnings">Warnings.</param>
-        public ResponseDto(ErrorDto Error = default(ErrorDto), List<WarningDto> Warnings = default(List<WarningDto>))
-        {
-            this.Error = Error;
-            this.Warnings = Warnings;
-        }
-
         /// <summary>
         /// Gets or Sets Error
         /// </summary>
         [DataMember(Name="error", EmitDefaultValue=false)]
         public ErrorDto Error { get; set; }
-        /// <summary>
-        /// Gets or Sets Warnings
-        /// </summary>
-        [DataMember(Name="warnings", EmitDefaultValue=false)]
-        public List<WarningDto> Warnings { get; set; }
-        /// <summary>
-        /// Returns the string presentation of the object
-        /// </summary>
-        /// <returns>String presentation of the object</returns>
-        public override string ToString()
-        {
-            var sb = new StringBuilder();
-            sb.Append("class ResponseDto {\n");
-            sb.Append("  Error: ").Append(Error).Append("\n");
-            sb.Append("  Warnings: ").Append(Warnings).Append("\n");
-            sb.Append("}\n");
-            return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
-        }
-
-        /// <summary>
-        /// Returns true if objects are equal
-        /// </summary>
-        /// <param name="obj">Object to be compared</param>
-        /// <returns>Boolean</returns>
-        public override bool Equals(object obj)
-        {
-            return this.Equals(obj as ResponseDto);
-        }
-
-        /// <summary>
-        /// Returns true if ResponseDto instances are equal
-        /// </summary>
-        /// <param name="other">Instance of ResponseDto to be compared</param>
-        /// <returns>Boolean</returns>
-        public bool Equals(ResponseDto other)
-        {
-            if (other == null)
-                return false;
-
-            return (
-                    this.Error == other.Error ||
-                    this.Error != null &&
-                    this.Error.Equals(other.Error)
-                ) && 
-                (
-                    this.Warnings == other.Warnings ||
-                    this.Warnings != null &&
-                    this.Warnings.SequenceEqual(other.Warnings)
-                );
-        }
-
-        /// <summary>
-        /// Gets the hash code
-        /// </summary>
-        /// <returns>Hash code</returns>
-        public override int GetHashCode()
-        {
-            unchecked // Overflow is fine, just wrap
-            {
-                int hash = 41;
-                if (this.Error != null)
-                    hash = hash * 59 + this.Error.GetHashCode();
-                if (this.Warnings != null)
-                    hash = hash * 59 + this.Warnings.GetHashCode();
-                return hash;
-            }
-        }
     }
 
 }

@@ -1,17 +1,12 @@
-using System;
-using System.Linq;
-using System.Text;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace Ixvetia.WebOffice.Rest.Model {
     /// <summary>
     /// Services of an ArcGIS server
     /// </summary>
     [DataContract]
-    public class ServiceListDto :  IEquatable<ServiceListDto>
+    public class ServiceListDto
     { 
         /// <summary>
         /// Initializes a new instance of the <see cref="ServiceListDto" /> class.
@@ -41,85 +36,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         /// </summary>
         [DataMember(Name="services", EmitDefaultValue=false)]
         public List<ServiceListItemDto> Services { get; set; }
-        /// <summary>
-        /// Returns the string presentation of the object
-        /// </summary>
-        /// <returns>String presentation of the object</returns>
-        public override string ToString()
-        {
-            var sb = new StringBuilder();
-            sb.Append("class ServiceListDto {\n");
-            sb.Append("  Error: ").Append(Error).Append("\n");
-            sb.Append("  Warnings: ").Append(Warnings).Append("\n");
-            sb.Append("  Services: ").Append(Services).Append("\n");
-            sb.Append("}\n");
-            return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
-        }
-
-        /// <summary>
-        /// Returns true if objects are equal
-        /// </summary>
-        /// <param name="obj">Object to be compared</param>
-        /// <returns>Boolean</returns>
-        public override bool Equals(object obj)
-        {
-            return this.Equals(obj as ServiceListDto);
-        }
-
-        /// <summary>
-        /// Returns true if ServiceListDto instances are equal
-        /// </summary>
-        /// <param name="other">Instance of ServiceListDto to be compared</param>
-        /// <returns>Boolean</returns>
-        public bool Equals(ServiceListDto other)
-        {
-            if (other == null)
-                return false;
-
-            return (
-                    this.Error == other.Error ||
-                    this.Error != null &&
-                    this.Error.Equals(other.Error)
-                ) && 
-                (
-                    this.Warnings == other.Warnings ||
-                    this.Warnings != null &&
-                    this.Warnings.SequenceEqual(other.Warnings)
-                ) && 
-                (
-                    this.Services == other.Services ||
-                    this.Services != null &&
-                    this.Services.SequenceEqual(other.Services)
-                );
-        }
-
-        /// <summary>
-        /// Gets the hash code
-        /// </summary>
-        /// <returns>Hash code</returns>
-        public override int GetHashCode()
-        {
-            unchecked // Overflow is fine, just wrap
-            {
-                int hash = 41;
-                if (this.Error != null)
-                    hash = hash * 59 + this.Error.GetHashCode();
-                if (this.Warnings != null)
-                    hash = hash * 59 + this.Warnings.GetHashCode();
-                if (this.Services != null)
-                    hash = hash * 59 + this.Services.GetHashCode();
-                return hash;
-            }
-        }
     }
 
 }

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace Ixvetia.WebOffice.Rest.Model {
     /// <summary>
@@ -13,23 +11,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
     [DataContract]
     public class Table :  IEquatable<Table>
     { 
-        /// <summary>
-        /// Initializes a new instance of the <see cref="Table" /> class.
-        /// </summary>
-        /// <param name="Id">Id.</param>
-        /// <param name="Name">Name.</param>
-        /// <param name="Fields">Fields.</param>
-        /// <param name="Indexes">Indexes.</param>
-        /// <param name="SynType">SynType.</param>
-        public Table(int? Id = default(int?), string Name = default(string), List<Field> Fields = default(List<Field>), List<TypeIndex> Indexes = default(List<TypeIndex>), string SynType = default(string))
-        {
-            this.Id = Id;
-            this.Name = Name;
-            this.Fields = Fields;
-            this.Indexes = Indexes;
-            this.SynType = SynType;
-        }
-
         /// <summary>
         /// Gets or Sets Id
         /// </summary>
@@ -51,11 +32,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         [DataMember(Name="indexes", EmitDefaultValue=false)]
         public List<TypeIndex> Indexes { get; set; }
         /// <summary>
-        /// Gets or Sets SynType
-        /// </summary>
-        [DataMember(Name="syn_Type", EmitDefaultValue=false)]
-        public string SynType { get; set; }
-        /// <summary>
         /// Returns the string presentation of the object
         /// </summary>
         /// <returns>String presentation of the object</returns>
@@ -67,18 +43,8 @@ namespace Ixvetia.WebOffice.Rest.Model {
             sb.Append("  Name: ").Append(Name).Append("\n");
             sb.Append("  Fields: ").Append(Fields).Append("\n");
             sb.Append("  Indexes: ").Append(Indexes).Append("\n");
-            sb.Append("  SynType: ").Append(SynType).Append("\n");
             sb.Append("}\n");
             return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
         }
 
         /// <summary>
@@ -120,11 +86,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
                     this.Indexes == other.Indexes ||
                     this.Indexes != null &&
                     this.Indexes.SequenceEqual(other.Indexes)
-                ) && 
-                (
-                    this.SynType == other.SynType ||
-                    this.SynType != null &&
-                    this.SynType.Equals(other.SynType)
                 );
         }
 
@@ -145,8 +106,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
                     hash = hash * 59 + this.Fields.GetHashCode();
                 if (this.Indexes != null)
                     hash = hash * 59 + this.Indexes.GetHashCode();
-                if (this.SynType != null)
-                    hash = hash * 59 + this.SynType.GetHashCode();
                 return hash;
             }
         }

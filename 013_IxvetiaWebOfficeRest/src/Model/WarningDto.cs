@@ -1,10 +1,6 @@
 using System;
-using System.Linq;
 using System.Text;
-using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 
 namespace Ixvetia.WebOffice.Rest.Model {
     /// <summary>
@@ -54,15 +50,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
             sb.Append("  Description: ").Append(Description).Append("\n");
             sb.Append("}\n");
             return sb.ToString();
-        }
-
-        /// <summary>
-        /// Returns the JSON string presentation of the object
-        /// </summary>
-        /// <returns>JSON string presentation of the object</returns>
-        public string ToJson()
-        {
-            return JsonConvert.SerializeObject(this, Formatting.Indented);
         }
 
         /// <summary>
