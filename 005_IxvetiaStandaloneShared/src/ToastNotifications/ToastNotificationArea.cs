@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -8,8 +7,8 @@ using System.Windows.Threading;
 namespace Ixvetia.Standalone.Shared.ToastNotifications
 {
     /// <summary>
-    /// Area that shows toast notifications (as <see cref="NotificationItem"/>s) stacked at its
-    /// <see cref="Position"/>. It registers itself with the <see cref="ToastNotificationManager"/>,
+    /// Area that shows toast notifications (as <see cref="NotificationItem"/>s) stacked in its
+    /// corner. It registers itself with the <see cref="ToastNotificationManager"/>,
     /// which finds it by Name; its look comes from Themes/Generic.xaml.
     /// </summary>
     public class ToastNotificationArea : System.Windows.Controls.Control
@@ -18,27 +17,6 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
         /// Resource key of the data template for Notification items (see NotificationTemplateSelector).
         /// </summary>
         public static readonly string NotificationTemplateKey = "NotificationDataTemplate";
-
-        public static readonly DependencyProperty PositionProperty =
-            DependencyProperty.Register("Position", typeof(NotificationPosition), typeof(ToastNotificationArea), new PropertyMetadata(NotificationPosition.BottomRight));
-
-        public NotificationPosition Position
-        {
-            get => (NotificationPosition) GetValue(PositionProperty);
-            set => SetValue(PositionProperty, value);
-        }
-
-        public static readonly DependencyProperty MaxItemsProperty =
-            DependencyProperty.Register("MaxItems", typeof(int), typeof(ToastNotificationArea), new PropertyMetadata(5));
-
-        /// <summary>
-        /// The oldest notifications are closed when more than this many are shown.
-        /// </summary>
-        public int MaxItems
-        {
-            get => (int) GetValue(MaxItemsProperty);
-            set => SetValue(MaxItemsProperty, value);
-        }
 
         private Panel _items;
 
@@ -90,11 +68,6 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
                 onClose?.Invoke();
             };
             _items.Children.Add(item);
-
-            foreach (var old in _items.Children.OfType<NotificationItem>().Where(i => !i.IsClosing).Reverse().Skip(MaxItems).ToList())
-            {
-                old.Close();
-            }
 
             if (duration.HasValue)
             {
