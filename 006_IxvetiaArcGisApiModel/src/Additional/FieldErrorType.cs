@@ -14,7 +14,6 @@ namespace Ixvetia.ArcGisApi.Model.Additional
         [EnumMember] LAYER_NO_FIELDS = 1,
         [EnumMember] FIELD_EXCEPTION_SPATIALINDEX = 2,
         [EnumMember] FIELD_EXCEPTION_INDEX = 3,
-        [EnumMember] FIELD_EXCEPTION_WFS = 4,
         // reading the fields threw
         [EnumMember] Internal = 5,
 

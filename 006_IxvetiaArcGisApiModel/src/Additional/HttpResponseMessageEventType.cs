@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace Ixvetia.ArcGisApi.Model.Additional
 {
     /// <summary>
-    /// Kind of an HttpResponseMessageEvent. Values 0 to 4 are the wire values of the generated
+    /// Kind of an HttpResponseMessageEvent. Values are the wire values of the generated
     /// client copy.
     /// </summary>
     [DataContract(Name = "HttpResponseMessageEventType", Namespace = "http://schemas.datacontract.org/2004/07/Ixvetia.ArcGisApi.Model.Additional")]
@@ -12,8 +12,6 @@ namespace Ixvetia.ArcGisApi.Model.Additional
         [EnumMember] ERROR = 0,
         [EnumMember] WARNING = 1,
         [EnumMember] INFO = 2,
-        [EnumMember] CONNECTED = 3,
-        [EnumMember] DISCONNECTED = 4,
         [EnumMember] STATUS_CODE = 5,
         [EnumMember] TOKEN = 6,
     }

@@ -15,7 +15,6 @@ namespace Ixvetia.ArcGisApi.Model.Events
         [EnumMember] LayerRemoved = 2,
         [EnumMember] LayerAdded = 3,
         [EnumMember] MapPublished = 4,
-        [EnumMember] ConnectorClosed = 5,
         [EnumMember] MapStateChanged = 6,
         [EnumMember] ConnectorActionBookmarks = 7,
         [EnumMember] ConnectorActionRepModels = 8,
