@@ -28,7 +28,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     /// (resource bundles are shown in the attribute list, not in the tree), its name, expansion and
     /// selection state and its context menu.
     /// </summary>
-    public class XmlTreeModelElement : PropertyChangedBase, IMultiSelectableTreeModelElement
+    public class XmlTreeModelElement : PropertyChangedBase
     {
         /// <summary>
         /// Names of the elements per project configuration; generating a name walks references, so it is
@@ -67,8 +67,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         public XmlTreeModelElement ParentElement { get; }
 
-        public IMultiSelectableTreeModelElement ParentElementSelection => ParentElement;
-
         public INotificationService NotificationService => XmlTreeViewService?.NotificationService;
 
         public IMessageDialogService MessageDialogService => XmlTreeViewService?.MessageDialogService;
@@ -89,8 +87,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 return _Children;
             }
         }
-
-        public List<XmlTreeModelElement> FilteredChildren => Children.ToList();
 
         public string Name
         {
@@ -306,7 +302,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (_Children == null)
             {
                 NotifyOfPropertyChange(() => Children);
-                NotifyOfPropertyChange(() => FilteredChildren);
                 return;
             }
             var resourceService = new BralemexSchemaResourceService();
@@ -320,7 +315,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 _Children.Clear();
                 refreshed.ForEach(_Children.Add);
                 NotifyOfPropertyChange(() => Children);
-                NotifyOfPropertyChange(() => FilteredChildren);
             });
         }
 
@@ -386,11 +380,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         {
             ReloadNameAndIsConnected();
             Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
-        }
-
-        public void RefreshFilteredChildren()
-        {
-            NotifyOfPropertyChange(() => FilteredChildren);
         }
 
         /// <summary>
@@ -517,29 +506,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             return SearchXmlTreeModelElementByXmlElement(element, false);
         }
 
-        public void RemoveChilden(string elementName)
-        {
-            Element.RemoveChilden(elementName);
-            RefreshChildren();
-        }
-
         public IXmlElement AddChildElement(IXmlElement element, int position)
         {
             var added = Element.AddChildElement(element, position);
-            RefreshChildren();
-            return added;
-        }
-
-        public IXmlElement AddChildElementToEnd(string elementName)
-        {
-            var added = Element.AddChildElementToEnd(elementName);
-            RefreshChildren();
-            return added;
-        }
-
-        public IXmlElement AddChildElementToEnd(IXmlElement element)
-        {
-            var added = Element.AddChildElementToEnd(element);
             RefreshChildren();
             return added;
         }
@@ -752,10 +721,5 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
 
         #endregion Checking
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }

@@ -48,11 +48,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         private AssistantViewModel _AssistantViewModel;
         private TakeTocFromServiceViewModel _TakeTocFromServiceViewModel;
 
-        public XmlTreeViewModel(IEventAggregator eventAggregator, ProjectService projectService, string filePath)
-            : this(eventAggregator, projectService, filePath, null)
-        {
-        }
-
         /// <summary>
         /// Loads the file into its project configuration (or takes the configuration of the edit-all common
         /// ground project) and builds the tree; a file that cannot be loaded throws XmlSchemaException.
