@@ -370,10 +370,6 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (close)
             {
                 EventAggregator.Unsubscribe(this);
-                if (ProjectConfig?.AbsolutePath != null)
-                {
-                    ProjectService.ProjectConfigurationDatabase.CloseProjectConfiguration(ProjectConfig.AbsolutePath);
-                }
             }
         }
     }
