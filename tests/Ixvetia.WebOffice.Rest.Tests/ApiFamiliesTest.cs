@@ -40,10 +40,10 @@ namespace Ixvetia.WebOffice.Rest.Tests
         }
 
         [Test]
-        public void ArcgisServicesListsTheServicesOfAHost()
+        public async Task ArcgisServicesListsTheServicesOfAHost()
         {
             _ReplyBody = "{\"services\":[{\"name\":\"roads\",\"syn_soe_gateway_capable\":true}]}";
-            var dto = new WebauthorArcgisServicesApi(Configuration).GetAllByHost("host", querySynSoeCapability: true);
+            var dto = await new WebauthorArcgisServicesApi(Configuration).GetAllByHostAsync("host", querySynSoeCapability: true);
             StringAssert.StartsWith("/rest/webauthor/arcgis-services/host/host", Sent.Path);
             Assert.IsTrue(dto.Services.Single().SynSoeGatewayCapable);
         }
@@ -87,7 +87,7 @@ namespace Ixvetia.WebOffice.Rest.Tests
             _ReplyBody = "{\"schemas\":[{\"name\":\"s\",\"tables\":[{\"full_name\":\"s.t\",\"columns\":[{\"name\":\"ROWID\",\"type\":\"ROWID\"}]}]}]}";
             var dto = await new WebauthorJdbcTablesApi(Configuration).GetTablesWithColumnsAsync(Url: "db", Tables: "\"t\"", timeout: 90);
             Assert.AreEqual(ColumnDto.TypeEnum.Rowid, dto.Schemas.Single().Tables.Single().Columns.Single().Type);
-            new WebauthorJdbcConnectionsApi(Configuration).CheckAvailability(Url: "db");
+            new WebauthorJdbcConnectionsApi(Configuration).CheckAvailabilityWithHttpInfo(Url: "db");
             CollectionAssert.AreEqual(new[] { "/rest/webauthor/jdbc-tables/db", "/rest/webauthor/jdbc-connections/db" }, _WebOffice.Requests.Select(r => r.Path));
         }
 
@@ -138,14 +138,6 @@ namespace Ixvetia.WebOffice.Rest.Tests
             Assert.AreEqual("POST /rest/oauth2/token", Sent.Method + " " + Sent.Path);
             StringAssert.Contains("grant_type=client_credentials", Sent.Body);
             Assert.AreEqual("tok", dto.AccessToken);
-        }
-
-        [Test]
-        public void ClientjsFetchesAnImageTile()
-        {
-            var response = new ClientjsApi(Configuration).ServiceEsriImageTileOpGetWithHttpInfo("p1", "ortho", 3, 5, 7);
-            Assert.AreEqual("/rest/services/project/p1/ortho/ImageServer/tile/3/5/7", Sent.Path);
-            Assert.AreEqual(200, response.StatusCode);
         }
     }
 }

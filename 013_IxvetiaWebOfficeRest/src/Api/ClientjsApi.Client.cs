@@ -11,25 +11,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         private Ixvetia.WebOffice.Rest.Client.ExceptionFactory _exceptionFactory = (name, response) => null;
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="ClientjsApi"/> class
-        /// using Configuration object
-        /// </summary>
-        /// <param name="configuration">An instance of Configuration</param>
-        /// <returns></returns>
-        public ClientjsApi(Ixvetia.WebOffice.Rest.Client.Configuration configuration)
-        {
-            this.Configuration = configuration;
-
-            ExceptionFactory = Ixvetia.WebOffice.Rest.Client.Configuration.DefaultExceptionFactory;
-
-            // ensure API client has configuration ready
-            if (Configuration.ApiClient.Configuration == null)
-            {
-                this.Configuration.ApiClient.Configuration = this.Configuration;
-            }
-        }
-
-        /// <summary>
         /// Gets the base path of the API client.
         /// </summary>
         /// <value>The base path</value>

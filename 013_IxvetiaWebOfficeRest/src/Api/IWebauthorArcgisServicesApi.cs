@@ -24,43 +24,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>ArcGisServiceDto</returns>
         ArcGisServiceDto CheckServiceAvailability(string url, string username = null, string password = null, string acceptLanguage = null, int? timeoutSec = null);
-
-        /// <summary>
-        /// checkServiceAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="url"></param>
-        /// <param name="username"> (optional)</param>
-        /// <param name="password"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ApiResponse of ArcGisServiceDto</returns>
-        ApiResponse<ArcGisServiceDto> CheckServiceAvailabilityWithHttpInfo(string url, string username = null, string password = null, string acceptLanguage = null, int? timeoutSec = null);
-        /// <summary>
-        /// getAllByHost
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="url"></param>
-        /// <param name="username"> (optional)</param>
-        /// <param name="password"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="querySynSoeCapability"> (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ServiceListDto</returns>
-        ServiceListDto GetAllByHost(string url, string username = null, string password = null, string acceptLanguage = null, bool? querySynSoeCapability = null, int? timeoutSec = null);
-
-        /// <summary>
-        /// getAllByHost
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="url"></param>
-        /// <param name="username"> (optional)</param>
-        /// <param name="password"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="querySynSoeCapability"> (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ApiResponse of ServiceListDto</returns>
-        ApiResponse<ServiceListDto> GetAllByHostWithHttpInfo(string url, string username = null, string password = null, string acceptLanguage = null, bool? querySynSoeCapability = null, int? timeoutSec = null);
         #endregion Synchronous Operations
         #region Asynchronous Operations
         /// <summary>
@@ -74,18 +37,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>Task of ArcGisServiceDto</returns>
         System.Threading.Tasks.Task<ArcGisServiceDto> CheckServiceAvailabilityAsync(string url, string username = null, string password = null, string acceptLanguage = null, int? timeoutSec = null);
-
-        /// <summary>
-        /// checkServiceAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="url"></param>
-        /// <param name="username"> (optional)</param>
-        /// <param name="password"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ApiResponse (ArcGisServiceDto)</returns>
-        System.Threading.Tasks.Task<ApiResponse<ArcGisServiceDto>> CheckServiceAvailabilityAsyncWithHttpInfo(string url, string username = null, string password = null, string acceptLanguage = null, int? timeoutSec = null);
         /// <summary>
         /// getAllByHost
         /// </summary>
@@ -98,19 +49,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>Task of ServiceListDto</returns>
         System.Threading.Tasks.Task<ServiceListDto> GetAllByHostAsync(string url, string username = null, string password = null, string acceptLanguage = null, bool? querySynSoeCapability = null, int? timeoutSec = null);
-
-        /// <summary>
-        /// getAllByHost
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="url"></param>
-        /// <param name="username"> (optional)</param>
-        /// <param name="password"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="querySynSoeCapability"> (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ApiResponse (ServiceListDto)</returns>
-        System.Threading.Tasks.Task<ApiResponse<ServiceListDto>> GetAllByHostAsyncWithHttpInfo(string url, string username = null, string password = null, string acceptLanguage = null, bool? querySynSoeCapability = null, int? timeoutSec = null);
         #endregion Asynchronous Operations
     }
 }

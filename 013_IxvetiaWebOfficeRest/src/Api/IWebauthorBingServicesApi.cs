@@ -21,29 +21,8 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="headerUserAgent"> (optional)</param>
         /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        ResponseDto CheckAvailabilityAerialAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
-
-        /// <summary>
-        /// checkAvailabilityAerial
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         ApiResponse<ResponseDto> CheckAvailabilityAerialAsyncWithHttpInfo(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
-        /// <summary>
-        /// checkAvailabilityHybrid
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        ResponseDto CheckAvailabilityHybridAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
 
         /// <summary>
         /// checkAvailabilityHybrid
@@ -55,16 +34,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         ApiResponse<ResponseDto> CheckAvailabilityHybridAsyncWithHttpInfo(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
-        /// <summary>
-        /// checkAvailabilityRoads
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        ResponseDto CheckAvailabilityRoadsAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
 
         /// <summary>
         /// checkAvailabilityRoads
@@ -86,29 +55,8 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="headerUserAgent"> (optional)</param>
         /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAerialAsyncAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
-
-        /// <summary>
-        /// checkAvailabilityAerial
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>Task of ApiResponse (ResponseDto)</returns>
         System.Threading.Tasks.Task<ApiResponse<ResponseDto>> CheckAvailabilityAerialAsyncWithHttpInfoAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
-        /// <summary>
-        /// checkAvailabilityHybrid
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityHybridAsyncAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
 
         /// <summary>
         /// checkAvailabilityHybrid
@@ -120,16 +68,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>Task of ApiResponse (ResponseDto)</returns>
         System.Threading.Tasks.Task<ApiResponse<ResponseDto>> CheckAvailabilityHybridAsyncWithHttpInfoAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
-        /// <summary>
-        /// checkAvailabilityRoads
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityRoadsAsyncAsync(string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null);
 
         /// <summary>
         /// checkAvailabilityRoads

@@ -22,34 +22,10 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="DatabasePassword">Database password (optional)</param>
         /// <param name="Lang">Specify the accepted language (optional)</param>
         /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        ResponseDto CheckAvailability(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
-
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         ApiResponse<ResponseDto> CheckAvailabilityWithHttpInfo(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
         #endregion Synchronous Operations
         #region Asynchronous Operations
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAsync(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
-
         /// <summary>
         /// checkAvailability
         /// </summary>

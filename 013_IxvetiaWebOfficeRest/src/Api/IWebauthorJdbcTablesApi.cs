@@ -25,19 +25,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeout">Timeout in seconds (optional)</param>
         /// <returns>SchemaListDto</returns>
         SchemaListDto GetTablesWithColumns(string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null);
-
-        /// <summary>
-        /// getTablesWithColumns
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Tables">Comma separated, quoted table names (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>ApiResponse of SchemaListDto</returns>
-        ApiResponse<SchemaListDto> GetTablesWithColumnsWithHttpInfo(string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null);
         /// <summary>
         /// getAllTablesByConnection
         /// </summary>
@@ -49,18 +36,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeout">Timeout in seconds (optional)</param>
         /// <returns>SchemaListDto</returns>
         SchemaListDto GetAllTablesByConnection(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
-
-        /// <summary>
-        /// getAllTablesByConnection
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>ApiResponse of SchemaListDto</returns>
-        ApiResponse<SchemaListDto> GetAllTablesByConnectionWithHttpInfo(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
         #endregion Synchronous Operations
         #region Asynchronous Operations
         /// <summary>
@@ -75,19 +50,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeout">Timeout in seconds (optional)</param>
         /// <returns>Task of SchemaListDto</returns>
         System.Threading.Tasks.Task<SchemaListDto> GetTablesWithColumnsAsync(string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null);
-
-        /// <summary>
-        /// getTablesWithColumns
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Tables">Comma separated, quoted table names (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>Task of ApiResponse (SchemaListDto)</returns>
-        System.Threading.Tasks.Task<ApiResponse<SchemaListDto>> GetTablesWithColumnsAsyncWithHttpInfo(string Url, string DatabaseUser = null, string DatabasePassword = null, string Tables = null, string Lang = null, int? timeout = null);
         /// <summary>
         /// getAllTablesByConnection
         /// </summary>
@@ -99,18 +61,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="timeout">Timeout in seconds (optional)</param>
         /// <returns>Task of SchemaListDto</returns>
         System.Threading.Tasks.Task<SchemaListDto> GetAllTablesByConnectionAsync(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
-
-        /// <summary>
-        /// getAllTablesByConnection
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>Task of ApiResponse (SchemaListDto)</returns>
-        System.Threading.Tasks.Task<ApiResponse<SchemaListDto>> GetAllTablesByConnectionAsyncWithHttpInfo(string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null);
         #endregion Asynchronous Operations
     }
 }

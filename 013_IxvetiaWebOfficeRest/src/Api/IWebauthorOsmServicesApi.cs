@@ -23,36 +23,10 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="Checktile"> (optional)</param>
         /// <param name="Lang">Specify the accepted language (optional)</param>
         /// <param name="connectionTimeout">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        ResponseDto CheckAvailability(string Url, string SubDomains = null, string HeaderUserAgent = null, string Checktile = null, string Lang = null, int? connectionTimeout = null);
-
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="SubDomains"> (optional)</param>
-        /// <param name="HeaderUserAgent"> (optional)</param>
-        /// <param name="Checktile"> (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="connectionTimeout">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         ApiResponse<ResponseDto> CheckAvailabilityWithHttpInfo(string Url, string SubDomains = null, string HeaderUserAgent = null, string Checktile = null, string Lang = null, int? connectionTimeout = null);
         #endregion Synchronous Operations
         #region Asynchronous Operations
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="SubDomains"> (optional)</param>
-        /// <param name="HeaderUserAgent"> (optional)</param>
-        /// <param name="Checktile"> (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="connectionTimeout">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAsync(string Url, string SubDomains = null, string HeaderUserAgent = null, string Checktile = null, string Lang = null, int? connectionTimeout = null);
-
         /// <summary>
         /// checkAvailability
         /// </summary>

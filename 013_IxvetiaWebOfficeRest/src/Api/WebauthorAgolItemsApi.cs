@@ -10,7 +10,7 @@ namespace Ixvetia.WebOffice.Rest.Api
     /// <summary>
     /// Represents a collection of functions to interact with the API endpoints
     /// </summary>
-    public partial class WebauthorAgolItemsApi : IWebauthorAgolItemsApi
+    public partial class WebauthorAgolItemsApi : IApiAccessor
     {
         private Ixvetia.WebOffice.Rest.Client.ExceptionFactory _exceptionFactory = (name, response) => null;
 
@@ -62,78 +62,6 @@ namespace Ixvetia.WebOffice.Rest.Api
                 return _exceptionFactory;
             }
             set { _exceptionFactory = value; }
-        }
-
-        /// <summary>
-        /// getItemsByUser
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="portalUrl"></param>
-        /// <param name="portalUsername"> (optional)</param>
-        /// <param name="portalPassword"> (optional)</param>
-        /// <returns>ItemsDto</returns>
-        public ItemsDto GetItemsByUser (string portalUrl, string portalUsername = null, string portalPassword = null)
-        {
-             ApiResponse<ItemsDto> localVarResponse = GetItemsByUserWithHttpInfo(portalUrl, portalUsername, portalPassword);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// getItemsByUser
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="portalUrl"></param>
-        /// <param name="portalUsername"> (optional)</param>
-        /// <param name="portalPassword"> (optional)</param>
-        /// <returns>ApiResponse of ItemsDto</returns>
-        public ApiResponse< ItemsDto > GetItemsByUserWithHttpInfo (string portalUrl, string portalUsername = null, string portalPassword = null)
-        {
-            // verify the required parameter 'portalUrl' is set
-            if (portalUrl == null)
-                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'portalUrl' when calling WebauthorAgolItemsApi->GetItemsByUser");
-
-            var localVarPath = "/webauthor/agol/items";
-            var localVarPathParams = new Dictionary<String, String>();
-            var localVarQueryParams = new Dictionary<String, String>();
-            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
-            var localVarFormParams = new Dictionary<String, String>();
-            var localVarFileParams = new Dictionary<String, FileParameter>();
-            Object localVarPostBody = null;
-
-            // to determine the Content-Type header
-            String[] localVarHttpContentTypes = new String[] {
-                "application/json"
-            };
-            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
-
-            // to determine the Accept header
-            String[] localVarHttpHeaderAccepts = new String[] {
-                "application/json"
-            };
-            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
-            if (localVarHttpHeaderAccept != null)
-                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
-
-            if (portalUrl != null) localVarQueryParams.Add("portal_url", Configuration.ApiClient.ParameterToString(portalUrl)); // query parameter
-            if (portalUsername != null) localVarQueryParams.Add("portal_username", Configuration.ApiClient.ParameterToString(portalUsername)); // query parameter
-            if (portalPassword != null) localVarQueryParams.Add("portal_password", Configuration.ApiClient.ParameterToString(portalPassword)); // query parameter
-
-            // make the HTTP request
-            IRestResponse localVarResponse = (IRestResponse) Configuration.ApiClient.CallApi(localVarPath,
-                Method.GET, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
-                localVarPathParams, localVarHttpContentType);
-
-            int localVarStatusCode = (int) localVarResponse.StatusCode;
-
-            if (ExceptionFactory != null)
-            {
-                Exception exception = ExceptionFactory("GetItemsByUser", localVarResponse);
-                if (exception != null) throw exception;
-            }
-
-            return new ApiResponse<ItemsDto>(localVarStatusCode,
-                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
-                (ItemsDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ItemsDto)));
         }
 
         /// <summary>
@@ -207,84 +135,6 @@ namespace Ixvetia.WebOffice.Rest.Api
             return new ApiResponse<ItemsDto>(localVarStatusCode,
                 localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
                 (ItemsDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ItemsDto)));
-        }
-
-        /// <summary>
-        /// getItemById
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="itemId"></param>
-        /// <param name="portalUrl"></param>
-        /// <param name="portalUsername"> (optional)</param>
-        /// <param name="portalPassword"> (optional)</param>
-        /// <returns>ItemDto</returns>
-        public ItemDto GetItemById (string itemId, string portalUrl, string portalUsername = null, string portalPassword = null)
-        {
-             ApiResponse<ItemDto> localVarResponse = GetItemByIdWithHttpInfo(itemId, portalUrl, portalUsername, portalPassword);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// getItemById
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="itemId"></param>
-        /// <param name="portalUrl"></param>
-        /// <param name="portalUsername"> (optional)</param>
-        /// <param name="portalPassword"> (optional)</param>
-        /// <returns>ApiResponse of ItemDto</returns>
-        public ApiResponse< ItemDto > GetItemByIdWithHttpInfo (string itemId, string portalUrl, string portalUsername = null, string portalPassword = null)
-        {
-            // verify the required parameter 'itemId' is set
-            if (itemId == null)
-                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'itemId' when calling WebauthorAgolItemsApi->GetItemById");
-            // verify the required parameter 'portalUrl' is set
-            if (portalUrl == null)
-                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'portalUrl' when calling WebauthorAgolItemsApi->GetItemById");
-
-            var localVarPath = "/webauthor/agol/items/{itemId}";
-            var localVarPathParams = new Dictionary<String, String>();
-            var localVarQueryParams = new Dictionary<String, String>();
-            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
-            var localVarFormParams = new Dictionary<String, String>();
-            var localVarFileParams = new Dictionary<String, FileParameter>();
-            Object localVarPostBody = null;
-
-            // to determine the Content-Type header
-            String[] localVarHttpContentTypes = new String[] {
-                "application/json"
-            };
-            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
-
-            // to determine the Accept header
-            String[] localVarHttpHeaderAccepts = new String[] {
-                "application/json"
-            };
-            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
-            if (localVarHttpHeaderAccept != null)
-                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
-
-            if (itemId != null) localVarPathParams.Add("itemId", Configuration.ApiClient.ParameterToString(itemId)); // path parameter
-            if (portalUrl != null) localVarQueryParams.Add("portal_url", Configuration.ApiClient.ParameterToString(portalUrl)); // query parameter
-            if (portalUsername != null) localVarQueryParams.Add("portal_username", Configuration.ApiClient.ParameterToString(portalUsername)); // query parameter
-            if (portalPassword != null) localVarQueryParams.Add("portal_password", Configuration.ApiClient.ParameterToString(portalPassword)); // query parameter
-
-            // make the HTTP request
-            IRestResponse localVarResponse = (IRestResponse) Configuration.ApiClient.CallApi(localVarPath,
-                Method.GET, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
-                localVarPathParams, localVarHttpContentType);
-
-            int localVarStatusCode = (int) localVarResponse.StatusCode;
-
-            if (ExceptionFactory != null)
-            {
-                Exception exception = ExceptionFactory("GetItemById", localVarResponse);
-                if (exception != null) throw exception;
-            }
-
-            return new ApiResponse<ItemDto>(localVarStatusCode,
-                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
-                (ItemDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ItemDto)));
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace Ixvetia.WebOffice.Rest.Api
     /// <summary>
     /// Represents a collection of functions to interact with the API endpoints
     /// </summary>
-    public partial class WebauthorAgolWebmapsToProjectsApi : IWebauthorAgolWebmapsToProjectsApi
+    public partial class WebauthorAgolWebmapsToProjectsApi : IApiAccessor
     {
         private Ixvetia.WebOffice.Rest.Client.ExceptionFactory _exceptionFactory = (name, response) => null;
 
@@ -62,84 +62,6 @@ namespace Ixvetia.WebOffice.Rest.Api
                 return _exceptionFactory;
             }
             set { _exceptionFactory = value; }
-        }
-
-        /// <summary>
-        /// createFromWebMap
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="webMapId"></param>
-        /// <param name="portalUrl"></param>
-        /// <param name="portalUsername"> (optional)</param>
-        /// <param name="portalPassword"> (optional)</param>
-        /// <returns>ProjectDto</returns>
-        public ProjectDto CreateFromWebMap (string webMapId, string portalUrl, string portalUsername = null, string portalPassword = null)
-        {
-             ApiResponse<ProjectDto> localVarResponse = CreateFromWebMapWithHttpInfo(webMapId, portalUrl, portalUsername, portalPassword);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// createFromWebMap
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="webMapId"></param>
-        /// <param name="portalUrl"></param>
-        /// <param name="portalUsername"> (optional)</param>
-        /// <param name="portalPassword"> (optional)</param>
-        /// <returns>ApiResponse of ProjectDto</returns>
-        public ApiResponse< ProjectDto > CreateFromWebMapWithHttpInfo (string webMapId, string portalUrl, string portalUsername = null, string portalPassword = null)
-        {
-            // verify the required parameter 'webMapId' is set
-            if (webMapId == null)
-                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'webMapId' when calling WebauthorAgolWebmapsToProjectsApi->CreateFromWebMap");
-            // verify the required parameter 'portalUrl' is set
-            if (portalUrl == null)
-                throw new Ixvetia.WebOffice.Rest.Client.ApiException(400, "Missing required parameter 'portalUrl' when calling WebauthorAgolWebmapsToProjectsApi->CreateFromWebMap");
-
-            var localVarPath = "/webauthor/agol/webmaps-to-projects/{webMapId}";
-            var localVarPathParams = new Dictionary<String, String>();
-            var localVarQueryParams = new Dictionary<String, String>();
-            var localVarHeaderParams = new Dictionary<String, String>(Configuration.DefaultHeader);
-            var localVarFormParams = new Dictionary<String, String>();
-            var localVarFileParams = new Dictionary<String, FileParameter>();
-            Object localVarPostBody = null;
-
-            // to determine the Content-Type header
-            String[] localVarHttpContentTypes = new String[] {
-                "application/x-www-form-urlencoded"
-            };
-            String localVarHttpContentType = Configuration.ApiClient.SelectHeaderContentType(localVarHttpContentTypes);
-
-            // to determine the Accept header
-            String[] localVarHttpHeaderAccepts = new String[] {
-                "application/json"
-            };
-            String localVarHttpHeaderAccept = Configuration.ApiClient.SelectHeaderAccept(localVarHttpHeaderAccepts);
-            if (localVarHttpHeaderAccept != null)
-                localVarHeaderParams.Add("Accept", localVarHttpHeaderAccept);
-
-            if (webMapId != null) localVarPathParams.Add("webMapId", Configuration.ApiClient.ParameterToString(webMapId)); // path parameter
-            if (portalUrl != null) localVarFormParams.Add("portal_url", Configuration.ApiClient.ParameterToString(portalUrl)); // form parameter
-            if (portalUsername != null) localVarFormParams.Add("portal_username", Configuration.ApiClient.ParameterToString(portalUsername)); // form parameter
-            if (portalPassword != null) localVarFormParams.Add("portal_password", Configuration.ApiClient.ParameterToString(portalPassword)); // form parameter
-
-            // make the HTTP request
-            IRestResponse localVarResponse = (IRestResponse) Configuration.ApiClient.CallApi(localVarPath,
-                Method.POST, localVarQueryParams, localVarPostBody, localVarHeaderParams, localVarFormParams, localVarFileParams,
-                localVarPathParams, localVarHttpContentType);
-
-            int localVarStatusCode = (int) localVarResponse.StatusCode;
-
-            if (ExceptionFactory != null)
-            {
-                Exception exception = ExceptionFactory("CreateFromWebMap", localVarResponse);
-                if (exception != null) throw exception;
-            }
-
-            return new ApiResponse<ProjectDto>(localVarStatusCode,
-                localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
-                (ProjectDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ProjectDto)));
         }
 
         /// <summary>

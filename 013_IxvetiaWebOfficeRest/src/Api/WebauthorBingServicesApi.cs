@@ -72,21 +72,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="headerUserAgent"> (optional)</param>
         /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        public ResponseDto CheckAvailabilityAerialAsync (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = CheckAvailabilityAerialAsyncWithHttpInfo(token, headerUserAgent, acceptLanguage, timeoutSec);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// checkAvailabilityAerial
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         public ApiResponse< ResponseDto > CheckAvailabilityAerialAsyncWithHttpInfo (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
         {
@@ -134,22 +119,6 @@ namespace Ixvetia.WebOffice.Rest.Api
             return new ApiResponse<ResponseDto>(localVarStatusCode,
                 localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
                 (ResponseDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ResponseDto)));
-        }
-
-        /// <summary>
-        /// checkAvailabilityAerial
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        public async System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAerialAsyncAsync (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = await CheckAvailabilityAerialAsyncWithHttpInfoAsync(token, headerUserAgent, acceptLanguage, timeoutSec);
-             return localVarResponse.Data;
-
         }
 
         /// <summary>
@@ -217,21 +186,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="headerUserAgent"> (optional)</param>
         /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        public ResponseDto CheckAvailabilityHybridAsync (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = CheckAvailabilityHybridAsyncWithHttpInfo(token, headerUserAgent, acceptLanguage, timeoutSec);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// checkAvailabilityHybrid
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         public ApiResponse< ResponseDto > CheckAvailabilityHybridAsyncWithHttpInfo (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
         {
@@ -279,22 +233,6 @@ namespace Ixvetia.WebOffice.Rest.Api
             return new ApiResponse<ResponseDto>(localVarStatusCode,
                 localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
                 (ResponseDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ResponseDto)));
-        }
-
-        /// <summary>
-        /// checkAvailabilityHybrid
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        public async System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityHybridAsyncAsync (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = await CheckAvailabilityHybridAsyncWithHttpInfoAsync(token, headerUserAgent, acceptLanguage, timeoutSec);
-             return localVarResponse.Data;
-
         }
 
         /// <summary>
@@ -362,21 +300,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="headerUserAgent"> (optional)</param>
         /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
         /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        public ResponseDto CheckAvailabilityRoadsAsync (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = CheckAvailabilityRoadsAsyncWithHttpInfo(token, headerUserAgent, acceptLanguage, timeoutSec);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// checkAvailabilityRoads
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         public ApiResponse< ResponseDto > CheckAvailabilityRoadsAsyncWithHttpInfo (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
         {
@@ -424,22 +347,6 @@ namespace Ixvetia.WebOffice.Rest.Api
             return new ApiResponse<ResponseDto>(localVarStatusCode,
                 localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
                 (ResponseDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ResponseDto)));
-        }
-
-        /// <summary>
-        /// checkAvailabilityRoads
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="token"> (optional)</param>
-        /// <param name="headerUserAgent"> (optional)</param>
-        /// <param name="acceptLanguage">Specify the accepted language (optional)</param>
-        /// <param name="timeoutSec">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        public async System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityRoadsAsyncAsync (string token = null, string headerUserAgent = null, string acceptLanguage = null, int? timeoutSec = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = await CheckAvailabilityRoadsAsyncWithHttpInfoAsync(token, headerUserAgent, acceptLanguage, timeoutSec);
-             return localVarResponse.Data;
-
         }
 
         /// <summary>

@@ -73,22 +73,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="DatabasePassword">Database password (optional)</param>
         /// <param name="Lang">Specify the accepted language (optional)</param>
         /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        public ResponseDto CheckAvailability (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = CheckAvailabilityWithHttpInfo(Url, DatabaseUser, DatabasePassword, Lang, timeout);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         public ApiResponse< ResponseDto > CheckAvailabilityWithHttpInfo (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
         {
@@ -140,23 +124,6 @@ namespace Ixvetia.WebOffice.Rest.Api
             return new ApiResponse<ResponseDto>(localVarStatusCode,
                 localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
                 (ResponseDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ResponseDto)));
-        }
-
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="DatabaseUser">Database username (optional)</param>
-        /// <param name="DatabasePassword">Database password (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="timeout">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        public async System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAsync (string Url, string DatabaseUser = null, string DatabasePassword = null, string Lang = null, int? timeout = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = await CheckAvailabilityAsyncWithHttpInfo(Url, DatabaseUser, DatabasePassword, Lang, timeout);
-             return localVarResponse.Data;
-
         }
 
         /// <summary>

@@ -74,23 +74,6 @@ namespace Ixvetia.WebOffice.Rest.Api
         /// <param name="Checktile"> (optional)</param>
         /// <param name="Lang">Specify the accepted language (optional)</param>
         /// <param name="connectionTimeout">Timeout in seconds (optional)</param>
-        /// <returns>ResponseDto</returns>
-        public ResponseDto CheckAvailability (string Url, string SubDomains = null, string HeaderUserAgent = null, string Checktile = null, string Lang = null, int? connectionTimeout = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = CheckAvailabilityWithHttpInfo(Url, SubDomains, HeaderUserAgent, Checktile, Lang, connectionTimeout);
-             return localVarResponse.Data;
-        }
-
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="SubDomains"> (optional)</param>
-        /// <param name="HeaderUserAgent"> (optional)</param>
-        /// <param name="Checktile"> (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="connectionTimeout">Timeout in seconds (optional)</param>
         /// <returns>ApiResponse of ResponseDto</returns>
         public ApiResponse< ResponseDto > CheckAvailabilityWithHttpInfo (string Url, string SubDomains = null, string HeaderUserAgent = null, string Checktile = null, string Lang = null, int? connectionTimeout = null)
         {
@@ -143,24 +126,6 @@ namespace Ixvetia.WebOffice.Rest.Api
             return new ApiResponse<ResponseDto>(localVarStatusCode,
                 localVarResponse.Headers.ToDictionary(x => x.Name, x => x.Value.ToString()),
                 (ResponseDto) Configuration.ApiClient.Deserialize(localVarResponse, typeof(ResponseDto)));
-        }
-
-        /// <summary>
-        /// checkAvailability
-        /// </summary>
-        /// <exception cref="Ixvetia.WebOffice.Rest.Client.ApiException">Thrown when fails to make API call</exception>
-        /// <param name="Url"></param>
-        /// <param name="SubDomains"> (optional)</param>
-        /// <param name="HeaderUserAgent"> (optional)</param>
-        /// <param name="Checktile"> (optional)</param>
-        /// <param name="Lang">Specify the accepted language (optional)</param>
-        /// <param name="connectionTimeout">Timeout in seconds (optional)</param>
-        /// <returns>Task of ResponseDto</returns>
-        public async System.Threading.Tasks.Task<ResponseDto> CheckAvailabilityAsync (string Url, string SubDomains = null, string HeaderUserAgent = null, string Checktile = null, string Lang = null, int? connectionTimeout = null)
-        {
-             ApiResponse<ResponseDto> localVarResponse = await CheckAvailabilityAsyncWithHttpInfo(Url, SubDomains, HeaderUserAgent, Checktile, Lang, connectionTimeout);
-             return localVarResponse.Data;
-
         }
 
         /// <summary>

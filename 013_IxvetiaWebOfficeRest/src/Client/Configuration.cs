@@ -9,21 +9,12 @@ namespace Ixvetia.WebOffice.Rest.Client
     public class Configuration
     {
         /// <summary>
-        /// Initializes a new instance of the Configuration class with different settings
+        /// Initializes a new instance of the Configuration class for the given API client
         /// </summary>
         /// <param name="apiClient">Api client</param>
-        /// <param name="defaultHeader">Dictionary of default HTTP header</param>
-        /// <param name="timeout">HTTP connection timeout (in milliseconds)</param>
-        public Configuration(ApiClient apiClient = null,
-                             Dictionary<String, String> defaultHeader = null,
-                             int timeout = 100000)
+        public Configuration(ApiClient apiClient)
         {
-            setApiClientUsingDefault(apiClient);
-
-            if (defaultHeader != null)
-                DefaultHeader = defaultHeader;
-
-            Timeout = timeout;
+            ApiClient = apiClient;
         }
 
         /// <summary>
@@ -38,7 +29,7 @@ namespace Ixvetia.WebOffice.Rest.Client
         };
 
         /// <summary>
-        /// Gets or sets the HTTP timeout (milliseconds) of ApiClient. Default to 100000 milliseconds.
+        /// Gets or sets the HTTP timeout (milliseconds) of ApiClient.
         /// </summary>
         public int Timeout
         {
@@ -58,39 +49,8 @@ namespace Ixvetia.WebOffice.Rest.Client
         public ApiClient ApiClient;
 
         /// <summary>
-        /// Set the ApiClient using Default or ApiClient instance.
+        /// Gets the default header.
         /// </summary>
-        /// <param name="apiClient">An instance of ApiClient.</param>
-        /// <returns></returns>
-        public void setApiClientUsingDefault (ApiClient apiClient = null)
-        {
-            ApiClient = apiClient;
-        }
-
-        private Dictionary<String, String> _defaultHeaderMap = new Dictionary<String, String>();
-
-        /// <summary>
-        /// Gets or sets the default header.
-        /// </summary>
-        public Dictionary<String, String> DefaultHeader
-        {
-            get { return _defaultHeaderMap; }
-
-            set
-            {
-                _defaultHeaderMap = value;
-            }
-        }
-
-        /// <summary>
-        /// Add default header.
-        /// </summary>
-        /// <param name="key">Header field name.</param>
-        /// <param name="value">Header field value.</param>
-        /// <returns></returns>
-        public void AddDefaultHeader(string key, string value)
-        {
-            _defaultHeaderMap[key] = value;
-        }
+        public Dictionary<String, String> DefaultHeader { get; } = new Dictionary<String, String>();
     }
 }
