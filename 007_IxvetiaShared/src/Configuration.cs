@@ -22,7 +22,7 @@ namespace Ixvetia.Shared
         private static readonly log4net.ILog log = new DefaultLoggerAdapter(typeof(Configuration));
 
         /// <summary>
-        /// The program this process runs as; set once by Init.
+        /// The program this process runs as, passed to Init.
         /// </summary>
         public enum ProgramType
         {
@@ -32,8 +32,6 @@ namespace Ixvetia.Shared
         }
 
         #region identity
-        public static ProgramType CurrentProgramType { get; private set; } = ProgramType.IxvetiaStandalone;
-
         public static bool IsTestMode { get; set; }
 
         public static bool IsDev { get; set; }
@@ -89,11 +87,10 @@ namespace Ixvetia.Shared
         public static string RegistryDefaultCountry { get; set; } = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToLowerInvariant();
 
         /// <summary>
-        /// Sets the program type; the directories of the program are created when missing.
+        /// Creates the directories of the program when missing.
         /// </summary>
         public static void Init(ProgramType programType)
         {
-            CurrentProgramType = programType;
             Directory.CreateDirectory(WOAuthorAppDirectoryData);
             Directory.CreateDirectory(WOAuthorAppDirectoryLogs);
             Directory.CreateDirectory(ConfigurationProfileDirectory);

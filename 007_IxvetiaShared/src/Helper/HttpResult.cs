@@ -20,8 +20,6 @@ namespace Ixvetia.Shared.Helper
             : this(succeeded, message)
         {
             ResponseStatusCode = responseStatusCode;
-            LocationHeader = locationHeader;
-            Headers = headers;
         }
 
         public bool Succeeded { get; }
@@ -31,12 +29,5 @@ namespace Ixvetia.Shared.Helper
         public object Data { get; }
 
         public HttpStatusCode? ResponseStatusCode { get; }
-
-        /// <summary>
-        /// The Location header of a 201 Created response, else null.
-        /// </summary>
-        public string LocationHeader { get; }
-
-        public Dictionary<string, string> Headers { get; }
     }
 }

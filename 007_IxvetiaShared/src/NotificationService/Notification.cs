@@ -16,7 +16,6 @@ namespace Ixvetia.Shared.NotificationService
 			Type = type;
 			Title = title;
 			Message = message;
-			IsRead = isRead;
 			Created = DateTime.Now;
 		}
 
@@ -29,8 +28,6 @@ namespace Ixvetia.Shared.NotificationService
 		public NotificationType Type { get; set; }
 
 		public DateTime Created { get; set; }
-
-		public bool IsRead { get; set; }
 
 		/// <summary>
 		/// One CSV line: time, type and message; quotes in the message are doubled.

@@ -12,7 +12,7 @@ namespace Ixvetia.Shared.NotificationService
 	/// small window at the lower right of the screen that closes by itself (errors and warnings
 	/// after 10 seconds, others after 20). All list and window work is handed to the dispatcher
 	/// action; a no-op action (no WPF application) drops it, the log entry is still written.
-	/// Message keys are localised by the globalisation service, else by the text function.
+	/// Message keys are localised by the globalisation service.
 	/// </summary>
 	public class ToastNotificationService : NotificationServiceBase
 	{
@@ -21,7 +21,7 @@ namespace Ixvetia.Shared.NotificationService
 		private readonly Action<Action> _dispatcher;
 
 		public ToastNotificationService(string title, IGlobalisationService globalisationService, ILoggerService loggerService, bool isShowToast, Func<string, string> textFunction, Action<Action> dispatcher)
-			: base(globalisationService ?? (textFunction != null ? new TextFunctionGlobalisationService(textFunction) : null), loggerService)
+			: base(globalisationService, loggerService)
 		{
 			_title = title;
 			_isShowToast = isShowToast;
@@ -74,21 +74,6 @@ namespace Ixvetia.Shared.NotificationService
 			timer.Tick += (s, e) => { timer.Stop(); window.Close(); };
 			window.Show();
 			timer.Start();
-		}
-
-		private sealed class TextFunctionGlobalisationService : IGlobalisationService
-		{
-			private readonly Func<string, string> _textFunction;
-
-			public TextFunctionGlobalisationService(Func<string, string> textFunction)
-			{
-				_textFunction = textFunction;
-			}
-
-			public string LocaliseString(string key)
-			{
-				return _textFunction(key);
-			}
 		}
 	}
 }

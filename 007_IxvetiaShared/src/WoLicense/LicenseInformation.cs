@@ -3,13 +3,11 @@ using System;
 namespace Ixvetia.Shared.WoLicense
 {
 	/// <summary>
-	/// One licence entry: its code, where it was read from and until when it is valid.
+	/// One licence entry: its code and until when it is valid.
 	/// </summary>
 	public class LicenseInformation
 	{
 		public string Code { get; set; }
-
-		public string Location { get; set; }
 
 		public DateTime? ValidUntil { get; set; }
 

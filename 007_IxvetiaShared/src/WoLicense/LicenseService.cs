@@ -7,11 +7,8 @@ namespace Ixvetia.Shared.WoLicense
 {
 	public class LicenseService : ILicenseService
 	{
-		private readonly ConfigurationProfile _configurationProfile;
-
 		public LicenseService(ConfigurationProfile configurationProfile)
 		{
-			_configurationProfile = configurationProfile;
 		}
 
 		public bool HasFlexLicense => false;

@@ -67,11 +67,6 @@ namespace Ixvetia.Shared.XmlAdapter
 			return InnerObject.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return InnerObject.Name + "=\"" + InnerObject.Value + "\"";
-		}
-
 		public void Dispose()
 		{
 			_xmlCache?.Remove(InnerObject);
