@@ -85,9 +85,6 @@ namespace Ixvetia.WebOffice.Rest.Client
         /// <param name="minimumDateRequired">Lowest WebOffice-Build date (yyyyMMdd) the caller needs.</param>
         public ApiClient(IConfigurationProfileServiceSettings profile, String basePath, int minimumVersionRequired, int minimumDateRequired)
         {
-            if (String.IsNullOrEmpty(basePath))
-                throw new ArgumentException("basePath cannot be empty");
-
             RestClient = new RestClient(basePath);
             ConfigurationProfile = profile;
             MinimumVersionRequired = minimumVersionRequired;
