@@ -14,10 +14,7 @@ namespace Ixvetia.Shared.XmlAdapter.History.Model
 
 		public GroupedHistoryItem(string description)
 		{
-			Description = description;
 		}
-
-		public string Description { get; }
 
 		public bool HasItems => _items.Count > 0;
 
