@@ -42,13 +42,18 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Tests
         [Test]
         public async Task NamedTablesBecomeTableLayersWithTheirFields()
         {
-            var roads = new TableDto("roads", "public.roads",
-                new List<ColumnDto> { new ColumnDto("ID", ColumnDto.TypeEnum.Rowid), new ColumnDto("NAME", ColumnDto.TypeEnum.String) },
-                new List<IndexDto> { new IndexDto("ix_name", new List<string> { "name" }) });
+            var roads = new TableDto
+            {
+                Name = "roads", FullName = "public.roads",
+                Columns = new List<ColumnDto> { new ColumnDto { Name = "ID", Type = ColumnDto.TypeEnum.Rowid }, new ColumnDto { Name = "NAME", Type = ColumnDto.TypeEnum.String } },
+                Indexes = new List<IndexDto> { new IndexDto { Fields = new List<string> { "name" } } }
+            };
             _tables.Setup(t => t.GetTablesWithColumnsAsync("jdbc:postgresql://127.0.0.1/gis", "gis", null, "\"roads\",\"parcels\"", It.IsAny<string>(), 90))
-                .ReturnsAsync(new SchemaListDto(null,
-                    new List<WarningDto> { new WarningDto("JDBC_TABLE_WARNING", "public.parcels", "no such table") },
-                    new List<SchemaDto> { new SchemaDto("public", "gis", new List<TableDto> { roads }) }));
+                .ReturnsAsync(new SchemaListDto
+                {
+                    Warnings = new List<WarningDto> { new WarningDto("JDBC_TABLE_WARNING", "public.parcels", "no such table") },
+                    Schemas = new List<SchemaDto> { new SchemaDto { Name = "public", Owner = "gis", Tables = new List<TableDto> { roads } } }
+                });
             var service = Service("roads", "parcels");
 
             Assert.IsTrue(await service.UpdateMapAsync());

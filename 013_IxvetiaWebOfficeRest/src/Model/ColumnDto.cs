@@ -63,17 +63,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
         [DataMember(Name="type", EmitDefaultValue=false)]
         public TypeEnum? Type { get; set; }
         /// <summary>
-        /// Initializes a new instance of the <see cref="ColumnDto" /> class.
-        /// </summary>
-        /// <param name="Name">Name.</param>
-        /// <param name="Type">Type.</param>
-        public ColumnDto(string Name = default(string), TypeEnum? Type = default(TypeEnum?))
-        {
-            this.Name = Name;
-            this.Type = Type;
-        }
-
-        /// <summary>
         /// Gets or Sets Name
         /// </summary>
         [DataMember(Name="name", EmitDefaultValue=false)]

@@ -9,19 +9,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
     public class SchemaDto
     { 
         /// <summary>
-        /// Initializes a new instance of the <see cref="SchemaDto" /> class.
-        /// </summary>
-        /// <param name="Name">Name.</param>
-        /// <param name="Owner">Owner.</param>
-        /// <param name="Tables">Tables.</param>
-        public SchemaDto(string Name = default(string), string Owner = default(string), List<TableDto> Tables = default(List<TableDto>))
-        {
-            this.Name = Name;
-            this.Owner = Owner;
-            this.Tables = Tables;
-        }
-
-        /// <summary>
         /// Gets or Sets Name
         /// </summary>
         [DataMember(Name="name", EmitDefaultValue=false)]

@@ -9,21 +9,6 @@ namespace Ixvetia.WebOffice.Rest.Model {
     public class TableDto
     { 
         /// <summary>
-        /// Initializes a new instance of the <see cref="TableDto" /> class.
-        /// </summary>
-        /// <param name="Name">Name.</param>
-        /// <param name="FullName">FullName.</param>
-        /// <param name="Columns">Columns.</param>
-        /// <param name="Indexes">Indexes.</param>
-        public TableDto(string Name = default(string), string FullName = default(string), List<ColumnDto> Columns = default(List<ColumnDto>), List<IndexDto> Indexes = default(List<IndexDto>))
-        {
-            this.Name = Name;
-            this.FullName = FullName;
-            this.Columns = Columns;
-            this.Indexes = Indexes;
-        }
-
-        /// <summary>
         /// Gets or Sets Name
         /// </summary>
         [DataMember(Name="name", EmitDefaultValue=false)]
