@@ -20,5 +20,11 @@ namespace Ixvetia.Shared
         {
             return _cipher.Decrypt(text, old ? CipherKind.TRY : CipherKind.AES, env, err).GetLabel();
         }
+
+        /// <summary>Re-encrypts a password of the old (Triple DES) form with the environment's key.</summary>
+        public string OldP2NewP(string text, CLib.Environment env)
+        {
+            return EP(DP(text, env, true), env);
+        }
     }
 }

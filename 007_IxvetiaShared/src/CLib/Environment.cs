@@ -8,6 +8,11 @@ namespace Ixvetia.Shared.CLib
 	{
 		WO_ADMIN,
 		WO_USER,
-		WO_UMDB
+		WO_UMDB,
+		// named by 008/001 callers; the ciphers hold no key for them and refuse them
+		Machine,
+		Production,
+		Application,
+		User
 	}
 }

@@ -84,7 +84,7 @@ namespace Ixvetia.Shared.XmlAdapter
 		/// </summary>
 		IXmlElement AddChildElement(IXmlElement element, long position = -1);
 
-		IXmlElement AddChildElement(String elementName, long position);
+		IXmlElement AddChildElement(String elementName, long position = -1);
 
 		IXmlElement AddChildElementToEnd(String elementName);
 

@@ -6,7 +6,6 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
-using Ixvetia.XmlModel.Bralemex.El;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Transformer;
 using Ixvetia.XmlModel.XmlModel;

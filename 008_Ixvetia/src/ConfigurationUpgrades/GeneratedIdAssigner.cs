@@ -5,7 +5,6 @@ using System.Linq;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.XmlModel;
-using Ixvetia.XmlModel.Handler.Model;
 using Ixvetia.XmlModel.Helper;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Model.Properties;

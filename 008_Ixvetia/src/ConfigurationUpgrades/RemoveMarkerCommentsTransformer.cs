@@ -4,7 +4,6 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex;
-using Ixvetia.XmlModel.Bralemex.El;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Transformer;
 using Ixvetia.XmlModel.XmlModel;
@@ -32,7 +31,7 @@ namespace ConfigurationUpgrades
 
 
             if (databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.ApplicationConfiguration
-                || databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.BaseMapConfiguration)
+                || databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.WOProject)
             {
                 // The path only finds comments whose parent is at least one level below the root.
                 XmlNodeList xmlNodeList = (databaseToTransform.XmlModel.XMLDocument as Ixvetia.Shared.XmlAdapter.XmlDocument).InnerObject.SelectNodes("//*/*/comment()");

@@ -22,7 +22,7 @@ namespace LegacyTransformers
         public ConfigurationTransformerResult TransformToNew(ConfigurationProfile configuration, IProjectConfiguration databaseToTransform, TransformTrigger trigger)
         {
             var result = new ConfigurationTransformerResult();
-            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.ProjectData)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return result;
             }

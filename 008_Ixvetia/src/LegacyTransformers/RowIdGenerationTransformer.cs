@@ -16,7 +16,7 @@ namespace LegacyTransformers
         {
             ConfigurationTransformerResult configurationTransformerResult = new ConfigurationTransformerResult();
             if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.ApplicationConfiguration
-                && databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.BaseMapConfiguration)
+                && databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return configurationTransformerResult;
             }

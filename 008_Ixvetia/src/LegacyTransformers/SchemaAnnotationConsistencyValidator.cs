@@ -24,7 +24,7 @@ namespace LegacyTransformers
         {
             var result = new ConfigurationTransformerResult();
             
-            if (configurationModel.ProjectconfigurationType != ProjectconfigurationType.ApplicationConfiguration && configurationModel.ProjectconfigurationType != ProjectconfigurationType.ProjectData)
+            if (configurationModel.ProjectconfigurationType != ProjectconfigurationType.ApplicationConfiguration && configurationModel.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return result;
             }

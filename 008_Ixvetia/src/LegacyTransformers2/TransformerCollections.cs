@@ -6,7 +6,7 @@ using Ixvetia.XmlModel.Transformer;
 
 namespace LegacyTransformers2
 {
-    internal class BaseTransformerCollection : D
+    internal class BaseTransformerCollection : EmptyCollections.DefaultTransformerCollection
     {
     }
 

@@ -33,5 +33,27 @@ namespace Ixvetia.XmlModel
         internal const string NAME_XML_REQUEST_CONDITION_CATEGORY = "XMLREQUESTCONDITIONCATEGORY";
 
         internal const string NAME_XML_REQUEST_MESSAGE_TYPE = "XMLREQUESTMESSAGETYPE";
+
+        internal const string EMPTY_STRING = "";
+
+        /// <summary>{0} an element name: the children of the context element of that name.</summary>
+        internal const string XPATH_SEARCH_ALL_CHILDS_WITHOUT_ATTRIBUTES = "./{0}";
+
+        /// <summary>Every element of the document whose name follows.</summary>
+        internal const string XPATH_SEARCH_ALL_CHILDS_WITH_ALL_ATTRIBUTES = "//";
+
+        /// <summary>Put before an absolute or any-depth path of an element.</summary>
+        internal const string XPATH_SEARCH_DOCUMENT_ROOT_CHILD_ABSOLUTE = "";
+
+        /// <summary>{0} the path of a list element, {1} the any-depth path of its entries.</summary>
+        internal const string XPATH_SEARCH_ROOT_CHILDS_WITHOUT_ATTRIBUTES = "{0}{1}";
+
+        /// <summary>Pieces of the XML difference messages.</summary>
+        internal const string MESSAGE_STATUS_INSERT = " inserted into ";
+        internal const string MESSAGE_STATUS_MOVE = "moved ";
+        internal const string MESSAGE_STATUS_FROM = " from ";
+        internal const string MESSAGE_STATUS_TO_ANOTHER = " to ";
+        internal const string MESSAGE_STATUS_VALUE_SEPERATOR = ": ";
+        internal const string MESSAGE_STATUS_TO = " -> ";
     }
 }

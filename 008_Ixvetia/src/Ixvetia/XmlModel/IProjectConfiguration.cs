@@ -1,5 +1,4 @@
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.IO;
 using Ixvetia.XmlModel.XmlCommonGround;
 using Ixvetia.XmlModel.XmlModel;
 using Ixvetia.XmlModel.XsdModel;

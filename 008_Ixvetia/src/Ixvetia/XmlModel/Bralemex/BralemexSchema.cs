@@ -6,7 +6,6 @@ using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlWriter;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Model.Properties;
 using Ixvetia.XmlModel.Model.SimpleType;
@@ -21,7 +20,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
-using static Ixvetia.Shared.FileConstants;
 using static Ixvetia.XmlModel.Model.Properties.AttributeNode;
 using static Ixvetia.XmlModel.Model.SchemaElementNode;
 using static Ixvetia.XmlModel.Bralemex.BralemexSchemaConstants;
@@ -893,13 +891,13 @@ namespace Ixvetia.XmlModel.Bralemex {
         /// </summary>
         public CoreEnvironment GetCryptoEnvironment(AttributeNodeBase attribute) {
             if (attribute.GetAttributeType().Equals(ANNOTATION_CRYPTO_ENVIRONMENT_UMDB_ATTR)) {
-                return CoreEnvironment.Umdb;
+                return CoreEnvironment.WO_UMDB;
             }
             else if (attribute.GetAttributeType().Equals(ANNOTATION_CRYPTO_ENVIRONMENT_WOUSER_ATTR)) {
-                return CoreEnvironment.Wouser;
+                return CoreEnvironment.WO_USER;
             }
             else if (attribute.GetAttributeType().Equals(ANNOTATION_CRYPTO_ENVIRONMENT_WOADMIN_ATTR)) {
-                return CoreEnvironment.Woadmin;
+                return CoreEnvironment.WO_ADMIN;
             }
             else
                 throw new XmlSchemaException($"Cryptoenvironment not found for {attribute.GetAttributeType()}.");
@@ -959,7 +957,7 @@ namespace Ixvetia.XmlModel.Bralemex {
         /// stripped first. For example "synxml/a/b" with root "synxml" becomes "a/b". Null when the
         /// parent is not found.
         /// </summary>
-        public IXmlElement AddElementToParentWithSubElementsAndResources(IXmlModel model, string elementName, string parentXPath, bool generateKeyIds, ProjectconfigurationType projectconfigurationType, bool onlyAddIfNotExisting) {
+        public IXmlElement AddElementToParentWithSubElementsAndResources(IXmlModel model, string elementName, string parentXPath, bool generateKeyIds, ProjectconfigurationType projectconfigurationType, bool onlyAddIfNotExisting = false) {
             //Sometimes the Path for the File Changes or is inconsistend: Remove Parent of XPath if this is identically with Name of Document Element
             if (string.Equals(parentXPath.Split('/')[0], model.XMLDocument.DocumentElement.Name)) {
                 parentXPath = string.Join("/", parentXPath.Split('/').Skip(1));
@@ -1006,7 +1004,7 @@ namespace Ixvetia.XmlModel.Bralemex {
         /// element with ids from GetNewGeneratedId. Sub-elements and resource locales are then
         /// filled in even for a reused element.
         /// </summary>
-        public IXmlElement AddElementToParentWithSubElementsAndResources(IXmlModel model, string elementName, IXmlElement parent, int position, bool generateKeyIds, ProjectconfigurationType projectconfigurationType, bool onlyAddIfNotExisting = false) {
+        public IXmlElement AddElementToParentWithSubElementsAndResources(IXmlModel model, string elementName, IXmlElement parent, int position, bool generateKeyIds = true, ProjectconfigurationType projectconfigurationType = ProjectconfigurationType.WOProject, bool onlyAddIfNotExisting = false) {
             IXmlElement element = null;
             if (onlyAddIfNotExisting)
                 element = parent.Children.FirstOrDefault(c => string.Equals(c.Name, elementName));

@@ -739,5 +739,66 @@ namespace Ixvetia.XmlModel.Bralemex
         /// </summary>
         public static readonly string LIST_WINDOW_TYPE = "window|popup";
         #endregion // SchemaAttribute 
+
+        #region Names the services call that the first commit does not hold
+
+        public static readonly string ATTRIBUTE_ID = "id";
+        public static readonly string ATTRIBUTE_NORMALIZED_HTTP = "http://";
+        public static readonly string ATTRIBUTE_NORMALIZED_HTTPS = "https://";
+        public static readonly string ATTRIBUTE_SIZE = "size";
+        public static readonly string ATTRIBUTE_MARKER_SIZE = "marker-size";
+        public static readonly string ATTRIBUTE_PRIMITIVE = "primitive";
+        public static readonly string ATTRIBUTE_COLOR_SCHEME_TRUE_COLORS = "color";
+        public static readonly string ATTRIBUTE_BACKGROUND_COLOR = "background-color";
+        public static readonly string ATTRIBUTE_OUTLINE_COLOR = "outline-color";
+
+        /// <summary>Parts of a functional-name annotation: the element's own name, a key reference, a simple type value.</summary>
+        public static readonly string ANNOTATION_VALUE_OBJECTNAME_ELEMENT = "@element";
+        public static readonly string ANNOTATION_VALUE_OBJECTNAME_REF = "@ref";
+        public static readonly string ANNOTATION_VALUE_OBJECTNAME_SIMPLETYPE = "@simpletype";
+        public static readonly string ANNOTATION_VALUE_LISTBOX_ATTR_SELF = "@attribute@self";
+
+        /// <summary>Prefix of the ArcGIS service element names.</summary>
+        public static readonly string ELEMENT_SEARCH_AGS = "ags-";
+
+        /// <summary>Name part of the map service references of a rep model.</summary>
+        public static readonly string ELEMENT_REP_MODEL_ID = "mapservice-reference";
+
+        public static readonly string ELEMENT_XML_TOOL_CONFIGURATION = "//tool-configuration";
+        public static readonly string ELEMENT_XML_TOOL_GROUPEDLAYERS = "//tool-groupedlayers";
+
+        /// <summary>A path to an element at any depth: PATH_TO_ELEMENT, a name, PARENT, a child name.</summary>
+        public static readonly string PATH_TO_ELEMENT = "//";
+        public static readonly string PARENT = "/";
+
+        /// <summary>Separator of the parts of a layer identifier.</summary>
+        public static readonly string PATH_SEPERATOR = "/";
+
+        /// <summary>An element at any depth with a child that has an attribute of a value.</summary>
+        public static readonly string CONSTANTS_XPATH_SLASH = "//";
+        public static readonly string CONSTANTS_XPATH_HAS_CHILDREN = "/";
+        public static readonly string CONSTANTS_XPATH_CONTAINS_ATTRIBUTE = "[@";
+        public static readonly string PUNCTUATION_SYMBOL_YES_OR_NO_ANSWER = "='";
+        public static readonly string CONSTANTS_XPATH_HAS_ATTRIBUTE_END = "']";
+
+        /// <summary>Project files; old project configurations also end in the suffix.</summary>
+        public static readonly string XML_SUFFIX = ".xml";
+        public static readonly string OLD_PROJECTCONFIGURATION_FILE_ENDING = "_old.xml";
+
+        /// <summary>A line break as stored in a print address and as shown.</summary>
+        public static readonly string MultilineReplaceString = "\\n";
+        public static readonly string MultilineDisplayString = Environment.NewLine;
+
+        /// <summary>Name part of a geometry service URL.</summary>
+        public static readonly string TOOLNAME_GEOMETRY = "Geometry";
+
+        /// <summary>Marker in the comments that the remove-marker transformer deletes.</summary>
+        public static readonly string TRANSFORME_IS_POINT = "IS_DEFAULT";
+
+        /// <summary>Parts of the schema messages that loading tolerates.</summary>
+        public static readonly string ERROR_MESSAGE_XSD_NO_TEXT_CHILD_ELEMENTS = "cannot contain text";
+        public static readonly string ERROR_MESSAGE_XSD_NAME_BEGIN_WITH_ = "'_";
+
+        #endregion
     }
 }

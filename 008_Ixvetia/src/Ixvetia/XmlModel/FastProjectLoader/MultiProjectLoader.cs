@@ -8,7 +8,6 @@ using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Validation;
 using Ixvetia.XmlModel.XmlModel;
-using Ixvetia.XmlModel.XmlModel.XmlModel;
 
 namespace Ixvetia.XmlModel.FastProjectLoader
 {

@@ -4,7 +4,6 @@ using Payloads;
 using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.XmlModel.Bralemex;
-using Ixvetia.XmlModel.Bralemex.El;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Transformer;
 using Ixvetia.XmlModel.XmlModel;
@@ -20,7 +19,7 @@ namespace Ixvetia.XmlModel.Transformer
         private ConfigurationTransformerResult GetResult(ConfigurationProfile configuration, IProjectConfiguration databaseToTransform, bool isChange)
         {
             ConfigurationTransformerResult configurationTransformerResult = new ConfigurationTransformerResult();
-            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.BaseMapConfiguration)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return configurationTransformerResult;
             }

@@ -73,7 +73,7 @@ namespace Ixvetia.XmlModel.Transformer
                 return configurationTransformerResult;
             }
 
-            if (databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.BaseMapConfiguration)
+            if (databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.WOProject)
             {
                 foreach (IXmlElement referenceWmss in databaseToTransform.XmlModel.XMLDocument.EvaluateXPath(
                              BralemexSchemaConstants

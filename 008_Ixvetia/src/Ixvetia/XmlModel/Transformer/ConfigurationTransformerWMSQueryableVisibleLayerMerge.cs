@@ -1,9 +1,5 @@
-using Ixvetia.DependencyInjection;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.Globalisation.HelperInterface;
 using Ixvetia.HttpClient.ArcGisServer;
-using Ixvetia.Logging.Core;
-using Ixvetia.Logging.Core.Logger;
 using Ixvetia.Shared;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.Model.Properties;
@@ -36,7 +32,7 @@ namespace Ixvetia.XmlModel.Transformer
                 return result;
             }
 
-            if (databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.ProjectData)
+            if (databaseToTransform.ProjectconfigurationType == ProjectconfigurationType.WOProject)
             {
                 var serviceElements = databaseToTransform.XmlModel.XMLDocument.EvaluateXPath(
                     BralemexSchemaConstants.ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL_MAPSERVICE_REFERENCE_WMS + PayloadDecoder.KJ() +

@@ -1,9 +1,7 @@
 using Ixvetia.Shared;
 using Ixvetia.ArcGisApi.Model;
-using Ixvetia.Shared.Extension;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.XmlDifference.Model;
-using Ixvetia.Shared.Localization;
 using Ixvetia.Shared;
 using System.Collections.Generic;
 

@@ -13,6 +13,8 @@ using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.XmlModel;
 using Ixvetia.XmlModel.XsdModel;
+using XmlAttribute = System.Xml.XmlAttribute;
+using XmlElement = System.Xml.XmlElement;
 
 namespace Ixvetia.XmlModel.Validation
 {

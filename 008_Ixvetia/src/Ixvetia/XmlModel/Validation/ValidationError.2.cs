@@ -1,6 +1,5 @@
 using Ixvetia.Shared;
 
-using Ixvetia.Shared.Extension;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Model.Properties;

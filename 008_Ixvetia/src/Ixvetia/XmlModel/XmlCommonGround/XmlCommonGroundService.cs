@@ -6,7 +6,6 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.Shared.Properties;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.FastProjectLoader;
 using Ixvetia.XmlModel.Bralemex;
@@ -91,7 +90,7 @@ namespace Ixvetia.XmlModel.XmlCommonGround {
       xmlSyncToDocsService.HandleDifferencesSinceLast(Document, documents, xmlSynchronisationService.ElementConnectionStore, result);
 
       List<IXmlElement> alreadyLinked = new List<IXmlElement>();
-      xmlSynchronisationService.MapElementsTo(Document.DocumentElement, documents.Select(d => d.DocumentElement).ToList());
+      xmlSynchronisationService.FILL_CONNECTION_STORE(Document.DocumentElement, documents.Select(d => d.DocumentElement).ToList());
 
       xmlSynchronisationService.SynchroniseToCommonGround(Document.DocumentElement, alreadyLinked, documents.Select(d => d.DocumentElement).ToList(), result);
 

@@ -1,18 +1,13 @@
 using Ixvetia.Shared;
-using Ixvetia.Shared.Extension;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
-using Ixvetia.Shared.Threading;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.IO;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Model.Properties;
-using Ixvetia.XmlModel.BralemexXml.Helper;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Validation;
 using Ixvetia.XmlModel.XmlDifference.Model;
 using Ixvetia.XmlModel.XmlModel.Model;
-using Ixvetia.Shared.Properties;
 using Ixvetia.XmlModel.XsdModel;
 using System;
 using System.Collections.Generic;
@@ -46,7 +41,7 @@ namespace Ixvetia.XmlModel.XmlModel
         /// added again.
         /// </summary>
         IXmlElement AddElementToParent(string elementName, string parentXPath, bool generateKeyIds, Func<XmlModel, string, string> generateIds, bool addOnlyIfNotExisting);
-        IXmlElement AddElementToParent(string elementName, IXmlElement parent, bool generateKeyIds, Func<XmlModel, string, string> generateIds, bool addOnlyIfNotExisting);
+        IXmlElement AddElementToParent(string elementName, IXmlElement parent, bool generateKeyIds, Func<XmlModel, string, string> generateIds, bool addOnlyIfNotExisting = false);
 
         /// <summary>
         /// Inserts at a given child position; isCloneTest defaults to false for normal adds.

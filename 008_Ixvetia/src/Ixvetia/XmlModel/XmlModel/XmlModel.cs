@@ -25,6 +25,7 @@ using Ixvetia.XmlModel.XmlDifference.Model;
 using Ixvetia.XmlModel.XmlModel.Model;
 using Ixvetia.XmlModel.XsdModel;
 using XmlSchemaException = Ixvetia.Shared.Exceptions.XmlSchemaException;
+using XmlDocument = System.Xml.XmlDocument;
 
 namespace Ixvetia.XmlModel.XmlModel
 {
@@ -804,7 +805,7 @@ namespace Ixvetia.XmlModel.XmlModel
 		/// Add new element to the parent element.
 		/// </summary>
 		/// <returns>Returns the added element.</returns>
-		public IXmlElement AddElementToParent(string elementName, IXmlElement parent, bool generateKeyIds, Func<XmlModel, string, string> generateIds, bool addOnlyIfNotExisting)
+		public IXmlElement AddElementToParent(string elementName, IXmlElement parent, bool generateKeyIds, Func<XmlModel, string, string> generateIds, bool addOnlyIfNotExisting = false)
 		{
 			// With addOnlyIfNotExisting an existing child of that name is returned unchanged, so
 			// no duplicate is created.
@@ -1225,7 +1226,7 @@ namespace Ixvetia.XmlModel.XmlModel
 				}
 			}
 
-			return list.DistinctBy(i => new Duo<IXmlElement, IXmlAttribute>(i.TargetElement, i.TargetAttribute)).ToList();
+			return list.DistinctBy(i => new Tuple<IXmlElement, IXmlAttribute>(i.TargetElement, i.TargetAttribute)).ToList();
 		}
 
 		/// <summary>

@@ -33,10 +33,10 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             var baseMapElements = document.EvaluateXPath(BralemexSchemaConstants.PATH_TO_ELEMENT + BralemexSchemaConstants.ELEMENT_SEARCH_BASEMAP_MODELS + BralemexSchemaConstants.PARENT + BralemexSchemaConstants.ELEMENT_SEARCH_BASEMAP_MODEL);
             foreach (var baseMapElement in baseMapElements)
             {
-                var id = baseMapElement.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_BASEMAP_ID);
+                var id = baseMapElement.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_ID_BASEMAP_MODEL);
 
-                var name = new BralemexSchemaResourceService().GetResourceFromElement(baseMapElement, BralemexSchemaConstants.ATTRIBUTE_RESOURCE_NAME, projectLanguage);
-                var extCallId = baseMapElement.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_EXTCALL_ID);
+                var name = new BralemexSchemaResourceService().GetResourceFromElement(baseMapElement, BralemexSchemaConstants.ELEMENT_SEARCH_BASEMAPNAME, projectLanguage);
+                var extCallId = baseMapElement.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_EXTCALLID);
                 // An element is listed only when both its id and its name in the project language
                 // are non-empty, so untranslated base maps are skipped.
                 if (!string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(id))
@@ -56,10 +56,10 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             for (int i = 0; i < xmlRepModels.Count; i++)
             {
                 IXmlElement xmlRepModel = xmlRepModels[i];
-                var id = xmlRepModel.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REPMODEL_ID);
+                var id = xmlRepModel.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_ID_REPMODEL);
 
-                var desc = new BralemexSchemaResourceService().GetResourceFromElement(xmlRepModel, BralemexSchemaConstants.ATTRIBUTE_RESOURCE_DESCRIPTION, projectLanguage);
-                var extCallId = xmlRepModel.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_EXTCALL_ID);
+                var desc = new BralemexSchemaResourceService().GetResourceFromElement(xmlRepModel, BralemexSchemaConstants.ELEMENT_SEARCH_REPMODELNAME, projectLanguage);
+                var extCallId = xmlRepModel.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_EXTCALLID);
                 // The id is always required; with alsoIncludeEmptyDesc a model without a
                 // description in the project language is still listed, with an empty or null Desc.
                 if ((!string.IsNullOrEmpty(desc) || alsoIncludeEmptyDesc) && !string.IsNullOrEmpty(id))

@@ -8,7 +8,6 @@ namespace Ixvetia.XmlModel.Bralemex.Service
     using Ixvetia.Shared.LoggerAdapter;
     using Ixvetia.Shared.Version;
     using Ixvetia.Shared.XmlAdapter;
-    using Ixvetia.XmlModel.Extensions;
     using Ixvetia.XmlModel.Bralemex.Model;
     using Ixvetia.XmlModel.XmlModel;
     using System;
@@ -228,7 +227,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             else {
                 // A null document throws instead of returning an empty list, so the federated
                 // lookups need a configuration with a loaded document.
-                throw new XmlSchemaException(Globalisation.Helper.GlobalisationHelper.LocaliseString("global.exception.DocumentNull"));
+                throw new XmlSchemaException(Ixvetia.Globalisation.Helper.GlobalisationHelper.LocaliseString("global.exception.DocumentNull"));
             }
             return publishers;
         }

@@ -3,7 +3,6 @@ using System.Linq;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Model.Properties;
-using Ixvetia.XmlModel.Parser.Service;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.XmlModel;

@@ -60,7 +60,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <param name="xmlModel"></param>
         /// <param name="extent">[left, right, bottom, top]</param>
         /// <param name="refreshElementEvent">Report to presentation that a element was edited</param>
-        public void SetFullExtent(BralemexSchema schema, IXmlModel xmlModel, double[] extent, Action<Ixvetia.Shared.XmlAdapter.IXmlElement> refreshElementEvent)
+        public void SetFullExtent(BralemexSchema schema, IXmlModel xmlModel, double[] extent, Action<Ixvetia.Shared.XmlAdapter.IXmlElement> refreshElementEvent = null)
         {
             // A null extent leaves the document unchanged; an array shorter than four elements
             // fails inside the try and is ignored.
@@ -69,7 +69,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             }
             try {
                 // The full extent element is added under the project config element.
-                Ixvetia.Shared.XmlAdapter.IXmlElement subElement = schema.AddElementToParentWithSubElementsAndResources(xmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_FULL_EXTENT, BralemexSchemaConstants.ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG, false, Ixvetia.Shared.CLib.Configuration.ProjectconfigurationType.WOProject, true);
+                Ixvetia.Shared.XmlAdapter.IXmlElement subElement = schema.AddElementToParentWithSubElementsAndResources(xmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_FULL_EXTENT, BralemexSchemaConstants.ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG, false, ProjectconfigurationType.WOProject, true);
 
                 // Written with the invariant culture so the values parse back with the invariant
                 // culture in the extent reader regardless of machine locale.

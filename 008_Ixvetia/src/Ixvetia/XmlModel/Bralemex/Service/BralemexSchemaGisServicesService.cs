@@ -2,15 +2,11 @@ using log4net;
 using System;
 using System.Collections.Generic;
 using Ixvetia.Shared;
-using Ixvetia.Shared.ApiAdapter;
 using Ixvetia.Shared.Exceptions;
-using Ixvetia.Shared.Feature;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.LoggerAdapter;
-using Ixvetia.Shared.Model;
 using Ixvetia.Shared.Version;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.XmlModel.Constants;
 using Ixvetia.XmlModel.Helper;
 using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Bralemex.Model;
@@ -424,7 +420,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <param name="services">The services if already loaded (null = load services in this method)</param>
         /// <param name="oldId">The old id, to check if there is an equal mapping (useful for WebServiceBrowser)</param>
         public bool AddXmlLayerMapping(string projectLanguage, BralemexSchema schema, IXmlModel xmlModel, string serviceId, string layerIdentifier, bool isTable,
-            bool? isGroupLayer, bool? isAnnotationLayer, out IXmlElement mappedElement, Dictionary<string, ServiceInformationDto> services, string oldId = null)
+            bool? isGroupLayer, bool? isAnnotationLayer, out IXmlElement mappedElement, Dictionary<string, ServiceInformationDto> services = null, string oldId = null)
         {
             mappedElement = null;
 

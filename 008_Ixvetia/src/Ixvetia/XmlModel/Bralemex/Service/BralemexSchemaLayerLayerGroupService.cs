@@ -135,7 +135,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
 				// A new feature type is given its service, namespace and technical name, so a
 				// later lookup by technical name finds it.
-				wfsFeatureTypeExisting = projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_TYPE, wfsFeatureTypes, true, Model.ProjectconfigurationType.WOProject);
+				wfsFeatureTypeExisting = projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_TYPE, wfsFeatureTypes, true, ProjectconfigurationType.WOProject);
 				wfsFeatureTypeExisting.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE, serviceId);
 				wfsFeatureTypeExisting.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_NAMESPACE, new BralemexSchemaWfsService().GetNamespaceIdByUrl(projectConfiguration, namespaceUrl));
 				wfsFeatureTypeExisting.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_TECHNICAL_NAME, layerIdentifier);
@@ -1220,7 +1220,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 					return true;
 				}).ToList().ForEach(x =>
 			{
-				IXmlElement addedLayer = configuration.BralemexSchema.AddElementToParentWithSubElementsAndResources(configuration.XmlModel, layerElementName, filterLayerList, true, Model.ProjectconfigurationType.WOProject);
+				IXmlElement addedLayer = configuration.BralemexSchema.AddElementToParentWithSubElementsAndResources(configuration.XmlModel, layerElementName, filterLayerList, true, ProjectconfigurationType.WOProject);
 				// The feature reference is written only for feature-service tables when the
 				// document does not use feature layers in mapping.
 				if (removeFeatureLayer == false && !isFeatureLayersInLayerMapping)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
-using Ixvetia.Shared.ArgumentCheck;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.XmlModel;

@@ -13,8 +13,6 @@ using Ixvetia.XmlModel.Model;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Model.RibbonSets;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
-using Ixvetia.XmlModel.Bralemex.Model.BralemexTicket;
-using Ixvetia.XmlModel.Bralemex.Resources;
 using Ixvetia.XmlModel.XmlModel;
 using Ixvetia.XmlModel.XsdModel;
 
@@ -49,11 +47,11 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             }
 
             //Create Server Elements
-            services.ForEach(service => new BralemexSchemaCreateGisServicesService().CreateService(schema, newModel, service, projectLanguage, mainService: services.IndexOf(service) == 0));
+            services.ForEach(service => new BralemexSchemaCreateGisServicesService().CreateService(schema, newModel, service, projectLanguage, isMainService: services.IndexOf(service) == 0));
             // Only a base map whose BaseMapExtCallId equals the one on the selected base map
             // passes its extent on. When no base map is selected, Equals(null, id) is true only
             // for services whose id is also null.
-            baseMapServices.ForEach(service => new BralemexSchemaCreateGisServicesService().CreateService(schema, newModel, service, projectLanguage, isBaseMapService: true, useExtentFromService: Equals(selectedBaseMapRepModel?.BaseMapExtCallId, service?.BaseMapExtCallId)));
+            baseMapServices.ForEach(service => new BralemexSchemaCreateGisServicesService().CreateService(schema, newModel, service, projectLanguage, isBaseMapService: true, isDefaultBaseMapRepmodel: Equals(selectedBaseMapRepModel?.BaseMapExtCallId, service?.BaseMapExtCallId)));
 
             if (overviewService != null)
             {
@@ -148,7 +146,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// </summary>
         public static string GetPrintingToolGPServiceUrlFromGeometryServiceUrl(string url)
         {
-            url = url?.CutAfter(Languages.FilterChar_002 + ArcGisServerConstants.GEOMETRYSERVER, false, true);
+            url = url?.CutAfterStarts(Languages.FilterChar_002 + ArcGisServerConstants.GEOMETRYSERVER, false, true);
             if (!string.IsNullOrEmpty(url))
             {
                 url += Languages.FilterChar_002;

@@ -3,7 +3,6 @@ using Ixvetia.Shared.LoggerAdapter;
 using Ixvetia.Shared.XmlAdapter;
 using log4net;
 using System.Collections.Generic;
-using Ixvetia.Shared.ExtensionsHelper;
 using Payloads;
 using static Ixvetia.XmlModel.Bralemex.BralemexSchemaConstants;
 namespace Ixvetia.XmlModel.Bralemex.Service;

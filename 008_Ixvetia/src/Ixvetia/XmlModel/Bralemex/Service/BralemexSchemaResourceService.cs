@@ -409,7 +409,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
         public string GetLocalesElementName(ProjectconfigurationType projectType)
         {
-            if (projectType == ProjectconfigurationType.TemplateConfiguration) {
+            if (projectType == ProjectconfigurationType.WOProject) {
                 return BralemexSchemaConstants.ELEMENT_SEARCH_LOCALES;
             } else if (projectType == ProjectconfigurationType.ApplicationConfiguration) {
                 return BralemexSchemaConstants.ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_LOCALES;

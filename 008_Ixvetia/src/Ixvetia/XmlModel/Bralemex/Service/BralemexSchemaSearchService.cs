@@ -3,26 +3,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO.Abstractions;
 using System.Linq;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.XmlModel.Document;
-using Ixvetia.XmlModel.Document.Impl;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.Model.Properties;
 using Ixvetia.XmlModel.Bralemex.Model;
 using Ixvetia.XmlModel.Bralemex.Model.ModelShortcuts;
-using Ixvetia.XmlModel.Bralemex.Model.ModelShortcuts.Analytics;
-using Ixvetia.XmlModel.Bralemex.Model.ModelShortcuts.FormElements;
-using Ixvetia.XmlModel.Bralemex.Model.ModelShortcuts.Locator.Base;
-using Ixvetia.XmlModel.Bralemex.Model.ModelShortcuts.Search;
-using Ixvetia.XmlModel.Schema;
-using Ixvetia.XmlModel.Schema.Impl;
 using Ixvetia.XmlModel.XmlModel;
-using Ixvetia.XmlModel.XmlModel.Impl;
-using Ixvetia.XmlModel.XmlModel.Impl.XsdModel.Service;
 using Ixvetia.XmlModel.XsdModel;
-using Ixvetia.XmlModel.XsdModel.Service.Base;
-using Ixvetia.XmlModel.Bralemex.Model.ModelShortcuts.Locator.Impl;
-using Ixvetia.XmlModel.Schema.Service;
-using Ixvetia.Shared.Service.IO;
 
 namespace Ixvetia.XmlModel.Bralemex.Service
 {

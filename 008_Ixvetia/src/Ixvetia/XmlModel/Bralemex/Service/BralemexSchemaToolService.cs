@@ -27,7 +27,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <param name="model"></param>
         /// <param name="toolBarElement"><see cref="BralemexSchemaConstants.ELEMENT_SEARCH_TOOLBAR"/></param>
         /// <param name="onlyAddButtonsOldTools">Decides if this will add old tools or not. Prefered is creating all tools.</param>
-        public void CreateToolbarElements(BralemexSchema schema, IXmlModel model, IXmlElement toolBarElement, bool onlyAddButtonsOldTools)
+        public void CreateToolbarElements(BralemexSchema schema, IXmlModel model, IXmlElement toolBarElement, bool onlyAddButtonsOldTools = false)
         {
             // The button positions below are computed relative to this element, so any other
             // parent is rejected before the document is touched.
@@ -188,7 +188,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
                 if (existingTool == null)
                 {
-                    existingTool = schema.AddElementToParentWithSubElementsAndResources(xmlModel, tool.Name, toolsElement, true, Ixvetia.Shared.SchemaHandler.ProjectconfigurationType.WOProject);
+                    existingTool = schema.AddElementToParentWithSubElementsAndResources(xmlModel, tool.Name, toolsElement, true, ProjectconfigurationType.WOProject);
                 }
 
                 // Must run before the ribbons are built: ribbon tools reference these ids. A tool
@@ -213,7 +213,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     {
                         // Each ribbon tool is a new element whose only link to the real tool is
                         // the reference attribute set next.
-                        var parentTool = schema.AddElementToParentWithSubElementsAndResources(xmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_RIBBON_TOOL, sectionElement, true, Ixvetia.Shared.SchemaHandler.ProjectconfigurationType.WOProject);
+                        var parentTool = schema.AddElementToParentWithSubElementsAndResources(xmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_RIBBON_TOOL, sectionElement, true, ProjectconfigurationType.WOProject);
                         parentTool.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_TOOL_BASE, tool.Id);
                     });
                     // Labels are attached after the children exist; each parent is labelled after

@@ -7,7 +7,8 @@ using System.Text;
 using System.Xml;
 using log4net;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.XmlAdapter;
+using XmlDocument = System.Xml.XmlDocument;
+using XmlElement = System.Xml.XmlElement;
 
 namespace Ixvetia.XmlModel.Bralemex.Service
 {

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using log4net;
 using Ixvetia.Shared;
-using Ixvetia.Shared.Extensions;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.XmlAdapter;
 
 namespace Ixvetia.XmlModel.Bralemex.Service
 {

@@ -1,16 +1,10 @@
 using Ixvetia.Shared;
-using Ixvetia.Shared.Globalisation;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.IO;
 using Ixvetia.XmlModel.XsdModel;
 using Ixvetia.ArcGisApi.Model;
-using Ixvetia.ArcGisApi.Service;
-using Ixvetia.ArcGisServer.Service;
 using System;
 using System.Collections.Generic;
-using Ixvetia.ArcGisApi.Model.Mga;
-using Ixvetia.ArcGisServer.Model;
 
 
 namespace Ixvetia.XmlModel.Bralemex.Service

@@ -26,7 +26,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
         {
             var ret = new List<ConfigurationTransformerNeededBackupResult>();
 
-            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.DESKTOP)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return ret;
             }            
@@ -80,7 +80,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
         {
             ConfigurationTransformerResult ret = new ConfigurationTransformerResult();
 
-            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.DESKTOP)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return ret;
             }

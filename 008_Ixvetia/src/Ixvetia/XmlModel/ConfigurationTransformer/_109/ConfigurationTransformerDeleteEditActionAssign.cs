@@ -44,7 +44,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
             List<ConfigurationTransformerNeededBackupResult> list = new List<ConfigurationTransformerNeededBackupResult>();
             // Backups are only requested for WO projects when opening, matching the conditions in
             // TransformToNew.
-            if (databaseToTransform.ProjectconfigurationType != Shared.ProjectconfigurationType.WOProject || trigger != TransformTrigger.ON_OPEN)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject || trigger != TransformTrigger.ON_OPEN)
             {
                 return list;
             }
@@ -61,7 +61,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
         public ConfigurationTransformerResult TransformToNew(ConfigurationProfile configuration, IProjectConfiguration databaseToTransform, TransformTrigger trigger)
         {
             ConfigurationTransformerResult result = new ConfigurationTransformerResult();
-            if (databaseToTransform.ProjectconfigurationType != Shared.ProjectconfigurationType.WOProject || trigger != TransformTrigger.ON_OPEN)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject || trigger != TransformTrigger.ON_OPEN)
             {
                 return result;
             }

@@ -31,7 +31,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
 
             // Only desktop configurations carry these label settings. Other types never need a
             // backup.
-            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.DESKTOP)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return ret;
             }
@@ -83,7 +83,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
         {
             ConfigurationTransformerResult ret = new ConfigurationTransformerResult();
 
-            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.DESKTOP)
+            if (databaseToTransform.ProjectconfigurationType != ProjectconfigurationType.WOProject)
             {
                 return ret;
             }

@@ -4,9 +4,7 @@ using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.Version;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.Xml;
 using Ixvetia.Globalisation.Helper;
-using Ixvetia.XmlModel.SchemaModel.SchemaVersion.v114;
 using Ixvetia.XmlModel.Bralemex;
 
 namespace Ixvetia.XmlModel.Validation.Validators

@@ -5,8 +5,6 @@ using Ixvetia.Globalisation.Settings;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.Xml;
-using Ixvetia.XmlModel.SchemaModel.SchemaVersion.v114;
 using Ixvetia.XmlModel.Bralemex;
 
 namespace Ixvetia.XmlModel.Validation.Validators

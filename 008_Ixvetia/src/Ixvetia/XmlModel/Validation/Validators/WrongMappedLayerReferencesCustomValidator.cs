@@ -6,7 +6,6 @@ using Ixvetia.Globalisation.Helper;
 using Ixvetia.Shared;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Shared.XmlAdapter;
-using Ixvetia.Shared.XmlAdapter.Xml;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Service;
 
@@ -129,7 +128,7 @@ namespace Ixvetia.XmlModel.Validation.Validators
                 // wait for it. All corrected identifiers are listed together, joined by commas.
                 Task.Run(() =>
                 {
-                    notificationService.ShowNotificationByMessage(NotificationType.NOTIFY_SILENT,
+                    notificationService.ShowNotificationByMessage(NotificationType.Debug,
                         string.Format(
                             GlobalisationHelper.LocaliseString(@"message_corrected_id_mapping_to_feature"),
                             string.Join(", ", changesMade)));

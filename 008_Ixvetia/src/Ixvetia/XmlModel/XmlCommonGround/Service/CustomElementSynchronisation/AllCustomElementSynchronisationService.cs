@@ -2,7 +2,6 @@ using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation;
 using System.Collections.Generic;
 using System.Linq;
-using Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation.ExternalResource;
 
 namespace Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation
 {

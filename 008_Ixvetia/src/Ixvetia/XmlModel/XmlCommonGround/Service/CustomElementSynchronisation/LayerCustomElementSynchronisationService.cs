@@ -67,13 +67,13 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation
                 return null;
             }
 
-            return new List<string>()
+            return string.Concat(new List<string>()
                 {
                     a.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER),
                     a.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_FEATURE),
                     a.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_TABLE),
                     mapService,
-                }.Concat();
+                });
         }
 
         private string SearchMapServiceForValidServiceElementFromAttribute(IXmlDocument doc, string attributeValue, int runNr)
