@@ -45,17 +45,20 @@ namespace Ixvetia.Shared.Helper
         }
 
         /// <summary>
-        /// True when the file can be opened for writing (it is not created when missing).
+        /// True when the file can be opened for writing, or, when missing, created (and removed
+        /// again): the callers check a file before they write or save it.
         /// </summary>
         public static bool CheckFileAccessWrite(this string path)
         {
-            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+            if (string.IsNullOrEmpty(path))
             {
                 return false;
             }
             try
             {
-                using (new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
+                using (File.Exists(path)
+                    ? new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite)
+                    : new FileStream(path, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose))
                 {
                     return true;
                 }

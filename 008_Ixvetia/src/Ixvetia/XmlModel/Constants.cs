@@ -45,8 +45,8 @@ namespace Ixvetia.XmlModel
         /// <summary>Put before an absolute or any-depth path of an element.</summary>
         internal const string XPATH_SEARCH_DOCUMENT_ROOT_CHILD_ABSOLUTE = "";
 
-        /// <summary>{0} the path of a list element, {1} the any-depth path of its entries.</summary>
-        internal const string XPATH_SEARCH_ROOT_CHILDS_WITHOUT_ATTRIBUTES = "{0}{1}";
+        /// <summary>{0} the path of a list element, {1} the name of its entries.</summary>
+        internal const string XPATH_SEARCH_ROOT_CHILDS_WITHOUT_ATTRIBUTES = "{0}/{1}";
 
         /// <summary>Pieces of the XML difference messages.</summary>
         internal const string MESSAGE_STATUS_INSERT = " inserted into ";

@@ -6,7 +6,9 @@ namespace Ixvetia.XmlModel.Bralemex
     /// Every value here is static readonly rather than const. Callers in other assemblies therefore
     /// read the current value at run time, so they pick up a change without being recompiled. Paths
     /// that start with "//" match at any depth. Paths that start with "/synxml" or another
-    /// root match only when the document has that root element.
+    /// root match only when the document has that root element. The XPath calls pass no namespace
+    /// manager, so no value carries the "bralemex:" prefix, and a name that is compared with or
+    /// given to an element is its bare local name.
     /// </summary>
     public class BralemexSchemaConstants
     {
@@ -89,7 +91,7 @@ namespace Ixvetia.XmlModel.Bralemex
         #endregion // SchemaAttributeLiteralProperty: SEARCH_SYNEQUALS
 
 
-        public static readonly string ELEMENT_SEARCH_TOC_CONFIG = "//bralemex:toc-config";
+        public static readonly string ELEMENT_SEARCH_TOC_CONFIG = "toc-config";
         /// <summary>
         /// The predicate selects the simple-type element by its name attribute. Other simple-type
         /// elements in the same document are ignored.
@@ -113,7 +115,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SYNXML_COMMON_TABLES_TABLE = "/bralemex:synxml/bralemex:common/bralemex:tables/bralemex:table";
         public static readonly string ELEMENT_SYNXML_COMMON_DEFAULTS_COMMON = "/bralemex:synxml/bralemex:common/bralemex:defaults/bralemex:common";
         public static readonly string ELEMENT_SYNXML_COMMON_LOCALES = "/bralemex:synxml/bralemex:common/bralemex:locales";
-        public static readonly string ELEMENT_SYNXML_COMMON_LOCALES_LOCALE = "/bralemex:synxml/bralemex:common/bralemex:locales/bralemex:locale";
+        public static readonly string ELEMENT_SYNXML_COMMON_LOCALES_LOCALE = "/synxml/common/locales/locale";
         public static readonly string ELEMENT_SYNXML_COMMON_CUSTOM = "/bralemex:synxml/bralemex:common/bralemex:custom";
         public static readonly string ELEMENT_SYNXML_COMMON_GEOLOCATORS = "/bralemex:synxml/bralemex:common/bralemex:geolocators";
         public static readonly string ELEMENT_SYNXML_COMMON_WFC_SERVICES = "/bralemex:synxml/bralemex:common/bralemex:wfs-services";
@@ -134,11 +136,11 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_ESRI_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-esri-print']";
         public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_EPAPER = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='epaper-export-pdf']";
         public static readonly string ELEMENT_SYNXML_COMMON_FULLTEXT_SEARCH = "/bralemex:synxml/bralemex:common/bralemex:fulltext-search";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS = "/bralemex:synxml/bralemex:webgis/bralemex:tools";
-        public static readonly string ELEMENT_SYNXML_COMMON_PROJECT = "/bralemex:synxml/bralemex:common/bralemex:project";
-        public static readonly string ELEMENT_SYNXML_COMMON_PROJECT_NAME = "/bralemex:synxml/bralemex:common/bralemex:project/bralemex:name";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig";
-        public static readonly string ELEMENT_SYNXML_WEBGIS = "/bralemex:synxml/bralemex:webgis";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS = "/synxml/webgis/tools";
+        public static readonly string ELEMENT_SYNXML_COMMON_PROJECT = "/synxml/common/project";
+        public static readonly string ELEMENT_SYNXML_COMMON_PROJECT_NAME = "synxml/common/project/name";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG = "/synxml/webgis/projectconfig";
+        public static readonly string ELEMENT_SYNXML_WEBGIS = "/synxml/webgis";
         public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_QUICKTOOLS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:quicktools";
         public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_RANGE_SLIDERS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:range-sliders";
         public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLBAR = "/bralemex:synxml/bralemex:webgis/bralemex:toolbar";
@@ -163,7 +165,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUEY_STOREDQUERIES_STOREDQUERY = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query/bralemex:storedqueries/bralemex:storedquery";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:toc-config";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_THREE_DIMENSIONAL_VIEW = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:3d-view";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG = "/synxml/webgis/layerconfig";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUERY = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query";
@@ -176,7 +178,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_FILTERLAYERS = "//bralemex:filter-layers";
         public static readonly string ELEMENT_SEARCH_TOOL_MEETINGPOINT = "//bralemex:tool-meetingpoint";
         public static readonly string ELEMENT_SEARCH_NETWORK_ANALYSIS_ROUTE = "//bralemex:network-analysis/bralemex:route";
-        public static readonly string ELEMENT_SEARCH_TOOL_MAPEXPORT = "//bralemex:tool-mapexport";
+        public static readonly string ELEMENT_SEARCH_TOOL_MAPEXPORT = "tool-mapexport";
         public static readonly string ELEMENT_SEARCH_MEETINGPTSYM = "//bralemex:meetingptsym";
         public static readonly string ELEMENT_SEARCH_FILTERLAYER = "//bralemex:filter-layer";
         public static readonly string ELEMENT_SEARCH_SNAPLAYERS = "//bralemex:snaplayers";
@@ -207,11 +209,11 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_TABLES = "//bralemex:tables";
         public static readonly string ELEMENT_SEARCH_VISIBLE_LAYERS = "//bralemex:visible-layers";
         public static readonly string ELEMENT_SEARCH_VLAYER = "//bralemex:vlayer";
-        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST_LAYERID_MAPPING = "/bralemex:synxml/bralemex:internal/bralemex:layerid-list/bralemex:layerid-mapping";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST_LAYERID_MAPPING = "/synxml/internal/layerid-list/layerid-mapping";
         public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST = "/bralemex:synxml/bralemex:internal/bralemex:layerid-list";
         public static readonly string ELEMENT_SYNXML_INTERNAL = "/bralemex:synxml/bralemex:internal";
         public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST = "/bralemex:synxml/bralemex:internal/bralemex:feature-layerid-list";
-        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST_FEATURE_LAYERID_MAPPING = "/bralemex:synxml/bralemex:internal/bralemex:feature-layerid-list/bralemex:feature-layerid-mapping";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST_FEATURE_LAYERID_MAPPING = "/synxml/internal/feature-layerid-list/feature-layerid-mapping";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG_MAPSERVICE_REFERENCE = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:toc-config/bralemex:mapservice-reference";
         public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE = "//bralemex:mapservice-reference";
         public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE_WMS = "//bralemex:mapservice-reference-wms";
@@ -228,17 +230,17 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_SERVICENAME = "bralemex:servicename";
         public static readonly string ELEMENT_SEARCH_BASEMAPNAME = "bralemex:basemapname";
         public static readonly string ELEMENT_SEARCH_REPMODELNAME = "bralemex:repmodelname";
-        public static readonly string ELEMENT_SEARCH_GROUPEDLAYER = "bralemex:groupedlayer";
+        public static readonly string ELEMENT_SEARCH_GROUPEDLAYER = "groupedlayer";
         public static readonly string ELEMENT_SEARCH_NAMESPACE = "bralemex:namespace";
         public static readonly string ELEMENT_SEARCH_EXTERNAPPNAME = "bralemex:appname";
         public static readonly string ELEMENT_SEARCH_NAMESPACES = "bralemex:namespaces";
-        public static readonly string ELEMENT_SEARCH_LAYERGROUP = "bralemex:layergroup";
+        public static readonly string ELEMENT_SEARCH_LAYERGROUP = "layergroup";
         public static readonly string ELEMENT_SEARCH_TOOLBAR = "//bralemex:toolbar";
         public static readonly string ELEMENT_SEARCH_PUBLISHER = "bralemex:publisher";
         public static readonly string ELEMENT_SEARCH_PUBLISHERS = "bralemex:publishers";
         public static readonly string ELEMENT_SEARCH_WEBGIS = "//bralemex:webgis";
-        public static readonly string ELEMENT_SEARCH_DYNAMICSELECTION = "//bralemex:dynamic-selection";
-        public static readonly string ELEMENT_SEARCH_METADATA_DISPLAY = "//bralemex:metadata-display";
+        public static readonly string ELEMENT_SEARCH_DYNAMICSELECTION = "dynamic-selection";
+        public static readonly string ELEMENT_SEARCH_METADATA_DISPLAY = "metadata-display";
         public static readonly string ELEMENT_SEARCH_METADATA_BASEURL = "//bralemex:mdbaseurl";
         public static readonly string ELEMENT_SEARCH_METADATA_SHORTINFO = "//bralemex:shortinfo";
         public static readonly string ELEMENT_SEARCH_LAYERLIST = "//bralemex:layerlist";
@@ -271,42 +273,42 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMAT = "//bralemex:outputformat";
         public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMAT = "//bralemex:print/bralemex:print-output/bralemex:outputformat";
         public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMATS = "//bralemex:print/bralemex:print-output/bralemex:outputformats";
-        public static readonly string ELEMENT_TOOL_ZOOMIN = "//bralemex:tool-zoom-in";
-        public static readonly string ELEMENT_TOOL_ZOOMOUT = "//bralemex:tool-zoom-out";
-        public static readonly string ELEMENT_TOOL_PAN = "//bralemex:tool-pan";
-        public static readonly string ELEMENT_TOOL_ZOOMLAST = "//bralemex:tool-zoom-last";
-        public static readonly string ELEMENT_TOOL_ZOOMFULL = "//bralemex:tool-zoom-full";
-        public static readonly string ELEMENT_TOOL_SELECT_RECTANGLE = "//bralemex:tool-select-rectangle";
-        public static readonly string ELEMENT_TOOL_SELECT_CLEAR = "//bralemex:tool-select-clear";
-        public static readonly string ELEMENT_TOOL_IDENTIFY_LAYER = "//bralemex:tool-identify-layer";
-        public static readonly string ELEMENT_TOOL_MEASURE_POINT = "//bralemex:tool-measure-point";
-        public static readonly string ELEMENT_TOOL_MEASURE_LINE = "//bralemex:tool-measure-line";
-        public static readonly string ELEMENT_TOOL_MEASURE_AREA = "//bralemex:tool-measure-area";
-        public static readonly string ELEMENT_TOOL_MARKUP = "//bralemex:tool-markup";
-        public static readonly string ELEMENT_SEARCH_TOOL_PRINT = "//bralemex:tool-print";
+        public static readonly string ELEMENT_TOOL_ZOOMIN = "tool-zoom-in";
+        public static readonly string ELEMENT_TOOL_ZOOMOUT = "tool-zoom-out";
+        public static readonly string ELEMENT_TOOL_PAN = "tool-pan";
+        public static readonly string ELEMENT_TOOL_ZOOMLAST = "tool-zoom-last";
+        public static readonly string ELEMENT_TOOL_ZOOMFULL = "tool-zoom-full";
+        public static readonly string ELEMENT_TOOL_SELECT_RECTANGLE = "tool-select-rectangle";
+        public static readonly string ELEMENT_TOOL_SELECT_CLEAR = "tool-select-clear";
+        public static readonly string ELEMENT_TOOL_IDENTIFY_LAYER = "tool-identify-layer";
+        public static readonly string ELEMENT_TOOL_MEASURE_POINT = "tool-measure-point";
+        public static readonly string ELEMENT_TOOL_MEASURE_LINE = "tool-measure-line";
+        public static readonly string ELEMENT_TOOL_MEASURE_AREA = "tool-measure-area";
+        public static readonly string ELEMENT_TOOL_MARKUP = "tool-markup";
+        public static readonly string ELEMENT_SEARCH_TOOL_PRINT = "tool-print";
         public static readonly string ELEMENT_SEARCH_TOOL_ESRI_PRINT = "//bralemex:tool-esri-print";
-        public static readonly string ELEMENT_TOOL_MAPEXPORT = "//bralemex:tool-mapexport";
-        public static readonly string ELEMENT_TOOL_FAVORITES = "//bralemex:tool-favorites";
+        public static readonly string ELEMENT_TOOL_MAPEXPORT = "tool-mapexport";
+        public static readonly string ELEMENT_TOOL_FAVORITES = "tool-favorites";
         public static readonly string ELEMENT_SEARCH_DEFAULTS_COMMON = "//bralemex:defaults/bralemex:common";
-        public static readonly string ELEMENT_TOOL_EMAILMAP = "//bralemex:tool-emailmap";
-        public static readonly string ELEMENT_TOOL_HELP = "//bralemex:tool-help";
-        public static readonly string ELEMENT_TOOL_IDENTIFY_MAPTIP = "//bralemex:tool-identify-maptip";
+        public static readonly string ELEMENT_TOOL_EMAILMAP = "tool-emailmap";
+        public static readonly string ELEMENT_TOOL_HELP = "tool-help";
+        public static readonly string ELEMENT_TOOL_IDENTIFY_MAPTIP = "tool-identify-maptip";
         public static readonly string ELEMENT_SEARCH_MAPTIP = "//bralemex:maptip";
         public static readonly string ELEMENT_SEARCH_DEFAULT_PRIO_TOOLS = "//bralemex:priority-tools";
         public static readonly string ELEMENT_SEARCH_INTERNAL = "//bralemex:internal";
-        public static readonly string ELEMENT_SEARCH_THREE_DIMENSIONAL_VIEW = "//bralemex:3d-view";
-        public static readonly string ELEMENT_SEARCH_LAYERCONFIG = "//bralemex:layerconfig";
-        public static readonly string ELEMENT_SEARCH_RIBBONS = "//bralemex:ribbons";
-        public static readonly string ELEMENT_SEARCH_RIBBON_MAIN = "//bralemex:ribbon-main";
-        public static readonly string ELEMENT_SEARCH_RIBBON_SECTION = "//bralemex:ribbon-section";
-        public static readonly string ELEMENT_SEARCH_RIBBON_TOOL = "//bralemex:ribbon-tool";
+        public static readonly string ELEMENT_SEARCH_THREE_DIMENSIONAL_VIEW = "three-dimensional-view";
+        public static readonly string ELEMENT_SEARCH_LAYERCONFIG = "layerconfig";
+        public static readonly string ELEMENT_SEARCH_RIBBONS = "ribbons";
+        public static readonly string ELEMENT_SEARCH_RIBBON_MAIN = "ribbon-main";
+        public static readonly string ELEMENT_SEARCH_RIBBON_SECTION = "ribbon-section";
+        public static readonly string ELEMENT_SEARCH_RIBBON_TOOL = "ribbon-tool";
         public static readonly string ELEMENT_SEARCH_QUERY = "//bralemex:query";
         public static readonly string ELEMENT_SEARCH_STOREDQUERIES = "//bralemex:storedqueries";
         public static readonly string ELEMENT_SEARCH_STOREDQUERY = "//bralemex:storedquery";
         public static readonly string ELEMENT_SEARCH_EXTERNALAPP_STATICLINK = "//bralemex:staticlink";
         public static readonly string ELEMENT_SEARCH_EXTERNALAPPS = "//bralemex:externalapps";
-        public static readonly string ELEMENT_SEARCH_RIBBON_MAIN_ALIAS = "//bralemex:ribbon-main-alias";
-        public static readonly string ELEMENT_SEARCH_RIBBON_SECTION_ALIAS = "//bralemex:ribbon-section-alias";
+        public static readonly string ELEMENT_SEARCH_RIBBON_MAIN_ALIAS = "ribbon-main-alias";
+        public static readonly string ELEMENT_SEARCH_RIBBON_SECTION_ALIAS = "ribbon-section-alias";
         public static readonly string ELEMENT_SEARCH_GEOLOCATOR = "//bralemex:geolocator";
         public static readonly string ELEMENT_SEARCH_FULL_EXTENT = "//bralemex:full-extent";
         public static readonly string ELEMENT_EXTRACTPROFILE_RASTER = "//bralemex:extractprofile/bralemex:raster";
@@ -377,7 +379,7 @@ namespace Ixvetia.XmlModel.Bralemex
         /// only when the document element is application-configuration.
         /// </summary>
         public static readonly string ELEMENT_SEARCH_APPLICATION = "/bralemex:application-configuration/bralemex:application";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_RIBBONS = "/bralemex:synxml/bralemex:webgis/bralemex:ribbons";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_RIBBONS = "/synxml/webgis/ribbons";
         public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements";
         /// <summary>
         /// This is anchored at the synxml root. Its "//" counterpart, SEARCH_MAPCOLLECTION, also
@@ -406,10 +408,10 @@ namespace Ixvetia.XmlModel.Bralemex
         /// but at any depth.
         /// </summary>
         public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_BLANK = "//bralemex:basemap-model[@id-basemap-model=\"0\"]";
-        public static readonly string ELEMENT_SEARCH_LOCALES = "//bralemex:locales";
-        public static readonly string ELEMENT_SEARCH_LOCALE = "//bralemex:locale";
-        public static readonly string ELEMENT_SEARCH_REPMODELSMODELS = "//bralemex:repmodels";
-        public static readonly string ELEMENT_SEARCH_REPMODELSMODEL = "//bralemex:repmodel";
+        public static readonly string ELEMENT_SEARCH_LOCALES = "//locales";
+        public static readonly string ELEMENT_SEARCH_LOCALE = "locale";
+        public static readonly string ELEMENT_SEARCH_REPMODELSMODELS = "repmodels";
+        public static readonly string ELEMENT_SEARCH_REPMODELSMODEL = "repmodel";
         public static readonly string ELEMENT_SEARCH_MAPCOLLECTION = "//bralemex:map-collection";
         /// <summary>
         /// These are the fixed roots of other configuration documents. Each absolute path matches
@@ -644,8 +646,8 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ATTRIBUTE_SYNXML_VERSION = "version";
         public static readonly string ATTRIBUTE_APPLICATION_CONFIG_VERSION = "version";
         public static readonly string ATTRIBUTE_SYNXML_PROJECTTYPE = "projecttype";
-        public static readonly string LANGUAGE_ENGLISH = "English";
-        public static readonly string LANGUAGE_GERMAN = "German";
+        public static readonly string LANGUAGE_ENGLISH = "en";
+        public static readonly string LANGUAGE_GERMAN = "de";
         /// <summary>
         /// As with MultipleValuesString, the angle brackets keep this display text from matching
         /// any real version attribute value.

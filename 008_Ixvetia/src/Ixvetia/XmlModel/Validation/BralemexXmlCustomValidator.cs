@@ -18,7 +18,7 @@ namespace Ixvetia.XmlModel.Validation
     {
       new EmptyResourceErrorsCustomValidator(),
       new WrongMappedLayerReferencesCustomValidator(),
-
+      new RepModelWithoutReferencesErrorsCustomValidator(),
       new MissingFeatureServiceServiceLayerIdsValidator(),
       new WrongMappedLayerTypeReferencesCustomValidator(),
     };

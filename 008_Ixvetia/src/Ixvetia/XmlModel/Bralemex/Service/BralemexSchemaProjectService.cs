@@ -116,7 +116,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// </summary>
         private void SetGpPrintingToolDetailsIfExisting(IXmlModel newModel, List<ServiceInformationDto> services, string projectLanguage)
         {
-            var gpPrintingToolSearch = Languages.Search_XMLTag_ + BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_MAPEXPORT
+            var gpPrintingToolSearch = "//" + BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_MAPEXPORT
                                                                 + Languages.FilterChar +
                                                                 BralemexSchemaConstants.ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE;
             var gpPrintingToolServiceElement = newModel.XMLDocument.EvaluateXPath(gpPrintingToolSearch)?.FirstOrDefault();

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Abstractions;
+using System.Linq;
+using System.Threading.Tasks;
+using Ixvetia.Shared;
+using Ixvetia.Shared.Exceptions;
+using Ixvetia.Shared.Helper;
+using Ixvetia.Shared.NotificationService;
+using Ixvetia.XmlModel.Bralemex;
+using Ixvetia.XmlModel.Bralemex.Model.RibbonSets;
+using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
+using Ixvetia.XmlModel.Bralemex.Service;
+using Ixvetia.XmlModel.Transformer;
+using Ixvetia.XmlModel.Validation;
+using Ixvetia.XmlModel.XmlCommonGround;
+using Ixvetia.XmlModel.XmlDifference;
+using Ixvetia.XmlModel.XmlDifference.Model;
+using Moq;
+using NUnit.Framework;
+using XmlDocument = Ixvetia.Shared.XmlAdapter.XmlDocument;
+
+namespace Ixvetia.XmlModel.Tests
+{
+    /// <summary>
+    /// The jobs of the project configuration as 001 calls them, on a small schema and projects of
+    /// the test's own: load the XSD, open, validate, save, upgrade, common ground, XML difference and
+    /// a new project.
+    /// </summary>
+    [TestFixture]
+    public class ProjectConfigurationJobsTest
+    {
+        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:element name=""synxml"">
+    <xs:complexType>
+      <xs:sequence>
+        <xs:element name=""webgis"">
+          <xs:complexType>
+            <xs:sequence>
+              <xs:element name=""layerconfig"">
+                <xs:complexType>
+                  <xs:sequence>
+                    <xs:element name=""repmodels"">
+                      <xs:complexType>
+                        <xs:sequence>
+                          <xs:element name=""repmodel"" minOccurs=""0"" maxOccurs=""unbounded"">
+                            <xs:annotation><xs:appinfo>Darstellungsmodell</xs:appinfo><xs:appinfo>Rep model</xs:appinfo></xs:annotation>
+                            <xs:complexType>
+                              <xs:sequence>
+                                <xs:element name=""mapservice-reference-wms"" minOccurs=""0"">
+                                  <xs:annotation><xs:appinfo>WMS-Referenz</xs:appinfo><xs:appinfo>WMS reference</xs:appinfo></xs:annotation>
+                                </xs:element>
+                              </xs:sequence>
+                              <xs:attribute name=""id-repmodel"" type=""nameType"" />
+                              <xs:attribute name=""rowid"" type=""nameType"" />
+                            </xs:complexType>
+                          </xs:element>
+                        </xs:sequence>
+                        <xs:attribute name=""rowid"" type=""nameType"" />
+                      </xs:complexType>
+                    </xs:element>
+                  </xs:sequence>
+                </xs:complexType>
+              </xs:element>
+            </xs:sequence>
+          </xs:complexType>
+        </xs:element>
+      </xs:sequence>
+      <xs:attribute name=""version"" type=""nameType"" default=""{0}"" />
+      <xs:attribute name=""projecttype"" type=""nameType"" />
+    </xs:complexType>
+  </xs:element>
+  <xs:simpleType name=""nameType"">
+    <xs:restriction base=""xs:string"" />
+  </xs:simpleType>
+</xs:schema>";
+
+        private static readonly string[] Tools =
+        {
+            "tool-zoom-in", "tool-zoom-out", "tool-pan", "tool-zoom-last", "tool-zoom-full", "tool-select-rectangle", "tool-select-clear",
+            "tool-identify-layer", "tool-measure-point", "tool-measure-line", "tool-measure-area", "tool-markup", "tool-print",
+            "tool-mapexport", "tool-favorites", "tool-emailmap", "tool-help", "tool-identify-maptip",
+        };
+
+        /// <summary>
+        /// What a new project needs: locales, project, project settings, layer settings, tools and
+        /// ribbons. Where the service adds children itself the content is a choice or a repeated
+        /// sequence: the positions in a plain sequence come from a heuristic that rests on hidden
+        /// strings (see README).
+        /// </summary>
+        private static readonly string NewProjectSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:complexType name=""named""><xs:choice minOccurs=""0"" maxOccurs=""unbounded""><xs:element ref=""resource"" /></xs:choice></xs:complexType>
+  <xs:element name=""resource""><xs:complexType><xs:attribute name=""ref-locale"" type=""nameType"" /><xs:attribute name=""value"" type=""nameType"" /></xs:complexType></xs:element>
+  <xs:element name=""synxml"">
+    <xs:complexType>
+      <xs:sequence maxOccurs=""unbounded"">
+        <xs:element name=""common"" minOccurs=""0"">
+          <xs:complexType>
+            <xs:sequence>
+              <xs:element name=""locales""><xs:complexType><xs:sequence>
+                <xs:element name=""locale"" maxOccurs=""unbounded""><xs:complexType><xs:attribute name=""id-locale"" type=""nameType"" /></xs:complexType></xs:element>
+              </xs:sequence></xs:complexType></xs:element>
+              <xs:element name=""project""><xs:complexType><xs:sequence>
+                <xs:element name=""name"" type=""named"" />
+              </xs:sequence><xs:attribute name=""username"" type=""nameType"" /><xs:attribute name=""pwd"" type=""nameType"" /></xs:complexType></xs:element>
+            </xs:sequence>
+          </xs:complexType>
+        </xs:element>
+        <xs:element name=""webgis"" minOccurs=""0"">
+          <xs:complexType>
+            <xs:sequence maxOccurs=""unbounded"">
+              <xs:element name=""projectconfig""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                <xs:element name=""dynamic-selection"" />
+                <xs:element name=""metadata-display""><xs:complexType><xs:attribute name=""popupwidth"" type=""nameType"" /><xs:attribute name=""popupheight"" type=""nameType"" /></xs:complexType></xs:element>
+              </xs:choice></xs:complexType></xs:element>
+              <xs:element name=""layerconfig"" minOccurs=""0""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                <xs:element name=""toc-config"" />
+                <xs:element name=""three-dimensional-view""><xs:complexType><xs:attribute name=""use"" type=""nameType"" /></xs:complexType></xs:element>
+              </xs:choice></xs:complexType></xs:element>
+              <xs:element name=""tools""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">{0}</xs:choice></xs:complexType></xs:element>
+              <xs:element name=""ribbons"" minOccurs=""0""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                <xs:element name=""ribbon-main""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                  <xs:element name=""ribbon-main-alias"" type=""named"" />
+                  <xs:element name=""ribbon-section""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                    <xs:element name=""ribbon-section-alias"" type=""named"" />
+                    <xs:element name=""ribbon-tool""><xs:complexType><xs:attribute name=""ref-tool-base"" type=""nameType"" /></xs:complexType></xs:element>
+                  </xs:choice></xs:complexType></xs:element>
+                </xs:choice></xs:complexType></xs:element>
+              </xs:choice></xs:complexType></xs:element>
+            </xs:sequence>
+          </xs:complexType>
+        </xs:element>
+      </xs:sequence>
+      <xs:attribute name=""version"" type=""nameType"" default=""108.1"" />
+      <xs:attribute name=""projecttype"" type=""nameType"" />
+      <xs:attribute name=""bralemex-desktop-client"" type=""nameType"" />
+    </xs:complexType>
+  </xs:element>
+  <xs:simpleType name=""nameType""><xs:restriction base=""xs:string"" /></xs:simpleType>
+</xs:schema>".Replace("{0}", string.Concat(Tools.Select(t => $@"<xs:element name=""{t}""><xs:complexType><xs:attribute name=""tool"" type=""nameType"" /></xs:complexType></xs:element>")));
+
+        private const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
+  <webgis><layerconfig><repmodels><repmodel id-repmodel=""r1"">{0}</repmodel></repmodels></layerconfig></webgis>
+</synxml>";
+
+        private const string Reference = "<mapservice-reference-wms />";
+
+        private string directory;
+
+        private readonly ConfigurationProfile profile = new ConfigurationProfile { ProjectLanguage = "de" };
+
+        private readonly INotificationService notifications = new Mock<INotificationService>().Object;
+
+        [SetUp]
+        public void SetUp()
+        {
+            directory = Path.Combine(Path.GetTempPath(), "projectjobstest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            Configuration.WOAuthorAppDirectory = directory;
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            foreach (var file in Directory.GetFiles(directory))
+            {
+                File.SetAttributes(file, FileAttributes.Normal);
+            }
+            Directory.Delete(directory, true);
+        }
+
+        private ProjectConfigurationDatabase LoadXsd(string version, string schema = Schema)
+        {
+            File.WriteAllText(Path.Combine(directory, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), schema.Replace("{0}", version));
+            var database = new ProjectConfigurationDatabase(new EmptyConnectorInformationDecorator());
+            Exception error = null;
+            var loaded = false;
+            Assert.IsTrue(database.SetXsdDirectory(new FileSystem(), directory, e => error = e, () => loaded = true, false));
+            Assert.IsNull(error);
+            Assert.IsTrue(loaded);
+            return database;
+        }
+
+        private IProjectConfiguration Open(ProjectConfigurationDatabase database, string name, string content)
+        {
+            var path = Path.Combine(directory, name + ".xml");
+            File.WriteAllText(path, Project.Replace("{0}", content));
+            var project = database.OpenProjectConfiguration(path);
+            Exception error = null;
+            ((ProjectConfiguration)project).Load(database.XsdModelBase, null, (f, e) => error = e, () => { });
+            Assert.IsNull(error);
+            return project;
+        }
+
+        private static IUIThreadDispatcher Dispatcher()
+        {
+            var dispatcher = new Mock<IUIThreadDispatcher>();
+            dispatcher.Setup(d => d.ExecuteOnUiThreadSupportTesting(It.IsAny<Action>())).Callback<Action>(a => a());
+            return dispatcher.Object;
+        }
+
+        private List<ValidationError> Validate(IProjectConfiguration project)
+        {
+            List<ValidationError> errors = null;
+            project.XmlModel.ValidateDocumentAgainstSchema(Dispatcher(), notifications, profile, project, new BralemexValidationErrorFactory(profile, project), (e, w) => errors = e);
+            return errors;
+        }
+
+        [Test]
+        public void TheXsdOfTheProjectFolderGivesTheSchemaVersion()
+        {
+            var database = LoadXsd("108.1");
+
+            Assert.AreEqual("108.1", database.XsdVersionNumber);
+            Assert.IsFalse(database.SetXsdDirectory(new FileSystem(), Path.Combine(directory, "missing"), null, null, false));
+        }
+
+        [Test]
+        public void AnOpenedProjectIsAWebOfficeProjectAndItsFileIsReadOnly()
+        {
+            var project = Open(LoadXsd("108.1"), "p1", Reference);
+
+            Assert.AreEqual(ProjectconfigurationType.WOProject, project.ProjectconfigurationType);
+            Assert.AreEqual("108.1", project.XsdVersionNumber);
+            Assert.AreEqual("p1", project.WOProjectID);
+            Assert.IsTrue(new FileInfo(project.AbsolutePath).IsReadOnly);
+        }
+
+        [Test]
+        public void ARepModelWithoutMapServiceReferenceIsAValidationError()
+        {
+            var database = LoadXsd("108.1");
+
+            var errors = Validate(Open(database, "p1", string.Empty));
+
+            Assert.AreEqual(CategoryType.VALIDATION_ERROR_CATEGORY_MAPVIEW, errors.Single().Category);
+            Assert.IsEmpty(Validate(Open(database, "p2", Reference)));
+        }
+
+        [Test]
+        public void SaveAsWritesAValidProjectAndRefusesAnInvalidOne()
+        {
+            var database = LoadXsd("108.1");
+            var project = Open(database, "p1", Reference);
+            var copy = Path.Combine(directory, "copy.xml");
+
+            project.XmlModel.SaveAs(Dispatcher(), notifications, profile, project, copy, new BralemexValidationErrorFactory(profile, project));
+
+            StringAssert.Contains("id-repmodel=\"r1\"", File.ReadAllText(copy));
+            Assert.IsTrue(new FileInfo(copy).IsReadOnly);
+            var invalid = Open(database, "p2", string.Empty);
+            Assert.Throws<XmlSchemaException>(() => invalid.XmlModel.SaveAs(Dispatcher(), notifications, profile, invalid, copy, new BralemexValidationErrorFactory(profile, invalid)));
+        }
+
+        [Test]
+        public void BelowVersion105SavingNumbersTheRowsAndFrom106OpeningRemovesUnknownAttributes()
+        {
+            var old = Open(LoadXsd("104.0"), "p1", Reference);
+
+            old.GetProjectTransformer().TransformToNew(profile, old, TransformTrigger.ON_SAVE);
+
+            Assert.AreEqual("1", old.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel").GetAttribute("rowid"));
+            var newer = Open(LoadXsd("106.0"), "p2", Reference);
+            newer.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel").SetAttribute("unknown", "x");
+            var transformer = newer.GetProjectTransformer();
+            Assert.IsFalse(transformer.TransformToNew(profile, newer, TransformTrigger.ON_SAVE).HasChanges);
+            Assert.IsTrue(transformer.TransformToNew(profile, newer, TransformTrigger.ON_OPEN).HasChanges);
+            Assert.IsFalse(newer.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel").HasAttribute("unknown"));
+        }
+
+        [Test]
+        public async Task AChangeInTheCommonGroundIsSynchronisedBackToEveryProject()
+        {
+            var database = LoadXsd("108.1");
+            var paths = new[] { "p1", "p2" }.Select(name => Open(database, name, Reference).AbsolutePath).ToList();
+            var commonGround = (CommonGroundProjectConfiguration)database.OpenProjectConfiguration(CommonGroundProjectConfiguration.COMMON_GROUND_PROJECT, new CommonGroundProjectConfiguration());
+            commonGround.Load(database.XsdModelBase, null, (f, e) => Assert.Fail(e.Message), () => { });
+
+            Assert.IsTrue(commonGround.LoadProjects(database.XsdModelBase, paths, notifications, profile));
+            // an element copied whole into the common ground is linked to the projects' elements,
+            // its children one level further at each synchronisation
+            for (var level = 0; level < 4; level++)
+            {
+                await commonGround.SynchroniseToCommonGround();
+            }
+            var repModel = commonGround.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel");
+            Assert.AreEqual("r1", repModel.GetAttribute("id-repmodel"));
+            repModel.SetAttribute("id-repmodel", "r2");
+            await commonGround.SynchroniseToCommonGround();
+
+            Assert.AreEqual(new[] { "r2", "r2" }, commonGround.XmlCommonGroundService.OpenedProjects
+                .Select(p => p.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel").GetAttribute("id-repmodel")).ToArray());
+        }
+
+        [Test]
+        public void TheDifferenceOfTwoDocumentsNamesChangedAttributesAndInsertedElements()
+        {
+            var project = Open(LoadXsd("108.1"), "p1", string.Empty);
+            var old = new XmlDocument(project.XmlModel.XMLDocument.DocumentElement);
+            var repModel = project.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel");
+            repModel.SetAttribute("id-repmodel", "r2");
+            repModel.AddChildElement("mapservice-reference-wms");
+
+            var actions = new XmlDifferenceService().CompareXml(old.DocumentElement, project.XmlModel.XMLDocument.DocumentElement);
+            actions.ForEach(a => a.UpdateMessage(project, "de"));
+
+            // the schema's default version, written on loading, is a hidden change
+            Assert.AreEqual(new[] { "Rep model () -_id-repmodel: r1 -> r2", "WMS reference () - inserted into Rep model () -" }, actions.Where(a => !a.IsHidden).Select(a => a.Message).ToArray());
+        }
+
+        [Test]
+        public void ANewProjectGetsItsNameLanguageCredentialsSettingsToolsAndRibbons()
+        {
+            var database = LoadXsd(null, NewProjectSchema);
+
+            var model = new BralemexSchemaProjectService().CreateNewProject(database.BralemexSchema, "Parks", "editor", "secret", null, "108.2",
+                new List<ServiceInformationDto>(), new List<ServiceInformationDto>(), null, null, "de", false);
+
+            var document = model.XMLDocument;
+            Assert.AreEqual("108.2", document.DocumentElement.GetAttribute("version"));
+            Assert.AreEqual("de", document.EvaluateXPathSingleElement("//locale").GetAttribute("id-locale"));
+            Assert.AreEqual("Parks", document.EvaluateXPathSingleElement("//project/name/resource[@ref-locale='de']").GetAttribute("value"));
+            Assert.AreEqual("editor", document.EvaluateXPathSingleElement("//project").GetAttribute("username"));
+            Assert.AreEqual("800", document.EvaluateXPathSingleElement("//metadata-display").GetAttribute("popupwidth"));
+            Assert.AreEqual("false", document.EvaluateXPathSingleElement("//three-dimensional-view").GetAttribute("use"));
+            CollectionAssert.AreEquivalent(Tools, document.EvaluateXPathSingleElement("//tools").Children.Select(t => t.Name));
+            Assert.AreEqual(new RibbonSetStartCreateProject().Ribbons.Count, document.EvaluateXPath("//ribbon-main").Count);
+        }
+    }
+}
