@@ -23,6 +23,7 @@ namespace Ixvetia.ArcGisApi.Rest.Wcf
             WcfConnectionManager.GetInstance().GetAvailableConnections().ToList()
                 .ForEach(c => WcfHelper.Using(c.GetNewDuplexServiceClient(), channel =>
                 {
+                    resultDictionary.Add(c.InstanceGuid, channel.GetWebOfficeAuthorPrintTemplates().ToArray());
                 }));
             return resultDictionary;
         }
