@@ -1,99 +1,111 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Helper;
-using Ixvetia.Shared.HttpService.Authentification;
 using Ixvetia.Support;
+using Ixvetia.WebOffice.Rest.Tests;
 using Moq;
 using NUnit.Framework;
 
 namespace Ixvetia.WebOffice.Tests
 {
     /// <summary>
-    /// Publish, reload and the online check talk to the WebOffice servlet through IHttpService (007's HTTP
-    /// implementation is left out of the build); the servlet's answers are given here as the server sends them.
+    /// Publish, reload and the online check talk to the WebOffice servlet through 007's HttpService, as the program
+    /// registers it; the servlet is a local HTTP listener on 127.0.0.1 (the profile's WebOffice URL) that answers as
+    /// the server does.
     /// </summary>
     [TestFixture]
     public class BribeRoServiceTest
     {
-        private const string WebOffice = "http://127.0.0.1:8080/weboffice/";
         private const string Ns = "xmlns=\"http://schema.arbortext.com/SynergyTransactionResult/1.0\"";
         private const string Login = "<SYN_CS session_id=\"in-42\" server_id=\"\" server_version=\"9.3\"/>";
         private const string Projects = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><RES " + Ns + " version=\"1.0\"><RESOURCES><RESOURCE id=\"ROADS\"/><RESOURCE id=\"PARCELS\"/></RESOURCES></RES>";
         private const string Reloaded = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><RES " + Ns + " version=\"1.0\"><RESOURCES><RESOURCE id=\"ROADS\"/></RESOURCES></RES>";
         private const string Fatal = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><RES " + Ns + " version=\"1.0\"><META><STATUS level=\"FATAL\"><description code=\"501\"/><diagnostics>Illegal request</diagnostics></STATUS></META></RES>";
 
-        private Mock<IHttpService> _http;
+        private LocalWebOffice _webOffice;
+        private Func<string, LocalWebOffice.Reply> _answer;
         private BribeRoService _service;
 
         [SetUp]
         public void CreateService()
         {
-            _http = new Mock<IHttpService>();
+            _webOffice = new LocalWebOffice(r => _answer(HttpUtility.UrlDecode(r.Query)));
             _service = new BribeRoService
             {
-                HttpService = _http.Object,
-                ConfigurationProfile = new ConfigurationProfile { WOUrl = WebOffice, WOAdminPassword = "s&cret" },
+                HttpService = new HttpService(),
+                ConfigurationProfile = new ConfigurationProfile { WOUrl = _webOffice.BaseUrl, WOAdminPassword = "s&cret" },
                 Timeout = 0
             };
         }
 
-        private void Answer(string urlPart, string body, bool succeeded = true)
-        {
-            _http.Setup(h => h.GetHttpResponseAsync(HTTPMethod.GET, It.Is<string>(u => Uri.UnescapeDataString(u).Contains(urlPart)), It.IsAny<DefaultHttpAuthentification>(),
-                    It.IsAny<bool>(), It.IsAny<bool>(), It.IsAny<string>(), It.IsAny<Action<string, bool>>(), It.IsAny<int?>()))
-                .ReturnsAsync(new HttpResult(succeeded, body));
-        }
+        [TearDown]
+        public void StopWebOffice() => _webOffice.Dispose();
+
+        private static LocalWebOffice.Reply Xml(string body) => new LocalWebOffice.Reply { Body = body };
+
+        private string[] Queries() => _webOffice.Requests.Select(r => HttpUtility.UrlDecode(r.Query)).ToArray();
 
         [Test]
         public async Task PublishLogsInAndReloadsTheProjectWithTheSession()
         {
-            Answer("password=s&cret", Login);
-            Answer("|type=PROJECT", Projects);
-            Answer("subaction=reload|type=PROJECT|id=ROADS", Reloaded);
+            _answer = q => Xml(q.Contains("client=webauthor") ? Login : q.Contains("subaction=reload") ? Reloaded : Projects);
 
             var result = await _service.PublishApplication("ROADS");
 
             Assert.IsTrue(result.Succeeded, result.Message);
-            _http.Verify(h => h.GetHttpResponseAsync(HTTPMethod.GET, It.Is<string>(u => u.StartsWith(WebOffice + "bribero?query=") && Uri.UnescapeDataString(u).Contains("session_id=in-42|subaction=reload|type=PROJECT|id=ROADS")),
-                It.IsAny<DefaultHttpAuthentification>(), false, false, It.IsAny<string>(), It.IsAny<Action<string, bool>>(), It.IsAny<int?>()));
+            string[] queries = Queries();
+            Assert.AreEqual(3, queries.Length);
+            StringAssert.StartsWith("?client=webauthor&password=s&cret&", queries[0]);
+            StringAssert.StartsWith("?query=request_id=1|serveraction=GET_RESOURCES|session_id=in-42|type=PROJECT&", queries[1]);
+            StringAssert.StartsWith("?query=request_id=1|serveraction=GET_RESOURCES|session_id=in-42|subaction=reload|type=PROJECT|id=ROADS&", queries[2]);
+            Assert.IsTrue(_webOffice.Requests.All(r => r.Method == "GET" && r.Path.EndsWith("/bribero")));
         }
 
         [Test]
         public async Task ReloadRefusedByTheServerFails()
         {
-            Answer("password=", Login);
-            Answer("type=APPLICATION", Fatal);
+            _answer = q => Xml(q.Contains("client=webauthor") ? Login : Fatal);
             string reported = null;
 
             var result = await _service.ReloadApplication((message, isError) => { if (isError) reported = message; });
 
             Assert.IsFalse(result.Succeeded);
             Assert.IsNotNull(reported);
+            StringAssert.Contains("session_id=in-42|subaction=reload|type=APPLICATION", Queries().Last());
         }
 
         [Test]
         public async Task ApplicationReloadSucceedsOnResources()
         {
-            Answer("password=", Login);
-            Answer("type=APPLICATION", Reloaded);
+            _answer = q => Xml(q.Contains("client=webauthor") ? Login : Reloaded);
 
             Assert.IsTrue((await _service.ReloadApplication()).Succeeded);
         }
 
         [Test]
-        public void OnlineCheckReportsOfflineWhenTheLoginHasNoSession()
+        public void OnlineCheckFollowsTheServer()
         {
-            _http.Setup(h => h.GetHttpResponse(HTTPMethod.GET, It.IsAny<string>(), It.IsAny<DefaultHttpAuthentification>(),
-                    It.IsAny<bool>(), It.IsAny<bool>(), It.IsAny<string>(), It.IsAny<Action<string, bool>>(), It.IsAny<int?>()))
-                .Returns(new HttpResult(true, "<SYN_CS session_id=\"\"/>"));
-            bool? online = null;
-            _service.StatusChangedEvent += (isOnline, changed) => online = isOnline;
+            bool? online = null, changed = null;
+            _service.StatusChangedEvent += (isOnline, isChanged) => { online = isOnline; changed = isChanged; };
 
+            _answer = q => Xml(Login);
+            Assert.IsTrue(_service.TestIsOnline(0));
+            Assert.AreEqual(true, online);
+            Assert.AreEqual(true, changed);
+
+            // a login without a session and an error status both count as offline
+            _answer = q => Xml("<SYN_CS session_id=\"\"/>");
             Assert.IsFalse(_service.TestIsOnline(0));
             Assert.AreEqual(false, online);
+            Assert.AreEqual(true, changed);
+
+            _answer = q => new LocalWebOffice.Reply { Status = 503, Body = "" };
+            Assert.IsFalse(_service.TestIsOnline(0));
+            Assert.AreEqual(false, changed);
         }
 
         [Test]
@@ -103,7 +115,7 @@ namespace Ixvetia.WebOffice.Tests
 
             string url = _service.GetPreviewUrl("http://gis.example/arcgis/rest/services/Roads/MapServer", "http://gis.example/arcgis", "u", "p");
 
-            StringAssert.StartsWith(WebOffice + "pub/admin_pages/jsapi_service_preview.jsp?service=http%3a%2f%2fgis.example%2farcgis%2frest%2fservices%2fRoads%2fMapServer&server=http%3a%2f%2fgis.example%2farcgis%2frest%2fservices&credentials=", url);
+            StringAssert.StartsWith(_webOffice.BaseUrl + "pub/admin_pages/jsapi_service_preview.jsp?service=http%3a%2f%2fgis.example%2farcgis%2frest%2fservices%2fRoads%2fMapServer&server=http%3a%2f%2fgis.example%2farcgis%2frest%2fservices&credentials=", url);
             string credentials = new CFacade().DP(HttpUtility.UrlDecode(url.Substring(url.IndexOf("&credentials=") + 13)), Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, "");
             StringAssert.IsMatch("^u:username@(\\d+)&p:password@\\1$", credentials);
         }
@@ -111,10 +123,12 @@ namespace Ixvetia.WebOffice.Tests
         [Test]
         public void OnlineCheckWithoutUrlDoesNotCallTheServer()
         {
+            var http = new Mock<IHttpService>();
+            _service.HttpService = http.Object;
             _service.ConfigurationProfile.WOUrl = null;
 
             Assert.IsFalse(_service.TestIsOnline(2));
-            _http.VerifyNoOtherCalls();
+            http.VerifyNoOtherCalls();
         }
     }
 }
