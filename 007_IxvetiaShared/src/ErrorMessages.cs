@@ -6,6 +6,11 @@ namespace Ixvetia.Shared
 	/// </summary>
 	internal static class ErrorMessages
 	{
+		internal static string a()
+		{
+			return nameof(a);
+		}
+
 		internal static string ZT()
 		{
 			return nameof(ZT);
