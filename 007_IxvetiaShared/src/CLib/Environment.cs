@@ -8,11 +8,6 @@ namespace Ixvetia.Shared.CLib
 	{
 		WO_ADMIN,
 		WO_USER,
-		WO_UMDB,
-		// named by 008/001 callers; the ciphers hold no key for them and refuse them
-		Machine,
-		Production,
-		Application,
-		User
+		WO_UMDB
 	}
 }

@@ -120,7 +120,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
                     // The stored password was decrypted for the application environment and is
                     // re-encrypted here for the user environment before it is returned.
-                    return new Tuple<string, string>(federatedServer.Username, new CFacade().EP(federatedServer.PasswordDecrypted, Ixvetia.Shared.CLib.Environment.User, false));
+                    return new Tuple<string, string>(federatedServer.Username, new CFacade().EP(federatedServer.PasswordDecrypted, Ixvetia.Shared.CLib.Environment.WO_USER, false));
                 }
             }
 
@@ -200,7 +200,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                         try {
                             // A missing or empty stored password gives a null decrypted password,
                             // not an empty one.
-                            publisher.PasswordDecrypted = string.IsNullOrEmpty(publisher.Password) ? null : new CFacade().DP(publisher.Password, Ixvetia.Shared.CLib.Environment.Application, false, string.Empty);
+                            publisher.PasswordDecrypted = string.IsNullOrEmpty(publisher.Password) ? null : new CFacade().DP(publisher.Password, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, string.Empty);
                         }
                         catch (Exception) {
                             BralemexSchemaApplicationConfigurationService.Logger.Error("BralemexSchemaApplicationConfigurationService.GetPublishers: Could not decrypt password for publisher " + publisher?.Username + " / url: " + publisher?.ServerUrl);

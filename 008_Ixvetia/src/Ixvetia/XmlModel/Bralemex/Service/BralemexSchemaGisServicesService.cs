@@ -1497,7 +1497,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             // The stored password is turned into plain text only when one is present; otherwise
             // the plain password stays null. The document's BaseURI is passed along, so this call
             // needs a non-null document.
-            string plainTextPassword = string.IsNullOrEmpty(userNamePlainTextPassword) ? null : new CFacade().DP(userNamePlainTextPassword, Ixvetia.Shared.CLib.Environment.Machine, false, document.BaseURI);
+            string plainTextPassword = string.IsNullOrEmpty(userNamePlainTextPassword) ? null : new CFacade().DP(userNamePlainTextPassword, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, document.BaseURI);
 
             // Database connections are keyed by their dbconnect id, all other services by their
             // map service id. Both id spaces share one dictionary in GetServices, so an equal
@@ -1664,7 +1664,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     string path = m.PathStringWithSlashes;
                     // The stored password is turned into plain text only when present; otherwise
                     // it stays null.
-                    string servicePassword = string.IsNullOrEmpty(m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PWD)) ? null : new CFacade().DP(m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PWD), Ixvetia.Shared.CLib.Environment.Machine, false, string.Empty);
+                    string servicePassword = string.IsNullOrEmpty(m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PWD)) ? null : new CFacade().DP(m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PWD), Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, string.Empty);
                     string serviceUsername = m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_USERNAME);
 
                     // A null URL from GetNormalisedUrl falls back to the schema default of the

@@ -388,7 +388,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                 try
                 {
                     //decrypt the pw
-                    pw = new CFacade().DP(pw, Ixvetia.Shared.CLib.Environment.Production, false, string.Empty);
+                    pw = new CFacade().DP(pw, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, string.Empty);
                 }
                 catch (Exception)
                 {
