@@ -35,7 +35,7 @@ namespace Ixvetia.Shared.Helper
         /// <summary>
         /// Appends "/" unless the url ends with it; null stays null.
         /// </summary>
-        public static string AddSlashToUrlIfNotExist(string url)
+        public static string AddSlashToUrlIfNotExist(this string url)
         {
             if (url == null || url.EndsWith("/"))
             {

@@ -13,5 +13,10 @@ namespace Ixvetia.Shared.Version
         /// Joins a layer's TotalPath, as BaseLayer.TotalPathString does.
         /// </summary>
         public static readonly string PathSeparator = "//";
+
+        /// <summary>
+        /// Ends the URL part of a pasted "URL - label" text: the publisher form keeps what stands before it.
+        /// </summary>
+        public static readonly string HttpProtocolWithHyphener = " - ";
     }
 }

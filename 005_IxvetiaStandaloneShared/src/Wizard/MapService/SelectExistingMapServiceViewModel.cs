@@ -31,6 +31,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
     using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
     using Ixvetia.XmlModel.Bralemex.Service;
     using Ixvetia.XmlModel.XsdModel;
+    using StringConstants = System.String;
 
     #endregion
 
@@ -64,8 +65,8 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
 
         /// <summary>
         /// Hash over the per-service hash values joined by newlines, used to tell whether the
-        /// listed services have changed. Building it runs LoadExistingServices, which may load the
-        /// selected service's map. Any failure yields an empty string instead of throwing.
+        /// listed services have changed. Building it runs LoadExistingServices. Any failure yields
+        /// an empty string instead of throwing.
         /// </summary>
         public string HashValueForStateChangedCheck
         {
@@ -672,17 +673,13 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
 
             BralemexSchemaGisServicesService service = new BralemexSchemaGisServicesService();
 
-            // The map of the currently selected service is passed into GetServices. The load uses
-            // the HTTP instance, so with none set or nothing selected the map is null.
-            Map map = this.LoadMapOfSelectedService(); 
-
             IEnumerable<ServiceInformationDto> exisingServices = service.GetServices(
                 this.ConfigurationProfile.ProjectLanguage,
                 this.XsdModel,
                 this._ProjectConfiguration,
                 true,
                 true,
-                map,
+                this._ApplicationConfigurationForLoadingFederatedCredentials,
                 this.AddWfsServices,
                 this.AddJdbcServices)
                 .Select(d => d.Value)
