@@ -28,8 +28,8 @@ namespace Ixvetia.Standalone.Shared.Controls.LogFeedbackControl
     /// </summary>
     public class LogFeedbackControlViewModel : GlobalisedScreen, IHandle<BaseEvent>, IHandle<Event<IBaseRibbonAction>>
     {
-        [Dependency] protected INotificationService NotificationService { get; set; }
-        [Dependency] protected IEventAggregator EventAggregator { get; set; }
+        [Dependency] public INotificationService NotificationService { get; set; }
+        [Dependency] public IEventAggregator EventAggregator { get; set; }
 
         private readonly ILog _logger = new DefaultLoggerAdapter<LogFeedbackControlViewModel>();
 
