@@ -89,6 +89,8 @@ namespace Ixvetia.Standalone.Shared.Assistant
             ConfigurationProfile = configurationProfile;
 
             AssistantService = service;
+            // Subscribed so a project close ends the assistant (Handle); a repeated subscription is ignored.
+            EventAggregator?.Subscribe(this);
             // Pages are built once; later openings reuse them.
             if (Pages.Count == 0)
                 AddPages();
