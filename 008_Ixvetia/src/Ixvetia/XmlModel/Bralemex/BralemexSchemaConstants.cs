@@ -7,8 +7,9 @@ namespace Ixvetia.XmlModel.Bralemex
     /// read the current value at run time, so they pick up a change without being recompiled. Paths
     /// that start with "//" match at any depth. Paths that start with "/synxml" or another
     /// root match only when the document has that root element. The XPath calls pass no namespace
-    /// manager, so no value carries the "bralemex:" prefix, and a name that is compared with or
-    /// given to an element is its bare local name.
+    /// manager, so no value that a caller uses carries the "bralemex:" prefix (those that nothing
+    /// uses keep it), and a name that is compared with or given to an element, or that callers put
+    /// after a path step, is the bare local name of the element it selects.
     /// </summary>
     public class BralemexSchemaConstants
     {
@@ -23,8 +24,7 @@ namespace Ixvetia.XmlModel.Bralemex
         #region SchemaAttributeLiteralProperty: SCHEMA_APPLICATION_CONFIGURATION, SCHEMA_PROJECT_CONFIGURATION, SCHEMA_NAMESPACE
 
         /// <summary>
-        /// This is the local name of a root element, without the "bralemex:" prefix. Add the prefix
-        /// before using it inside an XPath expression.
+        /// This is the local name of a root element, without the "bralemex:" prefix.
         /// </summary>
         public static readonly string SCHEMA_APPLICATION_CONFIGURATION = "application-configuration";
 
@@ -43,50 +43,50 @@ namespace Ixvetia.XmlModel.Bralemex
         /// A "//" search returns every matching element in the document, so one call can yield
         /// several services of the same kind.
         /// </summary>
-        public static readonly string SEARCH_REST_GEOLOCATOR_SERVICE = "//bralemex:rest-geolocator-service";
-        public static readonly string SEARCH_REST_NETWORK_SERVICE = "//bralemex:rest-network-service";
+        public static readonly string SEARCH_REST_GEOLOCATOR_SERVICE = "//rest-geolocator-service";
+        public static readonly string SEARCH_REST_NETWORK_SERVICE = "//rest-network-service";
         /// <summary>
         /// This is anchored at the synxml root and reaches the overview only under
         /// webgis/map-elements. An overview element anywhere else is not matched.
         /// </summary>
-        public static readonly string SEARCH_MAPELEMENTS_OVERVIEW = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:overview";
-        public static readonly string SEARCH_WFS_SERVICES = "//bralemex:wfs-services";
-        public static readonly string SEARCH_OGC_MAPSERVICE_WMTS = "//bralemex:ogc-mapservice-wmts";
-        public static readonly string SEARCH_OSM_MAPSERVICE = "//bralemex:osm-mapservice";
-        public static readonly string SEARCH_JDBC_MAPSERVICE = "//bralemex:jdbc-mapservice";
-        public static readonly string SEARCH_OGC_MAPSERVICE = "//bralemex:ogc-mapservice";
-        public static readonly string SEARCH_BING_MAPSERVICE = "//bralemex:bing-mapservice";
-        public static readonly string SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "//bralemex:ags-onpremise-dynamic-service";
-        public static readonly string SEARCH_AGS_REST_GEOMETRYSERVICE = "//bralemex:ags-rest-geometryservice";
-        public static readonly string SEARCH_AGS_REST_GPSERVICE = "//bralemex:ags-rest-gpservice";
+        public static readonly string SEARCH_MAPELEMENTS_OVERVIEW = "/synxml/webgis/map-elements/overview";
+        public static readonly string SEARCH_WFS_SERVICES = "//wfs-services";
+        public static readonly string SEARCH_OGC_MAPSERVICE_WMTS = "//ogc-mapservice-wmts";
+        public static readonly string SEARCH_OSM_MAPSERVICE = "//osm-mapservice";
+        public static readonly string SEARCH_JDBC_MAPSERVICE = "//jdbc-mapservice";
+        public static readonly string SEARCH_OGC_MAPSERVICE = "//ogc-mapservice";
+        public static readonly string SEARCH_BING_MAPSERVICE = "//bing-mapservice";
+        public static readonly string SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "//ags-onpremise-dynamic-service";
+        public static readonly string SEARCH_AGS_REST_GEOMETRYSERVICE = "//ags-rest-geometryservice";
+        public static readonly string SEARCH_AGS_REST_GPSERVICE = "//ags-rest-gpservice";
         public static readonly string SEARCH_WMS_SERVICE_DESC = "//bralemex:wms-service-desc";
-        public static readonly string SEARCH_AGS_REST_NETWORKSERVICE = "//bralemex:ags-rest-networkservice";
-        public static readonly string SEARCH_AGS_REST_GPPRINTINGTOOLS = "//bralemex:ags-rest-gpprintingtools";
-        public static readonly string SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "//bralemex:ags-rest-gpservice['export-map']";
-        public static readonly string SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "//bralemex:ags-onpremise-epaper-service";
-        public static readonly string SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "//bralemex:ags-onpremise-image-service";
-        public static readonly string SEARCH_AGS_ONPREMISE_EXTRACT_SERVICE = "//bralemex:ags-onpremise-extract-service";
-        public static readonly string SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "//bralemex:ags-onpremise-print-service";
-        public static readonly string SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "//bralemex:ags-onpremise-mapexport-service";
-        public static readonly string SEARCH_MAPCOLLECTION = "//bralemex:map-collection";
+        public static readonly string SEARCH_AGS_REST_NETWORKSERVICE = "//ags-rest-networkservice";
+        public static readonly string SEARCH_AGS_REST_GPPRINTINGTOOLS = "//ags-rest-gpprintingtools";
+        public static readonly string SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "//ags-rest-gpservice['export-map']";
+        public static readonly string SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "//ags-onpremise-epaper-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "//ags-onpremise-image-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_EXTRACT_SERVICE = "//ags-onpremise-extract-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "//ags-onpremise-print-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "//ags-onpremise-mapexport-service";
+        public static readonly string SEARCH_MAPCOLLECTION = "//map-collection";
         /// <summary>
         /// This value is concatenated from SEARCH_MAPCOLLECTION when the type is initialized.
         /// Static field initializers run in textual order, so SEARCH_MAPCOLLECTION must stay
         /// declared above these four lines. If it moved below, it would still be null here and
-        /// concatenate as an empty string, leaving "/bralemex:ags-feature-service" as an absolute
+        /// concatenate as an empty string, leaving "/ags-feature-service" as an absolute
         /// path that silently matches nothing. The "/" step allows only direct children of
         /// map-collection.
         /// </summary>
-        public static readonly string SEARCH_AGS_FEATURE_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-feature-service";
-        public static readonly string SEARCH_AGS_VECTOR_TILE_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-vector-tile-service";
-        public static readonly string SEARCH_AGS_ONPREMISE_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-onpremise-service";
-        public static readonly string SEARCH_AGS_HOSTED_SERVICE = SEARCH_MAPCOLLECTION + "/bralemex:ags-hosted-service";
+        public static readonly string SEARCH_AGS_FEATURE_SERVICE = SEARCH_MAPCOLLECTION + "/ags-feature-service";
+        public static readonly string SEARCH_AGS_VECTOR_TILE_SERVICE = SEARCH_MAPCOLLECTION + "/ags-vector-tile-service";
+        public static readonly string SEARCH_AGS_ONPREMISE_SERVICE = SEARCH_MAPCOLLECTION + "/ags-onpremise-service";
+        public static readonly string SEARCH_AGS_HOSTED_SERVICE = SEARCH_MAPCOLLECTION + "/ags-hosted-service";
         public static readonly string SEARCH_RIBBONTOOLS = "//bralemex:ribbontools";
         public static readonly string SEARCH_TOOLZOOMIN = "//bralemex:tool-zoom-in";
 
         #region SchemaAttributeLiteralProperty: SEARCH_SYNEQUALS
 
-        public static readonly string SEARCH_SYNEQUALS = "//bralemex:syn-equals";
+        public static readonly string SEARCH_SYNEQUALS = "syn-equals";
 
         #endregion // SchemaAttributeLiteralProperty: SEARCH_SYNEQUALS
 
@@ -96,7 +96,7 @@ namespace Ixvetia.XmlModel.Bralemex
         /// The predicate selects the simple-type element by its name attribute. Other simple-type
         /// elements in the same document are ignored.
         /// </summary>
-        public static readonly string ELEMENT_SEARCH_CLEANUP_AGS_SERVICE = "//bralemex:simple-type[@name='cleanup-ags-service']";
+        public static readonly string ELEMENT_SEARCH_CLEANUP_AGS_SERVICE = "simple-type[@name='cleanup-ags-service']";
 
         #region SchemaAttributeLiteralProperty: ELEMENT_PUBLISHERS_PUBLISHER
 
@@ -108,171 +108,172 @@ namespace Ixvetia.XmlModel.Bralemex
 
         #endregion // SchemaAttributeLiteralProperty: ELEMENT_PUBLISHERS_PUBLISHER
 
-        public static readonly string ELEMENT_SYNXML_COMMON_WFS_SERVICES_NAMESPACES = "/bralemex:synxml/bralemex:common/bralemex:wfs-services-namespaces";
-        public static readonly string ELEMENT_SYNXML_COMMON_WFS_SERVICES_NAMESPACES_NAMESPACE = "/bralemex:synxml/bralemex:common/bralemex:wfs-services-namespaces/bralemex:namespace";
-        public static readonly string ELEMENT_SYNXML_COMMON_TABLES = "/bralemex:synxml/bralemex:common/bralemex:tables";
-        public static readonly string ELEMENT_SYNXML_COMMON = "/bralemex:synxml/bralemex:common";
-        public static readonly string ELEMENT_SYNXML_COMMON_TABLES_TABLE = "/bralemex:synxml/bralemex:common/bralemex:tables/bralemex:table";
-        public static readonly string ELEMENT_SYNXML_COMMON_DEFAULTS_COMMON = "/bralemex:synxml/bralemex:common/bralemex:defaults/bralemex:common";
+        public static readonly string ELEMENT_SYNXML_COMMON_WFS_SERVICES_NAMESPACES = "/synxml/common/wfs-services-namespaces";
+        public static readonly string ELEMENT_SYNXML_COMMON_WFS_SERVICES_NAMESPACES_NAMESPACE = "/synxml/common/wfs-services-namespaces/namespace";
+        public static readonly string ELEMENT_SYNXML_COMMON_TABLES = "synxml/common/tables";
+        public static readonly string ELEMENT_SYNXML_COMMON = "/synxml/common";
+        public static readonly string ELEMENT_SYNXML_COMMON_TABLES_TABLE = "synxml/common/tables/table";
+        public static readonly string ELEMENT_SYNXML_COMMON_DEFAULTS_COMMON = "/synxml/common/defaults/common";
         public static readonly string ELEMENT_SYNXML_COMMON_LOCALES = "/bralemex:synxml/bralemex:common/bralemex:locales";
         public static readonly string ELEMENT_SYNXML_COMMON_LOCALES_LOCALE = "/synxml/common/locales/locale";
-        public static readonly string ELEMENT_SYNXML_COMMON_CUSTOM = "/bralemex:synxml/bralemex:common/bralemex:custom";
-        public static readonly string ELEMENT_SYNXML_COMMON_GEOLOCATORS = "/bralemex:synxml/bralemex:common/bralemex:geolocators";
-        public static readonly string ELEMENT_SYNXML_COMMON_WFC_SERVICES = "/bralemex:synxml/bralemex:common/bralemex:wfs-services";
-        public static readonly string ELEMENT_SYNXML_COMMON_NETWORKANALYSIS = "/bralemex:synxml/bralemex:common/bralemex:network-analysis";
+        public static readonly string ELEMENT_SYNXML_COMMON_CUSTOM = "/synxml/common/custom";
+        public static readonly string ELEMENT_SYNXML_COMMON_GEOLOCATORS = "/synxml/common/geolocators";
+        public static readonly string ELEMENT_SYNXML_COMMON_WFC_SERVICES = "/synxml/common/wfs-services";
+        public static readonly string ELEMENT_SYNXML_COMMON_NETWORKANALYSIS = "/synxml/common/network-analysis";
         public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECTS = "/synxml/common/dbconnects";
-        public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECT = "/bralemex:synxml/bralemex:common/bralemex:dbconnects/bralemex:dbconnect";
+        public static readonly string ELEMENT_SYNXML_COMMON_DBCONNECT = "/synxml/common/dbconnects/dbconnect";
         /// <summary>
         /// The tool buttons under tools/custom share one element name, so the name attribute in the
         /// predicate is what tells print, esri-print and epaper-export-pdf apart.
         /// </summary>
-        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-print']";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_PRINT = "/synxml/webgis/tools/custom/toolbutton[@name='tool-print']";
         /// <summary>
         /// This reaches the tool-print button only when it sits inside toolgroup-export. The path
         /// above reaches it only directly under tools/custom, so look for the button with both
         /// paths.
         /// </summary>
-        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_TOOLGROUP_EXPORT_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:toolgroup-export/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-print']";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_ESRI_PRINT = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='tool-esri-print']";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_EPAPER = "/bralemex:synxml/bralemex:webgis/bralemex:tools/bralemex:custom/bralemex:toolbutton[@name='epaper-export-pdf']";
-        public static readonly string ELEMENT_SYNXML_COMMON_FULLTEXT_SEARCH = "/bralemex:synxml/bralemex:common/bralemex:fulltext-search";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_TOOLGROUP_EXPORT_PRINT = "/synxml/webgis/tools/toolgroup-export/tools/custom/toolbutton[@name='tool-print']";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_ESRI_PRINT = "/synxml/webgis/tools/custom/toolbutton[@name='tool-esri-print']";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS_TOOL_EPAPER = "/synxml/webgis/tools/custom/toolbutton[@name='epaper-export-pdf']";
+        public static readonly string ELEMENT_SYNXML_COMMON_FULLTEXT_SEARCH = "/synxml/common/fulltext-search";
         public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLS = "/synxml/webgis/tools";
         public static readonly string ELEMENT_SYNXML_COMMON_PROJECT = "/synxml/common/project";
         public static readonly string ELEMENT_SYNXML_COMMON_PROJECT_NAME = "synxml/common/project/name";
         public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG = "/synxml/webgis/projectconfig";
         public static readonly string ELEMENT_SYNXML_WEBGIS = "/synxml/webgis";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_QUICKTOOLS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:quicktools";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_RANGE_SLIDERS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:range-sliders";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLBAR = "/bralemex:synxml/bralemex:webgis/bralemex:toolbar";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_GEO_BOOKMARKS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:geo-bookmarks";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_DEFAULTS_WEBGIS = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:defaults/bralemex:webgis";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_GEO_BOOKMARKS_GEO_BOOKMARK = "/bralemex:synxml/bralemex:webgis/bralemex:projectconfig/bralemex:geo-bookmarks/bralemex:geo-bookmark";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_FILTER_FUNCTION = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:filter-function";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TERRAINLAYERS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:terrain-layers";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_QUICKTOOLS = "/synxml/webgis/projectconfig/quicktools";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_RANGE_SLIDERS = "/synxml/webgis/map-elements/range-sliders";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_TOOLBAR = "/synxml/webgis/toolbar";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_GEO_BOOKMARKS = "/synxml/webgis/projectconfig/geo-bookmarks";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_DEFAULTS_WEBGIS = "/synxml/webgis/projectconfig/defaults/webgis";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_PROJECTCONFIG_GEO_BOOKMARKS_GEO_BOOKMARK = "synxml/webgis/projectconfig/geo-bookmarks/geo-bookmark";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_FILTER_FUNCTION = "/synxml/webgis/layerconfig/filter-function";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TERRAINLAYERS = "/synxml/webgis/layerconfig/terrain-layers";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_BASEMAP_MODEL = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models/bralemex:basemap-model";
         /// <summary>
         /// The escaped double quotes are part of the XPath literal. This selects only the basemap
         /// model whose id-basemap-model attribute is the string "0".
         /// </summary>
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_BASEMAP_MODEL_BLANK = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models/bralemex:basemap-model[@id-basemap-model=\"0\"]";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_SNAPLAYERS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:snaplayers";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_EDITLAYERS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:editlayers";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:repmodels";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:repmodels/bralemex:repmodel";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL_MAPSERVICE_REFERENCE_WMS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:repmodels/bralemex:repmodel/bralemex:mapservice-reference-wms";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_MAPSERVICE_REFERENCE_WMS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:basemap-models/bralemex:basemap-model/bralemex:mapservice-reference-wms";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS = "/synxml/webgis/layerconfig/basemap-models";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_SNAPLAYERS = "/synxml/webgis/layerconfig/snaplayers";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_EDITLAYERS = "/synxml/webgis/layerconfig/editlayers";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS = "/synxml/webgis/layerconfig/repmodels";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL = "/synxml/webgis/layerconfig/repmodels/repmodel";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_REPMODELS_REPMODEL_MAPSERVICE_REFERENCE_WMS = "/synxml/webgis/layerconfig/repmodels/repmodel/mapservice-reference-wms";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_BASEMAP_MODELS_MAPSERVICE_REFERENCE_WMS = "/synxml/webgis/layerconfig/basemap-models/basemap-model/mapservice-reference-wms";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUEY_STOREDQUERIES_STOREDQUERY = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query/bralemex:storedqueries/bralemex:storedquery";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:toc-config";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_THREE_DIMENSIONAL_VIEW = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:3d-view";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG = "/synxml/webgis/layerconfig/toc-config";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_THREE_DIMENSIONAL_VIEW = "/synxml/webgis/layerconfig/3d-view";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG = "/synxml/webgis/layerconfig";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST = "synxml/webgis/layerconfig/layerlist";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUERY = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query";
         public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST_LAYER_QUERY_SEARCHFIELDS = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:layerlist/bralemex:layer/bralemex:query/bralemex:searchfields";
         /// <summary>
-        /// Unlike the anchored LAYERLIST_LAYER_QUERY_SEARCHFIELDS path above, this matches
-        /// searchfields elements under any parent in the document.
+        /// Unlike the anchored LAYERLIST_LAYER_QUERY_SEARCHFIELDS path above, this and the
+        /// following names are bare: callers compare them with element names, give them to new
+        /// elements, or put "//", "/" or "./" before them in an XPath.
         /// </summary>
-        public static readonly string ELEMENT_SEARCH_SEARCHFIELDS = "//bralemex:searchfields";
-        public static readonly string ELEMENT_SEARCH_FILTERLAYERS = "//bralemex:filter-layers";
-        public static readonly string ELEMENT_SEARCH_TOOL_MEETINGPOINT = "//bralemex:tool-meetingpoint";
-        public static readonly string ELEMENT_SEARCH_NETWORK_ANALYSIS_ROUTE = "//bralemex:network-analysis/bralemex:route";
+        public static readonly string ELEMENT_SEARCH_SEARCHFIELDS = "searchfields";
+        public static readonly string ELEMENT_SEARCH_FILTERLAYERS = "filter-layers";
+        public static readonly string ELEMENT_SEARCH_TOOL_MEETINGPOINT = "tool-meetingpoint";
+        public static readonly string ELEMENT_SEARCH_NETWORK_ANALYSIS_ROUTE = "route";
         public static readonly string ELEMENT_SEARCH_TOOL_MAPEXPORT = "tool-mapexport";
-        public static readonly string ELEMENT_SEARCH_MEETINGPTSYM = "//bralemex:meetingptsym";
-        public static readonly string ELEMENT_SEARCH_FILTERLAYER = "//bralemex:filter-layer";
-        public static readonly string ELEMENT_SEARCH_SNAPLAYERS = "//bralemex:snaplayers";
-        public static readonly string ELEMENT_SEARCH_SNAPLAYER = "//bralemex:snaplayer";
-        public static readonly string ELEMENT_SEARCH_LEGEND_DYNAMIC = "//bralemex:legend-dynamic";
-        public static readonly string ELEMENT_SEARCH_ELEVATIONLAYER = "//bralemex:elevationlayer";
-        public static readonly string ELEMENT_SEARCH_TERRAINLAYERS = "//bralemex:terrain-layers";
-        public static readonly string ELEMENT_SEARCH_LEGEND_DYNAMIC_LAYER = "//bralemex:legend-dynamic/bralemex:layer";
-        public static readonly string ELEMENT_SEARCH_RESULTFIELDS = "//bralemex:resultfields";
-        public static readonly string ELEMENT_SEARCH_SEARCHFIELD = "//bralemex:searchfield";
-        public static readonly string ELEMENT_SEARCH_RESULTFIELD = "//bralemex:resultfield";
+        public static readonly string ELEMENT_SEARCH_MEETINGPTSYM = "meetingptsym";
+        public static readonly string ELEMENT_SEARCH_FILTERLAYER = "filter-layer";
+        public static readonly string ELEMENT_SEARCH_SNAPLAYERS = "snaplayers";
+        public static readonly string ELEMENT_SEARCH_SNAPLAYER = "snaplayer";
+        public static readonly string ELEMENT_SEARCH_LEGEND_DYNAMIC = "legend-dynamic";
+        public static readonly string ELEMENT_SEARCH_ELEVATIONLAYER = "elevationlayer";
+        public static readonly string ELEMENT_SEARCH_TERRAINLAYERS = "terrain-layers";
+        public static readonly string ELEMENT_SEARCH_LEGEND_DYNAMIC_LAYER = "layer";
+        public static readonly string ELEMENT_SEARCH_RESULTFIELDS = "resultfields";
+        public static readonly string ELEMENT_SEARCH_SEARCHFIELD = "searchfield";
+        public static readonly string ELEMENT_SEARCH_RESULTFIELD = "resultfield";
 
         #region SchemaAttributeLiteralProperty: ELEMENT_SEARCH_KEY_HYPER
 
-        public static readonly string ELEMENT_SEARCH_KEY_HYPER = "//bralemex:key-hyper";
+        public static readonly string ELEMENT_SEARCH_KEY_HYPER = "key-hyper";
 
-        public static readonly string ELEMENT_SEARCH_KEYSET_SEPARATED = "//bralemex:keyset-separated";
+        public static readonly string ELEMENT_SEARCH_KEYSET_SEPARATED = "keyset-separated";
 
-        public static readonly string ELEMENT_SEARCH_KEYSET_CONCATENATED = "//bralemex:keyset-concatenated";
+        public static readonly string ELEMENT_SEARCH_KEYSET_CONCATENATED = "keyset-concatenated";
 
-        public static readonly string ELEMENT_SEARCH_KEY_SIMPLE = "//bralemex:key-simple";
+        public static readonly string ELEMENT_SEARCH_KEY_SIMPLE = "key-simple";
 
-        public static readonly string ELEMENT_SEARCH_KEY = "//bralemex:key";
+        public static readonly string ELEMENT_SEARCH_KEY = "key";
 
         #endregion // SchemaAttributeLiteralProperty: ELEMENT_SEARCH_KEY_HYPER
 
-        public static readonly string ELEMENT_SEARCH_TABLE = "//bralemex:table";
-        public static readonly string ELEMENT_SEARCH_TABLES = "//bralemex:tables";
-        public static readonly string ELEMENT_SEARCH_VISIBLE_LAYERS = "//bralemex:visible-layers";
-        public static readonly string ELEMENT_SEARCH_VLAYER = "//bralemex:vlayer";
-        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST_LAYERID_MAPPING = "/synxml/internal/layerid-list/layerid-mapping";
-        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST = "/bralemex:synxml/bralemex:internal/bralemex:layerid-list";
-        public static readonly string ELEMENT_SYNXML_INTERNAL = "/bralemex:synxml/bralemex:internal";
-        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST = "/bralemex:synxml/bralemex:internal/bralemex:feature-layerid-list";
-        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST_FEATURE_LAYERID_MAPPING = "/synxml/internal/feature-layerid-list/feature-layerid-mapping";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG_MAPSERVICE_REFERENCE = "/bralemex:synxml/bralemex:webgis/bralemex:layerconfig/bralemex:toc-config/bralemex:mapservice-reference";
-        public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE = "//bralemex:mapservice-reference";
-        public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE_WMS = "//bralemex:mapservice-reference-wms";
-        public static readonly string ELEMENT_SEARCH_WMS_LAYERS = "//bralemex:wms-layers";
-        public static readonly string ELEMENT_SEARCH_WMS_LAYER = "//bralemex:wms-layer";
-        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_REFERENCE = "//bralemex:basemap-model-reference";
-        public static readonly string ELEMENT_SEARCH_MAPSERVICE_PROPERTIES = "//bralemex:properties";
-        public static readonly string ELEMENT_SEARCH_LAYERGROUPING = "//bralemex:layergrouping";
+        public static readonly string ELEMENT_SEARCH_TABLE = "table";
+        public static readonly string ELEMENT_SEARCH_TABLES = "tables";
+        public static readonly string ELEMENT_SEARCH_VISIBLE_LAYERS = "visible-layers";
+        public static readonly string ELEMENT_SEARCH_VLAYER = "vlayer";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST_LAYERID_MAPPING = "synxml/internal/layerid-list/layerid-mapping";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_LAYERID_LIST = "/synxml/internal/layerid-list";
+        public static readonly string ELEMENT_SYNXML_INTERNAL = "/synxml/internal";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST = "/synxml/internal/feature-layerid-list";
+        public static readonly string ELEMENT_SYNXML_INTERNAL_FEATURE_LAYERID_LIST_FEATURE_LAYERID_MAPPING = "synxml/internal/feature-layerid-list/feature-layerid-mapping";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_TOC_CONFIG_MAPSERVICE_REFERENCE = "/synxml/webgis/layerconfig/toc-config/mapservice-reference";
+        public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE = "mapservice-reference";
+        public static readonly string ELEMENT_SEARCH_MAPSERVICE_REFERENCE_WMS = "mapservice-reference-wms";
+        public static readonly string ELEMENT_SEARCH_WMS_LAYERS = "wms-layers";
+        public static readonly string ELEMENT_SEARCH_WMS_LAYER = "wms-layer";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_REFERENCE = "basemap-model-reference";
+        public static readonly string ELEMENT_SEARCH_MAPSERVICE_PROPERTIES = "properties";
+        public static readonly string ELEMENT_SEARCH_LAYERGROUPING = "layergrouping";
         /// <summary>
         /// This and the following names have no leading slash. They are evaluated relative to the
         /// context node passed to SelectNodes or SelectSingleNode, and match only direct children
         /// of that node.
         /// </summary>
-        public static readonly string ELEMENT_SEARCH_SERVICENAME = "bralemex:servicename";
-        public static readonly string ELEMENT_SEARCH_BASEMAPNAME = "bralemex:basemapname";
-        public static readonly string ELEMENT_SEARCH_REPMODELNAME = "bralemex:repmodelname";
+        public static readonly string ELEMENT_SEARCH_SERVICENAME = "servicename";
+        public static readonly string ELEMENT_SEARCH_BASEMAPNAME = "basemapname";
+        public static readonly string ELEMENT_SEARCH_REPMODELNAME = "repmodelname";
         public static readonly string ELEMENT_SEARCH_GROUPEDLAYER = "groupedlayer";
-        public static readonly string ELEMENT_SEARCH_NAMESPACE = "bralemex:namespace";
-        public static readonly string ELEMENT_SEARCH_EXTERNAPPNAME = "bralemex:appname";
-        public static readonly string ELEMENT_SEARCH_NAMESPACES = "bralemex:namespaces";
+        public static readonly string ELEMENT_SEARCH_NAMESPACE = "namespace";
+        public static readonly string ELEMENT_SEARCH_EXTERNAPPNAME = "appname";
+        public static readonly string ELEMENT_SEARCH_NAMESPACES = "namespaces";
         public static readonly string ELEMENT_SEARCH_LAYERGROUP = "layergroup";
-        public static readonly string ELEMENT_SEARCH_TOOLBAR = "//bralemex:toolbar";
-        public static readonly string ELEMENT_SEARCH_PUBLISHER = "bralemex:publisher";
-        public static readonly string ELEMENT_SEARCH_PUBLISHERS = "bralemex:publishers";
-        public static readonly string ELEMENT_SEARCH_WEBGIS = "//bralemex:webgis";
+        public static readonly string ELEMENT_SEARCH_TOOLBAR = "toolbar";
+        public static readonly string ELEMENT_SEARCH_PUBLISHER = "publisher";
+        public static readonly string ELEMENT_SEARCH_PUBLISHERS = "publishers";
+        public static readonly string ELEMENT_SEARCH_WEBGIS = "webgis";
         public static readonly string ELEMENT_SEARCH_DYNAMICSELECTION = "dynamic-selection";
         public static readonly string ELEMENT_SEARCH_METADATA_DISPLAY = "metadata-display";
-        public static readonly string ELEMENT_SEARCH_METADATA_BASEURL = "//bralemex:mdbaseurl";
-        public static readonly string ELEMENT_SEARCH_METADATA_SHORTINFO = "//bralemex:shortinfo";
-        public static readonly string ELEMENT_SEARCH_LAYERLIST = "//bralemex:layerlist";
-        public static readonly string ELEMENT_SEARCH_LAYER = "//bralemex:layer";
-        public static readonly string ELEMENT_SEARCH_TARGET_LAYER = "//bralemex:target-layer";
+        public static readonly string ELEMENT_SEARCH_METADATA_BASEURL = "mdbaseurl";
+        public static readonly string ELEMENT_SEARCH_METADATA_SHORTINFO = "shortinfo";
+        public static readonly string ELEMENT_SEARCH_LAYERLIST = "layerlist";
+        public static readonly string ELEMENT_SEARCH_LAYER = "layer";
+        public static readonly string ELEMENT_SEARCH_TARGET_LAYER = "target-layer";
         public static readonly string ELEMENT_SEARCH_NEIGHBOURS = "//bralemex:neighbours";
-        public static readonly string ELEMENT_SEARCH_ELEVATION_LAYER = "//bralemex:elevationlayer";
-        public static readonly string ELEMENT_SEARCH_SLOPE_LAYER = "//bralemex:slope-layer";
-        public static readonly string ELEMENT_SEARCH_EXPOSITION_LAYER = "//bralemex:exposition-layer";
+        public static readonly string ELEMENT_SEARCH_ELEVATION_LAYER = "elevationlayer";
+        public static readonly string ELEMENT_SEARCH_SLOPE_LAYER = "slope-layer";
+        public static readonly string ELEMENT_SEARCH_EXPOSITION_LAYER = "exposition-layer";
         public static readonly string ELEMENT_SEARCH_TERRAINLAYER_GROUP = "//bralemex:terrainlayer-group";
-        public static readonly string ELEMENT_SEARCH_FILTER_LAYER = "//bralemex:filter-layer";
-        public static readonly string ELEMENT_SEARCH_FILTER_FUNCTION = "//bralemex:filter-function";
-        public static readonly string ELEMENT_SEARCH_TIME_AWARENESS = "//bralemex:time-awareness";
-        public static readonly string ELEMENT_SEARCH_TIME_AWARE_LAYER = "//bralemex:timeawarelayer";
-        public static readonly string ELEMENT_SEARCH_RANGE_SLIDERS = "//bralemex:range-sliders";
-        public static readonly string ELEMENT_SEARCH_RANGE_SLIDER_LAYER = "//bralemex:rangesliderlayer";
-        public static readonly string ELEMENT_SEARCH_PRINT_GENERIC_ELEMENT = "//bralemex:print-generic-element";
-        public static readonly string ELEMENT_SEARCH_PRINT = "//bralemex:print";
-        public static readonly string ELEMENT_SEARCH_PRINT_CREATOR = "//bralemex:printcreator";
-        public static readonly string ELEMENT_SEARCH_PRINT_ORGNAME = "//bralemex:orgname";
-        public static readonly string ELEMENT_SEARCH_PRINT_DISCLAIMER = "//bralemex:print/bralemex:disclaimer";
-        public static readonly string ELEMENT_SEARCH_PRINT_COMPANY_LOGO = "//bralemex:print/bralemex:companylogo";
-        public static readonly string ELEMENT_SEARCH_PRINT_ORGADR = "//bralemex:orgadr";
-        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_AUTHOR = "//bralemex:author";
-        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_COPYRIGHT = "//bralemex:copyright";
-        public static readonly string ELEMENT_SEARCH_PRINT_TITLE = "//bralemex:printtitle";
-        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_TITLE = "//bralemex:title";
-        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_TEMPLATE = "//bralemex:template";
-        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMATS = "//bralemex:outputformats";
-        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMAT = "//bralemex:outputformat";
-        public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMAT = "//bralemex:print/bralemex:print-output/bralemex:outputformat";
-        public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMATS = "//bralemex:print/bralemex:print-output/bralemex:outputformats";
+        public static readonly string ELEMENT_SEARCH_FILTER_LAYER = "filter-layer";
+        public static readonly string ELEMENT_SEARCH_FILTER_FUNCTION = "filter-function";
+        public static readonly string ELEMENT_SEARCH_TIME_AWARENESS = "time-awareness";
+        public static readonly string ELEMENT_SEARCH_TIME_AWARE_LAYER = "timeawarelayer";
+        public static readonly string ELEMENT_SEARCH_RANGE_SLIDERS = "range-sliders";
+        public static readonly string ELEMENT_SEARCH_RANGE_SLIDER_LAYER = "rangesliderlayer";
+        public static readonly string ELEMENT_SEARCH_PRINT_GENERIC_ELEMENT = "print-generic-element";
+        public static readonly string ELEMENT_SEARCH_PRINT = "print";
+        public static readonly string ELEMENT_SEARCH_PRINT_CREATOR = "printcreator";
+        public static readonly string ELEMENT_SEARCH_PRINT_ORGNAME = "orgname";
+        public static readonly string ELEMENT_SEARCH_PRINT_DISCLAIMER = "disclaimer";
+        public static readonly string ELEMENT_SEARCH_PRINT_COMPANY_LOGO = "companylogo";
+        public static readonly string ELEMENT_SEARCH_PRINT_ORGADR = "orgadr";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_AUTHOR = "author";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_COPYRIGHT = "copyright";
+        public static readonly string ELEMENT_SEARCH_PRINT_TITLE = "printtitle";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_TITLE = "title";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_TEMPLATE = "template";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMATS = "outputformats";
+        public static readonly string ELEMENT_SEARCH_ESRI_PRINT_OUTPUTFORMAT = "outputformat";
+        public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMAT = "outputformat";
+        public static readonly string ELEMENT_SEARCH_PRINT_OUTPUTFORMATS = "outputformats";
         public static readonly string ELEMENT_TOOL_ZOOMIN = "tool-zoom-in";
         public static readonly string ELEMENT_TOOL_ZOOMOUT = "tool-zoom-out";
         public static readonly string ELEMENT_TOOL_PAN = "tool-pan";
@@ -286,65 +287,65 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_TOOL_MEASURE_AREA = "tool-measure-area";
         public static readonly string ELEMENT_TOOL_MARKUP = "tool-markup";
         public static readonly string ELEMENT_SEARCH_TOOL_PRINT = "tool-print";
-        public static readonly string ELEMENT_SEARCH_TOOL_ESRI_PRINT = "//bralemex:tool-esri-print";
+        public static readonly string ELEMENT_SEARCH_TOOL_ESRI_PRINT = "tool-esri-print";
         public static readonly string ELEMENT_TOOL_MAPEXPORT = "tool-mapexport";
         public static readonly string ELEMENT_TOOL_FAVORITES = "tool-favorites";
-        public static readonly string ELEMENT_SEARCH_DEFAULTS_COMMON = "//bralemex:defaults/bralemex:common";
+        public static readonly string ELEMENT_SEARCH_DEFAULTS_COMMON = "common";
         public static readonly string ELEMENT_TOOL_EMAILMAP = "tool-emailmap";
         public static readonly string ELEMENT_TOOL_HELP = "tool-help";
         public static readonly string ELEMENT_TOOL_IDENTIFY_MAPTIP = "tool-identify-maptip";
-        public static readonly string ELEMENT_SEARCH_MAPTIP = "//bralemex:maptip";
-        public static readonly string ELEMENT_SEARCH_DEFAULT_PRIO_TOOLS = "//bralemex:priority-tools";
-        public static readonly string ELEMENT_SEARCH_INTERNAL = "//bralemex:internal";
+        public static readonly string ELEMENT_SEARCH_MAPTIP = "maptip";
+        public static readonly string ELEMENT_SEARCH_DEFAULT_PRIO_TOOLS = "priority-tools";
+        public static readonly string ELEMENT_SEARCH_INTERNAL = "internal";
         public static readonly string ELEMENT_SEARCH_THREE_DIMENSIONAL_VIEW = "three-dimensional-view";
         public static readonly string ELEMENT_SEARCH_LAYERCONFIG = "layerconfig";
         public static readonly string ELEMENT_SEARCH_RIBBONS = "ribbons";
         public static readonly string ELEMENT_SEARCH_RIBBON_MAIN = "ribbon-main";
         public static readonly string ELEMENT_SEARCH_RIBBON_SECTION = "ribbon-section";
         public static readonly string ELEMENT_SEARCH_RIBBON_TOOL = "ribbon-tool";
-        public static readonly string ELEMENT_SEARCH_QUERY = "//bralemex:query";
-        public static readonly string ELEMENT_SEARCH_STOREDQUERIES = "//bralemex:storedqueries";
-        public static readonly string ELEMENT_SEARCH_STOREDQUERY = "//bralemex:storedquery";
-        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_STATICLINK = "//bralemex:staticlink";
-        public static readonly string ELEMENT_SEARCH_EXTERNALAPPS = "//bralemex:externalapps";
+        public static readonly string ELEMENT_SEARCH_QUERY = "query";
+        public static readonly string ELEMENT_SEARCH_STOREDQUERIES = "storedqueries";
+        public static readonly string ELEMENT_SEARCH_STOREDQUERY = "storedquery";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_STATICLINK = "staticlink";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPPS = "externalapps";
         public static readonly string ELEMENT_SEARCH_RIBBON_MAIN_ALIAS = "ribbon-main-alias";
         public static readonly string ELEMENT_SEARCH_RIBBON_SECTION_ALIAS = "ribbon-section-alias";
-        public static readonly string ELEMENT_SEARCH_GEOLOCATOR = "//bralemex:geolocator";
-        public static readonly string ELEMENT_SEARCH_FULL_EXTENT = "//bralemex:full-extent";
-        public static readonly string ELEMENT_EXTRACTPROFILE_RASTER = "//bralemex:extractprofile/bralemex:raster";
+        public static readonly string ELEMENT_SEARCH_GEOLOCATOR = "geolocator";
+        public static readonly string ELEMENT_SEARCH_FULL_EXTENT = "full-extent";
+        public static readonly string ELEMENT_EXTRACTPROFILE_RASTER = "extractprofile/raster";
         public static readonly string ELEMENT_SEARCH_PROJECTCONFIG = "//bralemex:projectconfig";
-        public static readonly string ELEMENT_SEARCH_INITIAL_EXTENT = "//bralemex:initial-extent";
-        public static readonly string ELEMENT_SEARCH_QUERYRESULTS = "//bralemex:queryresults";
-        public static readonly string ELEMENT_SEARCH_QUERYRESULT = "//bralemex:queryresult";
-        public static readonly string ELEMENT_SEARCH_QUERYNAME = "//bralemex:query-name";
-        public static readonly string ELEMENT_SEARCH_BING_MAPSERVICE = "//bralemex:bing-mapservice";
+        public static readonly string ELEMENT_SEARCH_INITIAL_EXTENT = "initial-extent";
+        public static readonly string ELEMENT_SEARCH_QUERYRESULTS = "queryresults";
+        public static readonly string ELEMENT_SEARCH_QUERYRESULT = "queryresult";
+        public static readonly string ELEMENT_SEARCH_QUERYNAME = "query-name";
+        public static readonly string ELEMENT_SEARCH_BING_MAPSERVICE = "bing-mapservice";
         public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE = "ogc-mapservice";
         public static readonly string ELEMENT_SEARCH_OGC_MAPSERVICE_WMTS = "ogc-mapservice-wmts";
         public static readonly string ELEMENT_SEARCH_WFS_SERVICE = "wfs-service";
-        public static readonly string ELEMENT_SEARCH_WFS_SERVICE_LIST = "//bralemex:wfs-servicelist";
+        public static readonly string ELEMENT_SEARCH_WFS_SERVICE_LIST = "wfs-servicelist";
         public static readonly string ELEMENT_SEARCH_DBCONNECTS = "dbconnects";
         public static readonly string ELEMENT_SEARCH_DBCONNECT = "dbconnect";
-        public static readonly string ELEMENT_SEARCH_WFS_SERVICES = "//bralemex:wfs-services";
+        public static readonly string ELEMENT_SEARCH_WFS_SERVICES = "wfs-services";
         public static readonly string ELEMENT_SEARCH_OSM_MAPSERVICE = "osm-mapservice";
         public static readonly string ELEMENT_SEARCH_AGS_REST_NETWORKSERVICE = "ags-rest-networkservice";
-        public static readonly string ELEMENT_SEARCH_GEOLOCATOR_SERVICE = "//bralemex:rest-geolocator-service";
+        public static readonly string ELEMENT_SEARCH_GEOLOCATOR_SERVICE = "rest-geolocator-service";
         public static readonly string ELEMENT_SEARCH_AGS_FEATURE_SERVICE = "ags-feature-service";
         public static readonly string ELEMENT_SEARCH_AGS_VECTOR_TILE_SERVICE = "ags-vector-tile-service";
-        public static readonly string ELEMENT_SEARCH_FEATURE_TYPE = "//bralemex:feature-type";
-        public static readonly string ELEMENT_SEARCH_FEATURE_TYPES = "//bralemex:feature-types";
-        public static readonly string ELEMENT_SEARCH_SELECTION_SYMBOLOGY = "//bralemex:selectionsymbology";
-        public static readonly string ELEMENT_SEARCH_POLYGONSYMBOL_SELECTION = "//bralemex:polygonsymbol_selection";
-        public static readonly string ELEMENT_SEARCH_LINESYMBOL_SELECTION = "//bralemex:linesymbol_selection";
-        public static readonly string ELEMENT_SEARCH_POINTSYMBOL_SELECTION = "//bralemex:pointsymbol_selection";
-        public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_LIST = "//bralemex:feature-layerid-list";
+        public static readonly string ELEMENT_SEARCH_FEATURE_TYPE = "feature-type";
+        public static readonly string ELEMENT_SEARCH_FEATURE_TYPES = "feature-types";
+        public static readonly string ELEMENT_SEARCH_SELECTION_SYMBOLOGY = "selectionsymbology";
+        public static readonly string ELEMENT_SEARCH_POLYGONSYMBOL_SELECTION = "polygonsymbol_selection";
+        public static readonly string ELEMENT_SEARCH_LINESYMBOL_SELECTION = "linesymbol_selection";
+        public static readonly string ELEMENT_SEARCH_POINTSYMBOL_SELECTION = "pointsymbol_selection";
+        public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_LIST = "feature-layerid-list";
         public static readonly string ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING = "feature-layerid-mapping";
-        public static readonly string ELEMENT_SEARCH_LAYERID_LIST = "//bralemex:layerid-list";
-        public static readonly string ELEMENT_SEARCH_EDITLAYERS = "//bralemex:editlayers";
-        public static readonly string ELEMENT_SEARCH_EDITLAYER = "//bralemex:editlayer";
-        public static readonly string ELEMENT_SEARCH_EDITLAYER_WFS = "//bralemex:editlayer_wfs";
-        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE_EDITING = "//bralemex:table-arcgis-featureservice-editing";
-        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE = "//bralemex:table-arcgis-featureservice";
-        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE = "//bralemex:table-arcgis-mapservice";
+        public static readonly string ELEMENT_SEARCH_LAYERID_LIST = "layerid-list";
+        public static readonly string ELEMENT_SEARCH_EDITLAYERS = "editlayers";
+        public static readonly string ELEMENT_SEARCH_EDITLAYER = "editlayer";
+        public static readonly string ELEMENT_SEARCH_EDITLAYER_WFS = "editlayer_wfs";
+        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE_EDITING = "table-arcgis-featureservice-editing";
+        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE = "table-arcgis-featureservice";
+        public static readonly string ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE = "table-arcgis-mapservice";
         public static readonly string ELEMENT_SEARCH_LAYERID_MAPPING = "layerid-mapping";
         public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_IMAGE_SERVICE = "ags-onpremise-image-service";
         public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_SERVICE = "ags-onpremise-service";
@@ -352,7 +353,7 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_MAPEXPORT_SERVICE = "ags-onpremise-mapexport-service";
         public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_EPAPER_SERVICE = "ags-onpremise-epaper-service";
         public static readonly string ELEMENT_SEARCH_AGS_REST_GPPRINTINGTOOLS = "ags-rest-gpprintingtools";
-        public static readonly string ELEMENT_SEARCH_TOOLGROUP_EXPORT = "//bralemex:toolgroup-export";
+        public static readonly string ELEMENT_SEARCH_TOOLGROUP_EXPORT = "toolgroup-export";
         public static readonly string ELEMENT_SEARCH_AGS_REST_GPSERVICE = "ags-rest-gpservice";
         public static readonly string ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE = "ags-rest-gpservice";
         public static readonly string ELEMENT_SEARCH_AGS_REST_GEOMETRYSERVICE = "ags-rest-geometryservice";
@@ -363,86 +364,87 @@ namespace Ixvetia.XmlModel.Bralemex
         /// therefore stay declared below SEARCH_SYNEQUALS, or it is initialized to null.
         /// </summary>
         public static readonly string ELEMENT_SEARCH_SYN_EQUALS = SEARCH_SYNEQUALS;
-        public static readonly string ELEMENT_SEARCH_SYN_CONDITION = "//bralemex:syn-condition";
-        public static readonly string ELEMENT_SEARCH_SYN_SMALLER = "//bralemex:syn-smaller";
-        public static readonly string ELEMENT_SEARCH_SYN_GREATER = "//bralemex:syn-greater";
-        public static readonly string ELEMENT_SEARCH_SYN_BETWEEN = "//bralemex:syn-between";
-        public static readonly string ELEMENT_SEARCH_SYN_LIKE = "//bralemex:syn-like";
+        public static readonly string ELEMENT_SEARCH_SYN_CONDITION = "syn-condition";
+        public static readonly string ELEMENT_SEARCH_SYN_SMALLER = "syn-smaller";
+        public static readonly string ELEMENT_SEARCH_SYN_GREATER = "syn-greater";
+        public static readonly string ELEMENT_SEARCH_SYN_BETWEEN = "syn-between";
+        public static readonly string ELEMENT_SEARCH_SYN_LIKE = "syn-like";
         public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_PRINT_SERVICE = "ags-onpremise-print-service";
         public static readonly string ELEMENT_SEARCH_AGS_ONPREMISE_DYNAMIC_SERVICE = "ags-onpremise-dynamic-service";
-        public static readonly string ELEMENT_SEARCH_OVERVIEW = "//bralemex:overview";
-        public static readonly string ELEMENT_SEARCH_OV_DISPLAY_EXTENT = "//bralemex:ov-displayextent";
+        public static readonly string ELEMENT_SEARCH_OVERVIEW = "overview";
+        public static readonly string ELEMENT_SEARCH_OV_DISPLAY_EXTENT = "ov-displayextent";
         public static readonly string ELEMENT_SYNXML = "synxml";
-        public static readonly string ELEMENT_SYNXMLS = "//bralemex:synxmls";
+        public static readonly string ELEMENT_SYNXMLS = "synxmls";
         /// <summary>
-        /// This path is identical to ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT. It matches
-        /// only when the document element is application-configuration.
+        /// This is identical to ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT: the name the
+        /// document element of an application configuration is compared with.
         /// </summary>
-        public static readonly string ELEMENT_SEARCH_APPLICATION = "/bralemex:application-configuration/bralemex:application";
+        public static readonly string ELEMENT_SEARCH_APPLICATION = "application-configuration";
         public static readonly string ELEMENT_SYNXML_WEBGIS_RIBBONS = "/synxml/webgis/ribbons";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS = "/synxml/webgis/map-elements";
         /// <summary>
         /// This is anchored at the synxml root. Its "//" counterpart, SEARCH_MAPCOLLECTION, also
         /// finds map-collection elements outside map-elements.
         /// </summary>
-        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_MAPCOLLECTION = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:map-collection";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_OVERVIEW = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:overview";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_MAPCOLLECTION = "/synxml/webgis/map-elements/map-collection";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_OVERVIEW = "/synxml/webgis/map-elements/overview";
         public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_MAPCOLLECTION_AGS_ONPREMISE_SERVICE = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:map-collection/bralemex:ags-onpremise-service";
-        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_TIMEAWARENESS = "/bralemex:synxml/bralemex:webgis/bralemex:map-elements/bralemex:time-awareness";
-        public static readonly string ELEMENT_SEARCH_TOOL = "//bralemex:tool";
-        public static readonly string ELEMENT_SEARCH_GEO_BOOKMARK = "//bralemex:geo-bookmark";
-        public static readonly string ELEMENT_SEARCH_MBR = "//bralemex:mbr";
-        public static readonly string ELEMENT_SEARCH_GEO_BOOKMARKS = "//bralemex:geo-bookmarks";
-        public static readonly string ELEMENT_TOC_CONFIG = "//bralemex:toc-config";
-        public static readonly string ELEMENT_SEARCH_TOOLS = "//bralemex:tools";
-        public static readonly string ELEMENT_SEARCH_TOOL_BUTTON = "//bralemex:toolbutton";
-        public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_MAPTIP = "//bralemex:tool-identify-maptip";
-        public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_LAYER = "//bralemex:tool-identify-layer";
-        public static readonly string ELEMENT_SEARCH_TOOL_CUSTOM = "//bralemex:custom";
+        public static readonly string ELEMENT_SYNXML_WEBGIS_MAPELEMENTS_TIMEAWARENESS = "/synxml/webgis/map-elements/time-awareness";
+        public static readonly string ELEMENT_SEARCH_TOOL = "tool";
+        public static readonly string ELEMENT_SEARCH_GEO_BOOKMARK = "geo-bookmark";
+        public static readonly string ELEMENT_SEARCH_MBR = "mbr";
+        public static readonly string ELEMENT_SEARCH_GEO_BOOKMARKS = "geo-bookmarks";
+        public static readonly string ELEMENT_TOC_CONFIG = "toc-config";
+        public static readonly string ELEMENT_SEARCH_TOOLS = "tools";
+        public static readonly string ELEMENT_SEARCH_TOOL_BUTTON = "toolbutton";
+        public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_MAPTIP = "tool-identify-maptip";
+        public static readonly string ELEMENT_SEARCH_TOOL_IDENTIFY_LAYER = "tool-identify-layer";
+        public static readonly string ELEMENT_SEARCH_TOOL_CUSTOM = "custom";
         public static readonly string ELEMENT_SEARCH_RESOURCE = "resource";
-        public static readonly string ELEMENT_SEARCH_TOOL_EDIT = "//bralemex:tool-edit";
-        public static readonly string ELEMENT_SEARCH_BASEMAP_MODELS = "//bralemex:basemap-models";
-        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL = "//bralemex:basemap-model";
+        public static readonly string ELEMENT_SEARCH_TOOL_EDIT = "tool-edit";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODELS = "basemap-models";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL = "basemap-model";
         /// <summary>
-        /// This matches the same models as the anchored BASEMAP_MODELS_BASEMAP_MODEL_BLANK path,
-        /// but at any depth.
+        /// Callers look this up among the names of an element's ancestors, so it is the bare
+        /// name; the blank model's id predicate of BASEMAP_MODELS_BASEMAP_MODEL_BLANK is no part of
+        /// a name.
         /// </summary>
-        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_BLANK = "//bralemex:basemap-model[@id-basemap-model=\"0\"]";
+        public static readonly string ELEMENT_SEARCH_BASEMAP_MODEL_BLANK = "basemap-model";
         public static readonly string ELEMENT_SEARCH_LOCALES = "//locales";
         public static readonly string ELEMENT_SEARCH_LOCALE = "locale";
         public static readonly string ELEMENT_SEARCH_REPMODELSMODELS = "repmodels";
         public static readonly string ELEMENT_SEARCH_REPMODELSMODEL = "repmodel";
-        public static readonly string ELEMENT_SEARCH_MAPCOLLECTION = "//bralemex:map-collection";
+        public static readonly string ELEMENT_SEARCH_MAPCOLLECTION = "map-collection";
         /// <summary>
-        /// These are the fixed roots of other configuration documents. Each absolute path matches
-        /// only when the document element has exactly that name in the bound namespace.
+        /// These are the fixed roots of other configuration documents. Callers compare them with
+        /// the document element's name, so each is the bare name of that root element.
         /// </summary>
-        public static readonly string ELEMENT_ESRI_PROXYCONFIGURATION_ROOT = "/bralemex:access-proxy/bralemex:bralemex-urls";
-        public static readonly string ELEMENT_MOBILEPLUSCONFIGURATION_ROOT = "/bralemex:mobile/bralemex:device";
-        public static readonly string ELEMENT_PLANNINGINFORMATION_ROOT = "/bralemex:general-information";
-        public static readonly string ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT = "/bralemex:application-configuration/bralemex:application";
-        public static readonly string ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_LOCALES = "/bralemex:application-configuration/bralemex:locales";
-        public static readonly string ELEMENT_SEARCH_INPUT_TEXT = "//bralemex:input-text";
-        public static readonly string ELEMENT_SEARCH_INPUT_LIST = "//bralemex:input-list";
-        public static readonly string ELEMENT_SEARCH_INPUTFIELDLIST = "//bralemex:inputfieldlist";
-        public static readonly string ELEMENT_SEARCH_INPUTFIELD = "//bralemex:inputfield";
-        public static readonly string ELEMENT_SEARCH_BIG_INPUT_LIST = "//bralemex:big-input-list";
-        public static readonly string ELEMENT_SEARCH_INPUT_LIST_ADVANCED = "//bralemex:input-list-advanced";
-        public static readonly string ELEMENT_SEARCH_CATEGORIES = "//bralemex:categories";
-        public static readonly string ELEMENT_SEARCH_SEARCHCATEGORIES = "//bralemex:searchcategories";
-        public static readonly string ELEMENT_SEARCH_SEARCHCATEGORY = "//bralemex:searchcategory";
-        public static readonly string ELEMENT_SEARCH_PROJECT_INFO = "//bralemex:project-info";
-        public static readonly string ELEMENT_SEARCH_PROJECT_INFOS = "//bralemex:project-infos";
-        public static readonly string ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILES = "//bralemex:landing-page-project-tiles";
-        public static readonly string ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILE = "//bralemex:landing-page-project-tile";
-        public static readonly string ELEMENT_SEARCH_DISPLAY_MODE_POPUP = "//bralemex:popup";
-        public static readonly string ELEMENT_SEARCH_DISPLAY_MODE_IFRAME = "//bralemex:iframe";
-        public static readonly string ELEMENT_SEARCH_PRINT_SERIES = "//bralemex:print-series";
-        public static readonly string ELEMENT_SEARCH_PRINT_INDEX = "//bralemex:print-index";
-        public static readonly string ELEMENT_SEARCH_PLOTCATEGORY = "//bralemex:plotcategory";
-        public static readonly string ELEMENT_SEARCH_PLOTCATEGORIES = "//bralemex:plotcategories";
-        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_HYPERLINK = "//bralemex:hyperlink";
-        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_PARAMETERIZED = "//bralemex:parameterized";
+        public static readonly string ELEMENT_ESRI_PROXYCONFIGURATION_ROOT = "access-proxy";
+        public static readonly string ELEMENT_MOBILEPLUSCONFIGURATION_ROOT = "mobile";
+        public static readonly string ELEMENT_PLANNINGINFORMATION_ROOT = "general-information";
+        public static readonly string ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_ROOT = "application-configuration";
+        public static readonly string ELEMENT_APPLICATIONCONFIGURATIONCONFIGURATION_LOCALES = "/application-configuration/locales";
+        public static readonly string ELEMENT_SEARCH_INPUT_TEXT = "input-text";
+        public static readonly string ELEMENT_SEARCH_INPUT_LIST = "input-list";
+        public static readonly string ELEMENT_SEARCH_INPUTFIELDLIST = "inputfieldlist";
+        public static readonly string ELEMENT_SEARCH_INPUTFIELD = "inputfield";
+        public static readonly string ELEMENT_SEARCH_BIG_INPUT_LIST = "big-input-list";
+        public static readonly string ELEMENT_SEARCH_INPUT_LIST_ADVANCED = "input-list-advanced";
+        public static readonly string ELEMENT_SEARCH_CATEGORIES = "categories";
+        public static readonly string ELEMENT_SEARCH_SEARCHCATEGORIES = "searchcategories";
+        public static readonly string ELEMENT_SEARCH_SEARCHCATEGORY = "searchcategory";
+        public static readonly string ELEMENT_SEARCH_PROJECT_INFO = "project-info";
+        public static readonly string ELEMENT_SEARCH_PROJECT_INFOS = "project-infos";
+        public static readonly string ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILES = "landing-page-project-tiles";
+        public static readonly string ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILE = "landing-page-project-tile";
+        public static readonly string ELEMENT_SEARCH_DISPLAY_MODE_POPUP = "popup";
+        public static readonly string ELEMENT_SEARCH_DISPLAY_MODE_IFRAME = "iframe";
+        public static readonly string ELEMENT_SEARCH_PRINT_SERIES = "print-series";
+        public static readonly string ELEMENT_SEARCH_PRINT_INDEX = "print-index";
+        public static readonly string ELEMENT_SEARCH_PLOTCATEGORY = "plotcategory";
+        public static readonly string ELEMENT_SEARCH_PLOTCATEGORIES = "plotcategories";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_HYPERLINK = "hyperlink";
+        public static readonly string ELEMENT_SEARCH_EXTERNALAPP_PARAMETERIZED = "parameterized";
 
         #region SchemaAttributeLiteralProperty: TODO_LAYERSEARCH, TODO_TOC, TODO_SNAPLAYER, TODO_EDITLAYER, TODO_ALTLAYER
 
@@ -490,10 +492,10 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ATTRIBUTE_EXTCALLID = "extcallid";
         public static readonly string ATTRIBUTE_GEOBOOKMARK_NAME = "name";
         /// <summary>
-        /// Unlike most ATTRIBUTE_ names, this value carries the "bralemex:" prefix and names an
-        /// element, so it works as a relative XPath step, not as a bare attribute name.
+        /// Unlike most ATTRIBUTE_ names, this names an element: the child that holds the
+        /// resources of the name.
         /// </summary>
-        public static readonly string ATTRIBUTE_REPMODEL_NAME = "bralemex:repmodelname";
+        public static readonly string ATTRIBUTE_REPMODEL_NAME = "repmodelname";
         public static readonly string ATTRIBUTE_POPUP_OPTIONS = "popup-options";
         public static readonly string ATTRIBUTE_TARGET = "target";
         public static readonly string ATTRIBUTE_WINDOW_TYPE = "window-type";
@@ -513,10 +515,9 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ATTRIBUTE_EXPORT_WEB_MAP_TASK = "export-webmap-task";
         public static readonly string ATTRIBUTE_SERVICE = "service";
         /// <summary>
-        /// This also carries the "bralemex:" prefix. It is the same text as
-        /// ELEMENT_SEARCH_SERVICENAME.
+        /// This also names an element. It is the same text as ELEMENT_SEARCH_SERVICENAME.
         /// </summary>
-        public static readonly string ATTRIBUTE_SERVICENAME = "bralemex:servicename";
+        public static readonly string ATTRIBUTE_SERVICENAME = "servicename";
         public static readonly string ATTRIBUTE_PROJECTINFO_PROJECT_ID = "project-id";
         public static readonly string ATTRIBUTE_REF_PROJECT_INFO = "ref-project-info";
         public static readonly string ATTRIBUTE_ID_PROJECT_INFO = "id-project-info";
@@ -697,10 +698,10 @@ namespace Ixvetia.XmlModel.Bralemex
         public static readonly string ATTRIBUTE_REF_QUERYRESULT = "ref-queryresult";
         public static readonly string ATTRIBUTE_QUERYRESULT_NAME = "name";
         /// <summary>
-        /// Despite its ATTRIBUTE_ prefix, this is a document-wide element search path, identical to
+        /// Despite its ATTRIBUTE_ prefix, this names an element, identical to
         /// ELEMENT_SEARCH_QUERYNAME.
         /// </summary>
-        public static readonly string ATTRIBUTE_QUERY_NAME = "//bralemex:query-name";
+        public static readonly string ATTRIBUTE_QUERY_NAME = "query-name";
         public static readonly string ATTRIBUTE_ID_STOREDQUERY = "storedquery";
         public static readonly string ATTRIBUTE_STOREDQUERY_NAME = "name";
         public static readonly string ATTRIBUTE_REF_SEARCHFIELD = "ref-searchfield";
