@@ -64,6 +64,25 @@ namespace Ixvetia.XmlModel.Tests
                   </xs:sequence>
                 </xs:complexType>
               </xs:element>
+              <xs:element name=""map-elements"" minOccurs=""0""><xs:complexType><xs:choice maxOccurs=""unbounded"">
+                <xs:element name=""map-collection""><xs:complexType><xs:choice maxOccurs=""unbounded"">
+                  <xs:element name=""ags-onpremise-service"" type=""service"" />
+                  <xs:element name=""ogc-mapservice"" type=""service"" />
+                </xs:choice><xs:attribute name=""ref-mapservice"" type=""nameType"" /></xs:complexType></xs:element>
+                <xs:element name=""overview""><xs:complexType><xs:choice maxOccurs=""unbounded"">
+                  <xs:element name=""ov-displayextent"" /><xs:element name=""ags-onpremise-service"" type=""service"" />
+                </xs:choice></xs:complexType></xs:element>
+                <xs:element name=""ags-rest-geometryservice"" type=""service"" />
+              </xs:choice></xs:complexType></xs:element>
+              <xs:element name=""tools"" minOccurs=""0""><xs:complexType><xs:sequence>
+                <xs:element name=""tool-mapexport""><xs:complexType><xs:choice minOccurs=""0""><xs:element name=""ags-rest-gpservice"" type=""service"" /></xs:choice></xs:complexType></xs:element>
+              </xs:sequence></xs:complexType></xs:element>
+              <xs:element name=""project-infos"" minOccurs=""0""><xs:complexType><xs:choice maxOccurs=""unbounded"">
+                <xs:element name=""project-info""><xs:complexType><xs:attribute name=""id-project-info"" type=""nameType"" /></xs:complexType></xs:element>
+              </xs:choice></xs:complexType></xs:element>
+              <xs:element name=""landing-page-project-tiles"" minOccurs=""0""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+                <xs:element name=""landing-page-project-tile""><xs:complexType><xs:attribute name=""ref-project-info"" type=""nameType"" /></xs:complexType></xs:element>
+              </xs:choice></xs:complexType></xs:element>
             </xs:sequence>
           </xs:complexType>
         </xs:element>
@@ -72,6 +91,11 @@ namespace Ixvetia.XmlModel.Tests
       <xs:attribute name=""projecttype"" type=""nameType"" />
     </xs:complexType>
   </xs:element>
+  <xs:complexType name=""service"">
+    <xs:choice minOccurs=""0"" maxOccurs=""unbounded""><xs:element name=""servicename""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded""><xs:element ref=""resource"" /></xs:choice></xs:complexType></xs:element></xs:choice>
+    <xs:attribute name=""id-mapservice"" type=""nameType"" /><xs:attribute name=""server"" type=""nameType"" /><xs:attribute name=""username"" type=""nameType"" />
+  </xs:complexType>
+  <xs:element name=""resource""><xs:complexType><xs:attribute name=""ref-locale"" type=""nameType"" /><xs:attribute name=""value"" type=""nameType"" /></xs:complexType></xs:element>
   <xs:simpleType name=""nameType"">
     <xs:restriction base=""xs:string"" />
   </xs:simpleType>
@@ -144,7 +168,7 @@ namespace Ixvetia.XmlModel.Tests
 
         private const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
-  <webgis><layerconfig><repmodels><repmodel id-repmodel=""r1"">{0}</repmodel></repmodels></layerconfig></webgis>
+  <webgis><layerconfig><repmodels><repmodel id-repmodel=""r1"">{0}</repmodel></repmodels></layerconfig>{1}</webgis>
 </synxml>";
 
         private const string Reference = "<mapservice-reference-wms />";
@@ -185,10 +209,10 @@ namespace Ixvetia.XmlModel.Tests
             return database;
         }
 
-        private IProjectConfiguration Open(ProjectConfigurationDatabase database, string name, string content)
+        private IProjectConfiguration Open(ProjectConfigurationDatabase database, string name, string content, string webgis = "")
         {
             var path = Path.Combine(directory, name + ".xml");
-            File.WriteAllText(path, Project.Replace("{0}", content));
+            File.WriteAllText(path, Project.Replace("{0}", content).Replace("{1}", webgis));
             var project = database.OpenProjectConfiguration(path);
             Exception error = null;
             ((ProjectConfiguration)project).Load(database.XsdModelBase, null, (f, e) => error = e, () => { });
@@ -329,6 +353,71 @@ namespace Ixvetia.XmlModel.Tests
             Assert.AreEqual("false", document.EvaluateXPathSingleElement("//three-dimensional-view").GetAttribute("use"));
             CollectionAssert.AreEquivalent(Tools, document.EvaluateXPathSingleElement("//tools").Children.Select(t => t.Name));
             Assert.AreEqual(new RibbonSetStartCreateProject().Ribbons.Count, document.EvaluateXPath("//ribbon-main").Count);
+        }
+    
+
+        private const string Geometry = @"<ags-rest-geometryservice id-mapservice=""g1"" server=""https://gis.example/arcgis/rest/services/Utilities/Geometry/GeometryServer"">
+  <servicename><resource ref-locale=""de"" value=""Geometrie"" /></servicename></ags-rest-geometryservice>";
+
+        [Test]
+        public void TheServicesOfAProjectAreReadFromItsXml()
+        {
+            var project = Open(LoadXsd("108.1"), "p1", Reference, @"<map-elements><map-collection>
+  <ags-onpremise-service id-mapservice=""s1"" server=""https://gis.example/arcgis/rest/services/Parks/MapServer"">
+    <servicename><resource ref-locale=""de"" value=""Parks"" /></servicename></ags-onpremise-service>
+  <ogc-mapservice id-mapservice=""w1"" server=""https://wms.example/wms"" /></map-collection>" + Geometry + "</map-elements>");
+            var service = new BralemexSchemaGisServicesService();
+            var document = project.XmlModel.XMLDocument;
+
+            // every kind of service, as the layer mapping reads them; the map collection's ArcGIS
+            // services, as the add-service wizard lists them
+            var all = service.GetServices("de", project.XsdModel, document, false, false);
+            var wizard = (ArcGisServiceInformation)service.GetServices("de", project.XsdModel, document, true, true).Values.Single();
+
+            CollectionAssert.AreEquivalent(new[] { "s1", "w1", "g1" }, all.Keys);
+            Assert.AreEqual(new[] { "s1", "Parks", "https://gis.example/arcgis/rest/services/Parks/MapServer" }, new[] { wizard.ServiceId, wizard.ServiceNameCurrently, wizard.ServiceUrlRest });
+            Assert.AreEqual("https://wms.example/wms", service.GetServiceByServiceId("de", project.XsdModel, document, "w1").ServiceUrlRest);
+        }
+
+        [Test]
+        public void TheUserManagementListsTheMainMapServiceFirstAndTheOverviewServices()
+        {
+            var project = Open(LoadXsd("108.1"), "p1", Reference, @"<map-elements>
+  <map-collection ref-mapservice=""s2""><ags-onpremise-service id-mapservice=""s1"" server=""https://gis.example/arcgis/rest/services/Parks/MapServer"" />
+    <ags-onpremise-service id-mapservice=""s2"" server=""https://gis.example/arcgis/rest/services/Roads/MapServer"" /></map-collection>
+  <overview><ov-displayextent /><ags-onpremise-service id-mapservice=""o1"" server=""https://gis.example/arcgis/rest/services/Overview/MapServer"" /></overview></map-elements>");
+
+            // as the user-management synchronisation and the bulk project loader read them
+            var services = new BralemexSchemaGisServicesService().GetXmlServicesListForUmdb(project.BralemexSchema, project.XmlModel.XMLDocument, true, true, true);
+
+            Assert.AreEqual(new[] { "s2", "s1", "o1" }, services.Select(s => s.ServiceId).ToArray());
+            Assert.AreEqual("overview/ags-onpremise-service", services.Last().ParentName);
+        }
+
+        [Test]
+        public void UpgradingAVersion107ProjectGivesTheMapExportToolTheGpServiceOfTheGeometryServer()
+        {
+            var project = Open(LoadXsd("107.0"), "p1", Reference, "<map-elements>" + Geometry + "</map-elements><tools><tool-mapexport /></tools>");
+
+            Assert.IsTrue(project.GetProjectTransformer().TransformToNew(profile, project, TransformTrigger.ON_OPEN).HasChanges);
+
+            // the service folder of the geometry server, normalised: the normalised url's attribute
+            // has the server's name
+            var gpService = project.XmlModel.XMLDocument.EvaluateXPathSingleElement("//tool-mapexport/ags-rest-gpservice");
+            Assert.AreEqual("https://gis.example/arcgis/rest/services/utilities/geometry", gpService.GetAttribute("server"));
+        }
+
+        [Test]
+        public void AddAllProjectTilesAddsATileForEachProjectInfoThatHasNone()
+        {
+            var project = Open(LoadXsd("108.1"), "p1", Reference, @"<project-infos><project-info id-project-info=""a"" /><project-info id-project-info=""b"" /></project-infos>
+  <landing-page-project-tiles><landing-page-project-tile ref-project-info=""a"" /></landing-page-project-tiles>");
+            var tiles = project.XmlModel.XMLDocument.EvaluateXPathSingleElement("//landing-page-project-tiles");
+
+            var added = new BralemexSchemaProjectService().AddAllProjectTiles(project, tiles, BralemexSchemaConstants.ELEMENT_SEARCH_LANDING_PAGE_PROJECT_TILE, "de", directory);
+
+            Assert.AreEqual(1, added);
+            CollectionAssert.AreEquivalent(new[] { "a", "b" }, tiles.Children.Select(t => t.GetAttribute("ref-project-info")));
         }
     }
 }

@@ -119,7 +119,7 @@ namespace ConfigurationUpgrades
         private static HashSet<string> MoveFeatureLayerMapping(IProjectConfiguration databaseToTransform, ConfigurationTransformerResult configurationTransformerResult, bool isChange)
         {
             HashSet<string> srcIds = new HashSet<string>();
-            var layerMappingNodes = databaseToTransform.XmlModel.XMLDocument.DocumentElement.EvaluateXPath("{*}/{*}" + BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_LIST + "/{*}" + BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING);
+            var layerMappingNodes = databaseToTransform.XmlModel.XMLDocument.DocumentElement.EvaluateXPath("*/" + BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_LIST + "/" + BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING);
             foreach (var layerMappingNode in layerMappingNodes)
             {
                 configurationTransformerResult.HasChanges = true;

@@ -40,7 +40,7 @@ namespace LegacyTransformers
         private static HashSet<string> LowercaseLayerIds(IProjectConfiguration databaseToTransform, ConfigurationTransformerResult configurationTransformerResult, bool isChange)
         {
             HashSet<string> srcIds = new HashSet<string>();
-            var layerMappingNodes = databaseToTransform.XmlModel.XMLDocument.DocumentElement.EvaluateXPath("{*}/{*}" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERID_LIST + "/{*}" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERID_MAPPING);
+            var layerMappingNodes = databaseToTransform.XmlModel.XMLDocument.DocumentElement.EvaluateXPath("*/" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERID_LIST + "/" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERID_MAPPING);
             foreach (var layerMappingNode in layerMappingNodes)
             {
                 string layerId = layerMappingNode.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER, false);

@@ -74,7 +74,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         public List<IXmlElement> GetRepModelElements(IXmlModel model)
         {
             var layerConfigElement = new BralemexSchemaLayerConfigService().GetLayerConfigElement(model);
-            var elements = layerConfigElement.EvaluateXPath(string.Format(BralemexSchemaConstants.PARENT + "// {0}", BralemexSchemaConstants.ELEMENT_SEARCH_REPMODELSMODEL));
+            var elements = layerConfigElement.EvaluateXPath(string.Format(".// {0}", BralemexSchemaConstants.ELEMENT_SEARCH_REPMODELSMODEL));
             return elements;
         }
 

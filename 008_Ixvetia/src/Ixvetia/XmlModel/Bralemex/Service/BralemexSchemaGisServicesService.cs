@@ -1640,7 +1640,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             if (useOverviewService)
             {
                 // The overview display extent element is not a service and is left out.
-                listService.AddRange(document.EvaluateXPath(BralemexSchemaConstants.SEARCH_MAPELEMENTS_OVERVIEW + XmlXpathHelper.SLASH).Where(s => string.Equals(s.Name, BralemexSchemaConstants.ELEMENT_SEARCH_OV_DISPLAY_EXTENT) != true));
+                listService.AddRange(document.EvaluateXPath(BralemexSchemaConstants.SEARCH_MAPELEMENTS_OVERVIEW + XmlXpathHelper.SLASH + Languages.ChildElement).Where(s => string.Equals(s.Name, BralemexSchemaConstants.ELEMENT_SEARCH_OV_DISPLAY_EXTENT) != true));
             }
 
             // get rest network service

@@ -141,15 +141,15 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         }
 
         /// <summary>
-        /// Cuts the url at the GeometryServer segment and adds the FilterChar_002 separator at the
+        /// Cuts the url at the GeometryServer segment and adds the FilterChar separator at the
         /// end. A null url stays null, and an empty result gets no separator.
         /// </summary>
         public static string GetPrintingToolGPServiceUrlFromGeometryServiceUrl(string url)
         {
-            url = url?.CutAfterStarts(Languages.FilterChar_002 + ArcGisServerConstants.GEOMETRYSERVER, false, true);
+            url = url?.CutAfterStarts(Languages.FilterChar + ArcGisServerConstants.GEOMETRYSERVER, false, true);
             if (!string.IsNullOrEmpty(url))
             {
-                url += Languages.FilterChar_002;
+                url += Languages.FilterChar;
             }
 
             return url;
@@ -451,7 +451,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             }
 
             var projectIds = projectConfiguration.XmlModel.XMLDocument.DocumentElement
-                    .EvaluateXPath(Languages.Search_XMLTag_ + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFOS + Languages.FilterChar + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFO).Select(
+                    .EvaluateXPath("//" + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFOS + Languages.FilterChar + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFO).Select(
                         d => d.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_ID_PROJECT_INFO))
                 .Where(pid => filterList.EvaluateXPathSingleElement(Languages.FilterElement_StartsWith_Text + elementName + Languages.FilterElement_StartsWith_AttributeRefProjectInfo + pid + Languages.SingleQuote) == null).Distinct()
                 .ToList();
