@@ -10,6 +10,7 @@ using Moq;
 using Npgsql;
 using NUnit.Framework;
 using Unity;
+using Unity.Injection;
 using Unity.Lifetime;
 
 namespace Ixvetia.UmDb.Tests
@@ -84,8 +85,7 @@ namespace Ixvetia.UmDb.Tests
 
     /// <summary>
     /// The UMDB services wired as the Standalone registers them (001 ShellServiceModule), with a recording notification
-    /// service and a dialog service that answers OK. UserManagementService and UserManagementProjectAdapter, 001's way in,
-    /// stay out of the build (they need 008's IProjectConfiguration); the tests call the services the adapter calls.
+    /// service and a dialog service that answers OK.
     /// </summary>
     internal class UmdbServices : IDisposable
     {
@@ -105,13 +105,21 @@ namespace Ixvetia.UmDb.Tests
             Container.RegisterInstance(dialogs.Object);
             Container.RegisterInstance(profile, new ContainerControlledLifetimeManager());
 
+            Container.RegisterType<UserManagementService>(new ContainerControlledLifetimeManager(),
+                new InjectionProperty(nameof(UserManagementService.ConnectionService), new ResolvedParameter<IUserManagementConnection>()),
+                new InjectionProperty(nameof(UserManagementService.ImportExportService), new ResolvedParameter<IUserManagementImportExport>()),
+                new InjectionProperty(nameof(UserManagementService.UserManagementLayerService), new ResolvedParameter<IUserManagementLayer>()),
+                new InjectionProperty(nameof(UserManagementService.UserManagementInformationService), new ResolvedParameter<IUserManagementInformation>()),
+                new InjectionProperty(nameof(UserManagementService.UserManagementStagingService), new ResolvedParameter<IUserManagementStaging>()));
             Container.RegisterType<IUserManagementLayer, UserManagementLayer>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<UserManagementSynchronisation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementStaging, UserManagementStaging>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementInformation, UserManagementInformation>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementImportExport, UserManagementImportExport>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUserManagementConnection, UserManagementConnection>(new ContainerControlledLifetimeManager());
         }
 
+        internal UserManagementService Service => Container.Resolve<UserManagementService>();
         internal UserManagementConnection Connection => (UserManagementConnection)Container.Resolve<IUserManagementConnection>();
         internal IUserManagementLayer Layers => Container.Resolve<IUserManagementLayer>();
         internal IUserManagementImportExport ImportExport => Container.Resolve<IUserManagementImportExport>();

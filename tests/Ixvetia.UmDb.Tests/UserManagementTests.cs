@@ -54,7 +54,7 @@ namespace Ixvetia.UmDb.Tests
             var profile = UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database, "not-the-password");
             services = new UmdbServices(profile);
 
-            Assert.That(services.Connection.Login(profile), Is.False);
+            Assert.That(new ProjectAdapter.UserManagementProjectAdapter().Login(profile, services.Service.ConnectionService), Is.False);
             Assert.That(services.Connection.IsRunning, Is.False);
             Assert.That(services.Notifications.Errors, Is.Not.Empty);
         }
