@@ -37,7 +37,8 @@ namespace Ixvetia.UmDb.Tests
             return services.Connection;
         }
 
-        private string Failures() => string.Join("\n", services.Notifications.Errors.Concat(status));
+        // the status and error lists are copied first: export and import report on their own threads
+        private string Failures() => string.Join("\n", services.Notifications.Errors.ToArray().Concat(status.ToArray()));
 
         [Test]
         public void LoginOpensTheUmdbOfTheProfile()
