@@ -37,7 +37,8 @@ namespace Ixvetia.UmDb.Tests
             return services.Connection;
         }
 
-        private string Failures() => string.Join("\n", services.Notifications.Errors.Concat(status));
+        // the status and error lists are copied first: export and import report on their own threads
+        private string Failures() => string.Join("\n", services.Notifications.Errors.ToArray().Concat(status.ToArray()));
 
         [Test]
         public void LoginOpensTheUmdbOfTheProfile()
@@ -54,7 +55,7 @@ namespace Ixvetia.UmDb.Tests
             var profile = UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database, "not-the-password");
             services = new UmdbServices(profile);
 
-            Assert.That(services.Connection.Login(profile), Is.False);
+            Assert.That(new ProjectAdapter.UserManagementProjectAdapter().Login(profile, services.Service.ConnectionService), Is.False);
             Assert.That(services.Connection.IsRunning, Is.False);
             Assert.That(services.Notifications.Errors, Is.Not.Empty);
         }
