@@ -57,7 +57,7 @@ namespace Ixvetia.UmDb.Tests
                 <xs:complexType>
                   <xs:sequence>
                     <xs:element name=""tool-search""><xs:complexType /></xs:element>
-                    <xs:element name=""tool-print""><xs:complexType /></xs:element>
+                    <xs:element name=""tool-print"" minOccurs=""0""><xs:complexType /></xs:element>
                   </xs:sequence>
                 </xs:complexType>
               </xs:element>
@@ -177,7 +177,6 @@ namespace Ixvetia.UmDb.Tests
         }
 
         [Test]
-        [Ignore("needs 008's BralemexSchemaConstants for the tools, map-collection, layer-id and base-map paths without the bralemex: prefix (README, UMDB)")]
         public void SaveWritesTheProjectIntoTheUmdbAndASecondSaveUpdatesIt()
         {
             string projectId = UmdbTestEnvironment.Unique("prj");

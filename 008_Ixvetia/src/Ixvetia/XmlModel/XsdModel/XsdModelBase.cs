@@ -588,7 +588,7 @@ namespace Ixvetia.XmlModel.XsdModel
     /// Matches by suffix of the full path, so a name also matches any longer name ending with it.
     /// Results follow dictionary order.
     /// </summary>
-    public IEnumerable<SchemaNodeBase> GetSchemaElementNodesByName(string name) => this.namedElementPathMap.Where<KeyValuePair<string, SchemaNodeBase>>((Func<KeyValuePair<string, SchemaNodeBase>, bool>) (x => x.Key.EndsWith(name))).Select<KeyValuePair<string, SchemaNodeBase>, SchemaNodeBase>((Func<KeyValuePair<string, SchemaNodeBase>, SchemaNodeBase>) (x => x.Value));
+    public IEnumerable<SchemaNodeBase> GetSchemaElementNodesByName(string name) => this.namedElementPathMap.Where<KeyValuePair<string, SchemaNodeBase>>((Func<KeyValuePair<string, SchemaNodeBase>, bool>) (x => ("/" + x.Key).EndsWith(name))).Select<KeyValuePair<string, SchemaNodeBase>, SchemaNodeBase>((Func<KeyValuePair<string, SchemaNodeBase>, SchemaNodeBase>) (x => x.Value));
 
     public List<SchemaElementNode> GetAllElements() => this.namedElementRegistry.OfType<SchemaElementNode>().ToList<SchemaElementNode>();
 
@@ -621,6 +621,6 @@ namespace Ixvetia.XmlModel.XsdModel
     /// <summary>
     /// Returns the first suffix match in dictionary order, or null if none is an element node.
     /// </summary>
-    public SchemaElementNode GetSchemaElementByName(string name) => this.GetSchemaElementNodesByName(name).OfType<SchemaElementNode>().FirstOrDefault<SchemaElementNode>();
+    public SchemaElementNode GetSchemaElementByName(string name) => this.GetSchemaElementNodesByName(name).Select(x => x.GetElement()).FirstOrDefault(x => x != null);
   }
 }
