@@ -23,7 +23,10 @@ namespace Ixvetia.XmlModel.Bralemex.Service
     
     public class BralemexSchemaGisServicesService
     {
-        
+        // the service types offered beside the ArcGIS ones (matched lower-case against the chosen type)
+        public const string SERVICE_TYPE_WFS = "wfs";
+        public const string SERVICE_TYPE_JDBC = "jdbc";
+
         // Caches the services read from the xml project per project id. Cleared in a 5000 ms interval.
         private Dictionary<string, Dictionary<string, ServiceInformationDto>> m_cachedServices =
             new Dictionary<string, Dictionary<string, ServiceInformationDto>>();
