@@ -16,6 +16,11 @@ namespace Ixvetia.XmlModel
         Unknown,
         CommonGroundWOProject,
         PlanningInformationConfiguration,
+        // kinds the Standalone's tree services leave out (no context-menu enrichment, no automatic backup); the type
+        // detection of ProjectConfiguration yields none of them
+        LandingPage,
+        Basic,
+        Repmodel,
     }
 
     public interface IProjectConfiguration

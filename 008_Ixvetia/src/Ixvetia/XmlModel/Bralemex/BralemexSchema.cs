@@ -347,7 +347,7 @@ namespace Ixvetia.XmlModel.Bralemex {
         /// Walks up to the nearest element that identifies a layer or table and returns that value
         /// with the element that holds it. Null when the root is passed without a match.
         /// </summary>
-        public Tuple<string, IXmlElement> GetParentLayerId(IXmlElement element, bool allowTable) {
+        public Tuple<string, IXmlElement> GetParentLayerId(IXmlElement element, bool allowTable = true) {
             if (element == null)
                 return null;
             else

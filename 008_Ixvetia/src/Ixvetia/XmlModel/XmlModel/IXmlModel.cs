@@ -110,7 +110,7 @@ namespace Ixvetia.XmlModel.XmlModel
         /// ready document can be passed instead of reading documentPath.
         /// </summary>
         void InitXML(string documentPath, IXsdModelBase xsdModel, IXmlCache xmlCache, Action<string, Exception> errorCallback, Action loadedCallback, bool asynchron, IXmlDocument document = null);
-        bool IsElementValidBySubElements(IXmlElement node, IXmlElement orginalNode = null, bool useHeuristic = true);
+        bool IsElementValidBySubElements(IXmlElement node, IXmlElement orginalNode = null, bool useHeuristic = true, bool logExeptionOnFalse = false);
         void Remove();
         IXmlElement RemoveElementFromParent(IXmlElement removeXMLNode);
         void Save(IUIThreadDispatcher uiDispatcher, INotificationService notificationService, ConfigurationProfile configuration, IProjectConfiguration projectConfig, IValidationErrorFactory validationErrorFactory);

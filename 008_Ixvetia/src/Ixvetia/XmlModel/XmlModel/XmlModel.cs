@@ -32,7 +32,7 @@ namespace Ixvetia.XmlModel.XmlModel
 	public partial class XmlModel : IXmlModel, IDisposable
 	{
 		/// <summary>
-		/// Logger instance for this class; the field is not used in the lines shown.
+		/// Logger instance for this class.
 		/// </summary>
 		private readonly ILog
 			log = new DefaultLoggerAdapter<XmlModel>();
@@ -1345,7 +1345,7 @@ namespace Ixvetia.XmlModel.XmlModel
 		/// <returns><c>true</c> if is element valid by sub elements the specified node; otherwise, <c>false</c>.</returns>
 		/// <param name="node">Node.</param>
 		/// <param name="orginalNode"></param>
-		public bool IsElementValidBySubElements(IXmlElement node, IXmlElement orginalNode = null, bool useHeuristic = true)
+		public bool IsElementValidBySubElements(IXmlElement node, IXmlElement orginalNode = null, bool useHeuristic = true, bool logExeptionOnFalse = false)
 		{
 			if (node == null)
 			{
@@ -1373,6 +1373,8 @@ namespace Ixvetia.XmlModel.XmlModel
 
 				result = machine.CanSymbolsBeExecuted(node.Children.Select(e => e.Name).ToCollection());
 			}, $"{nameof(IsElementValidBySubElements)}: For node {node.Name} | " + nameof(useHeuristic) + ": " + useHeuristic, true);
+			if (!result && logExeptionOnFalse)
+				log.Error($"{nameof(IsElementValidBySubElements)}: the sub elements of {node.Name} do not fit its schema node");
 			return result;
 		}
 
