@@ -26,6 +26,9 @@ namespace Ixvetia.ArcGisApi.Model.Events
         [EnumMember] ConnectorActionSynchronizeTOC = 14,
         [EnumMember] ApiStopped = 15,
         [EnumMember] Timeout = 16,
+        // read by the Standalone's event handler (ProjectViewModel); no connector here sends them
+        [EnumMember] RuntimeTocExpandChanged = 17,
+        [EnumMember] ConnectToMapServices = 18,
 
         // names used by the ArcMap commands
         SyncBookmarks = ConnectorActionBookmarks,
