@@ -194,6 +194,7 @@ namespace Ixvetia.Standalone.Shared.Event
         UPDATE_FIELD_MAPPINGS = 147,
         UserManagementStaging = 148,
         XMLTreeItemSelected = 149,
-        XmlModifiedOnTreeview = 150
+        XmlModifiedOnTreeview = 150,
+        ReeditWfsScriptsIdentifyAndSelect = 151
     }
 }
