@@ -45,6 +45,12 @@ namespace Ixvetia.WebOffice
         public int Timeout { get; set; }
 
         /// <summary>
+        /// True when the last login reached the servlet and it answered without a session id (the password was
+        /// rejected); false after a successful login and when the servlet was not reached.
+        /// </summary>
+        public bool IsLoginRejected { get; private set; }
+
+        /// <summary>
         /// Holds the time span value from the Configuration, on which the availability of the WebOffice should be refreshed.
         /// </summary>
         public static System.TimeSpan RefreshTime { get { return Configuration.RefreshCheckWebOffice; } }
@@ -255,6 +261,7 @@ namespace Ixvetia.WebOffice
 
             try
             {
+                IsLoginRejected = false;
                 // The admin password travels URL-encoded in the query string of a GET request.
                 string loginUrl = UrlHelper.AddSlashToUrlIfNotExist(ConfigurationProfile.WOUrl) +
                                   "bribero?client=webauthor&password=" +
@@ -270,6 +277,7 @@ namespace Ixvetia.WebOffice
                     // failure and is not retried.
                     if (string.IsNullOrEmpty(loginResult.Message))
                     {
+                        IsLoginRejected = true;
                         return new HttpResult(false, GlobalisationHelper.LocaliseString("BRIBERO_AUTH_FAILED"));
                     }
                     try
@@ -294,6 +302,7 @@ namespace Ixvetia.WebOffice
 
                         if (string.IsNullOrEmpty(sessionId))
                         {
+                            IsLoginRejected = true;
                             return new HttpResult(false, GlobalisationHelper.LocaliseString("BRIBERO_AUTH_FAILED"));
                         }
 
@@ -341,6 +350,7 @@ namespace Ixvetia.WebOffice
 
             try
             {
+                IsLoginRejected = false;
                 string loginUrl = UrlHelper.AddSlashToUrlIfNotExist(ConfigurationProfile.WOUrl) +
                                   "bribero?client=webauthor&password=" +
                                   UrlHelper.UrlEncode(ConfigurationProfile.WOAdminPassword);
@@ -353,6 +363,7 @@ namespace Ixvetia.WebOffice
                 {
                     if (string.IsNullOrEmpty(loginResult.Message))
                     {
+                        IsLoginRejected = true;
                         return new HttpResult(false, GlobalisationHelper.LocaliseString("BRIBERO_AUTH_FAILED"));
                     }
                     try
@@ -375,6 +386,7 @@ namespace Ixvetia.WebOffice
 
                         if (string.IsNullOrEmpty(sessionId))
                         {
+                            IsLoginRejected = true;
                             return new HttpResult(false, GlobalisationHelper.LocaliseString("BRIBERO_AUTH_FAILED"));
                         }
 

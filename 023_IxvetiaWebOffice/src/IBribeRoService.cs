@@ -25,6 +25,11 @@ namespace Ixvetia.WebOffice
         Task<bool> TestIsOnlineAsync();
 
         /// <summary>
+        /// True when the last login reached the server and it rejected the login
+        /// </summary>
+        bool IsLoginRejected { get; }
+
+        /// <summary>
         /// Test if admin service is online
         /// </summary>
         bool TestIsOnline();
