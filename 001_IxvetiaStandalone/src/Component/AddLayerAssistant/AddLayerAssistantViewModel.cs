@@ -51,7 +51,7 @@ namespace Ixvetia.Standalone.Component.AddLayerAssistant
                 ShowRibbonMenu("RIBBONBAR_EDIT_TAB_MAPS_GROUP_REPMODELS");
                 EventHelper.PublishElementChanged(
                     new BralemexSchemaLayerLayerGroupService().GetLayerList(
-                        AssistantService.ProjectConfig), AssistantService.ProjectConfig, EventAggregator);
+                        AssistantService.ProjectConfig, false), AssistantService.ProjectConfig, EventAggregator);
                 return true;
             }
             return false;

@@ -133,7 +133,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                 if (!newElement.HasChildByName(BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPPS))
                 {
                     newElement = projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(
-                        projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPPS, newElement, true, ProjectconfigurationType.original);
+                        projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPPS, newElement, true, ProjectconfigurationType.WOProject);
                 }
                 else
                 {
@@ -141,11 +141,11 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                 }
 
                 IXmlElement newElementChild = projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(
-                        projectConfiguration.XmlModel, wizardState.IsHyperlink ? BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPP_HYPERLINK : BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPP_PARAMETERIZED, newElement, true, ProjectconfigurationType.original);
+                        projectConfiguration.XmlModel, wizardState.IsHyperlink ? BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPP_HYPERLINK : BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPP_PARAMETERIZED, newElement, true, ProjectconfigurationType.WOProject);
 
                 // Element keyset must exist
                 projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(
-                        projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED, newElementChild, true, ProjectconfigurationType.original);
+                        projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED, newElementChild, true, ProjectconfigurationType.WOProject);
 
                 return newElementChild;
             }

@@ -137,18 +137,18 @@ SelectedDatasourceType = (string)parameter; return System.Threading.Tasks.Task.F
 			List<Tuple<string, IXmlElement, IXmlElement>> layersOrTable = null;
 			if (IsSelectLayer)
 			{
-				layersOrTable = new BralemexSchemaGisServicesService().GetAllLayersInMapping(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig);
+				layersOrTable = new BralemexSchemaGisServicesService().GetAllLayersInMapping(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig, true);
 			}
 			else if (IsSelectJdbc)
 			{
 				// JDBC tables carry no service URL, so the table element fills both the mapping
 				// and the layer slot.
-				layersOrTable = (from t in new BralemexSchemaGisServicesService().GetAllJdbcTables(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig)
+				layersOrTable = (from t in new BralemexSchemaGisServicesService().GetAllJdbcTables(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig, true)
 					select new Tuple<string, IXmlElement, IXmlElement>(null, t, t)).ToList();
 			}
 			else
 			{
-				layersOrTable = new BralemexSchemaGisServicesService().GetAllTablesInMapping(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig);
+				layersOrTable = new BralemexSchemaGisServicesService().GetAllTablesInMapping(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig, true, null);
 			}
 			// The list is refilled on the UI thread asynchronously, so the hash taken just below
 			// is computed before the new sources are added.

@@ -244,7 +244,7 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
         {
             // Publishers are always read from the application configuration, even in project mode,
             // because IsFederatedUrl checks against them.
-            Publishers = new BralemexSchemaApplicationConfigurationService().GetPublishers(_LoadingTreeviewApplicationConfiguration?.ProjectConfig);
+            Publishers = new BralemexSchemaApplicationConfigurationService().GetPublishers(_LoadingTreeviewApplicationConfiguration?.ProjectConfig, true);
 
             if (IsApplicationConfigurationChecked)
             {

@@ -223,7 +223,7 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
                     new BralemexSchemaGisServicesService().GetParentLayerOrArcGisOrJdbcTableOrId(
                         searchFieldOrResultField);
                 var fieldName =
-                    searchFieldOrResultField.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_SELFIELD, throwError: false);
+                    searchFieldOrResultField.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_SELFIELD);
 
                 // Fields whose parent layer can't be resolved to a layer id are skipped without a
                 // node.

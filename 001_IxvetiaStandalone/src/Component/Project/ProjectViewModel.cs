@@ -1798,7 +1798,7 @@ namespace Ixvetia.Standalone.Component.Project
                 return;
             }
 
-            if (e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.MapChanged || e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.RuntimeTocExpandChanged)
+            if (e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.MapStateChanged || e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.RuntimeTocExpandChanged)
             {
                 // HTTP service map-change and TOC-expand events that arrive within 4 seconds of
                 // the previous one are dropped. For example, if the last event was at 10000 ms and

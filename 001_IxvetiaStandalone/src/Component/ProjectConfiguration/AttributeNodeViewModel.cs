@@ -282,7 +282,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     public string ToolTipFormated => this.Attribute != null ? (this.IsEnabled ? "" : $"{GlobalisationHelper.LocaliseString("XML_DEACTIVATED_LICENSE_WRONG")}\n\n") + this.ProjectConfiguration.BralemexSchema.GetAttributeDocumentationByAnnotation(this.Attribute, GlobalisationSettings.Instance.Language, true) + this.KeyString : "";
 
     [Ixvetia.Globalisation.Helper.GlobalisationUpdateScreenProperty]
-    public string ToolTip => this.Attribute != null ? (this.IsEnabled ? "" : $"{GlobalisationHelper.LocaliseString("XML_DEACTIVATED_LICENSE_WRONG")}\n\n") + this.ProjectConfiguration.BralemexSchema.GetAttributeDocumentationByAnnotation(this.Attribute, GlobalisationSettings.Instance.Language) + this.KeyString : "";
+    public string ToolTip => this.Attribute != null ? (this.IsEnabled ? "" : $"{GlobalisationHelper.LocaliseString("XML_DEACTIVATED_LICENSE_WRONG")}\n\n") + this.ProjectConfiguration.BralemexSchema.GetAttributeDocumentationByAnnotation(this.Attribute, GlobalisationSettings.Instance.Language, false) + this.KeyString : "";
 
     /// <summary>
     /// Reset removes the attribute from every selected element and clears the local value, so the
@@ -572,7 +572,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
           // after the first colon, for example "Key: id" becomes prefix + " id". Text without a
           // colon is used as is.
           Func<string, string> getUniqueText = (Func<string, string>) (txt => !string.IsNullOrEmpty(txt) ? (!txt.Contains(":") ? txt : GlobalisationHelper.LocaliseString("ATTRIBUTE_VIEW_UNIQUE_TOOLTIP_SHORT") + " " + txt.Split(':')[1].Trim()) : "");
-          string s = string.Join("\n\n", Enumerable.Where<string>(Enumerable.Select<UniqueNode, string>((IEnumerable<UniqueNode>) a1.Uniques, (Func<UniqueNode, string>) (u => getUniqueText(BralemexSchema.GetNodeNameByAnnotation(u.Annotations, GlobalisationSettings.Instance.Language)))), (Func<string, bool>) (u => !string.IsNullOrEmpty(u))));
+          string s = string.Join("\n\n", Enumerable.Where<string>(Enumerable.Select<UniqueNode, string>((IEnumerable<UniqueNode>) a1.Uniques, (Func<UniqueNode, string>) (u => getUniqueText(BralemexSchema.GetNodeNameByAnnotation(u.Annotations, GlobalisationSettings.Instance.Language, true)))), (Func<string, bool>) (u => !string.IsNullOrEmpty(u))));
           if (!string.IsNullOrEmpty(s))
             return s;
         }

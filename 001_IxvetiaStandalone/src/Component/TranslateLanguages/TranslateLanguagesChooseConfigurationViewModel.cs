@@ -19,7 +19,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
 
         /// <summary>
         /// Setting the same value does nothing, so the summary and HasChanges stay as they are. The
-        /// summary shows the WOProjectID for Geocortex, the type name for other types, and an empty
+        /// summary shows the WOProjectID for a WO project, the type name for other types, and an empty
         /// string for null.
         /// </summary>
         public IProjectConfiguration SelectedProjectConfiguration
@@ -36,7 +36,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
                 Wizard.SetSummaryValue(this, "EXTRAS_TRANSLATE_WIZARD_PAGE_CHOOSE_CONFIGURATION", "EXTRAS_TRANSLATE_CHOOSE_CONFIGURATION",
                               Wizard.State.SelectedProjectConfiguration == null
                     ? ""
-                    : Wizard.State.SelectedProjectConfiguration.ProjectconfigurationType == ProjectconfigurationType.Geocortex
+                    : Wizard.State.SelectedProjectConfiguration.ProjectconfigurationType == ProjectconfigurationType.WOProject
                                   ? Wizard.State.SelectedProjectConfiguration.WOProjectID
                                   : Wizard.State.SelectedProjectConfiguration.ProjectconfigurationTypeName);
                 HasChanges = true;

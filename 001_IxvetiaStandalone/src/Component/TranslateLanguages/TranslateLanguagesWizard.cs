@@ -89,7 +89,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
             try
             {
                 // Lock file if global or department configuration
-                if (State.SelectedProjectConfiguration.ProjectconfigurationType != ProjectconfigurationType.Ixvetia &&
+                if (State.SelectedProjectConfiguration.ProjectconfigurationType != ProjectconfigurationType.WOProject &&
                     FileLockHelper.TryLockFile(MessageDialogService, State.SelectedProjectConfiguration) == false)
                 {
                     // Without the lock on a global or department configuration nothing is written;

@@ -84,7 +84,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                     },
                     GlobalisationHelper.LocaliseString("RIBBONBAR_STAGING_TAB_STAGING_GROUP_UMDATABASE_EXPORT"),
                     baseRibbonAction => false,
-                    isInvisibleLog: false);
+                    closeOnExit: false);
             }
             else
             {

@@ -78,7 +78,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                 CleanUp,
                 GlobalisationHelper.LocaliseString("USERMANAGMENT_CLEANUP_VIEW_LIVE_LOG"),
                 baseRibbonAction => false,
-                isInvisibleLog: false);
+                closeOnExit: false);
 
             // Cleared as soon as Reset returns; CleanUp clears the flag again when it finishes.
             Wizard.IsBusy = false;

@@ -48,7 +48,7 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects.Service
 
                         // The transformer runs before any status check, so its messages and change
                         // flag are there for the rules below.
-                        var transformResult = project.ProjectConfiguration.GetProjectTransformer().TransformToNew(configurationProfile, project.ProjectConfiguration, TransformTrigger.CheckAllProjects);
+                        var transformResult = project.ProjectConfiguration.GetProjectTransformer().TransformToNew(configurationProfile, project.ProjectConfiguration, TransformTrigger.ON_VALIDATE_ALL);
                         // Duplicate ids - Since XSD version 109.1 duplicate ids are detected instead if transformed therefore we need to check them
                         if (project.Status == StatusEnum.ERROR && transformResult.Messages.Count > 0)
                         {

@@ -54,10 +54,7 @@ namespace Ixvetia.Standalone.Component.EditLayersWizard.Pages
                 .GetApplicationConfigTreeView()?.ProjectConfig,
                 (Wizard as EditLayersWizard)
                 .EsriConnectorProjectConnectionManager?.WcfServerHttpService?.InstanceID,
-                showTestDataCheckBox: false,
-                showUpdateAndReloadButton: true,
-                showMapControl: true,
-                catalogCanServicesInProject:false);
+                addWfsServices: true);
             // Taken after Reset so the baseline reflects the freshly loaded selector state.
             _originalHashValue = SelectExistingMapServiceViewModel.HashValueForStateChangedCheck;
         }

@@ -327,7 +327,7 @@ namespace Ixvetia.Standalone.Component.EditLayersWizard.Service
                 {
                     xmlElement = ProjectConfiguration.XmlModel.XMLDocument.CreateElement(INPUTFIELD);
                     xmlElement.SetAttribute("inputfield", field.Name);
-                    xmlElement.SetAttribute("id_inputfield", ProjectConfiguration.XmlModel.GetNewGeneratedId());
+                    xmlElement.SetAttribute("id_inputfield", ProjectConfiguration.XmlModel.GetNewGeneratedId(string.Empty));
                 }
 
                 EditLayerInputFieldWrapper wrapper = new EditLayerInputFieldWrapper(xmlElement, inputFieldsElement, this);
@@ -381,7 +381,7 @@ namespace Ixvetia.Standalone.Component.EditLayersWizard.Service
                 {
                     xmlElement = ProjectConfiguration.XmlModel.XMLDocument.CreateElement(SNAPLAYER);
                     xmlElement.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING, connectionPoint.RefID);
-                    xmlElement.SetAttribute("id_snaplayer", ProjectConfiguration.XmlModel.GetNewGeneratedId());
+                    xmlElement.SetAttribute("id_snaplayer", ProjectConfiguration.XmlModel.GetNewGeneratedId(string.Empty));
                 }
 
                 EditLayerSnapLayerWrapper wrapper = new EditLayerSnapLayerWrapper(xmlElement, snapLayersElement, connectionPointName, this);

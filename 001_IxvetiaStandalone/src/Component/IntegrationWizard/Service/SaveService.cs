@@ -66,7 +66,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard.Service
       // when an integration exists.
       if (!state.SelectedSearchResult.Element.HasChildByName(BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPPS))
       {
-        Ixvetia.Shared.XmlAdapter.IXmlElement externalApps = projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPPS, state.SelectedSearchResult.Element);
+        Ixvetia.Shared.XmlAdapter.IXmlElement externalApps = projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, BralemexSchemaConstants.ELEMENT_SEARCH_EXTERNALAPPS, state.SelectedSearchResult.Element, true, ProjectconfigurationType.WOProject);
         // Change events are published only for a newly created container, not for one that already
         // exists.
         EventHelper.PublishElementAndParentChanged(externalApps, projectConfiguration, eventAggregator);
@@ -92,7 +92,7 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard.Service
       element.RemoveChilden(BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_SEPARATED);
 
       // Write current configuration
-      projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, state.KeyConfigurationType == KeyConfigurationTypeEnum.CONCATENATED ? BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED : BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_SEPARATED, element);
+      projectConfiguration.BralemexSchema.AddElementToParentWithSubElementsAndResources(projectConfiguration.XmlModel, state.KeyConfigurationType == KeyConfigurationTypeEnum.CONCATENATED ? BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_CONCATENATED : BralemexSchemaConstants.ELEMENT_SEARCH_KEYSET_SEPARATED, element, true, ProjectconfigurationType.WOProject);
       if (state.KeyConfigurationType == KeyConfigurationTypeEnum.CONCATENATED)
       {
         // The key set was added just above, so this lookup finds it.

@@ -94,8 +94,8 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard.Service
 			var parent = new BralemexSchemaPrintService().GetOrCreatePrintOutputFormats(projectConfiguration?.XmlModel, tool, isEsriService);
 			if (e.IsChecked)
 			{
-				// The returned element is not used; the tool is published below instead.
-				var created = new BralemexSchemaPrintService().GetOrCreatePrintOutputFormat(projectConfiguration?.XmlModel, parent, e.Name);
+				// The tool is published below.
+				new BralemexSchemaPrintService().GetOrCreatePrintOutputFormat(projectConfiguration?.XmlModel, parent, e.Name);
 			}
 			else
 			{

@@ -253,7 +253,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
             // this so the TOC mapping uses them.
             c.ProjectServiceID = serviceId;
             c.IsMapableLayers = true;
-            c.ProjectServiceUrlRest = BralemexSchemaGisServicesService.GetServiceUrlRestByServiceId(ConfigurationProfile, projectConfiguration, serviceId);
+            c.ProjectServiceUrlRest = BralemexSchemaGisServicesService.GetServiceUrlRestByServiceId(ConfigurationProfile, projectConfiguration, serviceId, false);
             c.ProjectServiceNameRest = ArcGisServerUrlHelper.ExtractArcGisServiceName(c.ProjectServiceUrlRest, true);
 
             lock (_EsriConnections)

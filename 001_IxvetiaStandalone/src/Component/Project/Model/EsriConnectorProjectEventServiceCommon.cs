@@ -157,7 +157,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                             {
                                 mappings.ForEach(mapping =>
                                 {
-                                    var layer = new BralemexSchemaLayerLayerGroupService().GetLayerFromLayerList(projectConfiguration.XmlModel, mapping.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING));
+                                    var layer = new BralemexSchemaLayerLayerGroupService().GetLayerFromLayerList(projectConfiguration.XmlModel, mapping.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING), false);
 
                                     if (layer != null)
                                     {

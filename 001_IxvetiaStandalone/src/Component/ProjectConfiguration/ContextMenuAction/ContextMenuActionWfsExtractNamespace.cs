@@ -35,12 +35,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
                         Parameter = null,
                         ToolTip = GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_EXTRACT_NAMESPACE"),
                         Command = new DelegatedCommand(
-                                t => allSelectedItems.Count <= 1 && esriConnectorProjectConnectionManager.EsriConnectionsThreadSafeCopy.Any(ec => !ec.HasError && ec.MapNormalisedUrl.Equals(new BralemexSchemaWfsService().GetNormalisedUrl(element?.SchemaElement, element?.Element), System.StringComparison.InvariantCultureIgnoreCase))
+                                t => allSelectedItems.Count <= 1 && esriConnectorProjectConnectionManager.EsriConnectionsThreadSafeCopy.Any(ec => !ec.HasError && ec.MapNormalisedUrl.Equals(new BralemexSchemaWfsService().GetNormalisedUrl(element?.SchemaElement, element?.Element, true), System.StringComparison.InvariantCultureIgnoreCase))
                                 , o =>
                                 {
                                     // The lookup uses the same case-insensitive normalised URL as
                                     // the CanExecute check, but it does not filter on HasError.
-                                    var esriConnectorProjectConnectionServiceMapping = esriConnectorProjectConnectionManager.EsriConnectionsThreadSafeCopy.FirstOrDefault(ec => ec.MapNormalisedUrl.Equals(new BralemexSchemaWfsService().GetNormalisedUrl(element?.SchemaElement, element?.Element), System.StringComparison.InvariantCultureIgnoreCase));
+                                    var esriConnectorProjectConnectionServiceMapping = esriConnectorProjectConnectionManager.EsriConnectionsThreadSafeCopy.FirstOrDefault(ec => ec.MapNormalisedUrl.Equals(new BralemexSchemaWfsService().GetNormalisedUrl(element?.SchemaElement, element?.Element, true), System.StringComparison.InvariantCultureIgnoreCase));
                                     if (esriConnectorProjectConnectionServiceMapping != null)
                                     {
                                         var getMapResponse = esriConnectorProjectConnectionServiceMapping.Map;

@@ -339,7 +339,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
                     var newNames = new BralemexSchemaResourceService().GetPossibleResourceNames(this._DeleteReferenceViewModel.ProjectConfiguration.XsdModel, clonedParenNode, Element.Element.Parent).Select(q => q.Name).ToList();
                     foreach (var n in newNames)
                     {
-                        this._DeleteReferenceViewModel.ProjectConfiguration.XmlModel.AddElementToParent(n, clonedParenNode, clonedParenNode.Children.Count() + 1, false, new System.Func<XmlModel, string, string>(Ixvetia.XmlModel.Bralemex.BralemexSchema.GetNewGeneratedId));
+                        this._DeleteReferenceViewModel.ProjectConfiguration.XmlModel.AddElementToParent(n, clonedParenNode, clonedParenNode.Children.Count() + 1, false, new System.Func<Ixvetia.XmlModel.XmlModel.XmlModel, string, string>(Ixvetia.XmlModel.Bralemex.BralemexSchema.GetNewGeneratedId));
                     }
 
                     // Validation runs against the clone, compared with the real parent; a false

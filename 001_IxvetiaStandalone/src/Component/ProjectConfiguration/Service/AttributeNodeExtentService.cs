@@ -143,7 +143,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                     return;
                 }
 
-                var extent = this.ProjectConfiguration?.ConnectorNamesDecorator?.GetExtent(serviceId);
+                var extent = this.ProjectConfiguration?.ConnectorNamesDecorator?.GetExtent(serviceId, true);
                 // No extent from the connector leaves the value unchanged without any
                 // notification.
                 if (extent == null)

@@ -76,7 +76,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
 
                     if (targetElementServiceId != null)
                     {
-                        new BralemexSchemaCreateGisServicesService().AddServiceToRepModel(projectConfig.BralemexSchema,   projectConfig.XmlModel, ce.Element, targetElementServiceId);
+                        new BralemexSchemaCreateGisServicesService().AddServiceToRepModel(projectConfig.BralemexSchema,   projectConfig.XmlModel, ce.Element, targetElementServiceId, true);
                         return;
                     }
 
@@ -189,7 +189,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
         {
             if (layer == null) return;
             var l = layer?.GetParentLayer(m);
-            var layers = l != null ? l.GetChildLayer(m) : layer.GetRootLayers(m);
+            var layers = l != null ? l.GetChildLayer(m, true) : layer.GetRootLayers(m);
 
             foreach (var l2 in layers)
             {

@@ -10,7 +10,7 @@ using Ixvetia.XmlModel.Bralemex.Service;
 namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Enricher
 {
   /// <summary>
-  /// Adds all layers or tables to layer lists, only in plugin projects.
+  /// Adds all layers or tables to layer lists, only in WO projects.
   /// </summary>
   public class ContextMenuEnricheAddAllLayers : ContextMenuEnricheAddAllBase
   {
@@ -31,7 +31,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
         string elementName, string projectLanguage ) =>
       new BralemexSchemaLayerLayerGroupService()
         .AddAllLayers( projectConfiguration, filterList, elementName,
-          s => projectConfiguration?.ConnectorNamesDecorator?.IsLayerGroupLayer( projectConfiguration, s ),
+          s => projectConfiguration?.ConnectorNamesDecorator?.IsLayerGroupLayer( projectConfiguration, s, true ),
           profile.ProjectLanguage );
 
     /// <summary>
@@ -78,7 +78,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
 
     public override bool IsActionAllowedOnContextMenuElement( IProjectConfiguration projectConfiguration,
       string elementName ) =>
-      projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.PluginGis &&
+      projectConfiguration.ProjectconfigurationType == ProjectconfigurationType.WOProject &&
       (BralemexSchemaElementService.IsElementFilterLayers( elementName )
        || BralemexSchemaElementService.IsElementSnapLayers( elementName )
        || BralemexSchemaElementService.IsElementLegendDynamic( elementName )

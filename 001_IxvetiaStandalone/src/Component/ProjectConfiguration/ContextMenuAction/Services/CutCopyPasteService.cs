@@ -606,7 +606,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                 return null;
             }
             var sourceReferenceMapServicePath = referenceElement._Additional;
-            var sourceMapserviceReference = referenceElement._Element.SearchElementByElementPath(sourceReferenceMapServicePath, referenceElement._Element.RootParent, withSkipParentOfParent: true, withParentRestore: true);
+            var sourceMapserviceReference = referenceElement._Element.SearchElementByElementPath(sourceReferenceMapServicePath, referenceElement._Element.RootParent);
 
             var sourceLayerGroupings = GetElementDownToMapServiceReference(sourceMapserviceReference);
             if(sourceLayerGroupings != null)

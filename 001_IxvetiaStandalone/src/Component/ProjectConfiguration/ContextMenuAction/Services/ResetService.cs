@@ -117,8 +117,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
               r.Element );
           } ) );
 
-      // Only plugin projects rebuild a toolbar's default tools after clearing it.
-      if( treeModelElement.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.PluginGis )
+      // Only WO projects rebuild a toolbar's default tools after clearing it.
+      if( treeModelElement.ProjectConfig.ProjectconfigurationType == ProjectconfigurationType.WOProject )
       {
         foreach( var tool in selectedItems.Where( e => e.Element.Name.Equals( BralemexSchemaConstants.ELEMENT_SEARCH_TOOLBAR ) ) )
         {
