@@ -48,7 +48,7 @@ namespace Ixvetia.Standalone.Component.CreateSupportPackage
         /// Dependency injection of the filedialog service
         /// </summary>
         [Dependency]
-        protected IFileDialogsService FileDialogsService
+        public IFileDialogsService FileDialogsService
         {
             get;
             set;

@@ -13,20 +13,20 @@ namespace Ixvetia.Standalone.Component.EditAllCommonGroundProjectList
         #region Services
 
         [Unity.Dependency]
-        public Ixvetia.XmlModel.XmlCommonGround.CommonGroundProjectConfiguration CommonSharedProjectConfiguration { get; protected set; }
+        public Ixvetia.XmlModel.XmlCommonGround.CommonGroundProjectConfiguration CommonSharedProjectConfiguration { get; set; }
         [Unity.Dependency]
-        public Ixvetia.Shared.ConfigurationProfile ConfigurationProfile { get; protected set; }
+        public Ixvetia.Shared.ConfigurationProfile ConfigurationProfile { get; set; }
 
         [Unity.Dependency]
-        public Ixvetia.UmDb.UserManagementService UserManagementService { get; protected set; }
+        public Ixvetia.UmDb.UserManagementService UserManagementService { get; set; }
 
         [Unity.Dependency]
-        public Ixvetia.Shared.NotificationService.INotificationService NotificationService { get; protected set; }
+        public Ixvetia.Shared.NotificationService.INotificationService NotificationService { get; set; }
         [Unity.Dependency]
-        public Caliburn.Micro.IEventAggregator EventAggregator { get; protected set; }
+        public Caliburn.Micro.IEventAggregator EventAggregator { get; set; }
 
 	    [Unity.Dependency]
-        public Ixvetia.Standalone.Component.ProjectConfiguration.Models.CommonGroundProjectConfigurationContainer CommonGroundProjectConfigurationContainer { get; protected set; }
+        public Ixvetia.Standalone.Component.ProjectConfiguration.Models.CommonGroundProjectConfigurationContainer CommonGroundProjectConfigurationContainer { get; set; }
 		#endregion
 
 		public Caliburn.Micro.BindableCollection<Ixvetia.Standalone.Component.EditAllCommonGroundProjectList.Model.CommonProjectProject> OpenedProjects { get; set; } = new Caliburn.Micro.BindableCollection<Ixvetia.Standalone.Component.EditAllCommonGroundProjectList.Model.CommonProjectProject>();

@@ -72,7 +72,7 @@ namespace Ixvetia.Standalone.Component.Project
 
         /// <summary>@[De]: Dependency Injection mit dem EsriConnectorProjectConnectionManager; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public EsriConnectorProjectConnectionManager EsriProjectConnectionManager { get; protected set; }
+        public EsriConnectorProjectConnectionManager EsriProjectConnectionManager { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem UnityContainer; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
@@ -84,7 +84,7 @@ namespace Ixvetia.Standalone.Component.Project
 
         /// <summary>@[De]: Dependency Injection mit dem NotificationService-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        protected INotificationService NotificationService { get; set; }
+        public INotificationService NotificationService { get; set; }
 
         /// <summary>@[De]: Datenbank aller Projektkonfigurationen.</summary>
         [Dependency]
@@ -96,86 +96,86 @@ namespace Ixvetia.Standalone.Component.Project
 
         /// <summary>@[De]: Dependency Injection mit dem IBribeRoService-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public IBribeRoService BribeRoService { get; protected set; }
+        public IBribeRoService BribeRoService { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem UserManagementStagingGoLiveViewModel; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public UserManagementStagingGoLiveViewModel UserManagementStagingGoLiveViewModel { get; protected set; }
+        public UserManagementStagingGoLiveViewModel UserManagementStagingGoLiveViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem MissingSearchfieldIndicesViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public MissingSearchfieldIndicesViewModel MissingSearchfieldIndicesViewModel { get; protected set; }
+        public MissingSearchfieldIndicesViewModel MissingSearchfieldIndicesViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem CheckAllProjectsViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public CheckAllProjectsViewModel CheckAllProjectsViewModel { get; protected set; }
+        public CheckAllProjectsViewModel CheckAllProjectsViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem UserManagementStagingCleanUpWizardViewModel; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public UserManagementStagingCleanUpWizardViewModel UserManagementStagingCleanUpWizardViewModel { get; protected set; }
+        public UserManagementStagingCleanUpWizardViewModel UserManagementStagingCleanUpWizardViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem UmdbInformationViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public UmdbInformationViewModel UmdbInformationViewModel { get; protected set; }
+        public UmdbInformationViewModel UmdbInformationViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem PasswordEncryptionToolViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public PasswordEncryptionToolViewModel PasswordEncryptionToolViewModel { get; protected set; }
+        public PasswordEncryptionToolViewModel PasswordEncryptionToolViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem DeveloperPlaygroundViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public DeveloperPlaygroundViewModel DeveloperPlaygroundViewModel { get; protected set; }
+        public DeveloperPlaygroundViewModel DeveloperPlaygroundViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem LogFeedbackControlViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public LogFeedbackControlViewModel LogFeedbackControlViewModel { get; protected set; }
+        public LogFeedbackControlViewModel LogFeedbackControlViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem ShowElementAttributeLocationViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public ShowElementAttributeLocationViewModel ShowElementAttributeLocationViewModel { get; protected set; }
+        public ShowElementAttributeLocationViewModel ShowElementAttributeLocationViewModel { get; set; }
 
         [Dependency]
-        public SelectIdentifyLayerWizard.SelectIdentifyLayerWizard SelectIdentifyLayerWizard { get; protected set; }
+        public SelectIdentifyLayerWizard.SelectIdentifyLayerWizard SelectIdentifyLayerWizard { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem SaveWebMapViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public SaveWebMapViewModel SaveWebMapViewModel { get; protected set; }
+        public SaveWebMapViewModel SaveWebMapViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem OverwriteWebMapViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public OverwriteWebMapViewModel OverwriteWebMapViewModel { get; protected set; }
+        public OverwriteWebMapViewModel OverwriteWebMapViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem PrintTemplateWizard; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public PrintTemplateWizard.PrintTemplateWizard PrintTemplateWizard { get; protected set; }
+        public PrintTemplateWizard.PrintTemplateWizard PrintTemplateWizard { get; set; }
 
         [Dependency]
-        public FullTextSearchWizard.FullTextSearchWizard FullTextSearchWizard { get; protected set; }
+        public FullTextSearchWizard.FullTextSearchWizard FullTextSearchWizard { get; set; }
 
         // Edit Layers over WO commands
         [Dependency]
-        public EditLayersWizard.EditLayersWizard EditLayersWizard { get; protected set; }
+        public EditLayersWizard.EditLayersWizard EditLayersWizard { get; set; }
 
         // Query Layer over WO commands
         [Dependency]
-        public SelectQueryLayerWizard.SelectQueryLayerWizard SelectQueryLayerWizard { get; protected set; }
+        public SelectQueryLayerWizard.SelectQueryLayerWizard SelectQueryLayerWizard { get; set; }
 
         [Dependency]
-        public TranslateLanguagesWizard TranslateLanguagesWizard { get; protected set; }
+        public TranslateLanguagesWizard TranslateLanguagesWizard { get; set; }
 
         [Dependency]
-        public SetWebOfficeTextsViewModel SetWebOfficeTextsViewModel { get; protected set; }
+        public SetWebOfficeTextsViewModel SetWebOfficeTextsViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem CreateServiceAssistantViewModel-Interface; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public CreateServiceAssistantViewModel CreateServiceAssistantViewModel { get; protected set; }
+        public CreateServiceAssistantViewModel CreateServiceAssistantViewModel { get; set; }
 
         [Dependency]
-        public IntegrationWizard.IntegrationWizard IntegrationWizard { get; protected set; }
+        public IntegrationWizard.IntegrationWizard IntegrationWizard { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem AddLayerAssistantViewModel; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]
-        public AddLayerAssistantViewModel AddLayerAssistantViewModel { get; protected set; }
+        public AddLayerAssistantViewModel AddLayerAssistantViewModel { get; set; }
 
         /// <summary>@[De]: Dependency Injection mit dem ConfigurationProfile; ermöglicht indirekte Verwendung der Klasse.</summary>
         [Dependency]

@@ -34,7 +34,7 @@ namespace Ixvetia.Standalone.Component.TranslateLanguages
         public MSTranslatorService MSTranslatorService { get; set; }
 
         [Dependency]
-        protected IFileDialogsService FileDialogsService { get; set; }
+        public IFileDialogsService FileDialogsService { get; set; }
 
        
 

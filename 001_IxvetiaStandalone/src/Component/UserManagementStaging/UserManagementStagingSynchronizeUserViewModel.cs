@@ -31,10 +31,10 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
         #region Dependencies
 
         [Dependency]
-        protected UserManagementService UserManagementService { get; set; }
+        public UserManagementService UserManagementService { get; set; }
 
         [Dependency]
-        protected INotificationService NotificationService { get; set; }
+        public INotificationService NotificationService { get; set; }
 
         #endregion
 

@@ -39,34 +39,34 @@ namespace Ixvetia.Standalone.Shell.Services
     {
         #region ServiceProperties
         [Dependency]
-        protected UserManagementService UserManagement { get; set; }
+        public UserManagementService UserManagement { get; set; }
 
         [Dependency]
-        protected IBribeRoService WebOfficeService { get; set; }
+        public IBribeRoService WebOfficeService { get; set; }
 
         [Dependency]
-        protected UnityContainer Container { get; set; }
+        public UnityContainer Container { get; set; }
 
         [Dependency]
         public ProjectConfigurationDatabase ProjectConfigurationDatabase { get; set; }
 
         [Dependency]
-        protected IEventAggregator EventAggregator { get; set; }
+        public IEventAggregator EventAggregator { get; set; }
 
         [Dependency]
-        protected INotificationService NotificationService { get; set; }
+        public INotificationService NotificationService { get; set; }
 
         [Dependency]
-        protected WcfServerHttpService WcfServerHttpService { get; set; }
+        public WcfServerHttpService WcfServerHttpService { get; set; }
 
         [Dependency]
-        protected IMessageDialogService MessageDialogService { get; set; }
+        public IMessageDialogService MessageDialogService { get; set; }
 
         [Dependency]
-        protected IWindowManager WindowManager { get; set; }
+        public IWindowManager WindowManager { get; set; }
 
         [Dependency]
-        protected IxvetiaBootstrapperCaliburn IxvetiaBootstrapperCaliburn { get; set; }
+        public IxvetiaBootstrapperCaliburn IxvetiaBootstrapperCaliburn { get; set; }
 
         [Dependency]
         public ConfigurationProfile ConfigurationProfile { get; set; }
