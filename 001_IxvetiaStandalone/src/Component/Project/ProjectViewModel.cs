@@ -93,10 +93,10 @@ namespace Ixvetia.Standalone.Component.Project
         public IFileDialogsService FileDialogsService { get; set; }
 
         [Dependency]
-        protected IMessageDialogService MessageDialogService { get; set; }
+        public IMessageDialogService MessageDialogService { get; set; }
 
         [Dependency]
-        protected PortalsManagerService PortalsManagerService { get; set; }
+        public PortalsManagerService PortalsManagerService { get; set; }
 
         public bool IsInDebugMode => ConfigurationProfile.IsDebugMode;
 
@@ -418,7 +418,17 @@ namespace Ixvetia.Standalone.Component.Project
 
             // the window's own HTTP connector answers with this view model's messages
             this.WcfServerHttpService.RegisterModel(this);
-            this.WcfServerHttpService.Start();
+            try
+            {
+                this.WcfServerHttpService.Start();
+            }
+            catch (Exception e)
+            {
+                // a host that cannot open (no free address; under Mono the WCF metadata export is missing) leaves the
+                // window without its HTTP connector: logged, the window goes on (the notification service is not
+                // injected yet)
+                this._Logger.Error($"The HTTP connector of window {windowId} cannot start: {e.Message}", e);
+            }
         }
 
         private void ConnectionService_ActionLogAdded(object sender, EventArgs e)
