@@ -33,9 +33,10 @@ internal class ApplicationModule : UnityContainerExtension
   /// </summary>
   private void RegisterServices()
   {
-    // Falls back to the calling thread's dispatcher when no WPF Application exists, for example in
-    // tests. The module must therefore be added on the UI thread.
-    Container.RegisterInstance(System.Windows.Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher,
+    // Taken when first resolved (the toast manager, on the UI thread at start-up), so building the
+    // container loads no WPF type. Falls back to the resolving thread's dispatcher when no WPF
+    // Application exists, for example in tests.
+    Container.RegisterFactory<Dispatcher>(c => System.Windows.Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher,
       new ContainerControlledLifetimeManager());
     // The notification service is a singleton, so all toasts go through one service instance.
     Container.RegisterType<INotificationService, AdornedToastNotificationService>(

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Caliburn.Micro;
+using Ixvetia.Shared;
+using Ixvetia.Standalone.Component.Project.Model;
+using Ixvetia.Standalone.DI;
+using Ixvetia.XmlModel.Bralemex.Service;
+using Moq;
+using NUnit.Framework;
+using Unity;
+
+namespace Ixvetia.Standalone.Tests
+{
+    /// <summary>
+    /// Job: the start builds the application container and a shell container for each window (DI modules), and every
+    /// registered service resolves with its [Dependency] members handed in. Built as IxvetiaBootstrapperCaliburn does
+    /// in test mode (TestContainerFactory: the dialog and notification services are the modules' test mocks).
+    /// </summary>
+    [TestFixture]
+    public class ContainerFactoryTest
+    {
+        /// <summary>
+        /// Registrations whose implementation loads WPF types (views, windows, wizards and assistants built on WPF
+        /// controls), which Mono does not have; ProjectService and ShellManagerService are handed such view models and
+        /// the bootstrapper. The window manager is WPF too: the test hands in a mock in its place.
+        /// </summary>
+        private static readonly string[] Wpf =
+        {
+            "Dispatcher", "ToastNotificationManager", "IShellViewModel", "ShellManagerService", "ProjectService",
+            "ProjectViewModel", "ProjectPublishedViewModel", "AddLayerAssistantViewModel", "CreateServiceAssistantViewModel",
+            "UserManagementStagingCleanUpWizardViewModel", "TranslateLanguagesWizard", "IntegrationWizard",
+            "SelectIdentifyLayerWizard", "PrintTemplateWizard", "FullTextSearchWizard", "EditLayersWizard",
+            "SelectQueryLayerWizard", "CreateProjectWizard", "CreateApplicationProfileWizard",
+        };
+
+        private string _appDirectory;
+        private string _directory;
+
+        [SetUp]
+        public void AppDirectory()
+        {
+            _appDirectory = Configuration.WOAuthorAppDirectory;
+            _directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Configuration.WOAuthorAppDirectory = _directory;
+            Configuration.IsTestMode = true;
+        }
+
+        [TearDown]
+        public void Restore()
+        {
+            Configuration.IsTestMode = false;
+            Configuration.WOAuthorAppDirectory = _appDirectory;
+            Directory.Delete(_directory, true);
+        }
+
+        [Test]
+        public void EveryRegisteredServiceButTheWpfOnesResolvesWithItsDependenciesHandedIn()
+        {
+            Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
+            var factory = new TestContainerFactory();
+            var application = factory.CreateApplicationContainer();
+            application.RegisterInstance(new Mock<IWindowManager>().Object);
+
+            var shell = factory.CreateShellContainer(application);
+            var registrations = shell.Registrations.ToList();
+            Assert.That(Wpf, Is.SubsetOf(registrations.Select(r => r.RegisteredType.Name)));
+
+            var notHandedIn = registrations.Where(r => !Wpf.Contains(r.RegisteredType.Name))
+                .SelectMany(r => DependenciesNotHandedIn(shell.Resolve(r.RegisteredType, r.Name)))
+                .ToList();
+
+            Assert.That(notHandedIn, Is.Empty);
+            // the tree's connector names come from this window's connection manager
+            Assert.That(shell.Resolve<IConnectorInformationDecorator>(),
+                Is.SameAs(shell.Resolve<EsriConnectorProjectConnectionManager>().EsriConnectorProjectConnectionManagerConnectorInformation));
+        }
+
+        private static System.Collections.Generic.IEnumerable<string> DependenciesNotHandedIn(object service) =>
+            service.GetType().GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .Where(p => p.GetCustomAttribute<DependencyAttribute>() != null && p.GetValue(service) == null)
+                .Select(p => service.GetType().Name + "." + p.Name);
+    }
+}
