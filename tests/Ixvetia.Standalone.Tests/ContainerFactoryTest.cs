@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Caliburn.Micro;
@@ -19,7 +17,7 @@ namespace Ixvetia.Standalone.Tests
     /// in test mode (TestContainerFactory: the dialog and notification services are the modules' test mocks).
     /// </summary>
     [TestFixture]
-    public class ContainerFactoryTest
+    public class ContainerFactoryTest : AppDirectoryFixture
     {
         /// <summary>
         /// Registrations whose implementation loads WPF types (views, windows, wizards and assistants built on WPF
@@ -35,25 +33,11 @@ namespace Ixvetia.Standalone.Tests
             "SelectQueryLayerWizard", "CreateProjectWizard", "CreateApplicationProfileWizard",
         };
 
-        private string _appDirectory;
-        private string _directory;
-
         [SetUp]
-        public void AppDirectory()
-        {
-            _appDirectory = Configuration.WOAuthorAppDirectory;
-            _directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Configuration.WOAuthorAppDirectory = _directory;
-            Configuration.IsTestMode = true;
-        }
+        public void TestMode() => Configuration.IsTestMode = true;
 
         [TearDown]
-        public void Restore()
-        {
-            Configuration.IsTestMode = false;
-            Configuration.WOAuthorAppDirectory = _appDirectory;
-            Directory.Delete(_directory, true);
-        }
+        public void NoTestMode() => Configuration.IsTestMode = false;
 
         [Test]
         public void EveryRegisteredServiceButTheWpfOnesResolvesWithItsDependenciesHandedIn()

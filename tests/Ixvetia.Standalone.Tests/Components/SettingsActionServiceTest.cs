@@ -12,32 +12,14 @@ namespace Ixvetia.Standalone.Tests.Components
     /// Job: the settings menu exports the selected application profile to a file the user picks.
     /// </summary>
     [TestFixture]
-    public class SettingsActionServiceTest
+    public class SettingsActionServiceTest : AppDirectoryFixture
     {
-        private string _appDirectory;
-        private string _directory;
-
-        [SetUp]
-        public void AppDirectory()
-        {
-            _appDirectory = Configuration.WOAuthorAppDirectory;
-            _directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Configuration.WOAuthorAppDirectory = _directory;
-        }
-
-        [TearDown]
-        public void Restore()
-        {
-            Configuration.WOAuthorAppDirectory = _appDirectory;
-            Directory.Delete(_directory, true);
-        }
-
         [Test]
         public void TheSelectedProfileIsCopiedToThePickedFileWithoutASelectionNothingIsAsked()
         {
             Directory.CreateDirectory(Configuration.ConfigurationProfileDirectory);
             File.WriteAllText(Path.Combine(Configuration.ConfigurationProfileDirectory, "Office.json"), "{\"Name\":\"Office\"}");
-            var target = Path.Combine(_directory, "export.json");
+            var target = Path.Combine(TempDirectory, "export.json");
             var dialogs = new Mock<IFileDialogsService>();
             dialogs.Setup(d => d.SaveDialog(FileDialogTargetType.ApplicationConfigurationToJson, null, null, It.Is<string>(n => n.EndsWith("-Office.json"))))
                 .Returns(target);

@@ -12,26 +12,8 @@ namespace Ixvetia.Standalone.Tests.Components
     /// production profiles.
     /// </summary>
     [TestFixture]
-    public class UserManagementStagingGoLivePersistServiceTest
+    public class UserManagementStagingGoLivePersistServiceTest : AppDirectoryFixture
     {
-        private string _appDirectory;
-        private string _directory;
-
-        [SetUp]
-        public void AppDirectory()
-        {
-            _appDirectory = Configuration.WOAuthorAppDirectory;
-            _directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Configuration.WOAuthorAppDirectory = _directory;
-        }
-
-        [TearDown]
-        public void Restore()
-        {
-            Configuration.WOAuthorAppDirectory = _appDirectory;
-            Directory.Delete(_directory, true);
-        }
-
         [Test]
         public void ProductionServersComeBackForTheSameProfilePairOnly()
         {
