@@ -93,10 +93,10 @@ namespace Ixvetia.Standalone.Component.Project
         public IFileDialogsService FileDialogsService { get; set; }
 
         [Dependency]
-        protected IMessageDialogService MessageDialogService { get; set; }
+        public IMessageDialogService MessageDialogService { get; set; }
 
         [Dependency]
-        protected PortalsManagerService PortalsManagerService { get; set; }
+        public PortalsManagerService PortalsManagerService { get; set; }
 
         public bool IsInDebugMode => ConfigurationProfile.IsDebugMode;
 
@@ -418,7 +418,17 @@ namespace Ixvetia.Standalone.Component.Project
 
             // the window's own HTTP connector answers with this view model's messages
             this.WcfServerHttpService.RegisterModel(this);
-            this.WcfServerHttpService.Start();
+            try
+            {
+                this.WcfServerHttpService.Start();
+            }
+            catch (Exception e)
+            {
+                // a host that cannot open (no free address; under Mono the WCF metadata export is missing) leaves the
+                // window without its HTTP connector: logged, the window goes on (the notification service is not
+                // injected yet)
+                this._Logger.Error($"The HTTP connector of window {windowId} cannot start: {e.Message}", e);
+            }
         }
 
         private void ConnectionService_ActionLogAdded(object sender, EventArgs e)
@@ -1798,7 +1808,7 @@ namespace Ixvetia.Standalone.Component.Project
                 return;
             }
 
-            if (e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.MapChanged || e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.RuntimeTocExpandChanged)
+            if (e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.MapStateChanged || e.Type == Ixvetia.ArcGisApi.Model.Events.EventType.RuntimeTocExpandChanged)
             {
                 // HTTP service map-change and TOC-expand events that arrive within 4 seconds of
                 // the previous one are dropped. For example, if the last event was at 10000 ms and
