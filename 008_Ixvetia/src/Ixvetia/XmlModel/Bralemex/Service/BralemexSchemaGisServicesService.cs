@@ -452,11 +452,11 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     var layerIdListElementName = isFeatureService ? BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_LIST : BralemexSchemaConstants.ELEMENT_SEARCH_LAYERID_LIST;
                     var layerIdMappingElementName = isFeatureService ? BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING : BralemexSchemaConstants.ELEMENT_SEARCH_LAYERID_MAPPING;
 
-                    // The layer id list is searched at the document root level, and created under
-                    // the internal element when it is missing. The internal element must exist;
-                    // the code does not check for null here.
+                    // The layer id list is searched anywhere in the document, and created under the
+                    // internal element when it is missing. The internal element must exist; the code
+                    // does not check for null here.
                     IXmlElement xmlLayerIdList = xmlModel.XMLDocument.EvaluateXPathSingleElement(
-                        XmlXpathHelper.SLASH + layerIdListElementName, null);
+                        XmlXpathHelper.DOUBLE_SLASH + layerIdListElementName, null);
 
                     // if the layer id list does not exist, then insert it
                     if (xmlLayerIdList == null)
