@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Ixvetia.ArcGisApi.Model;
+using Ixvetia.ArcGisApi.WcfClient;
+using Ixvetia.ArcGisApi.WcfClient.DuplexServiceReference;
+using Ixvetia.ArcGisApi.WcfClient.MapServiceReference;
+using Ixvetia.ArcGisApi.WcfClient.Model;
+using Ixvetia.ArcGisApi.WcfService.Services;
+using Ixvetia.Shared;
+using Ixvetia.Shared.Enums;
+using Ixvetia.Shared.Wcf;
+using Ixvetia.Shared.XmlAdapter;
+using Ixvetia.Standalone.Component.Project.Model;
+using Ixvetia.Standalone.DI;
+using Ixvetia.UmDb;
+using Ixvetia.UmDb.ActionLog;
+using Ixvetia.UmDb.ProjectAdapter;
+using Ixvetia.UmDb.Tests;
+using Ixvetia.XmlModel;
+using Ixvetia.XmlModel.Bralemex;
+using Ixvetia.XmlModel.Bralemex.Service;
+using Moq;
+using NUnit.Framework;
+using Unity;
+using EventType = Ixvetia.ArcGisApi.Model.Events.EventType;
+using FileSystem = System.IO.Abstractions.FileSystem;
+
+namespace Ixvetia.Standalone.Tests.Jobs
+{
+    /// <summary>
+    /// Connector jobs: a layer renamed, removed or added in a map connected to the project changes the project's layer
+    /// mapping. The connector is 006's Api over its maps, serving 018's DuplexService and MapService on net.tcp at
+    /// 127.0.0.1 (the product's named pipe does not run under Mono); the program's WcfConnectionManager (application
+    /// container) is subscribed to it and hands each event to the window's connection event manager (shell container),
+    /// as ProjectViewModel does (ProjectViewModel is WPF). The project's connection is 003's IWcfConnection with net.tcp
+    /// clients in place of WcfConnection's named-pipe ones.
+    /// </summary>
+    [TestFixture]
+    public class ConnectorLayerMappingJobsTest : AppDirectoryFixture
+    {
+        // one port a host: Mono's net.tcp shares no port between hosts
+        private const string DuplexUrl = "net.tcp://127.0.0.1:18791/Ixvetia/DuplexService", MapUrl = "net.tcp://127.0.0.1:18792/Ixvetia/MapService";
+
+        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:element name=""synxml""><xs:complexType><xs:sequence>
+    <xs:element name=""webgis""><xs:complexType><xs:sequence>
+      <xs:element name=""map-collection""><xs:complexType><xs:choice maxOccurs=""unbounded"">
+        <xs:element name=""ags-onpremise-service""><xs:complexType>
+          <xs:attribute name=""id-mapservice"" type=""text"" /><xs:attribute name=""server"" type=""text"" />
+        </xs:complexType></xs:element>
+      </xs:choice><xs:attribute name=""ref-mapservice"" type=""text"" /></xs:complexType></xs:element>
+    </xs:sequence></xs:complexType></xs:element>
+    <xs:element name=""internal""><xs:complexType><xs:sequence>
+      <xs:element name=""layerid-list""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
+        <xs:element name=""layerid-mapping""><xs:complexType>
+          <xs:attribute name=""layerid-mapping"" type=""text"" /><xs:attribute name=""layer-identifier"" type=""text"" />
+          <xs:attribute name=""ref-mapservice"" type=""text"" /><xs:attribute name=""is-feature"" type=""text"" />
+          <xs:attribute name=""is-table"" type=""text"" /><xs:attribute name=""is-group"" type=""text"" />
+          <xs:attribute name=""is-annotation"" type=""text"" />
+        </xs:complexType></xs:element>
+      </xs:choice></xs:complexType></xs:element>
+    </xs:sequence></xs:complexType></xs:element>
+  </xs:sequence><xs:attribute name=""version"" type=""text"" default=""108.1"" /></xs:complexType></xs:element>
+  <xs:simpleType name=""text""><xs:restriction base=""xs:string"" /></xs:simpleType>
+</xs:schema>";
+
+        private const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"" version=""108.1"">
+  <webgis><map-collection ref-mapservice=""m1"">
+    <ags-onpremise-service id-mapservice=""m1"" server=""https://gis.example/arcgis/rest/services/{0}/MapServer"" />
+  </map-collection></webgis>
+  <internal><layerid-list>
+    <layerid-mapping layerid-mapping=""l1"" layer-identifier=""roads"" ref-mapservice=""m1"" />
+    <layerid-mapping layerid-mapping=""l2"" layer-identifier=""rivers"" ref-mapservice=""m1"" />
+  </layerid-list></internal>
+</synxml>";
+
+        /// <summary>A connector's Api without a GIS host: its maps are the test's; events go to its DuplexService.</summary>
+        private class ConnectorApi : Api
+        {
+            internal readonly Map Map;
+            internal DuplexService Duplex;
+
+            internal ConnectorApi(string mapName) : base(null, ConnectorType.ArcMap, null) =>
+                Map = new Map { Id = Guid.NewGuid(), Name = mapName, Uri = "map://" + mapName };
+
+            internal void SetLayers(params string[] names) => Map.Layers = names.Select(Layer).ToList();
+
+            /// <summary>A layer as the host reports it; a changed layer is a new object (the last snapshot keeps the old).</summary>
+            internal BaseLayer Layer(string name) => new BaseLayer { Id = Guid.NewGuid(), TotalPath = new List<string> { name }, MapName = Map.Name, ServiceLayerId = -1 };
+
+            public override string SelectedMapUri => Map.Uri;
+            public override void Start() { }
+            public override void Stop() { }
+            public override void SendEventToAll(ConnectorType type, EventType eventType, Guid eventID) => Duplex.AddEvent(type, eventType, eventID);
+            public override void SynchroniseMaps() => _LastSynchronisedMaps = GetSynchronisedMapModel(false);
+            public override SynchronizedCollection<Map> GetSynchronisedMapModel(bool onlySynchroniseWhenNew, bool enforceSynchronisationWhenNull = false)
+                => new SynchronizedCollection<Map>(new object(), new[] { new Map { Id = Map.Id, Name = Map.Name, Uri = Map.Uri, Layers = Map.Layers.ToList() } });
+            public override Task<SynchronizedCollection<Map>> GetSynchronisedMapModelAsync(bool onlySynchroniseWhenNew, bool enforceSynchronisationWhenNull = false)
+                => Task.FromResult(GetSynchronisedMapModel(onlySynchroniseWhenNew));
+            protected override void LayersAreUnique(Map map) { }
+            protected override Task MakeLayersUniqueAsync(Map map, List<string> layerIdentifiers, List<string> layerIdentifiersNotUnique) => Task.CompletedTask;
+            protected override void MakeLayersUnique(Map map, List<string> layerIdentifiers, List<string> layerIdentifiersNotUnique) { }
+            protected override bool CheckMapNameNeedsSortServiceIds(Map map) => false;
+            protected override Task<bool> CheckMapNameNeedsSortServiceIdsAsync(Map map) => Task.FromResult(false);
+        }
+
+        /// <summary>
+        /// 018's MapService answers with Task results, which Mono's WCF dispatcher does not unwrap (the client gets
+        /// empty maps): it is served behind the same operations in synchronous form.
+        /// </summary>
+        [ServiceContract(Name = "IMapService")]
+        private interface ISynchronousMapService
+        {
+            [OperationContract] Map[] GetOpenedMap();
+            [OperationContract] Map GetOpenedMapById(Guid id, bool isSynchroniseTocFirst);
+        }
+
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+        private class SynchronousMapService : ISynchronousMapService
+        {
+            private readonly MapService _service;
+            internal SynchronousMapService(IApi api) => _service = new MapService(api);
+            public Map[] GetOpenedMap() => _service.GetOpenedMap().Result.ToArray();
+            public Map GetOpenedMapById(Guid id, bool isSynchroniseTocFirst) => _service.GetOpenedMapById(id, isSynchroniseTocFirst).Result;
+        }
+
+        /// <summary>
+        /// net.tcp without NetTcpBinding's transaction-flow element: Mono's transaction channels open a TransactionScope
+        /// they never close, which leaves an ambient transaction on the thread that the UMDB connection would join.
+        /// </summary>
+        private readonly Binding _tcp = new CustomBinding(new BinaryMessageEncodingBindingElement(), new TcpTransportBindingElement { MaxReceivedMessageSize = int.MaxValue })
+            { SendTimeout = TimeSpan.FromSeconds(10), CloseTimeout = TimeSpan.FromSeconds(2) };
+        private ConnectorApi _connector;
+        private ServiceHost _duplexHost, _mapHost;
+        private DuplexServiceClient _subscription;
+        private IUnityContainer _shell;
+        private IProjectConfiguration _project;
+
+        private DuplexServiceClient NewDuplexClient(object callback) =>
+            new DuplexServiceClient(new InstanceContext(callback), _tcp, new EndpointAddress(DuplexUrl));
+
+        private MapServiceClient NewMapClient() => new MapServiceClient(_tcp, new EndpointAddress(MapUrl));
+
+        private IXmlElement[] Mappings() => _project.XmlModel.XMLDocument.EvaluateXPath("//layerid-mapping").ToArray();
+
+        [SetUp]
+        public void Connect()
+        {
+            Configuration.IsTestMode = true;
+            Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
+            Directory.CreateDirectory(TempDirectory);
+
+            // the connector with its map, its snapshot taken (the first synchronisation raises no events)
+            // service and project are named anew each run: the UMDB is shared
+            string name = UmdbTestEnvironment.Unique("city");
+            _connector = new ConnectorApi(name);
+            _connector.SetLayers("roads", "rivers");
+            _connector.Duplex = new DuplexService(_connector);
+            _duplexHost = new ServiceHost(_connector.Duplex, new Uri(DuplexUrl));
+            _duplexHost.AddServiceEndpoint(typeof(Ixvetia.ArcGisApi.WcfService.Services.IDuplexService), _tcp, DuplexUrl);
+            _duplexHost.Open();
+            _mapHost = new ServiceHost(new SynchronousMapService(_connector), new Uri(MapUrl));
+            _mapHost.AddServiceEndpoint(typeof(ISynchronousMapService), _tcp, MapUrl);
+            _mapHost.Open();
+            _connector.TocOrMapsOrContentChanged();
+
+            // the program's containers, as the bootstrapper builds them in test mode
+            var factory = new TestContainerFactory();
+            var application = factory.CreateApplicationContainer();
+            application.RegisterInstance(new Mock<IWindowManager>().Object);
+            var shell = _shell = factory.CreateShellContainer(application);
+            var manager = shell.Resolve<EsriConnectorProjectConnectionManager>();
+
+            // the project the window opened
+            File.WriteAllText(Path.Combine(TempDirectory, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), Schema);
+            File.WriteAllText(Path.Combine(TempDirectory, name + ".xml"), Project.Replace("{0}", name));
+            var database = shell.Resolve<ProjectConfigurationDatabase>();
+            Assert.IsTrue(database.SetXsdDirectory(new FileSystem(), TempDirectory, e => Assert.Fail(e.Message), () => { }, false));
+            _project = database.OpenProjectConfiguration(Path.Combine(TempDirectory, name + ".xml"));
+            _project.Load(database.XsdModelBase, null, (f, e) => Assert.Fail(e.Message), () => { });
+
+            // the program subscribed to the connector, its events handed to the window's event manager
+            var wcfConnectionManager = (WcfConnectionManager)application.Resolve<IWcfConnectionManager>();
+            var handler = typeof(EsriConnectorProjectConnectionEventManager).GetMethod("WcfConnectionManager_WcfEventService", BindingFlags.Instance | BindingFlags.NonPublic);
+            wcfConnectionManager.WcfDuplexServiceEvent += (sender, e) =>
+                handler.Invoke(manager.EsriConnectorProjectConnectionEventManager, new object[] { null, _project, e });
+            _subscription = NewDuplexClient(wcfConnectionManager.WcfConnectionManagerCommands);
+            Assert.IsTrue(_subscription.Subscribe());
+
+            // the connector's map connected to the project's service m1
+            var connection = new Mock<IWcfConnection>();
+            connection.Setup(c => c.InstanceGuid).Returns(_connector.InstanceID);
+            connection.Setup(c => c.ConnectorType).Returns(ConnectorType.ArcMap);
+            connection.Setup(c => c.GetNewDuplexServiceClient()).Returns(() => NewDuplexClient(new Mock<IDuplexServiceCallback>().Object));
+            connection.Setup(c => c.GetNewMapServiceClient(It.IsAny<TimeSpan?>())).Returns(NewMapClient);
+            Map map = null;
+            connection.Object.GetNewMapServiceClient().Using(c => map = c.GetOpenedMap().Single());
+            var mapping = new EsriConnectorProjectConnectionServiceMapping(shell.Resolve<IEventAggregator>(), shell.Resolve<ConfigurationProfile>(),
+                shell.Resolve<UserManagementService>(), _project, shell.Resolve<BralemexSchemaGisServicesService>(), "m1", null, null, true, false, map, connection.Object);
+            manager.ConnectService(_project, _project.AbsolutePath, "m1", mapping);
+            Assert.That(() => mapping.TocMapping.GetConnectedProjectConfigurationLayers().Count, Is.EqualTo(2).After(10000, 100));
+        }
+
+        [TearDown]
+        public void Disconnect()
+        {
+            _subscription?.Abort();
+            _duplexHost?.Abort();
+            _mapHost?.Abort();
+            _shell?.Resolve<IUserManagementConnection>().Logout(true);
+            Configuration.IsTestMode = false;
+        }
+
+        /// <summary>
+        /// The rename reaches the project's layer in the UMDB (PostgreSQL of .ci/postgres.sh) that the window is logged
+        /// in to; a project save commits it.
+        /// </summary>
+        [Test]
+        public void LayerRenamedInTheMapRenamesItsMappingAndItsUmdbLayer()
+        {
+            var umdb = _shell.Resolve<UserManagementService>();
+            Assert.IsTrue(new UserManagementProjectAdapter().Login(UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database), umdb.ConnectionService));
+            string service = _shell.Resolve<BralemexSchemaGisServicesService>().GetXmlServicesListByServiceId(_project.BralemexSchema, _project.XmlModel.XMLDocument, "m1").Single().ServiceNameUmdb;
+            var map = umdb.ConnectionService.GeoUserManagement.CreateMap(service, "");
+            map.InsertLayer("roads", "roads", "");
+            map.InsertLayer("rivers", "rivers", "");
+            umdb.ConnectionService.GeoUserManagement.CreateProject(_project.WOProjectID, "", "").AppendMap(map);
+            umdb.ConnectionService.Commit();
+
+            _connector.Map.Layers[1] = _connector.Layer("streams");
+            _connector.TocOrMapsOrContentChanged();
+
+            Assert.That(() => Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER)),
+                Is.EqualTo(new[] { "roads", "streams" }).After(10000, 100));
+            Assert.That(() => umdb.ConnectionService.ActionLog.OfType<RenameLayerActionLog>().Count(), Is.EqualTo(1).After(10000, 100));
+            umdb.ConnectionService.Commit();
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check =>
+                Assert.That(check.FindMaps(service, "*").Single().Layers.Select(l => l.Index), Is.EquivalentTo(new[] { "roads", "streams" })));
+        }
+
+        [Test]
+        public void LayerRemovedFromTheMapRemovesItsMapping()
+        {
+            _connector.Map.Layers.RemoveAt(1);
+            _connector.TocOrMapsOrContentChanged();
+
+            Assert.That(() => Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER)),
+                Is.EqualTo(new[] { "roads" }).After(10000, 100));
+        }
+
+        /// <summary>The new layer's mapping joins the project's layer id list.</summary>
+        [Test]
+        public void LayerAddedToTheMapGetsAMapping()
+        {
+            _connector.Map.Layers.Add(_connector.Layer("bridges"));
+            _connector.TocOrMapsOrContentChanged();
+
+            Assert.That(() => Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER) + "@" + m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE)),
+                Is.EquivalentTo(new[] { "roads@m1", "rivers@m1", "bridges@m1" }).After(10000, 100));
+            Assert.That(_project.XmlModel.XMLDocument.EvaluateXPath("//layerid-list"), Has.Count.EqualTo(1));
+        }
+    }
+}
