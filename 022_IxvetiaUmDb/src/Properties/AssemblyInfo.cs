@@ -1,3 +1,4 @@
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Ixvetia.UmDb.Tests")]
+[assembly: InternalsVisibleTo("Ixvetia.Standalone.Tests")]
