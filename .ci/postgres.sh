@@ -2,10 +2,11 @@
 # CI: a PostgreSQL server of its own for the UMDB tests (parts 015, 022).
 # Installs Debian's postgresql when missing, creates a cluster under $UMDB_PG_DIR, starts it on 127.0.0.1,
 # and (re)creates the UMDB databases from the shipped DDL (015_bralemexUserMgmt/Sql/umdb_postgresql.sql): the UMDB and a
-# second one that the 022 tests replace wholesale (import, go-live, user synchronisation target).
+# second one that the 022 tests replace wholesale (import, go-live, user synchronisation target), and a third that the
+# 001 job tests replace (the ribbon's recover).
 # Settings (the tests read the same variables with the same defaults; nothing is exported):
 #   UMDB_PG_HOST=127.0.0.1  UMDB_PG_PORT=55432  UMDB_PG_USER=umdb  UMDB_PG_PASSWORD=umdb  UMDB_PG_DATABASE=umdb
-#   UMDB_PG_DATABASE2=umdb2
+#   UMDB_PG_DATABASE2=umdb2  UMDB_PG_DATABASE3=umdb3
 #   UMDB_PG_DIR=/tmp/umdb-pg (cluster data, socket and log)
 set -e
 cd "$(dirname "$0")/.."
@@ -15,6 +16,7 @@ user=${UMDB_PG_USER:-umdb}
 password=${UMDB_PG_PASSWORD:-umdb}
 database=${UMDB_PG_DATABASE:-umdb}
 database2=${UMDB_PG_DATABASE2:-umdb2}
+database3=${UMDB_PG_DATABASE3:-umdb3}
 dir=${UMDB_PG_DIR:-/tmp/umdb-pg}
 ddl=015_bralemexUserMgmt/Sql/umdb_postgresql.sql
 
@@ -42,8 +44,8 @@ psql_admin() { PGOPTIONS="-c client_min_messages=warning" as_pg "$bindir/psql" -
 if [ -z "$(psql_admin -d postgres -tAc "SELECT 1 FROM pg_roles WHERE rolname = '$user'")" ]; then
   psql_admin -d postgres -c "CREATE ROLE \"$user\" LOGIN PASSWORD '$password'"
 fi
-for db in "$database" "$database2"; do
+for db in "$database" "$database2" "$database3"; do
   psql_admin -d postgres -c "DROP DATABASE IF EXISTS \"$db\" WITH (FORCE)" -c "CREATE DATABASE \"$db\" OWNER \"$user\""
   PGPASSWORD=$password "$bindir/psql" -h "$host" -p "$port" -U "$user" -d "$db" -v ON_ERROR_STOP=1 -q -f "$ddl" >/dev/null
 done
-echo "postgres: UMDBs '$database' and '$database2' ready on $host:$port (user $user)"
+echo "postgres: UMDBs '$database', '$database2' and '$database3' ready on $host:$port (user $user)"
