@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using Ixvetia.Shared.NotificationService;
+using Ixvetia.Standalone.Component.CheckAllProjects;
+using Ixvetia.Standalone.Component.CheckAllProjects.Model;
+using Ixvetia.Standalone.Component.CheckAllProjects.Service;
+using Ixvetia.Standalone.Shared.Dialogs;
+using Ixvetia.XmlModel;
+using Ixvetia.XmlModel.Bralemex.Service;
+using NUnit.Framework;
+using Unity;
+
+namespace Ixvetia.Standalone.Tests.Jobs
+{
+    /// <summary>
+    /// The ribbon's project tools on projects of the test's own in the window's project folder. Each ribbon action takes
+    /// ProjectViewModel; the URL path dialog is reset with the project tree (XmlTreeViewModel), the check of all projects
+    /// and the copy of the schema keys first set the busy cursor (PresentationCore): Mono has none of these, so each job
+    /// starts at the service its screen or action runs. The map-service connection replacement is reset with the project
+    /// tree too and sets the busy cursor itself; what it lists is 008's GetServices (tested in 008), so it has no test here.
+    /// </summary>
+    [TestFixture]
+    public class RibbonProjectToolsJobsTest : ProjectWindowFixture
+    {
+        [Test]
+        public void UrlPathReplacementListsTheProjectsUrlsAndPathsByKind()
+        {
+            var project = OpenProject("roads");
+            var urlPaths = new BralemexUrlPathService();
+
+            // what UrlPathReplacementViewModel.CreateUrlPathsFromXml lists and its three filters sort (the root's
+            // namespace declaration counts as a URL too); the services' server attributes are left to the map-service
+            // connection replacement
+            var found = urlPaths.SearchUrlsRelativeUrlsPaths(project.XmlModel.XMLDocument);
+
+            Assert.That(found.Select(a => a.Name), Is.EquivalentTo(new[] { "xmlns:xsi", "templatepath", "homepage", "legend-href" }));
+            Assert.That(found.Where(urlPaths.IsUrl).Select(a => a.Value), Is.EquivalentTo(new[] { "http://www.w3.org/2001/XMLSchema-instance", "https://www.example.org/roads" }));
+            Assert.AreEqual("legend/roads.html", found.Single(urlPaths.IsUrlRelative).Value);
+            Assert.AreEqual(@"D:\print\templates", found.Single(urlPaths.IsPath).Value);
+        }
+
+        /// <summary>
+        /// LoadProjectService's last line takes the busy cursor off (PresentationCore), which Mono lacks; everything
+        /// before it has run.
+        /// </summary>
+        private static void WithoutBusyCursor(Action job)
+        {
+            try
+            {
+                job();
+            }
+            catch (FileNotFoundException e) when (e.FileName?.StartsWith("PresentationCore") == true)
+            {
+            }
+        }
+
+        [Test]
+        public void CheckAllProjectsMarksEachProjectOkOrFaulty()
+        {
+            WriteProject("roads");
+            WriteProject("broken", Project.Replace("<tools>", "<unknown /><tools>"));
+            var screen = Shell.Resolve<CheckAllProjectsViewModel>();
+            // the project rows CheckAllProjectsViewModel.LoadProjects lists before its worker runs the check (the row of
+            // the application configuration and its database come with its tree, XmlTreeViewModel)
+            ProjectConfigurationDatabase.GetProjectsToOpen(Profile.WOProjectPath).ForEach(p => screen.Projects.Add(new ProjectToCheck(p, false)));
+            screen.IsLoading = true;
+
+            WithoutBusyCursor(() => new LoadProjectService().LoadProjects(screen, Shell.Resolve<INotificationService>(),
+                Shell.Resolve<IMessageDialogService>(), Profile, Database, screen.Projects, null, 0));
+
+            Assert.AreEqual(StatusEnum.OK, screen.Projects.Single(p => p.ProjectName == "roads").Status);
+            var broken = screen.Projects.Single(p => p.ProjectName == "broken");
+            Assert.AreEqual(StatusEnum.ERROR, broken.Status);
+            StringAssert.Contains("unknown", broken.ValidationMessage);
+            Assert.IsFalse(screen.IsLoading);
+            Assert.IsFalse(screen.IsCanSave);
+        }
+
+        [Test]
+        public void CopySchemaKeysWalksTheKeysOfTheProjectsSchema()
+        {
+            var project = OpenProject("roads");
+
+            // the text RibbonActionDebugOutputSchemaKeys copies: its lines rest on hidden strings (008's Localisation
+            // answers each line's key), so the one key's wrapper is all that is left of it
+            Assert.AreEqual(".XmlM.Bralemex.BralemexSchemaDebugOutputSchemaKeysService.E8",
+                new BralemexSchemaDebugOutputSchemaKeysService().GetKeyKeyRefString(project));
+            // what its lines name: the key, its key reference and the attribute that reference is read from
+            Assert.AreEqual(new[] { "mapserviceKey" }, project.XsdModel.GetKeyNames());
+            var keyRef = project.XsdModel.GetKeyRefsByKeyName("mapserviceKey").Single();
+            Assert.AreEqual("overviewMapserviceRef", keyRef.Name);
+            Assert.That(project.XsdModel.FindTargetReferenceForKey(keyRef).Select(t => t.AttributeNodeBase.GetName()), Is.EqualTo(new[] { "ref-mapservice" }));
+        }
+    }
+}
