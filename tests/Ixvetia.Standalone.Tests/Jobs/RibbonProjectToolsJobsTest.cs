@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using Caliburn.Micro;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.Standalone.Component.CheckAllProjects;
 using Ixvetia.Standalone.Component.CheckAllProjects.Model;
 using Ixvetia.Standalone.Component.CheckAllProjects.Service;
+using Ixvetia.Standalone.Component.Project.RibbonActions;
 using Ixvetia.Standalone.Shared.Dialogs;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex.Service;
@@ -75,6 +77,21 @@ namespace Ixvetia.Standalone.Tests.Jobs
             StringAssert.Contains("unknown", broken.ValidationMessage);
             Assert.IsFalse(screen.IsLoading);
             Assert.IsFalse(screen.IsCanSave);
+        }
+
+        [Test]
+        public void CheckAllProjectsClosesWhenAnotherRibbonActionStarts()
+        {
+            var screen = Shell.Resolve<CheckAllProjectsViewModel>();
+            var events = Shell.Resolve<IEventAggregator>();
+            screen.Projects.Add(new ProjectToCheck(WriteProject("roads"), false));
+
+            // each ribbon action announces itself as it starts (BaseRibbonAction.SendNewRibbonActionDone)
+            new RibbonActionShowCheckAllProjects().SendNewRibbonActionDone(events);
+            Assert.AreEqual(1, screen.Projects.Count);
+
+            new RibbonActionUrlPathReplacement().SendNewRibbonActionDone(events);
+            Assert.IsEmpty(screen.Projects);
         }
 
         [Test]
