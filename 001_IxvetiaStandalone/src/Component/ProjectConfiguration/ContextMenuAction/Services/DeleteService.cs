@@ -177,7 +177,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
 
                     if (service.DeleteReferencesViewModel.IsWindow)
                     {
-                        service.WindowManager.ShowDialogAsync(service.DeleteReferencesViewModel);
+                        await service.WindowManager.ShowDialogAsync(service.DeleteReferencesViewModel);
                     }
                     // When the user cancels, nothing is deleted, but the history group is still
                     // disposed by the using block.
