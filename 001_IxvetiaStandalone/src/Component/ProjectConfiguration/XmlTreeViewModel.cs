@@ -223,6 +223,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             private set
             {
                 _RootElemenFilteredByElementPath = value;
+                // the delete and drop services search from (and do not delete) the filter's root
+                XmlTreeViewService.XmlTreeViewSelectionService.ElementFilterRootElement = LastRootElement;
                 NotifyOfPropertyChange(() => RootElemenFilteredByElementPath);
                 NotifyOfPropertyChange(() => BralemexProjectTreeView);
             }
