@@ -1,0 +1,195 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Abstractions;
+using System.Linq;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Ixvetia.Shared;
+using Ixvetia.Shared.ContextMenu;
+using Ixvetia.Shared.XmlAdapter;
+using Ixvetia.Standalone.Component.ProjectConfiguration;
+using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
+using Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences;
+using Ixvetia.Standalone.DI;
+using Ixvetia.XmlModel;
+using Ixvetia.XmlModel.Bralemex;
+using Moq;
+using NUnit.Framework;
+using Unity;
+
+namespace Ixvetia.Standalone.Tests.Jobs
+{
+    /// <summary>
+    /// Jobs of the project tree's context menu on a project of the test's own, opened and built into a tree in the
+    /// shell container as XmlTreeViewModel does, with the tree's selection set as a click sets it. The menu's entries
+    /// (ContextMenuElement) name a WPF type (ImageSource), so each job starts at what its entry's command calls.
+    /// </summary>
+    [TestFixture]
+    public class TreeContextMenuJobsTest : AppDirectoryFixture
+    {
+        /// <summary>
+        /// Database connections and tables referring to them by key (008 resolves key selectors of one step, and an
+        /// element right below the document element is never deleted).
+        /// </summary>
+        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:element name=""synxml"">
+    <xs:complexType>
+      <xs:choice maxOccurs=""unbounded"">
+        <xs:element name=""common"">
+          <xs:complexType><xs:choice maxOccurs=""unbounded"">
+            <xs:element name=""dbconnect""><xs:complexType><xs:attribute name=""id-dbconnect"" type=""nameType"" /></xs:complexType></xs:element>
+            <xs:element name=""table""><xs:complexType><xs:attribute name=""ref-dbconnect"" type=""nameType"" /></xs:complexType></xs:element>
+          </xs:choice></xs:complexType>
+          <xs:key name=""dbconnectKey""><xs:selector xpath=""dbconnect"" /><xs:field xpath=""@id-dbconnect"" /></xs:key>
+          <xs:keyref name=""tableDbconnectRef"" refer=""dbconnectKey""><xs:selector xpath=""table"" /><xs:field xpath=""@ref-dbconnect"" /></xs:keyref>
+        </xs:element>
+      </xs:choice>
+      <xs:attribute name=""version"" type=""nameType"" default=""108.1"" />
+    </xs:complexType>
+  </xs:element>
+  <xs:simpleType name=""nameType""><xs:restriction base=""xs:string"" /></xs:simpleType>
+</xs:schema>";
+
+        private const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
+  <common><dbconnect id-dbconnect=""db1"" /><dbconnect id-dbconnect=""db2"" /><dbconnect id-dbconnect=""db3"" /><table ref-dbconnect=""db1"" /></common>
+</synxml>";
+
+        private IUnityContainer _shell;
+        private Mock<IWindowManager> _windowManager;
+        private IProjectConfiguration _project;
+        private XmlTreeViewService _tree;
+        private XmlTreeModelElement _common;
+
+        [SetUp]
+        public void OpenProjectInTheTree()
+        {
+            Configuration.IsTestMode = true;
+            Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
+            var factory = new TestContainerFactory();
+            var application = factory.CreateApplicationContainer();
+            _windowManager = new Mock<IWindowManager>();
+            application.RegisterInstance(_windowManager.Object);
+            _shell = factory.CreateShellContainer(application);
+
+            // the project folder's schema, loaded as ShellManagerService.UpdateXsdFile loads it
+            var profile = _shell.Resolve<ConfigurationProfile>();
+            profile.WOProjectPath = Path.Combine(TempDirectory, "projects");
+            Directory.CreateDirectory(profile.WOProjectPath);
+            File.WriteAllText(Path.Combine(profile.WOProjectPath, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), Schema);
+            var database = _shell.Resolve<ProjectConfigurationDatabase>();
+            Assert.IsTrue(database.SetXsdDirectory(_shell.Resolve<IFileSystem>(), profile.WOProjectPath, e => Assert.Fail(e.Message), () => { }, true));
+
+            // the project opened and its tree built as XmlTreeViewModel does
+            var path = Path.Combine(profile.WOProjectPath, "p1.xml");
+            File.WriteAllText(path, Project);
+            _project = database.OpenProjectConfiguration(path);
+            _project.Load(database.XsdModelBase, _shell.Resolve<IXmlCache>(), (f, e) => Assert.Fail(e.Message), () => { });
+            _tree = _shell.Resolve<XmlTreeViewService>();
+            _common = _tree.CreateXmlTreeModelElementRootElement(_project).Children.Single();
+        }
+
+        [TearDown]
+        public void NoTestMode() => Configuration.IsTestMode = false;
+
+        /// <summary>
+        /// The tree's selection as a click sets it (XmlTreeViewSelectionElementAttributesService.OnSelectedItemChanged).
+        /// </summary>
+        private void Select(XmlTreeModelElement node)
+        {
+            var selected = _tree.XmlTreeViewSelectionService.SelectedItems;
+            selected.Clear();
+            node.IsMultiSelected = true;
+            selected.Add(node);
+        }
+
+        [Test]
+        public async Task AddPutsTheChildTheSchemaAllowsAtItsPositionAndSelectsIt()
+        {
+            Select(_common);
+
+            // the add entry's parameter: the child's name and its position, as ContextMenuActionAdd reads them
+            var positions = _common.GetAddablePositionsAndRefreshHasElementNoMissingSubelements();
+            Assert.AreEqual(0, await _common.ExecuteNewElement(new NewItemCommandParameter("dbconnect", positions["dbconnect"])));
+
+            Assert.AreEqual(4, _common.Element.EvaluateXPath("dbconnect").Count);
+            Assert.AreEqual(5, _common.Children.Count);
+            Assert.IsTrue(_common.IsExpanded);
+            Assert.AreEqual("dbconnect", _common.Children.Single(c => c.IsSelected).Element.Name);
+        }
+
+        /// <summary>
+        /// The delete entry's command with the delete-references dialog the program registers (ShellViewModelModule;
+        /// test mode puts a mock in its place), shown through the window manager: the user, answering once the
+        /// references are loaded, keeps the referencing table and drops its reference.
+        /// </summary>
+        [Test]
+        public async Task DeletingAReferencedElementDropsTheReferenceTheUserChoseInTheDialog()
+        {
+            var dialog = _shell.Resolve<DeleteReferencesViewModel>();
+            _tree.DeleteReferencesViewModel = dialog;
+            _windowManager.Setup(w => w.ShowDialogAsync(dialog, null, null)).Returns(() => Task.Run(async () =>
+            {
+                for (var wait = 0; wait < 500 && (dialog.DisplayReferenceTreeElements == null || dialog.IsLoading); wait++)
+                {
+                    await Task.Delay(10);
+                }
+                await ReferenceElements(dialog.DisplayReferenceTreeElements).Single().SetSelected(null);
+                dialog.ClickOk();
+                return (bool?)true;
+            }));
+            Select(_common.Children[0]);
+
+            Assert.AreEqual(0, await new DeleteService().ExecuteDeleteElement(_tree, _project));
+
+            Assert.AreEqual(new[] { "db2", "db3" }, _common.Element.EvaluateXPath("dbconnect").Select(e => e.GetAttribute("id-dbconnect")).ToArray());
+            Assert.AreEqual(3, _common.Children.Count);
+            Assert.IsFalse(_common.Element.EvaluateXPath("table").Single().HasAttribute("ref-dbconnect"));
+        }
+
+        private static IEnumerable<DeleteReferenceTreeElement> ReferenceElements(IEnumerable<DeleteReferenceTreeElement> nodes) =>
+            nodes.SelectMany(n => (n.IsReferenceElement ? new[] { n } : new DeleteReferenceTreeElement[0]).Concat(ReferenceElements(n.Children)));
+
+        /// <summary>
+        /// Copy puts the selected elements on the clipboard, with references also the elements they refer to. Putting
+        /// the text on the clipboard loads WPF (Clipboard, the busy cursor), so the text is taken from the service.
+        /// </summary>
+        [Test]
+        public void CopyWithReferencesTakesTheReferencedElementAlong()
+        {
+            Select(_common.Children[3]);
+            var profile = _shell.Resolve<ConfigurationProfile>();
+            var copy = new CutCopyPasteService();
+
+            var withReferences = copy.GetCopyElementText(_tree, profile, _project, true);
+            var without = copy.GetCopyElementText(_tree, profile, _project, false);
+
+            StringAssert.Contains("<table ref-dbconnect=\"db1\"", without);
+            StringAssert.DoesNotContain("dbconnect id-dbconnect", without);
+            StringAssert.Contains("<dbconnect id-dbconnect=\"db1\"", withReferences);
+            // cut is offered where the element may be deleted, copy everywhere
+            var offers = new DropMoveService();
+            Assert.IsTrue(offers.CanElementsCopyCut(_tree, _project, true));
+            Select(_common);
+            Assert.IsFalse(offers.CanElementsCopyCut(_tree, _project, true));
+            Assert.IsTrue(offers.CanElementsCopyCut(_tree, _project, false));
+        }
+
+        /// <summary>
+        /// The move entries are offered where the element can go (their commands load WPF: the busy cursor).
+        /// </summary>
+        [Test]
+        public void MoveIsOfferedOnlyTowardsSiblings()
+        {
+            var move = new DropMoveService();
+            Select(_common.Children[1]);
+            Assert.IsTrue(move.CanElementMoveTop(_tree, _project) && move.CanElementMoveUp(_tree, _project)
+                && move.CanElementMoveDown(_tree, _project) && move.CanElementMoveBottom(_tree, _project));
+
+            Select(_common.Children[0]);
+            Assert.IsFalse(move.CanElementMoveTop(_tree, _project) || move.CanElementMoveUp(_tree, _project));
+            Assert.IsTrue(move.CanElementMoveDown(_tree, _project) && move.CanElementMoveBottom(_tree, _project));
+        }
+    }
+}
