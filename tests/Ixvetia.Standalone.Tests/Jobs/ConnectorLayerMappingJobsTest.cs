@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.ServiceModel;
@@ -18,7 +17,6 @@ using Ixvetia.Shared.Enums;
 using Ixvetia.Shared.Wcf;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.Project.Model;
-using Ixvetia.Standalone.DI;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.ActionLog;
 using Ixvetia.UmDb.ProjectAdapter;
@@ -30,7 +28,6 @@ using Moq;
 using NUnit.Framework;
 using Unity;
 using EventType = Ixvetia.ArcGisApi.Model.Events.EventType;
-using FileSystem = System.IO.Abstractions.FileSystem;
 
 namespace Ixvetia.Standalone.Tests.Jobs
 {
@@ -40,41 +37,19 @@ namespace Ixvetia.Standalone.Tests.Jobs
     /// 127.0.0.1 (the product's named pipe does not run under Mono); the program's WcfConnectionManager (application
     /// container) is subscribed to it and hands each event to the window's connection event manager (shell container),
     /// as ProjectViewModel does (ProjectViewModel is WPF). The project's connection is 003's IWcfConnection with net.tcp
-    /// clients in place of WcfConnection's named-pipe ones.
+    /// clients in place of WcfConnection's named-pipe ones, connected as the window's connect does (ConnectService).
     /// </summary>
     [TestFixture]
-    public class ConnectorLayerMappingJobsTest : AppDirectoryFixture
+    public class ConnectorLayerMappingJobsTest : ProjectWindowFixture
     {
         // one port a host: Mono's net.tcp shares no port between hosts
         private const string DuplexUrl = "net.tcp://127.0.0.1:18791/Ixvetia/DuplexService", MapUrl = "net.tcp://127.0.0.1:18792/Ixvetia/MapService";
 
-        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
-<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
-  <xs:element name=""synxml""><xs:complexType><xs:sequence>
-    <xs:element name=""webgis""><xs:complexType><xs:sequence>
-      <xs:element name=""map-collection""><xs:complexType><xs:choice maxOccurs=""unbounded"">
-        <xs:element name=""ags-onpremise-service""><xs:complexType>
-          <xs:attribute name=""id-mapservice"" type=""text"" /><xs:attribute name=""server"" type=""text"" />
-        </xs:complexType></xs:element>
-      </xs:choice><xs:attribute name=""ref-mapservice"" type=""text"" /></xs:complexType></xs:element>
-    </xs:sequence></xs:complexType></xs:element>
-    <xs:element name=""internal""><xs:complexType><xs:sequence>
-      <xs:element name=""layerid-list""><xs:complexType><xs:choice minOccurs=""0"" maxOccurs=""unbounded"">
-        <xs:element name=""layerid-mapping""><xs:complexType>
-          <xs:attribute name=""layerid-mapping"" type=""text"" /><xs:attribute name=""layer-identifier"" type=""text"" />
-          <xs:attribute name=""ref-mapservice"" type=""text"" /><xs:attribute name=""is-feature"" type=""text"" />
-          <xs:attribute name=""is-table"" type=""text"" /><xs:attribute name=""is-group"" type=""text"" />
-          <xs:attribute name=""is-annotation"" type=""text"" />
-        </xs:complexType></xs:element>
-      </xs:choice></xs:complexType></xs:element>
-    </xs:sequence></xs:complexType></xs:element>
-  </xs:sequence><xs:attribute name=""version"" type=""text"" default=""108.1"" /></xs:complexType></xs:element>
-  <xs:simpleType name=""text""><xs:restriction base=""xs:string"" /></xs:simpleType>
-</xs:schema>";
-
-        private const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
-<synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"" version=""108.1"">
-  <webgis><map-collection ref-mapservice=""m1"">
+        /// <summary>The window's project: service m1 and the mappings of two of its layers.</summary>
+        private const string ConnectedProject = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
+  <common><project><name><resource ref-locale=""en"" value=""City"" /></name></project></common>
+  <webgis><tools><tool-search /></tools><map-collection ref-mapservice=""m1"">
     <ags-onpremise-service id-mapservice=""m1"" server=""https://gis.example/arcgis/rest/services/{0}/MapServer"" />
   </map-collection></webgis>
   <internal><layerid-list>
@@ -142,7 +117,6 @@ namespace Ixvetia.Standalone.Tests.Jobs
         private ConnectorApi _connector;
         private ServiceHost _duplexHost, _mapHost;
         private DuplexServiceClient _subscription;
-        private IUnityContainer _shell;
         private IProjectConfiguration _project;
 
         private DuplexServiceClient NewDuplexClient(object callback) =>
@@ -155,12 +129,8 @@ namespace Ixvetia.Standalone.Tests.Jobs
         [SetUp]
         public void Connect()
         {
-            Configuration.IsTestMode = true;
-            Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
-            Directory.CreateDirectory(TempDirectory);
-
-            // the connector with its map, its snapshot taken (the first synchronisation raises no events)
-            // service and project are named anew each run: the UMDB is shared
+            // the connector with its map, its snapshot taken (the first synchronisation raises no events); service and
+            // project are named anew each run: the UMDB is shared
             string name = UmdbTestEnvironment.Unique("city");
             _connector = new ConnectorApi(name);
             _connector.SetLayers("roads", "rivers");
@@ -173,23 +143,11 @@ namespace Ixvetia.Standalone.Tests.Jobs
             _mapHost.Open();
             _connector.TocOrMapsOrContentChanged();
 
-            // the program's containers, as the bootstrapper builds them in test mode
-            var factory = new TestContainerFactory();
-            var application = factory.CreateApplicationContainer();
-            application.RegisterInstance(new Mock<IWindowManager>().Object);
-            var shell = _shell = factory.CreateShellContainer(application);
-            var manager = shell.Resolve<EsriConnectorProjectConnectionManager>();
-
-            // the project the window opened
-            File.WriteAllText(Path.Combine(TempDirectory, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), Schema);
-            File.WriteAllText(Path.Combine(TempDirectory, name + ".xml"), Project.Replace("{0}", name));
-            var database = shell.Resolve<ProjectConfigurationDatabase>();
-            Assert.IsTrue(database.SetXsdDirectory(new FileSystem(), TempDirectory, e => Assert.Fail(e.Message), () => { }, false));
-            _project = database.OpenProjectConfiguration(Path.Combine(TempDirectory, name + ".xml"));
-            _project.Load(database.XsdModelBase, null, (f, e) => Assert.Fail(e.Message), () => { });
+            var manager = Shell.Resolve<EsriConnectorProjectConnectionManager>();
+            _project = OpenProject(name, ConnectedProject.Replace("{0}", name));
 
             // the program subscribed to the connector, its events handed to the window's event manager
-            var wcfConnectionManager = (WcfConnectionManager)application.Resolve<IWcfConnectionManager>();
+            var wcfConnectionManager = (WcfConnectionManager)Shell.Resolve<IWcfConnectionManager>();
             var handler = typeof(EsriConnectorProjectConnectionEventManager).GetMethod("WcfConnectionManager_WcfEventService", BindingFlags.Instance | BindingFlags.NonPublic);
             wcfConnectionManager.WcfDuplexServiceEvent += (sender, e) =>
                 handler.Invoke(manager.EsriConnectorProjectConnectionEventManager, new object[] { null, _project, e });
@@ -204,8 +162,8 @@ namespace Ixvetia.Standalone.Tests.Jobs
             connection.Setup(c => c.GetNewMapServiceClient(It.IsAny<TimeSpan?>())).Returns(NewMapClient);
             Map map = null;
             connection.Object.GetNewMapServiceClient().Using(c => map = c.GetOpenedMap().Single());
-            var mapping = new EsriConnectorProjectConnectionServiceMapping(shell.Resolve<IEventAggregator>(), shell.Resolve<ConfigurationProfile>(),
-                shell.Resolve<UserManagementService>(), _project, shell.Resolve<BralemexSchemaGisServicesService>(), "m1", null, null, true, false, map, connection.Object);
+            var mapping = new EsriConnectorProjectConnectionServiceMapping(Shell.Resolve<IEventAggregator>(), Profile,
+                Shell.Resolve<UserManagementService>(), _project, Shell.Resolve<BralemexSchemaGisServicesService>(), "m1", null, null, true, false, map, connection.Object);
             manager.ConnectService(_project, _project.AbsolutePath, "m1", mapping);
             Assert.That(() => mapping.TocMapping.GetConnectedProjectConfigurationLayers().Count, Is.EqualTo(2).After(10000, 100));
         }
@@ -216,8 +174,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
             _subscription?.Abort();
             _duplexHost?.Abort();
             _mapHost?.Abort();
-            _shell?.Resolve<IUserManagementConnection>().Logout(true);
-            Configuration.IsTestMode = false;
+            Shell.Resolve<IUserManagementConnection>().Logout(true);
         }
 
         /// <summary>
@@ -227,9 +184,9 @@ namespace Ixvetia.Standalone.Tests.Jobs
         [Test]
         public void LayerRenamedInTheMapRenamesItsMappingAndItsUmdbLayer()
         {
-            var umdb = _shell.Resolve<UserManagementService>();
+            var umdb = Shell.Resolve<UserManagementService>();
             Assert.IsTrue(new UserManagementProjectAdapter().Login(UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database), umdb.ConnectionService));
-            string service = _shell.Resolve<BralemexSchemaGisServicesService>().GetXmlServicesListByServiceId(_project.BralemexSchema, _project.XmlModel.XMLDocument, "m1").Single().ServiceNameUmdb;
+            string service = Shell.Resolve<BralemexSchemaGisServicesService>().GetXmlServicesListByServiceId(_project.BralemexSchema, _project.XmlModel.XMLDocument, "m1").Single().ServiceNameUmdb;
             var map = umdb.ConnectionService.GeoUserManagement.CreateMap(service, "");
             map.InsertLayer("roads", "roads", "");
             map.InsertLayer("rivers", "rivers", "");
