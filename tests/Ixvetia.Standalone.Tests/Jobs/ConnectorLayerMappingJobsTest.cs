@@ -154,7 +154,12 @@ namespace Ixvetia.Standalone.Tests.Jobs
             _subscription = NewDuplexClient(wcfConnectionManager.WcfConnectionManagerCommands);
             Assert.IsTrue(_subscription.Subscribe());
 
-            // the connector's map connected to the project's service m1
+        }
+
+        /// <summary>The connector's map connected to the project's service m1, as the window's connect does.</summary>
+        private void ConnectMap()
+        {
+            var manager = Shell.Resolve<EsriConnectorProjectConnectionManager>();
             var connection = new Mock<IWcfConnection>();
             connection.Setup(c => c.InstanceGuid).Returns(_connector.InstanceID);
             connection.Setup(c => c.ConnectorType).Returns(ConnectorType.ArcMap);
@@ -165,7 +170,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
             var mapping = new EsriConnectorProjectConnectionServiceMapping(Shell.Resolve<IEventAggregator>(), Profile,
                 Shell.Resolve<UserManagementService>(), _project, Shell.Resolve<BralemexSchemaGisServicesService>(), "m1", null, null, true, false, map, connection.Object);
             manager.ConnectService(_project, _project.AbsolutePath, "m1", mapping);
-            Assert.That(() => mapping.TocMapping.GetConnectedProjectConfigurationLayers().Count, Is.EqualTo(2).After(10000, 100));
+            Assert.That(() => mapping.TocMapping.GetConnectedProjectConfigurationLayers().Count, Is.GreaterThan(0).After(10000, 100));
         }
 
         [TearDown]
@@ -178,35 +183,75 @@ namespace Ixvetia.Standalone.Tests.Jobs
         }
 
         /// <summary>
-        /// The rename reaches the project's layer in the UMDB (PostgreSQL of .ci/postgres.sh) that the window is logged
-        /// in to; a project save commits it.
+        /// The window logged in to the UMDB (PostgreSQL of .ci/postgres.sh) that holds the project with its map's layers
+        /// (roads, rivers); the UMDB's name of the project's service.
         /// </summary>
+        private string ProjectInUmdb()
+        {
+            var umdb = Shell.Resolve<UserManagementService>().ConnectionService;
+            Assert.IsTrue(new UserManagementProjectAdapter().Login(UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database), umdb));
+            string service = Shell.Resolve<BralemexSchemaGisServicesService>().GetXmlServicesListByServiceId(_project.BralemexSchema, _project.XmlModel.XMLDocument, "m1").Single().ServiceNameUmdb;
+            var map = umdb.GeoUserManagement.CreateMap(service, "");
+            map.InsertLayer("roads", "roads", "");
+            map.InsertLayer("rivers", "rivers", "");
+            umdb.GeoUserManagement.CreateProject(_project.WOProjectID, "", "").AppendMap(map);
+            umdb.Commit();
+            return service;
+        }
+
+        /// <summary>The UMDB's layers of the service once a project save has committed them.</summary>
+        private IEnumerable<string> UmdbLayers(string service)
+        {
+            Shell.Resolve<IUserManagementConnection>().Commit();
+            string[] layers = null;
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check => layers = check.FindMaps(service, "*").Single().Layers.Select(l => l.Index).ToArray());
+            return layers;
+        }
+
+        /// <summary>The rename also reaches the project's layer in the UMDB the window is logged in to.</summary>
         [Test]
         public void LayerRenamedInTheMapRenamesItsMappingAndItsUmdbLayer()
         {
-            var umdb = Shell.Resolve<UserManagementService>();
-            Assert.IsTrue(new UserManagementProjectAdapter().Login(UmdbTestEnvironment.Profile("test", UmdbTestEnvironment.Database), umdb.ConnectionService));
-            string service = Shell.Resolve<BralemexSchemaGisServicesService>().GetXmlServicesListByServiceId(_project.BralemexSchema, _project.XmlModel.XMLDocument, "m1").Single().ServiceNameUmdb;
-            var map = umdb.ConnectionService.GeoUserManagement.CreateMap(service, "");
-            map.InsertLayer("roads", "roads", "");
-            map.InsertLayer("rivers", "rivers", "");
-            umdb.ConnectionService.GeoUserManagement.CreateProject(_project.WOProjectID, "", "").AppendMap(map);
-            umdb.ConnectionService.Commit();
+            string service = ProjectInUmdb();
+            ConnectMap();
 
             _connector.Map.Layers[1] = _connector.Layer("streams");
             _connector.TocOrMapsOrContentChanged();
 
             Assert.That(() => Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER)),
                 Is.EqualTo(new[] { "roads", "streams" }).After(10000, 100));
-            Assert.That(() => umdb.ConnectionService.ActionLog.OfType<RenameLayerActionLog>().Count(), Is.EqualTo(1).After(10000, 100));
-            umdb.ConnectionService.Commit();
-            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check =>
-                Assert.That(check.FindMaps(service, "*").Single().Layers.Select(l => l.Index), Is.EquivalentTo(new[] { "roads", "streams" })));
+            Assert.That(() => Shell.Resolve<IUserManagementConnection>().ActionLog.OfType<RenameLayerActionLog>().Count(), Is.EqualTo(1).After(10000, 100));
+            Assert.That(UmdbLayers(service), Is.EquivalentTo(new[] { "roads", "streams" }));
+        }
+
+        /// <summary>
+        /// A layer renamed while the map was not connected: the window's layer mapping (the service that
+        /// ProjectViewModel.ConnectedServicesMapLayers calls; the view model is WPF) opens the mapping dialog, where the
+        /// map's layer is mapped onto the project's; the mapping keeps its id and takes the new name, in the UMDB too.
+        /// </summary>
+        [Test]
+        public async Task LayerRenamedWhileNotConnectedIsMappedInTheLayerMappingDialog()
+        {
+            string service = ProjectInUmdb();
+            _connector.Map.Layers[1] = _connector.Layer("streams");
+            ConnectMap();
+            var manager = Shell.Resolve<EsriConnectorProjectConnectionManager>();
+
+            manager.SynchroniseTocIfNecessary(_project, null);
+            var dialog = manager.LayerTableMappingViewModel;
+            var row = dialog.MapViewSelectedConnection.Single(r => r.EsriLayerIdentifier == "streams");
+            row.ProjectConfigurationLayerIdentifier = row.PossibleProjectConfigurationLayers.Single(p => p.LayerIdentifier == "rivers");
+            await dialog.OnMap();
+
+            Assert.That(Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING) + "=" + m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER)),
+                Is.EquivalentTo(new[] { "l1=roads", "l2=streams" }));
+            Assert.That(UmdbLayers(service), Is.EquivalentTo(new[] { "roads", "streams" }));
         }
 
         [Test]
         public void LayerRemovedFromTheMapRemovesItsMapping()
         {
+            ConnectMap();
             _connector.Map.Layers.RemoveAt(1);
             _connector.TocOrMapsOrContentChanged();
 
@@ -218,6 +263,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
         [Test]
         public void LayerAddedToTheMapGetsAMapping()
         {
+            ConnectMap();
             _connector.Map.Layers.Add(_connector.Layer("bridges"));
             _connector.TocOrMapsOrContentChanged();
 
