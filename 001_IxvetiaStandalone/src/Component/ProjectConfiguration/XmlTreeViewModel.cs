@@ -49,6 +49,15 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         private TakeTocFromServiceViewModel _TakeTocFromServiceViewModel;
 
         /// <summary>
+        /// Loads the file into its project configuration (the form ProjectService.DoLoadProject registers for
+        /// a project that is no common ground project).
+        /// </summary>
+        public XmlTreeViewModel(IEventAggregator eventAggregator, ProjectService projectService, string filePath)
+            : this(eventAggregator, projectService, filePath, null)
+        {
+        }
+
+        /// <summary>
         /// Loads the file into its project configuration (or takes the configuration of the edit-all common
         /// ground project) and builds the tree; a file that cannot be loaded throws XmlSchemaException.
         /// </summary>
