@@ -81,6 +81,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             XmlTreeViewSelectionElementService = new XmlTreeViewSelectionElementService(this);
             XmlTreeViewSelectionElementAttributesService = new XmlTreeViewSelectionElementAttributesService(this);
             XmlTreeViewValidationErrorsWarningsService = new XmlTreeViewValidationErrorsWarningsService(this);
+            // the error and warning lists (and the publish check) follow each validation of the configuration
+            ProjectConfig.XmlModel.ValidationErrorsChanged += XmlTreeViewValidationErrorsWarningsService.XmlModel_ValidationErrorsChanged;
             XmlTreeViewProjectService = new XmlTreeViewProjectService(this);
             CheckElementsService = new CheckElementsService(this);
             FilterTextBoxViewModel = new FilterTextBoxViewModel(() => Title);
