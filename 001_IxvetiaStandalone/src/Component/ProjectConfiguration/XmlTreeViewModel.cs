@@ -339,6 +339,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 RootElement.ReloadNameAndIsConnected();
                 Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
             }
+            // an attribute written in the attribute list: the configuration has changes to save; an edit of the
+            // common ground goes back to the opened projects
+            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.ProjectConfigurationElementAttributesChanged)
+            {
+                HasChanges = true;
+                _ = (ProjectConfig as CommonGroundProjectConfiguration)?.SynchroniseToCommonGround();
+            }
             return Task.CompletedTask;
         }
 
