@@ -47,6 +47,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         private List<XmlTreeModelElement> _RootElemenFilteredByElementPath;
         private AssistantViewModel _AssistantViewModel;
         private TakeTocFromServiceViewModel _TakeTocFromServiceViewModel;
+        private XmlTreeViewCommonGroundService _XmlTreeViewCommonGroundService;
 
         /// <summary>
         /// Loads the file into its project configuration (the form ProjectService.DoLoadProject registers for
@@ -87,9 +88,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             CheckElementsService = new CheckElementsService(this);
             FilterTextBoxViewModel = new FilterTextBoxViewModel(() => Title);
 
-            if (ProjectConfig is CommonGroundProjectConfiguration)
+            if (ProjectConfig is CommonGroundProjectConfiguration commonGround)
             {
                 EditAllCommonGroundProjectListViewModel = Container.Resolve<EditAllCommonGroundProjectListViewModel>();
+                // the opened projects are validated after each synchronisation with the common ground
+                _XmlTreeViewCommonGroundService = Container.Resolve<XmlTreeViewCommonGroundService>();
+                commonGround.XmlCommonGroundService.CommonGroundHasBeenSynchronised += CommonGroundHasBeenSynchronised;
             }
 
             RootElement = XmlTreeViewService.CreateXmlTreeModelElementRootElement(ProjectConfig);
@@ -380,6 +384,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             return Task.CompletedTask;
         }
 
+        private void CommonGroundHasBeenSynchronised(XmlCommonGroundService service, Ixvetia.XmlModel.XmlCommonGround.Model.SynchroniseXmlResult result)
+        {
+            _XmlTreeViewCommonGroundService.CommonGroundHasBeenSynchronised(ProjectConfig, service, result);
+        }
+
         #endregion Events
 
         protected override async Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
@@ -388,6 +397,10 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (close)
             {
                 EventAggregator.Unsubscribe(this);
+                if (ProjectConfig is CommonGroundProjectConfiguration commonGround)
+                {
+                    commonGround.XmlCommonGroundService.CommonGroundHasBeenSynchronised -= CommonGroundHasBeenSynchronised;
+                }
             }
         }
     }
