@@ -616,10 +616,9 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <returns>The id of the map service that the element references</returns>
         public string GetRefServiceIdFromXmlElement(IXmlElement e)
         {
-            // The service id is trimmed and wrapped in braces. Example: " abc " becomes "{abc}".
-            // The element must carry the map service attribute, because it is trimmed without a
-            // null check.
-            return string.Format("{{{0}}}", e.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE).Trim());
+            // The service id is trimmed. The element must carry the map service attribute, because
+            // it is trimmed without a null check.
+            return e.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE).Trim();
         }
 
         /// <summary>
