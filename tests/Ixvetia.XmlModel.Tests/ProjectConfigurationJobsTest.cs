@@ -305,12 +305,9 @@ namespace Ixvetia.XmlModel.Tests
             commonGround.Load(database.XsdModelBase, null, (f, e) => Assert.Fail(e.Message), () => { });
 
             Assert.IsTrue(commonGround.LoadProjects(database.XsdModelBase, paths, notifications, profile));
-            // an element copied whole into the common ground is linked to the projects' elements,
-            // its children one level further at each synchronisation
-            for (var level = 0; level < 4; level++)
-            {
-                await commonGround.SynchroniseToCommonGround();
-            }
+            // an element copied whole into the common ground is linked, with its children, to the
+            // projects' elements
+            await commonGround.SynchroniseToCommonGround();
             var repModel = commonGround.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel");
             Assert.AreEqual("r1", repModel.GetAttribute("id-repmodel"));
             repModel.SetAttribute("id-repmodel", "r2");

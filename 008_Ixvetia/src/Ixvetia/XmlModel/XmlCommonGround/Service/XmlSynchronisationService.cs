@@ -93,8 +93,9 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service
 
             // Passes run from strictest to loosest: exact deep match, near deep match,
             // name-and-attribute likeness, and finally the only element of that name under both
-            // parents.
-            needsChanges |= COMPARE_ELEMENTS_WITHOUT_CHILDREN(documentElement, elementsTraversedInCommonGroundDocument, oldElementChildLists, currentElementChildList, result, (a, b) => string.Equals(a.Name, b.Name) && IS_MATCH_ELEMENT(a, b), onlyNewElementsNoSynchronisation: true);
+            // parents. An exact match is recursed into too, so the children of an element copied
+            // whole are linked in the same synchronisation.
+            needsChanges |= COMPARE_ELEMENTS_WITHOUT_CHILDREN(documentElement, elementsTraversedInCommonGroundDocument, oldElementChildLists, currentElementChildList, result, (a, b) => string.Equals(a.Name, b.Name) && IS_MATCH_ELEMENT(a, b));
             // Only passes without onlyNewElementsNoSynchronisation recurse into the matched pairs.
             needsChanges |= COMPARE_ELEMENTS_WITHOUT_CHILDREN(documentElement, elementsTraversedInCommonGroundDocument, oldElementChildLists, currentElementChildList, result, (a, b) => string.Equals(a.Name, b.Name) && IS_ALMOST_MATCH_ELEMENT(a, b));
             needsChanges |= COMPARE_ELEMENTS_WITHOUT_CHILDREN(documentElement, elementsTraversedInCommonGroundDocument, oldElementChildLists, currentElementChildList, result, (a, b) => string.Equals(a.Name, b.Name) && IS_MATCH_ELEMENT_WITHOUT_DISTANCE_SORT(a, b));
