@@ -51,6 +51,14 @@ namespace Ixvetia.Standalone.Tests.Jobs
             <xs:keyref name=""overviewMapserviceRef"" refer=""mapserviceKey""><xs:selector xpath=""overview-map"" /><xs:field xpath=""@ref-mapservice"" /></xs:keyref>
           </xs:element>
         </xs:sequence></xs:complexType></xs:element>
+        <xs:element name=""internal"" minOccurs=""0""><xs:complexType><xs:sequence>
+          <xs:element name=""layerid-list""><xs:complexType><xs:sequence>
+            <xs:element name=""layerid-mapping"" maxOccurs=""unbounded""><xs:complexType>
+              <xs:attribute name=""layerid-mapping"" type=""textType"" /><xs:attribute name=""layer-identifier"" type=""textType"" />
+              <xs:attribute name=""ref-mapservice"" type=""textType"" />
+            </xs:complexType></xs:element>
+          </xs:sequence></xs:complexType></xs:element>
+        </xs:sequence></xs:complexType></xs:element>
       </xs:sequence>
     </xs:complexType>
   </xs:element>
@@ -106,9 +114,9 @@ namespace Ixvetia.Standalone.Tests.Jobs
         /// <summary>
         /// Opens and loads the project as XmlTreeViewModel.LoadProjectConfiguration does.
         /// </summary>
-        protected IProjectConfiguration OpenProject(string name)
+        protected IProjectConfiguration OpenProject(string name, string xml = Project)
         {
-            var project = Database.OpenProjectConfiguration(WriteProject(name));
+            var project = Database.OpenProjectConfiguration(WriteProject(name, xml));
             project.Load(Database.XsdModelBase, Shell.Resolve<IXmlCache>(), (file, e) => Assert.Fail(e.Message), () => { });
             return project;
         }
