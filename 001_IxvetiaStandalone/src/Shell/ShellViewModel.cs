@@ -3014,7 +3014,8 @@ namespace Ixvetia.Standalone.Shell
                 NotifyOfPropertyChange(() => IsCanSaveAs);
                 UpdateDisplayName();
             }
-            if (message.EventType == EventType.ProjectOpenedFinished)
+            // published by ProjectService once a project's loading has finished
+            if (message.EventType == EventType.ProjectOpen)
             {
                 UpdateDisplayName();
                 if (OpenedProject.LoadingTreeview != null)
