@@ -47,6 +47,16 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         private List<XmlTreeModelElement> _RootElemenFilteredByElementPath;
         private AssistantViewModel _AssistantViewModel;
         private TakeTocFromServiceViewModel _TakeTocFromServiceViewModel;
+        private XmlTreeViewCommonGroundService _XmlTreeViewCommonGroundService;
+
+        /// <summary>
+        /// Loads the file into its project configuration (the form ProjectService.DoLoadProject registers for
+        /// a project that is no common ground project).
+        /// </summary>
+        public XmlTreeViewModel(IEventAggregator eventAggregator, ProjectService projectService, string filePath)
+            : this(eventAggregator, projectService, filePath, null)
+        {
+        }
 
         /// <summary>
         /// Loads the file into its project configuration (or takes the configuration of the edit-all common
@@ -72,13 +82,18 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             XmlTreeViewSelectionElementService = new XmlTreeViewSelectionElementService(this);
             XmlTreeViewSelectionElementAttributesService = new XmlTreeViewSelectionElementAttributesService(this);
             XmlTreeViewValidationErrorsWarningsService = new XmlTreeViewValidationErrorsWarningsService(this);
+            // the error and warning lists (and the publish check) follow each validation of the configuration
+            ProjectConfig.XmlModel.ValidationErrorsChanged += XmlTreeViewValidationErrorsWarningsService.XmlModel_ValidationErrorsChanged;
             XmlTreeViewProjectService = new XmlTreeViewProjectService(this);
             CheckElementsService = new CheckElementsService(this);
             FilterTextBoxViewModel = new FilterTextBoxViewModel(() => Title);
 
-            if (ProjectConfig is CommonGroundProjectConfiguration)
+            if (ProjectConfig is CommonGroundProjectConfiguration commonGround)
             {
                 EditAllCommonGroundProjectListViewModel = Container.Resolve<EditAllCommonGroundProjectListViewModel>();
+                // the opened projects are validated after each synchronisation with the common ground
+                _XmlTreeViewCommonGroundService = Container.Resolve<XmlTreeViewCommonGroundService>();
+                commonGround.XmlCommonGroundService.CommonGroundHasBeenSynchronised += CommonGroundHasBeenSynchronised;
             }
 
             RootElement = XmlTreeViewService.CreateXmlTreeModelElementRootElement(ProjectConfig);
@@ -330,6 +345,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 RootElement.ReloadNameAndIsConnected();
                 Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
             }
+            // an attribute written in the attribute list: the configuration has changes to save; an edit of the
+            // common ground goes back to the opened projects
+            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.ProjectConfigurationElementAttributesChanged)
+            {
+                HasChanges = true;
+                _ = (ProjectConfig as CommonGroundProjectConfiguration)?.SynchroniseToCommonGround();
+            }
             return Task.CompletedTask;
         }
 
@@ -364,6 +386,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             return Task.CompletedTask;
         }
 
+        private void CommonGroundHasBeenSynchronised(XmlCommonGroundService service, Ixvetia.XmlModel.XmlCommonGround.Model.SynchroniseXmlResult result)
+        {
+            _XmlTreeViewCommonGroundService.CommonGroundHasBeenSynchronised(ProjectConfig, service, result);
+        }
+
         #endregion Events
 
         protected override async Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
@@ -372,6 +399,10 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (close)
             {
                 EventAggregator.Unsubscribe(this);
+                if (ProjectConfig is CommonGroundProjectConfiguration commonGround)
+                {
+                    commonGround.XmlCommonGroundService.CommonGroundHasBeenSynchronised -= CommonGroundHasBeenSynchronised;
+                }
             }
         }
     }
