@@ -53,9 +53,11 @@ namespace Ixvetia.Standalone.Tests.Jobs
         </xs:sequence></xs:complexType></xs:element>
         <xs:element name=""internal"" minOccurs=""0""><xs:complexType><xs:sequence>
           <xs:element name=""layerid-list""><xs:complexType><xs:sequence>
-            <xs:element name=""layerid-mapping"" maxOccurs=""unbounded""><xs:complexType>
+            <xs:element name=""layerid-mapping"" minOccurs=""0"" maxOccurs=""unbounded""><xs:complexType>
               <xs:attribute name=""layerid-mapping"" type=""textType"" /><xs:attribute name=""layer-identifier"" type=""textType"" />
-              <xs:attribute name=""ref-mapservice"" type=""textType"" />
+              <xs:attribute name=""ref-mapservice"" type=""textType"" /><xs:attribute name=""is-feature"" type=""textType"" />
+              <xs:attribute name=""is-table"" type=""textType"" /><xs:attribute name=""is-group"" type=""textType"" />
+              <xs:attribute name=""is-annotation"" type=""textType"" />
             </xs:complexType></xs:element>
           </xs:sequence></xs:complexType></xs:element>
         </xs:sequence></xs:complexType></xs:element>
