@@ -59,6 +59,8 @@ namespace Ixvetia.Standalone.DI.Modules.Shell
 
             Container.RegisterType<IXmlCache, XmlCache>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IXmlElementHistoryService, XmlElementHistoryService>(new ContainerControlledLifetimeManager());
+            // the tree's delete and move group their changes on the window's history (XmlTreeViewService takes the class)
+            Container.RegisterType<XmlElementHistoryService>(new ContainerControlledLifetimeManager());
 
             // the service's concrete properties are the registered (interface) services, not new instances
             Container.RegisterType<UserManagementService>(new ContainerControlledLifetimeManager(),
