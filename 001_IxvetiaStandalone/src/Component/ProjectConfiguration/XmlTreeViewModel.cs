@@ -40,7 +40,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         IHandle<Ixvetia.Standalone.Events.Event>,
         IHandle<Event<Tuple<XmlTreeModelElement, IXmlElement>>>,
         IHandle<Event<Tuple<XmlTreeModelElement, List<IXmlElement>>>>,
-        IHandle<Event<BaseCheckElementHandler>>
+        IHandle<Event<BaseCheckElementHandler>>,
+        IHandle<Event<List<IXmlElement>>>
     {
         private string _Title;
         private bool _HasChanges;
@@ -382,6 +383,23 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (message.ProjectConfiguration == ProjectConfig && message.Data != null)
             {
                 CheckElementsService.ActivateChecking(EventAggregator, ConfigurationProfile, message.Data);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Elements changed outside the tree (EventHelper: wizards, context menu actions, the connectors' map
+        /// information): the configuration has changes to save, the nodes the tree has built for them are built again
+        /// and renamed, and the document is validated once.
+        /// </summary>
+        public Task HandleAsync(Event<List<IXmlElement>> message, CancellationToken cancellationToken)
+        {
+            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.ElementChanged)
+            {
+                HasChanges = true;
+                message.Data.Select(e => RootElement.SearchXmlTreeModelElementByXmlElement(e, false, false)).Where(n => n != null).Distinct().ToList()
+                    .ForEach(n => _ = n.RefreshElementAndValidateDocumentAsync(false, false, false, true, false));
+                Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
             }
             return Task.CompletedTask;
         }
