@@ -389,12 +389,14 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         /// <summary>
         /// Elements changed outside the tree (EventHelper: wizards, context menu actions, the connectors' map
-        /// information): the configuration has changes to save, the nodes the tree has built for them are built again
-        /// and renamed, and the document is validated once.
+        /// information; a layer renamed in a connected map names the elements that show its layer id mapping): the
+        /// configuration has changes to save, the nodes the tree has built for them are built again and renamed, and
+        /// the document is validated once.
         /// </summary>
         public Task HandleAsync(Event<List<IXmlElement>> message, CancellationToken cancellationToken)
         {
-            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.ElementChanged)
+            if (message.ProjectConfiguration == ProjectConfig &&
+                (message.EventType == EventType.ElementChanged || message.EventType == EventType.GET_TOC_MAPPING_ELEMENT))
             {
                 HasChanges = true;
                 message.Data.Select(e => RootElement.SearchXmlTreeModelElementByXmlElement(e, false, false)).Where(n => n != null).Distinct().ToList()
