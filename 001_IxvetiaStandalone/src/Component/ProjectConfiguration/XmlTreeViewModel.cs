@@ -337,9 +337,10 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             {
                 XmlTreeViewSelectionElementService.HandleProjectConfigChecked(message);
             }
-            // attributes rewritten outside the tree (URL/path replacement, map-service connection replacement)
+            // attributes rewritten outside the tree (URL/path replacement, map-service connection replacement, the
+            // translations of the translate-languages wizard)
             if (message.ProjectConfiguration == ProjectConfig &&
-                (message.EventType == EventType.ProjectConfigurationRefresh || message.EventType == EventType.ModelChanged))
+                (message.EventType == EventType.ProjectConfigurationRefresh || message.EventType == EventType.ModelChanged || message.EventType == EventType.ElementChanged))
             {
                 HasChanges = true;
                 RootElement.ReloadChildrenRecursive();
