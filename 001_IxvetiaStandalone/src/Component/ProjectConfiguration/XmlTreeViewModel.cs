@@ -152,6 +152,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         public string WOProjectId => ProjectConfig?.WOProjectID;
 
+        /// <summary>
+        /// Unsaved changes of the configuration; the window's title star and save entries follow (ShellViewModel).
+        /// </summary>
         public bool HasChanges
         {
             get { return _HasChanges; }
@@ -159,6 +162,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             {
                 _HasChanges = value;
                 NotifyOfPropertyChange(() => HasChanges);
+                DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Ixvetia.Standalone.Events.Event(EventType.ProjectIsEdited, ProjectConfig));
             }
         }
 
