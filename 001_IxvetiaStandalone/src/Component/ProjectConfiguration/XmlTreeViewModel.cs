@@ -290,6 +290,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (XmlTreeViewProjectService.SaveUmdbAndProjectConfiguration(NotificationService, ConfigurationProfile, ProjectConfig, true))
             {
                 HasChanges = false;
+                DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Ixvetia.Standalone.Events.Event(EventType.ProjectSaveSuccessfull, ProjectConfig));
             }
         }
 
@@ -305,6 +306,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (XmlTreeViewProjectService.SaveUmdbAndProjectConfiguration(NotificationService, ConfigurationProfile, ProjectConfig, true, path))
             {
                 HasChanges = false;
+                DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Ixvetia.Standalone.Events.Event(EventType.ProjectSaveSuccessfull, ProjectConfig));
             }
         }
 
