@@ -232,7 +232,9 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
                 // recorded; it is back on afterwards only if LoadProjects returns normally.
                 XmlElementHistoryService.IsActive = false;
 
-                new LoadProjectService().LoadProjects(this, NotificationService, MessageDialogService, ConfigurationProfile, ProjectConfigurationDatabase, Projects, ProjectViewModel.ProjectService.SpecialConfigurationManager.GetApplicationConfigTreeView().Database, _RememberDecisionId);
+                // A profile without an application configuration, or whose file is missing, has no tree for it
+                // (GetApplicationConfigTreeView returns null): the projects are checked without it.
+                new LoadProjectService().LoadProjects(this, NotificationService, MessageDialogService, ConfigurationProfile, ProjectConfigurationDatabase, Projects, ProjectViewModel.ProjectService.SpecialConfigurationManager.GetApplicationConfigTreeView()?.Database, _RememberDecisionId);
 
                 XmlElementHistoryService.IsActive = true;
             });
