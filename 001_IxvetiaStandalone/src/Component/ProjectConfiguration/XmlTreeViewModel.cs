@@ -40,7 +40,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         IHandle<Ixvetia.Standalone.Events.Event>,
         IHandle<Event<Tuple<XmlTreeModelElement, IXmlElement>>>,
         IHandle<Event<Tuple<XmlTreeModelElement, List<IXmlElement>>>>,
-        IHandle<Event<BaseCheckElementHandler>>
+        IHandle<Event<BaseCheckElementHandler>>,
+        IHandle<Event<List<IXmlElement>>>
     {
         private string _Title;
         private bool _HasChanges;
@@ -151,6 +152,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         public string WOProjectId => ProjectConfig?.WOProjectID;
 
+        /// <summary>
+        /// Unsaved changes of the configuration; the window's title star and save entries follow (ShellViewModel).
+        /// </summary>
         public bool HasChanges
         {
             get { return _HasChanges; }
@@ -158,6 +162,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             {
                 _HasChanges = value;
                 NotifyOfPropertyChange(() => HasChanges);
+                DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Ixvetia.Standalone.Events.Event(EventType.ProjectIsEdited, ProjectConfig));
             }
         }
 
@@ -285,6 +290,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (XmlTreeViewProjectService.SaveUmdbAndProjectConfiguration(NotificationService, ConfigurationProfile, ProjectConfig, true))
             {
                 HasChanges = false;
+                DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Ixvetia.Standalone.Events.Event(EventType.ProjectSaveSuccessfull, ProjectConfig));
             }
         }
 
@@ -300,6 +306,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (XmlTreeViewProjectService.SaveUmdbAndProjectConfiguration(NotificationService, ConfigurationProfile, ProjectConfig, true, path))
             {
                 HasChanges = false;
+                DispatcherHelper.PublishOnUiThreadSupportTesting(EventAggregator, new Ixvetia.Standalone.Events.Event(EventType.ProjectSaveSuccessfull, ProjectConfig));
             }
         }
 
@@ -336,9 +343,10 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             {
                 XmlTreeViewSelectionElementService.HandleProjectConfigChecked(message);
             }
-            // attributes rewritten outside the tree (URL/path replacement, map-service connection replacement)
+            // attributes rewritten outside the tree (URL/path replacement, map-service connection replacement, the
+            // translations of the translate-languages wizard)
             if (message.ProjectConfiguration == ProjectConfig &&
-                (message.EventType == EventType.ProjectConfigurationRefresh || message.EventType == EventType.ModelChanged))
+                (message.EventType == EventType.ProjectConfigurationRefresh || message.EventType == EventType.ModelChanged || message.EventType == EventType.ElementChanged))
             {
                 HasChanges = true;
                 RootElement.ReloadChildrenRecursive();
@@ -382,6 +390,25 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (message.ProjectConfiguration == ProjectConfig && message.Data != null)
             {
                 CheckElementsService.ActivateChecking(EventAggregator, ConfigurationProfile, message.Data);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Elements changed outside the tree (EventHelper: wizards, context menu actions, the connectors' map
+        /// information; a layer renamed in a connected map names the elements that show its layer id mapping): the
+        /// configuration has changes to save, the nodes the tree has built for them are built again and renamed, and
+        /// the document is validated once.
+        /// </summary>
+        public Task HandleAsync(Event<List<IXmlElement>> message, CancellationToken cancellationToken)
+        {
+            if (message.ProjectConfiguration == ProjectConfig &&
+                (message.EventType == EventType.ElementChanged || message.EventType == EventType.GET_TOC_MAPPING_ELEMENT))
+            {
+                HasChanges = true;
+                message.Data.Select(e => RootElement.SearchXmlTreeModelElementByXmlElement(e, false, false)).Where(n => n != null).Distinct().ToList()
+                    .ForEach(n => _ = n.RefreshElementAndValidateDocumentAsync(false, false, false, true, false));
+                Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
             }
             return Task.CompletedTask;
         }
