@@ -18,7 +18,7 @@ namespace Ixvetia.Standalone.DI.Modules.Shell
         protected override void Initialize()
         {
             base.Initialize();
-            Container.RegisterInstance<IDeleteReferencesViewModel>(new TestMockDeleteReferencesViewModel(), new ExternallyControlledLifetimeManager());
+            Container.RegisterInstance<IDeleteReferencesViewModel>(new TestMockDeleteReferencesViewModel(), new ContainerControlledLifetimeManager());
             Container.RegisterInstance<IFileDialogsService>(new TestMockFileDialogs(), new ContainerControlledLifetimeManager());
             Container.RegisterInstance<IKeyboardMouseService>(new TestMockKeyboard(), new ContainerControlledLifetimeManager());
         }
