@@ -1,11 +1,7 @@
 using System.Linq;
 using System.Reflection;
-using Caliburn.Micro;
-using Ixvetia.Shared;
 using Ixvetia.Standalone.Component.Project.Model;
-using Ixvetia.Standalone.DI;
 using Ixvetia.XmlModel.Bralemex.Service;
-using Moq;
 using NUnit.Framework;
 using Unity;
 
@@ -14,10 +10,11 @@ namespace Ixvetia.Standalone.Tests
     /// <summary>
     /// Job: the start builds the application container and a shell container for each window (DI modules), and every
     /// registered service resolves with its [Dependency] members handed in. Built as IxvetiaBootstrapperCaliburn does
-    /// in test mode (TestContainerFactory: the dialog and notification services are the modules' test mocks).
+    /// in test mode (ProjectWindowFixture: TestContainerFactory, whose dialog and notification services are the modules'
+    /// test mocks).
     /// </summary>
     [TestFixture]
-    public class ContainerFactoryTest : AppDirectoryFixture
+    public class ContainerFactoryTest : Jobs.ProjectWindowFixture
     {
         /// <summary>
         /// Registrations whose implementation loads WPF types (views, windows, wizards and assistants built on WPF
@@ -33,32 +30,20 @@ namespace Ixvetia.Standalone.Tests
             "SelectQueryLayerWizard", "CreateProjectWizard", "CreateApplicationProfileWizard",
         };
 
-        [SetUp]
-        public void TestMode() => Configuration.IsTestMode = true;
-
-        [TearDown]
-        public void NoTestMode() => Configuration.IsTestMode = false;
-
         [Test]
         public void EveryRegisteredServiceButTheWpfOnesResolvesWithItsDependenciesHandedIn()
         {
-            Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
-            var factory = new TestContainerFactory();
-            var application = factory.CreateApplicationContainer();
-            application.RegisterInstance(new Mock<IWindowManager>().Object);
-
-            var shell = factory.CreateShellContainer(application);
-            var registrations = shell.Registrations.ToList();
+            var registrations = Shell.Registrations.ToList();
             Assert.That(Wpf, Is.SubsetOf(registrations.Select(r => r.RegisteredType.Name)));
 
             var notHandedIn = registrations.Where(r => !Wpf.Contains(r.RegisteredType.Name))
-                .SelectMany(r => DependenciesNotHandedIn(shell.Resolve(r.RegisteredType, r.Name)))
+                .SelectMany(r => DependenciesNotHandedIn(Shell.Resolve(r.RegisteredType, r.Name)))
                 .ToList();
 
             Assert.That(notHandedIn, Is.Empty);
             // the tree's connector names come from this window's connection manager
-            Assert.That(shell.Resolve<IConnectorInformationDecorator>(),
-                Is.SameAs(shell.Resolve<EsriConnectorProjectConnectionManager>().EsriConnectorProjectConnectionManagerConnectorInformation));
+            Assert.That(Shell.Resolve<IConnectorInformationDecorator>(),
+                Is.SameAs(Shell.Resolve<EsriConnectorProjectConnectionManager>().EsriConnectorProjectConnectionManagerConnectorInformation));
         }
 
         private static System.Collections.Generic.IEnumerable<string> DependenciesNotHandedIn(object service) =>

@@ -15,7 +15,8 @@ namespace Ixvetia.Standalone.Tests.Jobs
     /// <summary>
     /// A program window as IxvetiaBootstrapperCaliburn builds it in test mode (TestContainerFactory; a mock window
     /// manager in place of the WPF one), whose profile's project folder holds the test's own small schema, loaded as
-    /// ShellManagerService.UpdateXsdFile loads it; projects are opened as XmlTreeViewModel opens them.
+    /// ShellManagerService.UpdateXsdFile loads it (a test class may give its own, ProjectSchema); projects are opened as
+    /// XmlTreeViewModel opens them.
     /// </summary>
     public abstract class ProjectWindowFixture : AppDirectoryFixture
     {
@@ -81,7 +82,10 @@ namespace Ixvetia.Standalone.Tests.Jobs
   </webgis>
 </synxml>";
 
+        protected virtual string ProjectSchema => Schema;
+
         protected IUnityContainer Shell { get; private set; }
+        protected Mock<IWindowManager> WindowManager { get; private set; }
         protected ConfigurationProfile Profile { get; private set; }
         protected ProjectConfigurationDatabase Database { get; private set; }
 
@@ -92,13 +96,14 @@ namespace Ixvetia.Standalone.Tests.Jobs
             Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
             var factory = new TestContainerFactory();
             var application = factory.CreateApplicationContainer();
-            application.RegisterInstance(new Mock<IWindowManager>().Object);
+            WindowManager = new Mock<IWindowManager>();
+            application.RegisterInstance(WindowManager.Object);
             Shell = factory.CreateShellContainer(application);
 
             Profile = Shell.Resolve<ConfigurationProfile>();
             Profile.WOProjectPath = Path.Combine(TempDirectory, "projects");
             Directory.CreateDirectory(Profile.WOProjectPath);
-            File.WriteAllText(Path.Combine(Profile.WOProjectPath, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), Schema);
+            File.WriteAllText(Path.Combine(Profile.WOProjectPath, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), ProjectSchema);
             Database = Shell.Resolve<ProjectConfigurationDatabase>();
             Assert.IsTrue(Database.SetXsdDirectory(Shell.Resolve<IFileSystem>(), Profile.WOProjectPath, e => Assert.Fail(e.Message), null, false));
         }

@@ -1,37 +1,29 @@
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Abstractions;
 using System.Linq;
 using System.Threading.Tasks;
-using Caliburn.Micro;
-using Ixvetia.Shared;
 using Ixvetia.Shared.ContextMenu;
-using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences;
-using Ixvetia.Standalone.DI;
 using Ixvetia.XmlModel;
-using Ixvetia.XmlModel.Bralemex;
-using Moq;
 using NUnit.Framework;
 using Unity;
 
 namespace Ixvetia.Standalone.Tests.Jobs
 {
     /// <summary>
-    /// Jobs of the project tree's context menu on a project of the test's own, opened and built into a tree in the
-    /// shell container as XmlTreeViewModel does, with the tree's selection set as a click sets it. The menu's entries
+    /// Jobs of the project tree's context menu on a project of the test's own, opened in the window and built into a
+    /// tree as XmlTreeViewModel does, with the tree's selection set as a click sets it. The menu's entries
     /// (ContextMenuElement) name a WPF type (ImageSource), so each job starts at what its entry's command calls.
     /// </summary>
     [TestFixture]
-    public class TreeContextMenuJobsTest : AppDirectoryFixture
+    public class TreeContextMenuJobsTest : ProjectWindowFixture
     {
         /// <summary>
         /// Database connections and tables referring to them by key (008 resolves key selectors of one step, and an
         /// element right below the document element is never deleted).
         /// </summary>
-        private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+        private const string KeySchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
   <xs:element name=""synxml"">
     <xs:complexType>
@@ -51,47 +43,27 @@ namespace Ixvetia.Standalone.Tests.Jobs
   <xs:simpleType name=""nameType""><xs:restriction base=""xs:string"" /></xs:simpleType>
 </xs:schema>";
 
-        private const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
+        private const string KeyProject = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
   <common><dbconnect id-dbconnect=""db1"" /><dbconnect id-dbconnect=""db2"" /><dbconnect id-dbconnect=""db3"" /><table ref-dbconnect=""db1"" /></common>
 </synxml>";
 
-        private IUnityContainer _shell;
-        private Mock<IWindowManager> _windowManager;
         private IProjectConfiguration _project;
         private XmlTreeViewService _tree;
         private XmlTreeModelElement _common;
 
+        protected override string ProjectSchema => KeySchema;
+
+        /// <summary>
+        /// The project opened and its tree built as XmlTreeViewModel does.
+        /// </summary>
         [SetUp]
         public void OpenProjectInTheTree()
         {
-            Configuration.IsTestMode = true;
-            Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
-            var factory = new TestContainerFactory();
-            var application = factory.CreateApplicationContainer();
-            _windowManager = new Mock<IWindowManager>();
-            application.RegisterInstance(_windowManager.Object);
-            _shell = factory.CreateShellContainer(application);
-
-            // the project folder's schema, loaded as ShellManagerService.UpdateXsdFile loads it
-            var profile = _shell.Resolve<ConfigurationProfile>();
-            profile.WOProjectPath = Path.Combine(TempDirectory, "projects");
-            Directory.CreateDirectory(profile.WOProjectPath);
-            File.WriteAllText(Path.Combine(profile.WOProjectPath, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), Schema);
-            var database = _shell.Resolve<ProjectConfigurationDatabase>();
-            Assert.IsTrue(database.SetXsdDirectory(_shell.Resolve<IFileSystem>(), profile.WOProjectPath, e => Assert.Fail(e.Message), () => { }, true));
-
-            // the project opened and its tree built as XmlTreeViewModel does
-            var path = Path.Combine(profile.WOProjectPath, "p1.xml");
-            File.WriteAllText(path, Project);
-            _project = database.OpenProjectConfiguration(path);
-            _project.Load(database.XsdModelBase, _shell.Resolve<IXmlCache>(), (f, e) => Assert.Fail(e.Message), () => { });
-            _tree = _shell.Resolve<XmlTreeViewService>();
+            _project = OpenProject("p1", KeyProject);
+            _tree = Shell.Resolve<XmlTreeViewService>();
             _common = _tree.CreateXmlTreeModelElementRootElement(_project).Children.Single();
         }
-
-        [TearDown]
-        public void NoTestMode() => Configuration.IsTestMode = false;
 
         /// <summary>
         /// The tree's selection as a click sets it (XmlTreeViewSelectionElementAttributesService.OnSelectedItemChanged).
@@ -127,9 +99,9 @@ namespace Ixvetia.Standalone.Tests.Jobs
         [Test]
         public async Task DeletingAReferencedElementDropsTheReferenceTheUserChoseInTheDialog()
         {
-            var dialog = _shell.Resolve<DeleteReferencesViewModel>();
+            var dialog = Shell.Resolve<DeleteReferencesViewModel>();
             _tree.DeleteReferencesViewModel = dialog;
-            _windowManager.Setup(w => w.ShowDialogAsync(dialog, null, null)).Returns(() => Task.Run(async () =>
+            WindowManager.Setup(w => w.ShowDialogAsync(dialog, null, null)).Returns(() => Task.Run(async () =>
             {
                 for (var wait = 0; wait < 500 && (dialog.DisplayReferenceTreeElements == null || dialog.IsLoading); wait++)
                 {
@@ -159,11 +131,10 @@ namespace Ixvetia.Standalone.Tests.Jobs
         public void CopyWithReferencesTakesTheReferencedElementAlong()
         {
             Select(_common.Children[3]);
-            var profile = _shell.Resolve<ConfigurationProfile>();
             var copy = new CutCopyPasteService();
 
-            var withReferences = copy.GetCopyElementText(_tree, profile, _project, true);
-            var without = copy.GetCopyElementText(_tree, profile, _project, false);
+            var withReferences = copy.GetCopyElementText(_tree, Profile, _project, true);
+            var without = copy.GetCopyElementText(_tree, Profile, _project, false);
 
             StringAssert.Contains("<table ref-dbconnect=\"db1\"", without);
             StringAssert.DoesNotContain("dbconnect id-dbconnect", without);
