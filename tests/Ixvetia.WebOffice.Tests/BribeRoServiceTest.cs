@@ -13,17 +13,15 @@ using NUnit.Framework;
 namespace Ixvetia.WebOffice.Tests
 {
     /// <summary>
-    /// Publish, reload and the online check talk to the WebOffice servlet through 007's HttpService, as the program
+    /// A refused reload and the online check talk to the WebOffice servlet through 007's HttpService, as the program
     /// registers it; the servlet is a local HTTP listener on 127.0.0.1 (the profile's WebOffice URL) that answers as
-    /// the server does.
+    /// the server does. Publish and reload as the ribbon runs them: Ixvetia.Standalone.Tests, RibbonWebOfficeJobsTest.
     /// </summary>
     [TestFixture]
     public class BribeRoServiceTest
     {
         private const string Ns = "xmlns=\"http://schema.arbortext.com/SynergyTransactionResult/1.0\"";
         private const string Login = "<SYN_CS session_id=\"in-42\" server_id=\"\" server_version=\"9.3\"/>";
-        private const string Projects = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><RES " + Ns + " version=\"1.0\"><RESOURCES><RESOURCE id=\"ROADS\"/><RESOURCE id=\"PARCELS\"/></RESOURCES></RES>";
-        private const string Reloaded = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><RES " + Ns + " version=\"1.0\"><RESOURCES><RESOURCE id=\"ROADS\"/></RESOURCES></RES>";
         private const string Fatal = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><RES " + Ns + " version=\"1.0\"><META><STATUS level=\"FATAL\"><description code=\"501\"/><diagnostics>Illegal request</diagnostics></STATUS></META></RES>";
 
         private LocalWebOffice _webOffice;
@@ -50,22 +48,6 @@ namespace Ixvetia.WebOffice.Tests
         private string[] Queries() => _webOffice.Requests.Select(r => HttpUtility.UrlDecode(r.Query)).ToArray();
 
         [Test]
-        public async Task PublishLogsInAndReloadsTheProjectWithTheSession()
-        {
-            _answer = q => Xml(q.Contains("client=webauthor") ? Login : q.Contains("subaction=reload") ? Reloaded : Projects);
-
-            var result = await _service.PublishApplication("ROADS");
-
-            Assert.IsTrue(result.Succeeded, result.Message);
-            string[] queries = Queries();
-            Assert.AreEqual(3, queries.Length);
-            StringAssert.StartsWith("?client=webauthor&password=s&cret&", queries[0]);
-            StringAssert.StartsWith("?query=request_id=1|serveraction=GET_RESOURCES|session_id=in-42|type=PROJECT&", queries[1]);
-            StringAssert.StartsWith("?query=request_id=1|serveraction=GET_RESOURCES|session_id=in-42|subaction=reload|type=PROJECT|id=ROADS&", queries[2]);
-            Assert.IsTrue(_webOffice.Requests.All(r => r.Method == "GET" && r.Path.EndsWith("/bribero")));
-        }
-
-        [Test]
         public async Task ReloadRefusedByTheServerFails()
         {
             _answer = q => Xml(q.Contains("client=webauthor") ? Login : Fatal);
@@ -76,14 +58,6 @@ namespace Ixvetia.WebOffice.Tests
             Assert.IsFalse(result.Succeeded);
             Assert.IsNotNull(reported);
             StringAssert.Contains("session_id=in-42|subaction=reload|type=APPLICATION", Queries().Last());
-        }
-
-        [Test]
-        public async Task ApplicationReloadSucceedsOnResources()
-        {
-            _answer = q => Xml(q.Contains("client=webauthor") ? Login : Reloaded);
-
-            Assert.IsTrue((await _service.ReloadApplication()).Succeeded);
         }
 
         [Test]
