@@ -17,9 +17,10 @@ namespace Ixvetia.UmDb.Tests
 {
     /// <summary>
     /// The UMDBs on PostgreSQL as .ci/postgres.sh creates them: UMDB_PG_DATABASE (default umdb, shared with the 015 tests,
-    /// only added to here) and UMDB_PG_DATABASE2 (default umdb2, the 022 tests' own: import, go-live and user
-    /// synchronisation replace its content). Host, port, user and password from UMDB_PG_HOST/PORT/USER/PASSWORD
-    /// (defaults 127.0.0.1, 55432, umdb, umdb); UMDB_PG_DISABLED=1 skips the tests.
+    /// only added to here), UMDB_PG_DATABASE2 (default umdb2, the 022 tests' own: import, go-live and user
+    /// synchronisation replace its content) and UMDB_PG_DATABASE3 (default umdb3, which 001's recover test replaces).
+    /// Host, port, user and password from UMDB_PG_HOST/PORT/USER/PASSWORD (defaults 127.0.0.1, 55432, umdb, umdb);
+    /// UMDB_PG_DISABLED=1 skips the tests.
     /// </summary>
     internal static class UmdbTestEnvironment
     {
@@ -35,6 +36,7 @@ namespace Ixvetia.UmDb.Tests
         internal static string Password => Setting("UMDB_PG_PASSWORD", "umdb");
         internal static string Database => Setting("UMDB_PG_DATABASE", "umdb");
         internal static string Database2 => Setting("UMDB_PG_DATABASE2", "umdb2");
+        internal static string Database3 => Setting("UMDB_PG_DATABASE3", "umdb3");
 
         /// <summary>
         /// A settings profile of the kind the Standalone keeps, pointing at a PostgreSQL UMDB.
