@@ -39,7 +39,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
         </xs:sequence></xs:complexType></xs:element>
         <xs:element name=""webgis""><xs:complexType><xs:sequence>
           <xs:element name=""tools""><xs:complexType><xs:sequence>
-            <xs:element name=""tool-search""><xs:complexType /></xs:element>
+            <xs:element name=""tool-search""><xs:complexType /></xs:element><xs:element name=""tool-print"" minOccurs=""0""><xs:complexType /></xs:element>
           </xs:sequence></xs:complexType></xs:element>
           <xs:element name=""map-collection""><xs:complexType><xs:sequence>
             <xs:element name=""ags-onpremise-service"" maxOccurs=""unbounded""><xs:complexType>
@@ -66,14 +66,14 @@ namespace Ixvetia.Standalone.Tests.Jobs
     </xs:complexType>
   </xs:element>
   <xs:simpleType name=""textType""><xs:restriction base=""xs:string"" /></xs:simpleType>
-  <xs:simpleType name=""export-output-filetype-list""><xs:restriction base=""xs:string""><xs:enumeration value=""pdf"" /></xs:restriction></xs:simpleType>
+  <xs:simpleType name=""export-output-filetype-list""><xs:restriction base=""xs:string""><xs:enumeration value=""pdf"" /><xs:enumeration value=""png"" /></xs:restriction></xs:simpleType>
 </xs:schema>";
 
         protected const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
   <common><project templatepath=""D:\print\templates"" homepage=""https://www.example.org/roads"" legend-href=""legend/roads.html""><name><resource ref-locale=""en"" value=""Roads and rivers"" /></name></project></common>
   <webgis>
-    <tools><tool-search /></tools>
+    <tools><tool-search /><tool-print /></tools>
     <map-collection ref-mapservice=""m1"">
       <ags-onpremise-service id-mapservice=""m1"" server=""http://gis.example/arcgis/rest/services/roads/MapServer"" />
       <ags-onpremise-service id-mapservice=""m2"" server=""http://gis.example/arcgis/rest/services/rivers/MapServer"" username=""viewer"" />

@@ -1,20 +1,20 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Ixvetia.Shared;
+using bralemex.UserMgmt;
 using Ixvetia.Shared.NotificationService;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.Model;
 using Ixvetia.UmDb.ProjectAdapter;
+using Ixvetia.UmDb.Tests;
 using NUnit.Framework;
 using Unity;
+using Constants = Ixvetia.Globalisation.Constants;
 
 namespace Ixvetia.Standalone.Tests.Jobs
 {
     /// <summary>
-    /// The UMDB jobs on the PostgreSQL UMDBs of .ci/postgres.sh (UMDB_PG_* settings, as the 022 tests read them; the
-    /// recover replaces UMDB_PG_DATABASE3, default umdb3, which only these tests use), through the window's user
+    /// The UMDB jobs on the PostgreSQL UMDBs of .ci/postgres.sh (UMDB_PG_* settings, UmdbTestEnvironment), through the window's user
     /// management service logged in as the settings' connect logs in (UmdbSettingsBaseService.CreateUMDBConnectionIntern).
     /// The ribbon actions take ProjectViewModel and run their work in a lambda that first sets the busy cursor
     /// (PresentationCore): Mono has neither, so export and recover start at the adapter calls of that lambda; the save
@@ -27,12 +27,6 @@ namespace Ixvetia.Standalone.Tests.Jobs
         private UserManagementService _umdb;
         private List<string> _status;
 
-        private static string Setting(string name, string fallback)
-        {
-            string value = Environment.GetEnvironmentVariable(name);
-            return string.IsNullOrEmpty(value) ? fallback : value;
-        }
-
         private UserManagementConnection Connection => (UserManagementConnection)_umdb.ConnectionService;
 
         /// <summary>
@@ -40,15 +34,13 @@ namespace Ixvetia.Standalone.Tests.Jobs
         /// </summary>
         private void ConnectTo(string database)
         {
-            if (Setting("UMDB_PG_DISABLED", "") == "1")
-                Assert.Ignore("UMDB_PG_DISABLED=1: no PostgreSQL UMDB");
-            UmdbConstants.DefaultServerPostgreSqlPort = Setting("UMDB_PG_PORT", "55432");
+            var umdb = UmdbTestEnvironment.Profile("test", database);
             Profile.IsUMSynchronised = true;
-            Profile.UMDBTypeString = "PostgreSQL";
-            Profile.UMServerFileOrTNS = Setting("UMDB_PG_HOST", "127.0.0.1");
+            Profile.UMDBTypeString = umdb.UMDBTypeString;
+            Profile.UMServerFileOrTNS = umdb.UMServerFileOrTNS;
             Profile.UMNameOrSchemaName = database;
-            Profile.UMUsername = Setting("UMDB_PG_USER", "umdb");
-            Profile.UMPassword = new CFacade().EP(Setting("UMDB_PG_PASSWORD", "umdb"), Ixvetia.Shared.CLib.Environment.WO_UMDB);
+            Profile.UMUsername = umdb.UMUsername;
+            Profile.UMPassword = umdb.UMPassword;
             _umdb = Shell.Resolve<UserManagementService>();
             _status = new List<string>();
             Assert.IsTrue(new UserManagementProjectAdapter().Login(Profile, _umdb.ConnectionService));
@@ -61,64 +53,61 @@ namespace Ixvetia.Standalone.Tests.Jobs
             _umdb = null;
         }
 
-        private static string Unique(string prefix) => prefix + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-
+        /// <summary>
+        /// As the tree's save (XmlTreeViewModel.ProjectSave) saves through XmlTreeViewProjectService.SynchroniseUmdb,
+        /// whose callbacks give the connected main map's full extent and the connector's layers of a service. The
+        /// project's name, its tools (the search application's and view role's access flags), the schema's export file
+        /// types (the notebook's), the extent filter and the services' layers are written; a second save updates them.
+        /// </summary>
         [Test]
-        public void SaveWritesTheProjectIntoTheUmdb()
+        public void SaveWritesTheProjectIntoTheUmdbAndASecondSaveUpdatesIt()
         {
-            ConnectTo(Setting("UMDB_PG_DATABASE", "umdb"));
-            string projectId = Unique("prj");
-            var project = OpenProject(projectId);
+            ConnectTo(UmdbTestEnvironment.Database);
+            string projectId = UmdbTestEnvironment.Unique("prj");
+            // service m1 named anew each run (the UMDB is shared), without the overview map that the fixture's schema puts
+            // among the map collection's services (the product's schema does not)
+            var project = OpenProject(projectId, Project.Replace("services/roads/", $"services/{projectId}/").Replace(@"<overview-map ref-mapservice=""m2"" />", ""));
+            var layers = new[] { "roads", "bridges" }.ToDictionary(l => l, l => new LayerInformationForUserManagement { LayerIdentifier = l });
 
-            // as XmlTreeViewProjectService.SynchroniseUmdb saves a window with no connected map: no default extent, no
-            // service available from a connector, no connector layers
-            new UserManagementProjectAdapter().SaveProject(Profile, project, _umdb, false, () => null, (service, url, rest) => false,
-                (service, url, feature) => new Dictionary<string, LayerInformationForUserManagement>(), element => { }, false);
+            for (int save = 0; save < 2; save++)
+            {
+                new UserManagementProjectAdapter().SaveProject(Profile, project, _umdb, false, () => new[] { 10.0, 20.0, 30.0, 40.0 },
+                    (service, url, rest) => true, (service, url, feature) => layers, element => { });
+            }
 
-            Assert.IsTrue(((TestMockNotificationService)Shell.Resolve<INotificationService>()).ContainsMessage(Ixvetia.Globalisation.Constants.SynchroniseUmdbFinished));
-            Assert.AreEqual("Roads and rivers", Connection.GeoUserManagement.FindProjects(projectId, null).Single().Description);
+            Assert.IsTrue(((TestMockNotificationService)Shell.Resolve<INotificationService>()).ContainsMessage(Constants.SynchroniseUmdbFinished));
+            UmdbTestEnvironment.With(UmdbTestEnvironment.Database, check =>
+            {
+                var saved = check.FindProjects(projectId, null).Single();
+                Assert.AreEqual("Roads and rivers", saved.Description);
+                Assert.That(saved.Maps.Select(m => m.Layers.Select(l => l.Index)), Has.Exactly(2).EquivalentTo(layers.Keys));
+                Assert.That(check.FindApplications(Constants.ApplicationBralemexToolSearch).Single().AccessFlags.Select(f => f.Name), Is.EquivalentTo(new[] { "tool-search", "tool-print" }));
+                Assert.That(check.FindApplicationRoles(Constants.RoleBralemexToolSearchView).Single().AccessFlags.Select(f => f.Name), Is.EquivalentTo(new[] { "tool-search", "tool-print" }));
+                Assert.That(check.FindApplications(Constants.ApplicationNotebook).Single().AccessFlags.Select(f => f.Name), Is.EquivalentTo(new[] { "pdf", "png" }));
+                Assert.AreEqual(40.0, ((IGeoExtentFilter)check.FindFilters(projectId + Constants.ExtentFilterFull).Single()).MaxY);
+            });
         }
 
         /// <summary>
-        /// The export's file, named as its save dialog names it (RibbonActionExportUmdb) but ending .sqlite: the dialog
-        /// offers .xml (LogInModeImportExport.ExportXml), for which 022 opens no file ("not implemented"), and lists all
-        /// files, so the user picks the name.
+        /// Export, then recover from its file (UMDB_PG_DATABASE3, which only this test replaces). The export's file is
+        /// named as its save dialog names it (RibbonActionExportUmdb) but ends .sqlite: the dialog offers .xml
+        /// (LogInModeImportExport.ExportXml), for which 022 opens no file ("not implemented"), and lists all files, so
+        /// the user picks the name.
         /// </summary>
-        private string Export()
+        [Test]
+        public void ExportWritesTheUmdbIntoTheOfferedFileAndRecoverRestoresItFromThere()
         {
-            string file = Path.Combine(TempDirectory, UserManagementImportExport.GenerateUmdbFileName("", false, LogInModeImportExport.ExportSqlite));
-            Assert.AreEqual(file, new UserManagementProjectAdapter().ExportToFileThreaded(_umdb, file, _status.Add), string.Join("\n", _status));
-            return file;
-        }
-
-        /// <summary>
-        /// A map in the UMDB that only the export and recover tests replace.
-        /// </summary>
-        private string MapInUmdb3(string description)
-        {
-            ConnectTo(Setting("UMDB_PG_DATABASE3", "umdb3"));
-            string map = Unique("map");
-            Connection.GeoUserManagement.CreateMap(map, description);
+            ConnectTo(UmdbTestEnvironment.Database3);
+            string map = UmdbTestEnvironment.Unique("map");
+            Connection.GeoUserManagement.CreateMap(map, "recovered");
             Connection.Commit();
-            return map;
-        }
+            string file = Path.Combine(TempDirectory, UserManagementImportExport.GenerateUmdbFileName("", false, LogInModeImportExport.ExportSqlite));
 
-        [Test]
-        public void ExportWritesTheUmdbIntoTheOfferedFile()
-        {
-            string map = MapInUmdb3("exported");
+            Assert.AreEqual(file, new UserManagementProjectAdapter().ExportToFileThreaded(_umdb, file, _status.Add), string.Join("\n", _status));
+            StringAssert.Contains(map, File.ReadAllText(file));
 
-            StringAssert.Contains(map, File.ReadAllText(Export()));
-        }
-
-        [Test]
-        public void RecoverRestoresTheUmdbFromAnExport()
-        {
-            string map = MapInUmdb3("recovered");
-            string file = Export();
             Connection.GeoUserManagement.FindMaps(map, "*").Single().Delete();
             Connection.Commit();
-
             // as RibbonActionRecoverUmdb's lambda counts it
             Assert.AreEqual(true, new UserManagementProjectAdapter().ImportXml(_umdb, file, _status.Add), string.Join("\n", _status));
             Assert.AreEqual("recovered", Connection.GeoUserManagement.FindMaps(map, "*").Single().Description);
