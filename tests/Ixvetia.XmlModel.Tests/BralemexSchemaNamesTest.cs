@@ -1,7 +1,5 @@
-using System;
 using System.IO;
 using System.Linq;
-using Ixvetia.Shared;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Helper;
 using NUnit.Framework;
@@ -14,7 +12,7 @@ namespace Ixvetia.XmlModel.Tests
     /// DbConnects, row ids and the schema's ref-attribute warnings.
     /// </summary>
     [TestFixture]
-    public class BralemexSchemaNamesTest
+    public class BralemexSchemaNamesTest : AppDirectoryFixture
     {
         private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
@@ -48,22 +46,6 @@ namespace Ixvetia.XmlModel.Tests
     <xs:restriction base=""xs:string"" />
   </xs:simpleType>
 </xs:schema>";
-
-        private string directory;
-
-        [SetUp]
-        public void SetUp()
-        {
-            directory = Path.Combine(Path.GetTempPath(), "bralemexnamestest_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(directory);
-            Configuration.WOAuthorAppDirectory = directory;
-        }
-
-        [TearDown]
-        public void TearDown()
-        {
-            Directory.Delete(directory, true);
-        }
 
         private XsdModel.XsdModel LoadModel()
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Abstractions;
 using System.Linq;
-using System.Threading.Tasks;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.Helper;
@@ -14,7 +13,6 @@ using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Transformer;
 using Ixvetia.XmlModel.Validation;
-using Ixvetia.XmlModel.XmlCommonGround;
 using Ixvetia.XmlModel.XmlDifference;
 using Ixvetia.XmlModel.XmlDifference.Model;
 using Moq;
@@ -25,11 +23,11 @@ namespace Ixvetia.XmlModel.Tests
 {
     /// <summary>
     /// The jobs of the project configuration as 001 calls them, on a small schema and projects of
-    /// the test's own: load the XSD, open, validate, save, upgrade, common ground, XML difference and
-    /// a new project.
+    /// the test's own: load the XSD, open, validate, save, upgrade, XML difference and a new project
+    /// (the common ground: Ixvetia.Standalone.Tests, ProjectJobsTest).
     /// </summary>
     [TestFixture]
-    public class ProjectConfigurationJobsTest
+    public class ProjectConfigurationJobsTest : AppDirectoryFixture
     {
         private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
@@ -173,29 +171,9 @@ namespace Ixvetia.XmlModel.Tests
 
         private const string Reference = "<mapservice-reference-wms />";
 
-        private string directory;
-
         private readonly ConfigurationProfile profile = new ConfigurationProfile { ProjectLanguage = "de" };
 
         private readonly INotificationService notifications = new Mock<INotificationService>().Object;
-
-        [SetUp]
-        public void SetUp()
-        {
-            directory = Path.Combine(Path.GetTempPath(), "projectjobstest_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(directory);
-            Configuration.WOAuthorAppDirectory = directory;
-        }
-
-        [TearDown]
-        public void TearDown()
-        {
-            foreach (var file in Directory.GetFiles(directory))
-            {
-                File.SetAttributes(file, FileAttributes.Normal);
-            }
-            Directory.Delete(directory, true);
-        }
 
         private ProjectConfigurationDatabase LoadXsd(string version, string schema = Schema)
         {
@@ -234,20 +212,18 @@ namespace Ixvetia.XmlModel.Tests
             return errors;
         }
 
-        [Test]
-        public void TheXsdOfTheProjectFolderGivesTheSchemaVersion()
-        {
-            var database = LoadXsd("108.1");
-
-            Assert.AreEqual("108.1", database.XsdVersionNumber);
-            Assert.IsFalse(database.SetXsdDirectory(new FileSystem(), Path.Combine(directory, "missing"), null, null, false));
-        }
-
+        /// <summary>
+        /// The XSD of the project folder gives the schema version (a folder without one is refused); an opened
+        /// project is a WebOffice project and its file is locked read-only.
+        /// </summary>
         [Test]
         public void AnOpenedProjectIsAWebOfficeProjectAndItsFileIsReadOnly()
         {
-            var project = Open(LoadXsd("108.1"), "p1", Reference);
+            var database = LoadXsd("108.1");
+            var project = Open(database, "p1", Reference);
 
+            Assert.AreEqual("108.1", database.XsdVersionNumber);
+            Assert.IsFalse(database.SetXsdDirectory(new FileSystem(), Path.Combine(directory, "missing"), null, null, false));
             Assert.AreEqual(ProjectconfigurationType.WOProject, project.ProjectconfigurationType);
             Assert.AreEqual("108.1", project.XsdVersionNumber);
             Assert.AreEqual("p1", project.WOProjectID);
@@ -297,27 +273,6 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
-        public async Task AChangeInTheCommonGroundIsSynchronisedBackToEveryProject()
-        {
-            var database = LoadXsd("108.1");
-            var paths = new[] { "p1", "p2" }.Select(name => Open(database, name, Reference).AbsolutePath).ToList();
-            var commonGround = (CommonGroundProjectConfiguration)database.OpenProjectConfiguration(CommonGroundProjectConfiguration.COMMON_GROUND_PROJECT, new CommonGroundProjectConfiguration());
-            commonGround.Load(database.XsdModelBase, null, (f, e) => Assert.Fail(e.Message), () => { });
-
-            Assert.IsTrue(commonGround.LoadProjects(database.XsdModelBase, paths, notifications, profile));
-            // an element copied whole into the common ground is linked, with its children, to the
-            // projects' elements
-            await commonGround.SynchroniseToCommonGround();
-            var repModel = commonGround.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel");
-            Assert.AreEqual("r1", repModel.GetAttribute("id-repmodel"));
-            repModel.SetAttribute("id-repmodel", "r2");
-            await commonGround.SynchroniseToCommonGround();
-
-            Assert.AreEqual(new[] { "r2", "r2" }, commonGround.XmlCommonGroundService.OpenedProjects
-                .Select(p => p.XmlModel.XMLDocument.EvaluateXPathSingleElement("//repmodel").GetAttribute("id-repmodel")).ToArray());
-        }
-
-        [Test]
         public void TheDifferenceOfTwoDocumentsNamesChangedAttributesAndInsertedElements()
         {
             var project = Open(LoadXsd("108.1"), "p1", string.Empty);
@@ -351,7 +306,6 @@ namespace Ixvetia.XmlModel.Tests
             CollectionAssert.AreEquivalent(Tools, document.EvaluateXPathSingleElement("//tools").Children.Select(t => t.Name));
             Assert.AreEqual(new RibbonSetStartCreateProject().Ribbons.Count, document.EvaluateXPath("//ribbon-main").Count);
         }
-    
 
         private const string Geometry = @"<ags-rest-geometryservice id-mapservice=""g1"" server=""https://gis.example/arcgis/rest/services/Utilities/Geometry/GeometryServer"">
   <servicename><resource ref-locale=""de"" value=""Geometrie"" /></servicename></ags-rest-geometryservice>";

@@ -13,7 +13,7 @@ namespace Ixvetia.XmlModel.Tests
     /// element, simple-type and key model from a small schema the test writes itself.
     /// </summary>
     [TestFixture]
-    public class XsdModelTest
+    public class XsdModelTest : AppDirectoryFixture
     {
         private const string Schema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
@@ -59,22 +59,6 @@ namespace Ixvetia.XmlModel.Tests
   </xs:simpleType>
   {0}
 </xs:schema>";
-
-        private string directory;
-
-        [SetUp]
-        public void SetUp()
-        {
-            directory = Path.Combine(Path.GetTempPath(), "xsdmodeltest_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(directory);
-            Configuration.WOAuthorAppDirectory = directory;
-        }
-
-        [TearDown]
-        public void TearDown()
-        {
-            Directory.Delete(directory, true);
-        }
 
         private string WriteSchema(string extra)
         {
