@@ -100,14 +100,10 @@ namespace Ixvetia.Standalone.Tests.Jobs
             var project = OpenProject("roads");
 
             // the text RibbonActionDebugOutputSchemaKeys copies: its lines rest on hidden strings (008's Localisation
-            // answers each line's key), so the one key's wrapper is all that is left of it
+            // answers each line's key), so the one key's wrapper is all that is left of it (the keys, key references
+            // and their targets it walks: XsdModelTest)
             Assert.AreEqual(".XmlM.Bralemex.BralemexSchemaDebugOutputSchemaKeysService.E8",
                 new BralemexSchemaDebugOutputSchemaKeysService().GetKeyKeyRefString(project));
-            // what its lines name: the key, its key reference and the attribute that reference is read from
-            Assert.AreEqual(new[] { "mapserviceKey" }, project.XsdModel.GetKeyNames());
-            var keyRef = project.XsdModel.GetKeyRefsByKeyName("mapserviceKey").Single();
-            Assert.AreEqual("overviewMapserviceRef", keyRef.Name);
-            Assert.That(project.XsdModel.FindTargetReferenceForKey(keyRef).Select(t => t.AttributeNodeBase.GetName()), Is.EqualTo(new[] { "ref-mapservice" }));
         }
     }
 }
