@@ -116,7 +116,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// </summary>
         private void SetGpPrintingToolDetailsIfExisting(IXmlModel newModel, List<ServiceInformationDto> services, string projectLanguage)
         {
-            var gpPrintingToolSearch = "//" + BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_MAPEXPORT
+            var gpPrintingToolSearch = BralemexSchemaConstants.PATH_TO_ELEMENT + BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_MAPEXPORT
                                                                 + Languages.FilterChar +
                                                                 BralemexSchemaConstants.ELEMENT_SEARCH_AGS_REST_MAPEXPORT_GPSERVICE;
             var gpPrintingToolServiceElement = newModel.XMLDocument.EvaluateXPath(gpPrintingToolSearch)?.FirstOrDefault();
@@ -451,7 +451,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             }
 
             var projectIds = projectConfiguration.XmlModel.XMLDocument.DocumentElement
-                    .EvaluateXPath("//" + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFOS + Languages.FilterChar + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFO).Select(
+                    .EvaluateXPath(BralemexSchemaConstants.PATH_TO_ELEMENT + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFOS + Languages.FilterChar + BralemexSchemaConstants.ELEMENT_SEARCH_PROJECT_INFO).Select(
                         d => d.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_ID_PROJECT_INFO))
                 .Where(pid => filterList.EvaluateXPathSingleElement(Languages.FilterElement_StartsWith_Text + elementName + Languages.FilterElement_StartsWith_AttributeRefProjectInfo + pid + Languages.SingleQuote) == null).Distinct()
                 .ToList();
