@@ -5,7 +5,7 @@ namespace Ixvetia.XmlModel
     /// </summary>
     internal static class FullQualifiedStringNames
     {
-        /// <summary>The external call id of a bookmark (BralemexSchemaConstants.ATTRIBUTE_EXTCALLID).</summary>
-        internal const string EXTCALLID = "extcallid";
+        /// <summary>The external call id of a bookmark.</summary>
+        internal static readonly string EXTCALLID = Bralemex.BralemexSchemaConstants.ATTRIBUTE_EXTCALLID;
     }
 }

@@ -27,7 +27,7 @@ namespace Ixvetia.XmlModel
         internal const string SingleQuote = "']";
 
         internal const string Attribute_XmlnsXsi = "xmlns:xsi";
-        internal const string Attribute_XsiNoNamespaceSchemaLocation = "noNamespaceSchemaLocation";
+        internal static readonly string Attribute_XsiNoNamespaceSchemaLocation = Bralemex.BralemexSchemaConstants.ATTRIBUTE_NONAMESPACESCHEMALOCATION;
         internal const string Namespace_XmlSchemaInstance = "http://www.w3.org/2001/XMLSchema-instance";
 
         /// <summary>Project type and default desktop client written on a new project's root.</summary>

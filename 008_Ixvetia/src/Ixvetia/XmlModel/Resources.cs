@@ -29,14 +29,14 @@ namespace Ixvetia.XmlModel
         internal static string SchemaStringRestriction_CanProduceString_PatternAndEnumsFilled => "{0}: fuer {1} sind Aufzaehlung ({2}) und Muster ({3}) zugleich gesetzt.";
 
         /// <summary>Attribute that names an edit tool action, its XPath and the 'assign' action the 109 transformer removes.</summary>
-        internal const string ATTRIBUTE_NAME = "name";
+        internal static readonly string ATTRIBUTE_NAME = Bralemex.BralemexSchemaConstants.ATTRIBUTE_NAME;
         internal const string EDIT_TOOL_ACTIONS_XPATH = "//tool-edit//action";
         internal const string EDIT_TOOL_ACTIONS_ASSIGN = "assign";
 
         /// <summary>Descendant search that tool and service element names are appended to.</summary>
         internal const string SEARCH_TOOLS_XPATH = "//";
 
-        internal const string NEW_GP_SERVICE_DEFAULT_NAME = "Print service";
+        internal const string NEW_GP_SERVICE_DEFAULT_NAME = Languages.Resource_PrintingServer_Title_Defaultvalue;
 
         internal const string Label_jdbc = "Label_jdbc";
 
