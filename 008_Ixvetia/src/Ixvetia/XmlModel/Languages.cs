@@ -46,7 +46,7 @@ namespace Ixvetia.XmlModel
         internal static class Ixvetia
         {
             /// <summary>The one-character prefix that generated ids start with.</summary>
-            internal const string String0_29_OtherElement = "_";
+            internal const string String0_29_OtherElement = XmlModel.String19_26_Id;
 
             /// <summary>{0} the prefix, {1} the number of a generated id.</summary>
             internal const string String3_8_IxvetiaParameter = "{0}{1}";
