@@ -54,11 +54,11 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         {
             // The reference is read but not used by the lookup below; the URL comes from the first
             // connection element the query matches, whatever the element references.
-            string refDbConnect = element.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_DB_CONNECT, false);
+            string refDbConnect = element.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_DB_CONNECT);
             var findRefDbConnectionQuery = BralemexSchemaConstants.ELEMENT_SYNXML_COMMON_DBCONNECT ?? Localisation.@For(@".XmlM.Bralemex.BralemexSchemaJdbcService.E5");
             var refDbConnection = element.OwnerDocument.EvaluateXPathSingleElement(findRefDbConnectionQuery);
             // Null when no connection element exists; a missing URL attribute does not throw.
-            return refDbConnection?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_URL, false);
+            return refDbConnection?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_URL);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             {
                 // Returns the technical name, or whatever GetAttribute yields when it is missing,
                 // without throwing.
-                return element.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_TECHNICAL_NAME, false);
+                return element.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_TECHNICAL_NAME);
             }
         }
 
