@@ -27,7 +27,7 @@ namespace Ixvetia.XmlModel
         internal const string SingleQuote = "']";
 
         internal const string Attribute_XmlnsXsi = "xmlns:xsi";
-        internal const string Attribute_XsiNoNamespaceSchemaLocation = "noNamespaceSchemaLocation";
+        internal static readonly string Attribute_XsiNoNamespaceSchemaLocation = Bralemex.BralemexSchemaConstants.ATTRIBUTE_NONAMESPACESCHEMALOCATION;
         internal const string Namespace_XmlSchemaInstance = "http://www.w3.org/2001/XMLSchema-instance";
 
         /// <summary>Project type and default desktop client written on a new project's root.</summary>
@@ -46,7 +46,7 @@ namespace Ixvetia.XmlModel
         internal static class Ixvetia
         {
             /// <summary>The one-character prefix that generated ids start with.</summary>
-            internal const string String0_29_OtherElement = "_";
+            internal const string String0_29_OtherElement = XmlModel.String19_26_Id;
 
             /// <summary>{0} the prefix, {1} the number of a generated id.</summary>
             internal const string String3_8_IxvetiaParameter = "{0}{1}";
