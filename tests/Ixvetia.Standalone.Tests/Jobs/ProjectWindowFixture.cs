@@ -15,7 +15,8 @@ namespace Ixvetia.Standalone.Tests.Jobs
     /// <summary>
     /// A program window as IxvetiaBootstrapperCaliburn builds it in test mode (TestContainerFactory; a mock window
     /// manager in place of the WPF one), whose profile's project folder holds the test's own small schema, loaded as
-    /// ShellManagerService.UpdateXsdFile loads it; projects are opened as XmlTreeViewModel opens them.
+    /// ShellManagerService.UpdateXsdFile loads it (a test class may give its own, ProjectSchema); projects are opened as
+    /// XmlTreeViewModel opens them.
     /// </summary>
     public abstract class ProjectWindowFixture : AppDirectoryFixture
     {
@@ -38,7 +39,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
         </xs:sequence></xs:complexType></xs:element>
         <xs:element name=""webgis""><xs:complexType><xs:sequence>
           <xs:element name=""tools""><xs:complexType><xs:sequence>
-            <xs:element name=""tool-search""><xs:complexType /></xs:element>
+            <xs:element name=""tool-search""><xs:complexType /></xs:element><xs:element name=""tool-print"" minOccurs=""0""><xs:complexType /></xs:element>
           </xs:sequence></xs:complexType></xs:element>
           <xs:element name=""map-collection""><xs:complexType><xs:sequence>
             <xs:element name=""ags-onpremise-service"" maxOccurs=""unbounded""><xs:complexType>
@@ -65,14 +66,14 @@ namespace Ixvetia.Standalone.Tests.Jobs
     </xs:complexType>
   </xs:element>
   <xs:simpleType name=""textType""><xs:restriction base=""xs:string"" /></xs:simpleType>
-  <xs:simpleType name=""export-output-filetype-list""><xs:restriction base=""xs:string""><xs:enumeration value=""pdf"" /></xs:restriction></xs:simpleType>
+  <xs:simpleType name=""export-output-filetype-list""><xs:restriction base=""xs:string""><xs:enumeration value=""pdf"" /><xs:enumeration value=""png"" /></xs:restriction></xs:simpleType>
 </xs:schema>";
 
         protected const string Project = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
   <common><project templatepath=""D:\print\templates"" homepage=""https://www.example.org/roads"" legend-href=""legend/roads.html""><name><resource ref-locale=""en"" value=""Roads and rivers"" /></name></project></common>
   <webgis>
-    <tools><tool-search /></tools>
+    <tools><tool-search /><tool-print /></tools>
     <map-collection ref-mapservice=""m1"">
       <ags-onpremise-service id-mapservice=""m1"" server=""http://gis.example/arcgis/rest/services/roads/MapServer"" />
       <ags-onpremise-service id-mapservice=""m2"" server=""http://gis.example/arcgis/rest/services/rivers/MapServer"" username=""viewer"" />
@@ -81,7 +82,10 @@ namespace Ixvetia.Standalone.Tests.Jobs
   </webgis>
 </synxml>";
 
+        protected virtual string ProjectSchema => Schema;
+
         protected IUnityContainer Shell { get; private set; }
+        protected Mock<IWindowManager> WindowManager { get; private set; }
         protected ConfigurationProfile Profile { get; private set; }
         protected ProjectConfigurationDatabase Database { get; private set; }
 
@@ -92,13 +96,14 @@ namespace Ixvetia.Standalone.Tests.Jobs
             Configuration.Init(Configuration.ProgramType.IxvetiaStandalone);
             var factory = new TestContainerFactory();
             var application = factory.CreateApplicationContainer();
-            application.RegisterInstance(new Mock<IWindowManager>().Object);
+            WindowManager = new Mock<IWindowManager>();
+            application.RegisterInstance(WindowManager.Object);
             Shell = factory.CreateShellContainer(application);
 
             Profile = Shell.Resolve<ConfigurationProfile>();
             Profile.WOProjectPath = Path.Combine(TempDirectory, "projects");
             Directory.CreateDirectory(Profile.WOProjectPath);
-            File.WriteAllText(Path.Combine(Profile.WOProjectPath, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), Schema);
+            File.WriteAllText(Path.Combine(Profile.WOProjectPath, BralemexSchemaConstants.SCHEMA_PROJECT_CONFIGURATION), ProjectSchema);
             Database = Shell.Resolve<ProjectConfigurationDatabase>();
             Assert.IsTrue(Database.SetXsdDirectory(Shell.Resolve<IFileSystem>(), Profile.WOProjectPath, e => Assert.Fail(e.Message), null, false));
         }
