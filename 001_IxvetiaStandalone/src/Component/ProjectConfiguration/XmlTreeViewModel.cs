@@ -41,7 +41,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         IHandle<Event<Tuple<XmlTreeModelElement, IXmlElement>>>,
         IHandle<Event<Tuple<XmlTreeModelElement, List<IXmlElement>>>>,
         IHandle<Event<BaseCheckElementHandler>>,
-        IHandle<Event<List<IXmlElement>>>
+        IHandle<Event<List<IXmlElement>>>,
+        IHandle<Event<XmlTreeModelElement>>
     {
         private string _Title;
         private bool _HasChanges;
@@ -353,12 +354,23 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 RootElement.ReloadNameAndIsConnected();
                 Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
             }
-            // an attribute written in the attribute list: the configuration has changes to save; an edit of the
-            // common ground goes back to the opened projects
-            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.ProjectConfigurationElementAttributesChanged)
+            // an attribute or name written in the attribute list, elements moved, dropped, pasted, reset, added to all
+            // or their fields imported in the tree, layer ids renamed after a connected feature service: the
+            // configuration has changes to save; an edit of the common ground goes back to the opened projects
+            if (message.ProjectConfiguration == ProjectConfig &&
+                (message.EventType == EventType.ProjectConfigurationElementAttributesChanged || message.EventType == EventType.DocumentChanged ||
+                 message.EventType == EventType.DataModelHasChanged || message.EventType == EventType.XmlModifiedOnTreeview ||
+                 message.EventType == EventType.MainProjectTreeViewChanged || message.EventType == EventType.CHANGED_LAYER_ID_BY_FEATURE_EXTENSION))
             {
                 HasChanges = true;
                 _ = (ProjectConfig as CommonGroundProjectConfiguration)?.SynchroniseToCommonGround();
+            }
+            // a connected map asks for the project to be saved (bookmarks or selection colours taken over, a layer
+            // renamed, removed or added)
+            if (message.ProjectConfiguration == ProjectConfig &&
+                (message.EventType == EventType.UI_ASYNC_PROJECT_SAVE || message.EventType == EventType.SAVE_CONFIGURATION))
+            {
+                ProjectSave();
             }
             return Task.CompletedTask;
         }
@@ -409,6 +421,18 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 message.Data.Select(e => RootElement.SearchXmlTreeModelElementByXmlElement(e, false, false)).Where(n => n != null).Distinct().ToList()
                     .ForEach(n => _ = n.RefreshElementAndValidateDocumentAsync(false, false, false, true, false));
                 Common.RequestBackgroundSchemaValidation(NotificationService, ConfigurationProfile, ProjectConfig);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// After a delete (DeleteService) the parent of the first deleted element is selected.
+        /// </summary>
+        public Task HandleAsync(Event<XmlTreeModelElement> message, CancellationToken cancellationToken)
+        {
+            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.PROJECT_CONFIG_TREE_SELECT_NEXT_ITEM_ON_ELEMENT_REMOVED)
+            {
+                _ = XmlTreeViewSelectionElementService.SelectItemAsync(message.Data);
             }
             return Task.CompletedTask;
         }
