@@ -840,6 +840,8 @@ namespace Ixvetia.Standalone.Component.Project
             if (IsProjectLoaded)
             {
                 this.ShellManagerService.AddEventAggregator(LoadingTreeview?.ProjectConfig, this._EventAggregator);
+                // every window's opened-project lists mark the project as opened
+                this.ShellManagerService.OpenedWindows.ToList().ForEach(w => w.ProjectLoadedByProjectViewModel());
 
                 if (this.IsProjectLoaded)
                 {
