@@ -165,7 +165,7 @@ namespace Ixvetia.Standalone.Shared.Event
         ProjectSelectedProfileChanged = 118,
         ProjectViewModelUpdateMenu = 119,
         RedrawSchemaPanel = 120,
-        RefreshProjectConfiguration = 121,
+        RefreshProjectConfiguration = RIBBON_EDIT_SHOW,
         RefreshSynopsis = 122,
         ReloadToolbarRibbons = 123,
         RequestMapToNewUrl = 124,
