@@ -148,7 +148,7 @@ namespace Ixvetia.Standalone.Shared.Event
         ProjectConfigReferenceTarget = 101,
         ProjectConfigurationChangeDocumentFailure = 102,
         ProjectConfigurationChanged = 103,
-        ProjectConfigurationChecked = 104,
+        ProjectConfigurationChecked = UPDATE_FIELD_MAPPINGS,
         ProjectConfigurationElementAttributesChanged = 105,
         ProjectConfigurationRefresh = 106,
         ProjectConfigurationSavedSuccessfully = 107,
