@@ -122,7 +122,7 @@ namespace Ixvetia.Standalone.Shared.Event
         CommonGroroundLoadProjectCanceled = 75,
         ConfigurationProfileIsWizardClosed = 76,
         ConfigurationProfileIsWizardOpened = 77,
-        DataChanged = 78,
+        DataChanged = RIBBON_ACTION_EXECUTED,
         DataModelHasChanged = 79,
         DocumentChanged = 80,
         ELEMENT_PROPERTY_DO_LOAD_ELEMENT = 81,
@@ -192,7 +192,7 @@ namespace Ixvetia.Standalone.Shared.Event
         UI_CHANGE_MANAGEMENT = 145,
         UPDATE_CONNECTION_IS_CONNECTED = 146,
         UPDATE_FIELD_MAPPINGS = 147,
-        UserManagementStaging = 148,
+        UserManagementStaging = RIBBON_ACTION_EXECUTED,
         XMLTreeItemSelected = 149,
         XmlModifiedOnTreeview = 150,
         ReeditWfsScriptsIdentifyAndSelect = 151

@@ -7,6 +7,7 @@ using Ixvetia.Standalone.Component.CheckAllProjects;
 using Ixvetia.Standalone.Component.CheckAllProjects.Model;
 using Ixvetia.Standalone.Component.CheckAllProjects.Service;
 using Ixvetia.Standalone.Component.Project.RibbonActions;
+using Ixvetia.Standalone.Component.UserManagementStaging;
 using Ixvetia.Standalone.Shared.Dialogs;
 using Ixvetia.XmlModel;
 using Ixvetia.XmlModel.Bralemex.Service;
@@ -79,8 +80,12 @@ namespace Ixvetia.Standalone.Tests.Jobs
             Assert.IsFalse(screen.IsCanSave);
         }
 
+        /// <summary>
+        /// The go-live screen's reset on another ribbon action (UserManagementStagingGoLiveViewModel.Cancel) sets the busy
+        /// cursor (PresentationCore) and is followed through the code.
+        /// </summary>
         [Test]
-        public void CheckAllProjectsClosesWhenAnotherRibbonActionStarts()
+        public void CheckAllProjectsAndSynchroniseUsersCloseWhenAnotherRibbonActionStarts()
         {
             var screen = Shell.Resolve<CheckAllProjectsViewModel>();
             var events = Shell.Resolve<IEventAggregator>();
@@ -90,8 +95,18 @@ namespace Ixvetia.Standalone.Tests.Jobs
             new RibbonActionShowCheckAllProjects().SendNewRibbonActionDone(events);
             Assert.AreEqual(1, screen.Projects.Count);
 
-            new RibbonActionUrlPathReplacement().SendNewRibbonActionDone(events);
+            // the synchronise-users screen in the window's conductor, as its ribbon action opens it in ProjectViewModel
+            // (WPF under Mono)
+            var window = new Conductor<Screen>.Collection.OneActive();
+            var synchroniseUsers = Shell.Resolve<UserManagementStagingSynchronizeUserViewModel>();
+            window.Items.Add(synchroniseUsers);
+
+            new RibbonActionSynchroniseUserUmdb().SendNewRibbonActionDone(events);
             Assert.IsEmpty(screen.Projects);
+            Assert.That(window.Items, Is.EqualTo(new[] { synchroniseUsers }));
+
+            new RibbonActionUrlPathReplacement().SendNewRibbonActionDone(events);
+            Assert.IsEmpty(window.Items);
         }
 
         [Test]
