@@ -8,8 +8,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     public partial class AttributeNodeView : UserControl
     {
         /// <summary>
-        /// Markup-only view: the coordinate fields and both combo boxes exist only as XAML
-        /// elements.
+        /// Markup-only view: the editors and actions of AttributeNodeViewModel are bound in the
+        /// XAML.
         /// </summary>
         public AttributeNodeView()
         {
