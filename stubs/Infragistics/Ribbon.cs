@@ -3,6 +3,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://infragistics.com/Ribbon", "Infragistics.Windows.Ribbon")]
@@ -61,6 +62,25 @@ namespace Infragistics.Windows.Ribbon
         {
             add => AddHandler(OpenedEvent, value);
             remove => RemoveHandler(OpenedEvent, value);
+        }
+
+        public static readonly RoutedEvent ClosedEvent =
+            EventManager.RegisterRoutedEvent(nameof(Closed), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ApplicationMenu2010));
+
+        /// <summary>Stand-in: raised when the user presses Escape in the menu (the real menu closes then).</summary>
+        public event RoutedEventHandler Closed
+        {
+            add => AddHandler(ClosedEvent, value);
+            remove => RemoveHandler(ClosedEvent, value);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Key == Key.Escape)
+            {
+                RaiseEvent(new RoutedEventArgs(ClosedEvent, this));
+            }
         }
 
         public object SelectedTabItem
