@@ -1,5 +1,5 @@
 // Stand-in for Caliburn.Micro's Message.Attach: "[Event Name] = [Action Method(arg, ...)]" (several separated by ';')
-// calls a method of the element's data context when the event is raised. Arguments: "$name" special values
+// calls a method of the element's data context (or, bubbling up, of a parent's) when the event is raised. Arguments: "$name" special values
 // (MessageBinder.SpecialValues), literals, or the name of a data context property.
 using System;
 using System.Linq;
@@ -50,8 +50,16 @@ namespace Caliburn.Micro
 
         private static void Invoke(FrameworkElement element, string methodName, string[] arguments, object eventArgs)
         {
-            var target = element.DataContext;
-            var method = target?.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == arguments.Length);
+            // as Caliburn's ActionMessage, the message bubbles up to the first data context that has the method
+            // (an item template reaches its view model; $dataContext stays the element's own)
+            object target = null;
+            System.Reflection.MethodInfo method = null;
+            for (DependencyObject current = element; method == null && current != null;
+                 current = (current is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(current) : null) ?? LogicalTreeHelper.GetParent(current))
+            {
+                target = (current as FrameworkElement)?.DataContext;
+                method = target?.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == arguments.Length);
+            }
             if (method == null)
             {
                 return;
