@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Reflection;
+using Caliburn.Micro;
 using Ixvetia.Standalone.Component.Project.Model;
+using Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService;
 using Ixvetia.XmlModel.Bralemex.Service;
 using NUnit.Framework;
 using Unity;
@@ -44,6 +46,8 @@ namespace Ixvetia.Standalone.Tests
             // the tree's connector names come from this window's connection manager
             Assert.That(Shell.Resolve<IConnectorInformationDecorator>(),
                 Is.SameAs(Shell.Resolve<EsriConnectorProjectConnectionManager>().EsriConnectorProjectConnectionManagerConnectorInformation));
+            // the TOC synchronisation locks, unlocks and reports its changes on the window's aggregator
+            Assert.That(Shell.Resolve<TakeTocFromServiceViewModel>().EventAggregator, Is.SameAs(Shell.Resolve<IEventAggregator>()));
         }
 
         private static System.Collections.Generic.IEnumerable<string> DependenciesNotHandedIn(object service) =>

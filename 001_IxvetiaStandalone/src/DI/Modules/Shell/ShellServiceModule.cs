@@ -37,6 +37,8 @@ namespace Ixvetia.Standalone.DI.Modules.Shell
             Container.RegisterType<IFileSystem, FileSystem>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IKeyboardMouseService, KeyboardMouseService>(new TransientLifetimeManager());
             Container.RegisterType<IEventAggregator, EventAggregator>(new ContainerControlledLifetimeManager());
+            // the window's one aggregator also under its class (TakeTocFromServiceViewModel takes the class)
+            Container.RegisterType<EventAggregator>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IUIThreadDispatcher, UIThreadDispatcher>(new ContainerControlledLifetimeManager());
 
             Container.RegisterType<WcfServerHttpService>(new ContainerControlledLifetimeManager());
