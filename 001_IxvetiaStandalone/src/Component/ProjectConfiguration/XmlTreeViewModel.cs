@@ -426,13 +426,20 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
 
         /// <summary>
-        /// After a delete (DeleteService) the parent of the first deleted element is selected.
+        /// After a delete (DeleteService) the parent of the first deleted element is selected. The context menu's
+        /// take TOC from service shows the TOC of the element's connected map beside the tree until it is closed.
         /// </summary>
         public Task HandleAsync(Event<XmlTreeModelElement> message, CancellationToken cancellationToken)
         {
             if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.PROJECT_CONFIG_TREE_SELECT_NEXT_ITEM_ON_ELEMENT_REMOVED)
             {
                 _ = XmlTreeViewSelectionElementService.SelectItemAsync(message.Data);
+            }
+            if (message.ProjectConfiguration == ProjectConfig && message.EventType == EventType.TakeTocFromService)
+            {
+                var takeToc = Container.Resolve<TakeTocFromServiceViewModel>();
+                takeToc.Reset(ProjectConfig, message.Data.Element, false, message.Data.MapIdFromThisOrParent, false, () => TakeTocFromServiceViewModel = null);
+                TakeTocFromServiceViewModel = takeToc;
             }
             return Task.CompletedTask;
         }
