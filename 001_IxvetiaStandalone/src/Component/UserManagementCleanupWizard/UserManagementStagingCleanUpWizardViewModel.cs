@@ -99,8 +99,10 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
         {
             RemovePage(typeof(SelectUserManagementMapServiceViewModel));
             RemovePage(typeof(UserManagementStagingCleanUpInformationViewModel));
-            // The live log page is removed as well, so switching between the two
-            // orphaned-reference modes does not add it twice.
+            // Its own pages and the live log page are removed as well, so switching between the two
+            // orphaned-reference modes does not add them twice.
+            RemovePage(typeof(SelectCleanupObjectTypeViewModel));
+            RemovePage(typeof(SelectCleanupObjectsViewModel));
             RemovePage(typeof(ViewLiveLogViewModel));
             RemoveSummaryPage();
             
@@ -119,6 +121,8 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
         {
             RemovePage(typeof(SelectUserManagementMapServiceViewModel));
             RemovePage(typeof(UserManagementStagingCleanUpInformationViewModel));
+            RemovePage(typeof(SelectCleanupObjectTypeViewModel));
+            RemovePage(typeof(SelectCleanupObjectsViewModel));
             RemovePage(typeof(ViewLiveLogViewModel));
             RemoveSummaryPage();
             
