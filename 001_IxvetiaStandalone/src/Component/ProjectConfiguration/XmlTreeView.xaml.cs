@@ -31,6 +31,38 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             // Both points start at the press position, so a drop with no recorded drag-over counts
             // as no movement.
             _dragOverPoint = _startPoint = e.GetPosition(null);
+
+            // The preview runs from the outermost item inwards, so the pressed item is set last.
+            var item = (TreeViewItem)sender;
+            ((XmlTreeViewModel)item.GetTree().DataContext).XmlTreeViewSelectionElementService.BoundSelectedItemDown = item.DataContext as XmlTreeModelElement;
+        }
+
+        private void treeView_MouseRightButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            var item = (TreeViewItem)sender;
+            ((XmlTreeViewModel)item.GetTree().DataContext).XmlTreeViewSelectionElementService.BoundRightSelectedItem = item.DataContext as XmlTreeModelElement;
+
+            // Handled keeps the ancestor items from adding themselves to the selection too.
+            e.Handled = true;
+        }
+
+        private void treeView_MouseMove(object sender, MouseEventArgs e)
+        {
+            var item = (TreeViewItem)sender;
+            var position = e.GetPosition(null);
+
+            if (e.LeftButton != MouseButtonState.Pressed ||
+                (Math.Abs(position.X - _startPoint.X) <= SystemParameters.MinimumHorizontalDragDistance &&
+                 Math.Abs(position.Y - _startPoint.Y) <= SystemParameters.MinimumVerticalDragDistance))
+            {
+                return;
+            }
+
+            // Handled keeps the ancestor items from starting a drag of their own once this one ends.
+            // The drop moves or copies this tree's selection; the drag-over first makes the pressed
+            // item the selection when it lies outside it.
+            e.Handled = true;
+            DragDrop.DoDragDrop(item, new DataObject(typeof(XmlTreeViewModel), item.GetTree().DataContext), DragDropEffects.Copy | DragDropEffects.Move);
         }
 
         private Point _startPoint = new Point(0, 0);
