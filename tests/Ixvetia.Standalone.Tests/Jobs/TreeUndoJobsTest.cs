@@ -13,7 +13,9 @@ namespace Ixvetia.Standalone.Tests.Jobs
 {
     /// <summary>
     /// The window's undo (ShellViewModel.HistoryService, the window's IXmlElementHistoryService, which records the
-    /// changes of the elements its XmlCache hands out) after a job of the tree's context menu.
+    /// changes of the elements its XmlCache hands out) after a job of the tree's context menu, and the tree's nodes that
+    /// follow it. The selection of the restored child (XmlTreeViewSelectionElementService.HandleXmlElementHistoryEvent)
+    /// goes through XmlTreeViewModel (WPF under Mono) and is followed through the code.
     /// </summary>
     [TestFixture]
     public class TreeUndoJobsTest : ProjectWindowFixture
@@ -38,6 +40,8 @@ namespace Ixvetia.Standalone.Tests.Jobs
 
             Assert.AreEqual(new[] { "ags-onpremise-service", "ags-onpremise-service", "overview-map" }, services.Element.Children.Select(e => e.Name).ToArray());
             Assert.IsFalse(undo.CanUndo());
+            // the tree's service, subscribed to the window's aggregator when it built the tree, builds the node again
+            Assert.AreEqual(services.Element.Children, services.Children.Select(n => n.Element).ToArray());
         }
     }
 }

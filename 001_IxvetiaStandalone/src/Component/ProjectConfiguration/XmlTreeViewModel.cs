@@ -82,6 +82,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
             XmlTreeViewService = Container.Resolve<XmlTreeViewService>();
             XmlTreeViewSelectionElementService = new XmlTreeViewSelectionElementService(this);
+            XmlTreeViewService.XmlTreeViewSelectionElementService = XmlTreeViewSelectionElementService;
             XmlTreeViewSelectionElementAttributesService = new XmlTreeViewSelectionElementAttributesService(this);
             XmlTreeViewValidationErrorsWarningsService = new XmlTreeViewValidationErrorsWarningsService(this);
             // the error and warning lists (and the publish check) follow each validation of the configuration
@@ -457,6 +458,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             if (close)
             {
                 EventAggregator.Unsubscribe(this);
+                EventAggregator.Unsubscribe(XmlTreeViewService);
                 if (ProjectConfig is CommonGroundProjectConfiguration commonGround)
                 {
                     commonGround.XmlCommonGroundService.CommonGroundHasBeenSynchronised -= CommonGroundHasBeenSynchronised;

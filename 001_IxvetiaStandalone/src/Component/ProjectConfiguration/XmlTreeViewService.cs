@@ -2,12 +2,15 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 {
     using System.Collections.Generic;
     using System.Linq;
+    using System.Threading;
+    using System.Threading.Tasks;
     using Caliburn.Micro;
     using Unity;
     using Ixvetia.Shared;
     using Ixvetia.Shared.LoggerAdapter;
     using Ixvetia.Shared.NotificationService;
     using Ixvetia.Shared.XmlAdapter;
+    using Ixvetia.Shared.XmlAdapter.History.Events;
     using Ixvetia.Shared.XmlAdapter.History.Service;
     using Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences;
     using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
@@ -16,7 +19,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     using Ixvetia.XmlModel;
     using Ixvetia.XmlModel.Model.Properties;
 
-    public class XmlTreeViewService
+    /// <summary>
+    /// The tree's service: it builds the tree's nodes and shows in them undo and redo (007's history items, published by
+    /// the window's history service on the window's aggregator) and the changes of the layer mapping and the edit-layers
+    /// wizard, which publish the same events there.
+    /// </summary>
+    public class XmlTreeViewService : IHandle<ReloadXmlChildrenEvent>, IHandle<ReloadXmlElementAttributeEvent>
     {
         private readonly log4net.ILog _Logger = new DefaultLoggerAdapter<XmlTreeViewService>();
 
@@ -51,6 +59,16 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         [Dependency]
         public XmlElementHistoryService XmlElementHistoryService { get; set; }
+
+        /// <summary>
+        /// The root node built by CreateXmlTreeModelElementRootElement: the events of elements of its document are shown.
+        /// </summary>
+        public XmlTreeModelElement RootElement { get; private set; }
+
+        /// <summary>
+        /// The selection of the service's tree (set by XmlTreeViewModel), which follows the events with its attribute list.
+        /// </summary>
+        public XmlTreeViewSelectionElementService XmlTreeViewSelectionElementService { get; set; }
 
         #endregion
 
@@ -136,7 +154,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
 
         /// <summary>
-        /// Builds the tree root from the document element and passes this service to it.
+        /// Builds the tree root from the document element and passes this service to it; the service keeps the root and
+        /// is subscribed to the window's aggregator (the root itself is not), to show the events of its document in it.
         /// projectConfig, its XmlModel and its XMLDocument must all be non-null.
         /// </summary>
         public XmlTreeModelElement CreateXmlTreeModelElementRootElement(IProjectConfiguration projectConfig)
@@ -148,7 +167,43 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             // The root gets property injection here but, unlike the node view models, is not
             // subscribed to the event aggregator.
             Container.BuildUp(xmlTreeModelElementRootDocument);
+            RootElement = xmlTreeModelElementRootDocument;
+            EventAggregator.Subscribe(this);
             return xmlTreeModelElementRootDocument;
+        }
+
+        /// <summary>
+        /// The children of an element of the tree's document changed: its node is built again as for ElementChanged
+        /// (XmlTreeViewModel), the document is validated, and the tree selects the child.
+        /// </summary>
+        public Task HandleAsync(ReloadXmlChildrenEvent message, CancellationToken cancellationToken)
+        {
+            if (message.XmlElement?.RootParent == RootElement.Element)
+            {
+                _ = RootElement.SearchXmlTreeModelElementByXmlElement(message.XmlElement, false, false)?.RefreshElementAndValidateDocumentAsync(false, false, false, true, false);
+                RootElement.RequestBackgroundValidationOfDocument();
+                XmlTreeViewSelectionElementService?.HandleXmlElementHistoryEvent(message.XmlElement, message.ChildElement);
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// An attribute of an element of the tree's document changed: its node is refreshed as the attribute list refreshes
+        /// it after an edit (names generated again, the document validated), and the attribute list is built again when
+        /// the element is the selected one.
+        /// </summary>
+        public Task HandleAsync(ReloadXmlElementAttributeEvent message, CancellationToken cancellationToken)
+        {
+            if (message.XmlElement?.RootParent == RootElement.Element)
+            {
+                RootElement.SearchXmlTreeModelElementByXmlElement(message.XmlElement, false, false)?.ValidateXmlAndReloadNamesInTree();
+                if (XmlTreeViewSelectionElementService?.SelectedElement?.Element == message.XmlElement)
+                {
+                    // the selected element set again builds the attribute list again (the setter's UpdateProperties)
+                    XmlTreeViewSelectionElementService.SelectedElement = XmlTreeViewSelectionElementService.SelectedElement;
+                }
+            }
+            return Task.CompletedTask;
         }
 
         #endregion
