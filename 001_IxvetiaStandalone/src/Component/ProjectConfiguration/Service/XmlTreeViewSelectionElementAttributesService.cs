@@ -8,7 +8,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
     /// <summary>
     /// Follows the tree selection of an XmlTreeViewModel and fills its attribute and resource list:
     /// one attribute view model per schema attribute of the selected element, then one resource view
-    /// model per resource bundle the element may hold, for all selected elements at once.
+    /// model per resource bundle the element may hold, for all selected elements at once; then the
+    /// references to the selected element are computed again.
     /// </summary>
     public class XmlTreeViewSelectionElementAttributesService
     {
@@ -76,6 +77,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                 attributes.GroupBy(a => a.GroupName).SelectMany(g => g).ToList().ForEach(AttributeAndResourceListViewModel.Attributes.Add);
                 AttributeAndResourceListViewModel.Attributes.ToList().ForEach(a => a.UpdateGroupProperties());
             });
+            // the references to the selected element follow each selection (the reference list under the tree)
+            XmlTreeViewModel.XmlTreeViewSelectionElementService.UpdateSelectedElementReferences();
         }
 
         /// <summary>
