@@ -51,6 +51,7 @@ namespace Ixvetia.Standalone
                 buttonInfo += e.ClickCount;
 
                 string info = buttonInfo + " " + sourceName + "; " + originalSourceName;
+                _Logger.Info(info);
 
                 // Stored as Unix milliseconds in UTC on every mouse press in any window, so
                 // readers can compare it without time zone offsets.
