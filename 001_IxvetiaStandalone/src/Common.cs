@@ -134,7 +134,7 @@ namespace Ixvetia.Standalone
             };
 
             // The subscription is directly re-added on subscriber callback completion.
-            _validationSubscriptions.GetOrAdd(tmp, _ => CreateSchemaValidationSubscription());
+            _validationSubscriptions.GetOrAdd(tmp, key => CreateSchemaValidationSubscription(key));
 
             // Send the new request in a burst to trigger the subscriber
             _validationSubject.OnNext(tmp);
@@ -152,15 +152,22 @@ namespace Ixvetia.Standalone
                 subscription.Dispose();
             }
 
-            await ValidateAgainstSchemaThreaded(parameters.NotificationService, parameters.ConfigurationProfile, parameters.ProjectConfiguration, parameters.RemoveResourcesIfEmpty);
+            try
+            {
+                await ValidateAgainstSchemaThreaded(parameters.NotificationService, parameters.ConfigurationProfile, parameters.ProjectConfiguration, parameters.RemoveResourcesIfEmpty);
+            }
+            catch (Exception e)
+            {
+                parameters.NotificationService.ShowNotificationByException(NotificationType.Error, e);
+            }
         }
 
-        private static IDisposable CreateSchemaValidationSubscription()
+        private static IDisposable CreateSchemaValidationSubscription(ValidationCallbackParameters key)
         {
             // Fires only after 3000 ms with no new value; FirstAsync ends the stream after one
             // request, so a burst of edits runs one validation. Concat keeps the validation itself
-            // sequential.
-            return _validationSubject.Throttle(TimeSpan.FromMilliseconds(3000)).FirstAsync().Select(par =>
+            // sequential. Only requests matching this subscription's key reach its throttle window.
+            return _validationSubject.Where(p => key.Equals(p)).Throttle(TimeSpan.FromMilliseconds(3000)).FirstAsync().Select(par =>
                 Observable.FromAsync(async _ => await ExecuteValidationFromRequest(par))
             )
             .Concat()
