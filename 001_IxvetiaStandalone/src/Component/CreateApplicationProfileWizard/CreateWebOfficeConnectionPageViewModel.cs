@@ -76,7 +76,7 @@ namespace Ixvetia.Standalone.Component.CreateApplicationProfileWizard
         {
             // The user-admin web address is optional. The portal address and the password are
             // required.
-            return !string.IsNullOrEmpty(WebOfficeUrl) && !string.IsNullOrEmpty(WebOfficePassword);
+            return !string.IsNullOrEmpty(WebOfficeUrl) && !IsPasswordEmpty;
         }
 
         public override bool IsPageStillValidAfterWizardClosed() { return true; }
