@@ -309,8 +309,8 @@ namespace Ixvetia.Standalone.Component.CreateProjectWizard
         }
 
         /// <summary>
-        /// Only the type and summary heading change here; OverviewMapService and the url keep their
-        /// old values until a service is picked in the list.
+        /// Only the type and summary heading change here; the service picked in the list is then
+        /// raised again, so OverviewMapService and the url follow that service.
         /// </summary>
         public bool IsRadioButtonArcGisServierChecked
         {
@@ -328,6 +328,7 @@ namespace Ixvetia.Standalone.Component.CreateProjectWizard
                         "CREATE_PROJECT_WIZARD_OVERVIEWMAP",
                         "CREATE_PROJECT_WIZARD_OVERVIEWMAP",
                         $"{GlobalisationHelper.LocaliseString("CREATE_PROJECT_WIZARD_OVERVIEWMAP_ARCGISMAPSERVICE")}");
+                    ArcGisMapServicesViewModel.ServiceName = ArcGisMapServicesViewModel.ServiceName;
                 }
 
                 NotifyOfPropertyChange(() => IsRadioButtonArcGisServierChecked);
