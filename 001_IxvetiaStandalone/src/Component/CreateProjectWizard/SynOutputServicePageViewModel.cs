@@ -211,15 +211,14 @@ namespace Ixvetia.Standalone.Component.CreateProjectWizard
 		}
 
 		/// <summary>
-		/// The username and password arguments are not used here; the credentials always come from
-		/// the main map service state.
+		/// Stores the given URL, credentials and service name in the wizard state.
 		/// </summary>
 		public virtual void SetServiceState(string url, string username, string password, string passwordDecrypted, string serviceName)
 		{
 			Wizard.State.SelectedSynOutputServiceUrl = url;
-			Wizard.State.SelectedSynOutputServiceUsername = Wizard.State.SelectedMapServiceUsername;
-			Wizard.State.SelectedSynOutputServicePassword = Wizard.State.SelectedMapServicePassword;
-			Wizard.State.SelectedSynOutputServicePasswordDecrypted = Wizard.State.SelectedMapServicePasswordDecrypted;
+			Wizard.State.SelectedSynOutputServiceUsername = username;
+			Wizard.State.SelectedSynOutputServicePassword = password;
+			Wizard.State.SelectedSynOutputServicePasswordDecrypted = passwordDecrypted;
 			Wizard.State.SelectedSynOutputServiceName = serviceName;
 		}
 
