@@ -170,6 +170,10 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                                               .AddElementToParentWithSubElementsAndResources(
                                                   ProjectConfiguration.XmlModel, elementName, ParentElement, true,
                                                   default(ProjectconfigurationType), true);
+                if (existingElement != null)
+                {
+                    ParentElement.AddChildElementToEnd(CurrentElement);
+                }
 
                 if (string.Equals(selectedDisplayMode, "INTEGRATION_WIZARD_DISPLAYMODE_IFRAME"))
                 {
