@@ -143,12 +143,12 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                 // again in the same pass.
                 resultField.ResultFieldList
                     .Where(r =>
-                        !AllAvailableResultFields.Any(a => a == r) ||
+                        !(AllAvailableResultFields?.Any(a => a == r) ?? false) ||
                         ResultFields.Where(x => x != null).Where(x => ResultFields.IndexOf(x) < i).Any(x => x.ResultFieldElement == r))
                     .ToList()
                     .ForEach(r => resultField.ResultFieldList.Remove(r));
 
-                AllAvailableResultFields
+                (AllAvailableResultFields ?? new List<IXmlElement>())
                     .Where(r =>
                         !resultField.ResultFieldList.Any(x => r == x) &&
                         !ResultFields.Where(x => x != null).Where(x => ResultFields.IndexOf(x) < i).Any(x => x.ResultFieldElement == r))
