@@ -44,6 +44,7 @@ public class MapperService
         {
             isDeleteNotMappedEntries = false;
             isDeleteNotMappedEntriesWithReferences = false;
+            mapViews = mapViews ?? new List<LayerTableMappingRow>();
         }
         List<string> ids = new List<string>();
 
@@ -111,7 +112,7 @@ public class MapperService
                     string layerIdMapping = "";
                     foreach (IXmlElement unmappedProjectElement in unmappedList)
                     {
-                        IXmlAttribute ixmla = unmappedProjectElement.Attributes.Where(a => a.Name.Equals(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING)).FirstOrDefault();
+                        IXmlAttribute ixmla = unmappedProjectElement.Attributes.Where(a => a.Name.Equals(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING)).FirstOrDefault() ?? unmappedProjectElement.Attributes.Where(a => a.Name.Equals(BralemexSchemaConstants.ATTRIBUTE_FEATURE_LAYERID_MAPPING)).FirstOrDefault();
                         // FirstOrDefault().Value assumes every unmapped entry carries a
                         // map-service attribute; an entry without one throws here.
                         if (unmappedProjectElement.Attributes.Where(a => a.Name.Equals(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE)).FirstOrDefault().Value.Equals(serviceId))
