@@ -261,9 +261,9 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
                             ServiceElement = p.Element
                         }).ToList();
 
-                        // Entries are grouped by URL and password, so the same URL with different
-                        // passwords appears as separate rows.
-                        var services = serviceList.DistinctBy(u => u.ServiceUrlRest + u.ServicePasswordDecrypted).OrderBy(u => u.ServiceUrlRest).ToList();
+                        // Entries are grouped by URL and username, so the same URL with different
+                        // usernames appears as separate rows.
+                        var services = serviceList.DistinctBy(u => (u.ServiceUrlRest, u.ServiceUsername)).OrderBy(u => u.ServiceUrlRest).ToList();
                         LoadServicesByList(serviceList, services);
                     }
                     catch (Exception ex)
@@ -284,7 +284,7 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
                         // _LoadingTreeview is dereferenced without a null check in the third
                         // argument, so project mode expects a loaded tree view.
                         var serviceList = new BralemexSchemaGisServicesService().GetServices(ConfigurationProfile.ProjectLanguage, _LoadingTreeview?.ProjectConfig?.XsdModel, _LoadingTreeview.ProjectConfig?.XmlModel?.XMLDocument).Values.OfType<ArcGisServiceInformation>().ToList();
-                        var services = serviceList.DistinctBy(u => u.ServiceUrlRest + u.ServicePasswordDecrypted).OrderBy(u => u.ServiceUrlRest).ToList();
+                        var services = serviceList.DistinctBy(u => (u.ServiceUrlRest, u.ServiceUsername)).OrderBy(u => u.ServiceUrlRest).ToList();
                         LoadServicesByList(serviceList, services);
                     }
                     catch (Exception ex)
