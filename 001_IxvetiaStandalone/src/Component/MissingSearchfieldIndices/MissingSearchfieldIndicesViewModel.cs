@@ -151,8 +151,8 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
                         {
                             NotificationService.ShowNotificationByMessageKey(NotificationType.Error,
                                 "FOOTER_WEBOFFICE_NOT_CONNECTED");
-                            // Returning here leaves IsLoading true and the window busy, so later
-                            // Reset calls are ignored.
+                            // Returning here still clears IsLoading and the busy state in the
+                            // finally block, so Reset can start a new check.
                             return;
                         }
 
@@ -178,17 +178,19 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
                                         exception);
                                 }
                             }, 4);
-
-                        // Only reached after all projects are processed; on an exception the busy
-                        // state and IsLoading stay set.
-                        DispatcherHelper.SetWindowBusyState(false);
-                        IsLoading = false;
-                        NotifyOfPropertyChange(() => IsLoading);
                     }
                     catch (Exception exception)
                     {
                         NotificationService.ShowNotificationByException(NotificationType.Error,
                             exception);
+                    }
+                    finally
+                    {
+                        // Runs after all projects are processed, on the offline return and on an
+                        // exception alike.
+                        DispatcherHelper.SetWindowBusyState(false);
+                        IsLoading = false;
+                        NotifyOfPropertyChange(() => IsLoading);
                     }
                 });
             }
@@ -341,7 +343,13 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
             layerItem.ErrorMessage = mapWithMapNameAndLayers?.ErrorMessage;
             fieldItem.ErrorMessage = mapWithMapNameAndLayers?.ErrorMessage;
             // Set to false explicitly so the field no longer falls back to its children's state.
-            fieldItem.IsMissingFieldIndexWarning = false;
+            lock (fieldItem)
+            {
+                if (fieldItem.IsMissingFieldIndexWarning != true)
+                {
+                    fieldItem.IsMissingFieldIndexWarning = false;
+                }
+            }
 
             if (mapWithMapNameAndLayers == null || mapWithMapNameAndLayers.HasError)
             {
@@ -369,7 +377,10 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
                 // Only search fields need an index; result fields are checked for existence only.
                 if (isSearchField && !field.HasIndex)
                 {
-                    fieldItem.IsMissingFieldIndexWarning = true;
+                    lock (fieldItem)
+                    {
+                        fieldItem.IsMissingFieldIndexWarning = true;
+                    }
                 }
             }
         }
@@ -452,7 +463,7 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices
                             }))));
 
                 // Counts failed maps as not loaded; e.g. 7 maps cached, 2 with errors gives "5/7".
-                string info = string.Format("{0}/{1} services could be loaded for the check.", _MapCache.Values.Where(m=>!m.HasError).Count(), _MapCache.Values.Count);
+                string info = string.Format("{0}/{1} services could be loaded for the check.", _MapCache.Values.Where(m=>m != null && !m.HasError).Count(), _MapCache.Values.Count);
                 File.WriteAllText(path, string.Format("{0}{1}{2}{3}{4}", CsvHeaderFields, Environment.NewLine, textToCopy.ToString(), Environment.NewLine, info), Encoding.UTF8);
                 NotificationService.ShowNotificationByMessage(NotificationType.Info,
                     string.Format(GlobalisationHelper.LocaliseString("MISSING_INDICES_SUCCESS"), path));
