@@ -54,7 +54,7 @@ namespace Ixvetia.Standalone.Component.MissingSearchfieldIndices.Model
                         return GlobalisationHelper.LocaliseString("MISSING_INDICES_SUBELEMENT") + "\n" + err;
                     }
 
-                    return "";
+                    return err ?? "";
                 }
 
                 return _ErrorMessage;
