@@ -38,10 +38,6 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard.Model
             // UpdateViewModelAndSummary on this view model.
             PrintTemplatePageViewModel = printTemplatePageViewModel;
             ExistingElement = existingElement;
-            // The baseline checksum is taken here, before UpdateElement and the name and category
-            // fields below are filled in. Moving this line changes which state later counts as
-            // unchanged when compared with HashSum.
-            OriginalHashSum = HashSum;
             AvailableCategories = availableCategories;
 
             UpdateElement(existingElement);
@@ -73,6 +69,11 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard.Model
                     PrintPageId = name;
                 }
             }
+
+            // The baseline checksum is taken here, after UpdateElement and the name and category
+            // fields above are filled in. Moving this line changes which state later counts as
+            // unchanged when compared with HashSum.
+            OriginalHashSum = HashSum;
         }
 
         public List<string> AvailableCategories { get; }
@@ -698,9 +699,8 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard.Model
         {
             // The default is held as a localisation key, so the key prefix is removed to compare
             // it with the bare code. For example, "..._PRINT_SCALES_500" becomes "500". The letter
-            // codes never equal their stripped keys, such as "FREE_SCALE", so a letter-code
-            // default keeps its sort key of 1.
-            var startsWithDefault = string.Equals(p, SelectedDefaultPrintScale?.Replace("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINT_SCALES_", ""));
+            // keys, such as "FREE_SCALE", are mapped to their codes, such as "FS".
+            var startsWithDefault = string.Equals(p, SelectedDefaultPrintScale?.Replace("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINT_SCALES_", "").Replace("FREE_SCALE", "FS").Replace("CURRENT_EXTENT", "CE").Replace("CURRENT_SCALE", "CS"));
 
             if (startsWithDefault)
             {
