@@ -328,7 +328,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
     /// </summary>
     private bool TestWhetherWfsLayer(List<EsriConnectorProjectConnectionServiceMapping> mappings, string layerIdentifier, ref string errorMessage)
     {
-      foreach (var c in mappings)
+      foreach (var c in mappings.Where((m) => m?.Map != null))
       {
         foreach (var layer in c.Map.Layers.OfType<WfsLayer>())
         {
