@@ -125,7 +125,7 @@ namespace Ixvetia.Standalone.Component.Project.Model
                                     string key = "WFS_" + layerId?.ToLower() + (fieldLayer as WfsLayer)?.NameWithNamespace + _FieldSeperator;
                                     string key1 = key + field.Name;
                                     string key2 = "WFS_" + layerId?.ToLower() + _FieldSeperator;
-                                    string key3 = key + field.Name;
+                                    string key3 = key2 + field.Name;
                                     cache[key1] = field;
                                     cache[key3] = field;
                                     if (!cacheList.ContainsKey(key))
