@@ -693,7 +693,7 @@ namespace Ixvetia.Standalone.Component.Project
             }
 
             // Check Special Configuration
-            foreach (XmlTreeViewModel configurations in this.ProjectService.SpecialConfigurationManager.GetLoadedSpecialConfigurations(_WindowId))
+            foreach (XmlTreeViewModel configurations in this.ProjectService.SpecialConfigurationManager.GetLoadedSpecialConfigurations(_WindowId).ToList())
             {
                 // The default is false so that an unchanged configuration counts as answered and
                 // never blocks the close.
@@ -765,9 +765,12 @@ namespace Ixvetia.Standalone.Component.Project
                     }
                 }
 
-                // This runs before the cancel check below, so a configuration whose dialog was
-                // cancelled has already been closed by then.
-                this.ProjectService.SpecialConfigurationManager.CloseSpecialConfiguration(configurations.FilePath);
+                // This runs before the cancel check below, and only for a configuration whose
+                // dialog was answered.
+                if (resultLoop.HasValue)
+                {
+                    this.ProjectService.SpecialConfigurationManager.CloseSpecialConfiguration(configurations.FilePath);
+                }
                 // A null answer to any configuration stops the loop and reports that the window
                 // must not close.
                 close = close && resultLoop.HasValue;
@@ -827,8 +830,8 @@ namespace Ixvetia.Standalone.Component.Project
 
         /// <summary>
         /// This is the load callback for DoLoadProjectThreaded. Actions requested while loading are
-        /// replayed in this order: filter, save, publish, save-as, close, then auto-save. Their
-        /// flags are not reset here.
+        /// replayed in this order: filter, save, publish, save-as, close, then auto-save. The
+        /// save, publish and save-as flags are reset when replayed.
         /// </summary>
         public void ProjectLoaded(bool autoMap, bool autoSaveWhenLoaded)
         {
@@ -861,16 +864,19 @@ namespace Ixvetia.Standalone.Component.Project
                     }
                     if (_AfterLoadedSave)
                     {
+                        _AfterLoadedSave = false;
                         ProjectSaveAsync();
                     }
 
                     if (_AfterLoadedPublish)
                     {
+                        _AfterLoadedPublish = false;
                         this.RibbonWOMenuShowPublish();
                     }
 
                     if (_AfterLoadedSaveAs)
                     {
+                        _AfterLoadedSaveAs = false;
                         ProjectSaveAsAsync(_AfterLoadedSaveAsPath, _AfterLoadedSaveAsProjectName);
                     }
                     if (_AfterLoadedClose)
@@ -900,6 +906,9 @@ namespace Ixvetia.Standalone.Component.Project
 
             // The handlers are attached after every load, whether or not it succeeded.
             // ProjectClosed and Dispose detach them.
+            WcfConnectionManager.WcfClientStatusChanged -= this.WcfConnectionManager_WcfClientStatusChanged;
+            WcfConnectionManager.WcfDuplexServiceEvent -= this.WcfConnectionManager_WcfEventService;
+            WcfConnectionManager.WcfDebugInformationChanged -= WcfConnectionManager_WcfDebugInformationChanged;
             WcfConnectionManager.WcfClientStatusChanged += this.WcfConnectionManager_WcfClientStatusChanged;
             WcfConnectionManager.WcfDuplexServiceEvent += this.WcfConnectionManager_WcfEventService;
             WcfConnectionManager.WcfDebugInformationChanged += WcfConnectionManager_WcfDebugInformationChanged;
@@ -1440,6 +1449,7 @@ namespace Ixvetia.Standalone.Component.Project
             catch (Exception e)
             {
                 NotificationService.ShowNotificationByMessage(NotificationType.Error, "Error while trying to reconnect while showing connections: " + e.Message);
+                DispatcherHelper.SetWindowBusyState(false);
             }
             this._UpdateContectMenuRunning = false;
         }
@@ -2776,9 +2786,8 @@ namespace Ixvetia.Standalone.Component.Project
 
         public bool? ShowYesNoCancelQuestion(string message)
         {
-            // The same .Value unwrap applies here. A null result throws rather than being returned
-            // as null.
-            return MessageDialogService.ShowDialogByMessage(MessageDialogType.YesNoCancel, message).Value;
+            // A null result, which is Cancel, is returned as null.
+            return MessageDialogService.ShowDialogByMessage(MessageDialogType.YesNoCancel, message);
         }
 
         public Task HandleAsync(Event<Tuple<string, bool>> message, System.Threading.CancellationToken cancellationToken) { Handle(message); return Task.CompletedTask; }
