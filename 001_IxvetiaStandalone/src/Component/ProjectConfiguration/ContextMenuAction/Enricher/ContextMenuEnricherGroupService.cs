@@ -34,7 +34,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
 			foreach (var prefix in GetGroupNames(element)) {
 				var prefixWithMinus = prefix + " - ";
 				var relatedElement = element.SubContextMenuElements
-					.FirstOrDefault(e => e.Text.StartsWith(prefixWithMinus));
+					.FirstOrDefault(e => e.Text?.StartsWith(prefixWithMinus) ?? false);
 				if (relatedElement != null) {
 					// The counter doubles as the insert index, so group N lands at position N
 					// ahead of the remaining flat entries.
@@ -51,7 +51,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
 				.Where(c => c.Text?.Contains(" - ") ?? false)
 				.Select(c => c.Text?.Split(new[] { " - " }, StringSplitOptions.RemoveEmptyEntries)?.FirstOrDefault())
 				.Where(c => !string.IsNullOrEmpty(c))
-				.Where(c => element.SubContextMenuElements.Count(e => e.Text.StartsWith(c + " - ")) > 1)
+				.Where(c => element.SubContextMenuElements.Count(e => e.Text?.StartsWith(c + " - ") ?? false) > 1)
 				.Distinct()
 				.ToList();
 		}
@@ -79,7 +79,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.En
 			// ToList snapshots the matches so removing from the parent list inside the loop does
 			// not disturb enumeration.
 			element.SubContextMenuElements
-				.Where(e => e.Text.StartsWith(prefixWithMinus))
+				.Where(e => e.Text?.StartsWith(prefixWithMinus) ?? false)
 				.ToList()
 				.ForEach(e =>
 				{
