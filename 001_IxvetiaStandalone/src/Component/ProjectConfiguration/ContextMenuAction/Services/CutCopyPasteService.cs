@@ -179,15 +179,19 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                                 parentElement = MakeLayerStructurePastingLayers(projectConfig, pasteInformationElement, parentElement);
                             }
 
-                            // Ids are made unique over the pasted element and its carried
-                            // references together, so a ref attribute pointing into either one
-                            // follows the renamed id.
+                            // Ids are made unique over the pasted element and, from another
+                            // project, its carried references together, so a ref attribute pointing
+                            // into either one follows the renamed id. Within the same project the
+                            // references are not pasted, so their ids and the refs to them stay.
                             var elementsToChange = new List<IXmlElement>
                                     {
                                         pasteInformationElement._Element._Element
-                                    }.Concat(pasteInformationElement._References.Select(r => r._Element)).ToList();
+                                    }.Concat(isSameProject ? Enumerable.Empty<IXmlElement>() : pasteInformationElement._References.Select(r => r._Element)).ToList();
                             ChangeNotUniqueIds(projectConfig.XmlModel, pasteInformationElement._Element._Element, elementsToChange);
-                            pasteInformationElement._References.ForEach(r => ChangeNotUniqueIds(projectConfig.XmlModel, r._Element, elementsToChange));
+                            if(!isSameProject)
+                            {
+                                pasteInformationElement._References.ForEach(r => ChangeNotUniqueIds(projectConfig.XmlModel, r._Element, elementsToChange));
+                            }
 
                             var element = projectConfig.XmlModel.AddForeignDocumentElementToParent(pasteInformationElement._Element._Element, parentElement, projectConfig.XmlModel.GetAddablePosition(parentElement)[pasteInformationElement._Element._Element.Name], true, BralemexSchema.GetNewGeneratedId);
 
@@ -248,6 +252,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
             }
             catch(Exception e)
             {
+                DispatcherHelper.SetWindowBusyState(false);
                 e = e.InnerException ?? e;
                 notificationService.ShowNotificationByMessage(NotificationType.Error, string.Format(GlobalisationHelper.LocaliseString("PROJECTTREEVIEW_CONTEXTMENU_PASTE_ERROR"), e.Message));
             }
@@ -365,7 +370,16 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
             DispatcherHelper.SetWindowBusyState(true);
             return await Task.Run(() =>
             {
-                string clipBoardText = GetCopyElementText(treeViewService, configurationProfile, projectConfig, withReferences);
+                string clipBoardText;
+                try
+                {
+                    clipBoardText = GetCopyElementText(treeViewService, configurationProfile, projectConfig, withReferences);
+                }
+                catch
+                {
+                    DispatcherHelper.SetWindowBusyState(false);
+                    throw;
+                }
                 DispatcherHelper.ExecuteOnUiThreadSupportTesting(() => {
                     Clipboard.SetText(clipBoardText);
                     WindowHelper.SetBusyState(false);
