@@ -168,7 +168,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
         {
             return await MoveElementTo(xmlTreeViewService, projectConfig,
                     xmlTreeViewService.XmlTreeViewSelectionService.SelectedItems.OrderBy(i => i.Element.GetPositionOfElementInParent())
-                        .LastOrDefault()!.IndexInParent - 2,
+                        .FirstOrDefault()!.IndexInParent - 2,
                     true, true)
                 ;
         }
