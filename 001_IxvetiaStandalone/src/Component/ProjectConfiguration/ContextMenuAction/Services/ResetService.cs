@@ -76,8 +76,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
       bool? doReset =
         treeModelElement.MessageDialogService.ShowDialogByMessage( Shared.Dialogs.MessageDialogType.Question,
           GlobalisationHelper.LocaliseString( "PROJECTTREEVIEW_CONTEXTMENU_RESET_ELEMENT_REALLY" ) );
-      // Only an explicit no stops here; a closed dialog (null) still goes on with the reset.
-      if( doReset == false )
+      // Only an explicit yes goes on; a closed dialog (null) counts as no.
+      if( doReset != true )
       {
         return 1;
       }
@@ -87,7 +87,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
       {
         // Resetting a publisher clears the cache of which urls are federated servers, so it is
         // worked out again.
-        if( string.Equals( element?.Name, BralemexSchemaConstants.ELEMENT_SEARCH_PUBLISHER ) )
+        if( string.Equals( element?.Element?.Name, BralemexSchemaConstants.ELEMENT_SEARCH_PUBLISHER ) )
         {
           new BralemexSchemaApplicationConfigurationService().ClearIsServerOfUrlFederatedCache();
         }
