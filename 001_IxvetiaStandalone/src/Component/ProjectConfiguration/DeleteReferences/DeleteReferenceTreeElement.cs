@@ -442,7 +442,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 
                 this.Children.ToList().ForEach(c =>
                 {
-                    c.IsSelected = this._IsSelected;
+                    c.IsSelected = c._IsSelected;
                 });
 
                 this.UpdateSelected();
@@ -580,15 +580,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 
         public bool AreChildrenSame(bool? state, bool first)
         {
-            // A mismatch is decisive only on this node itself; for descendants only their own
-            // children are checked recursively. Example: state false with this node true returns
-            // false at once.
+            // A mismatch is decisive on this node and on every descendant, which are checked
+            // recursively. Example: state false with this node true returns false at once.
             if ((this.IsSelected == false && state != false) || (this.IsSelected != false && state == false))
             {
-                if (first)
-                {
-                    return false;
-                }
+                return false;
             }
 
             if (this.Children.Count(c => !c.AreChildrenSame(state, false)) > 0)
