@@ -346,9 +346,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 					// this one.
 					_loadingCancelTokenSource = new CancellationTokenSource();
 					CancellationToken token = _loadingCancelTokenSource.Token;
-					// StartNew with an async lambda returns the outer task, which completes at the
-					// lambda's first await; since the body has no await, it completes only after
-					// all the work is done.
+					// StartNew with an async lambda returns an outer task around the lambda's own
+					// task; Unwrap awaits the lambda's task, so its failure or cancellation reaches
+					// the await below.
 					_loadingTask = Task.Factory.StartNew(async () =>
 					{
 						try
@@ -408,12 +408,19 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences
 								IsLoading = false;
 							});
 						}
-					});
+					}).Unwrap();
 				}
 
 			}
 
-			await _loadingTask;
+			try
+			{
+				await _loadingTask;
+			}
+			catch (OperationCanceledException)
+			{
+				// A cancelled run is expected when a newer search or closing the dialog replaces it.
+			}
 
 			// Set by a call that cancelled this run; that call returned early, so the search is
 			// repeated here.
