@@ -355,19 +355,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
 
         public void PreviewTextInputMutliLanguage(RoutedEventArgs args, object source)
         {
-            if (IsCommonGroundProject)
-            {
-                return;
-            }
             MultiLanguageTextChanged(args);
         }
 
         public void LostFocusInputMutliLanguage(RoutedEventArgs args, object source)
         {
-            if (IsCommonGroundProject)
-            {
-                return;
-            }
             MultiLanguageTextChanged(args);
 
         }
