@@ -203,6 +203,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
     private void SetAsConnectedFieldAttribute()
     {
       IsLayerConnected = true;
+      IsLayerNotConnectedTextField = false;
+      NotifyOfPropertyChange(() => IsLayerNotConnectedTextField);
       AttributeNodeViewModel.Type = AttributeType.StringFilter;
 
       var restriction = new SchemaRestrictionString();
@@ -464,9 +466,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
           if (layerGroup != null && layerGroup != elements.FirstOrDefault())
           {
             var layerGroupsIdentifier = new BralemexSchemaGisServicesService().GetLayerIdentifierFromRefLayerId(layerGroup.OwnerDocument, layerGroup.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING));
-            // The key's identifier must start with the group identifier followed by "//"; a null
-            // identifier on the key would throw here.
-            if (layerGroupsIdentifier != null && layerGroupsIdentifier.Length > 0 && !layerIdentifier.StartsWith(layerGroupsIdentifier + "//"))
+            // The key's identifier must start with the group identifier followed by "//"; a key
+            // without an identifier does not match.
+            if (layerGroupsIdentifier != null && layerGroupsIdentifier.Length > 0 && layerIdentifier?.StartsWith(layerGroupsIdentifier + "//") != true)
             {
               return true;
             }
