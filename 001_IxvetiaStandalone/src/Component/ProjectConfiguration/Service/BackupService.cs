@@ -111,9 +111,16 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                                 true);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception exception)
                     {
-                        // no harm done
+                        // the copy failed, so there is no backup to report
+                        notificationService?.ShowNotificationByMessage(
+                            NotificationType.Error,
+                            string.Format(GlobalisationHelper.LocaliseString("XML_PROJECT_BACKUP_ERROR"), exception.Message),
+                            true,
+                            false,
+                            exception);
+                        return null;
                     }
                 }
             }
@@ -126,7 +133,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
             // delete old backups
             new BackupService().DeleteOldBackups(notificationService, backupDirectory);
 
-            // The path is returned even when copying failed or write access was refused, so
+            // The path is returned even when write access was refused, so
             // callers cannot tell success from the return value alone.
             return backupFolder;
         }
