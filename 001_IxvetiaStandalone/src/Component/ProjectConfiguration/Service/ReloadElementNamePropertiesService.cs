@@ -94,6 +94,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                     _reloadQueue.TryAdd(element.Element, element);
                     if (element.IsReloadName)
                     {
+                        IsReloadingNames = true;
                         _reloadingNamesCounter++;
                     }
                 }
@@ -129,10 +130,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
 
             while (_isRunning)
             {
-                if (_reloadQueue.Count == 0)
+                lock (_reloadQueue)
                 {
-                    _isRunning = false;
-                    break;
+                    if (_reloadQueue.Count == 0)
+                    {
+                        _isRunning = false;
+                        break;
+                    }
                 }
 
                 Action[] actions;
