@@ -40,6 +40,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
         private TreeViewModelRightViewType _TreeViewModelRightViewType;
 
         private XmlTreeModelElement _SelectedElementReference;
+        private int _referencesRefreshVersion;
 
         /// <summary>
         /// The attributes for the selected node
@@ -169,6 +170,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
             // change and scrolls the tree again.
             SelectedElementReference = null;
             SelectedElementReferences.Clear();
+            var refreshVersion = ++_referencesRefreshVersion;
 
             NotifyOfPropertyChange(() => SelectedElementReferences);
            
@@ -224,6 +226,10 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
                     {
                         DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
                         {
+                            if (refreshVersion != _referencesRefreshVersion)
+                            {
+                                return;
+                            }
                             tempSelectedElementReferences.ToList().ForEach(e => { SelectedElementReferences.Add(e); });
                             NotifyOfPropertyChange(() => SelectedElementReferences);
                         });
