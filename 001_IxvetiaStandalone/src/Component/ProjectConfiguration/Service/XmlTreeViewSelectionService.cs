@@ -65,6 +65,19 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.Service
             }
 
             _Logger.Debug(current.Name);
+            // When going up into an expanded sibling or child, its visible children lie between it
+            // and the previous row, so they are visited last to first before the element itself.
+            if (current.IsExpanded && !downDirection && !goBack)
+            {
+                foreach (var child in Enumerable.Reverse(current.Children))
+                {
+                    if (GetSelectionByShift(source, target, child, downDirection, false, false, currentElements) != null)
+                    {
+                        return currentElements;
+                    }
+                }
+            }
+
             // When going down and climbing back to a parent, the parent lies above the source and
             // is already passed, so it is not added; when going up, the parent comes before its
             // children and is added.
