@@ -30,7 +30,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         {
             // Both points start at the press position, so a drop with no recorded drag-over counts
             // as no movement.
-            _dragOverPoint = _startPoint = e.GetPosition(null);
+            _dragOverPoint = _startPoint = e.GetPosition(this);
 
             // The preview runs from the outermost item inwards, so the pressed item is set last.
             var item = (TreeViewItem)sender;
@@ -49,7 +49,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         private void treeView_MouseMove(object sender, MouseEventArgs e)
         {
             var item = (TreeViewItem)sender;
-            var position = e.GetPosition(null);
+            var position = e.GetPosition(this);
 
             if (e.LeftButton != MouseButtonState.Pressed ||
                 (Math.Abs(position.X - _startPoint.X) <= SystemParameters.MinimumHorizontalDragDistance &&
@@ -101,7 +101,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             var isDragAndDropInSameTree = treeviewModel == xmlTreeViewModel;
             var isCtrlKeyDown = Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl);
 
-            var isProjectTreeitem = treeviewModel.CanDropElements(item.DataContext, position, e.Data);
+            var isProjectTreeitem = treeviewModel != null && treeviewModel.CanDropElements(item.DataContext, position, e.Data);
             // Copy applies when Ctrl is held or the data came from another tree, and only if the
             // source offered Copy among its effects.
             var isCopy = (isCtrlKeyDown || !isDragAndDropInSameTree) && (e.Effects & DragDropEffects.Copy) == DragDropEffects.Copy;
