@@ -13,15 +13,9 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
         /// </summary>
         public string OriginalHashValue
         {
-            // The hash is recomputed on every read from the current IsNew and name, so it reflects
-            // present state and changes as soon as the existing element is set or cleared.
-            get
-            {
-                return new CryptoFacade()
-                    .GetHashSum(
-                        $"{this.IsNew.ToString()}" +
-                        $"{this.SearchCategoryName}");
-            }
+            // The hash is computed once at construction from the initial IsNew and name, so it keeps
+            // the original state even after the existing element is set or cleared.
+            get;
         }
 
         /// <summary>
@@ -51,6 +45,10 @@ namespace Ixvetia.Standalone.Component.SelectQueryLayerWizard.Model
             this.SearchCategoryName = searchCategory;
             // Passing null marks the category as new, since IsNew is derived from this element.
             this.ExistingElement = existingElement;
+            this.OriginalHashValue = new CryptoFacade()
+                .GetHashSum(
+                    $"{this.IsNew.ToString()}" +
+                    $"{this.SearchCategoryName}");
         }
 
         /// <summary>
