@@ -223,6 +223,7 @@ namespace Ixvetia.Standalone.Component.SetWebOfficeTexts
                     NotificationService?.ShowNotificationByMessage(NotificationType.Error, ex.Message);
                     // The visible list was already cleared above, so a failed load leaves the grid
                     // empty rather than showing the previous language.
+                    UpdateFilteredTexts();
                     return;
                 }
             }
