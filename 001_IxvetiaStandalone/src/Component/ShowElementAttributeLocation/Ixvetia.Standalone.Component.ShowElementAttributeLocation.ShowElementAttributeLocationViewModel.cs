@@ -32,13 +32,15 @@ namespace Ixvetia.Standalone.Component.ShowElementAttributeLocation{
 		public ObservableCollection<ElementItem> Attributes { get; } = new ObservableCollection<ElementItem>();
 
 		private string _FilterText = "";
+		private int _FilterVersion;
 		public string FilterText {
 			get{ return _FilterText; }
 			set {
 				_FilterText = value;
 				NotifyOfPropertyChange(()=> FilterText);
 				// Filtering runs on a worker thread so typing stays responsive; every change
-				// starts a new run, and runs are not cancelled or ordered against each other.
+				// starts a new run, and only the latest run may change the lists.
+				System.Threading.Interlocked.Increment(ref _FilterVersion);
 				System.Threading.Tasks.Task.Run(() => Filter());
 			}
 		}
@@ -56,7 +58,9 @@ namespace Ixvetia.Standalone.Component.ShowElementAttributeLocation{
 		public void Filter() {
 			// The collections are bound to the view, so clearing and adding must happen on the UI
 			// thread.
+			int version = System.Threading.Volatile.Read(ref _FilterVersion);
 			DispatcherHelper.ExecuteOnUiThreadSupportTesting(()=> {
+				if(version != System.Threading.Volatile.Read(ref _FilterVersion)) {return;}
 				Elements.Clear();
 				Attributes.Clear();
 			});
@@ -65,6 +69,9 @@ namespace Ixvetia.Standalone.Component.ShowElementAttributeLocation{
 			List<ElementItem> elementItems = GetFilteredElements();
 			List<AttributeItem> attributeItems = GetFilteredAttributes();
 			DispatcherHelper.ExecuteOnUiThreadSupportTesting(()=> {
+				if(version != System.Threading.Volatile.Read(ref _FilterVersion)) {return;}
+				Elements.Clear();
+				Attributes.Clear();
 				elementItems.ForEach(i => Elements.Add(i));
 				attributeItems.ForEach(i => Attributes.Add(i));
 			});
