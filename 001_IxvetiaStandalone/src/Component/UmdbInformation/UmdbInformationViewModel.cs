@@ -50,12 +50,14 @@ namespace Ixvetia.Standalone.Component.UmdbInformation
       Projects.Clear();
       Tables.Clear();
 
-      // Set on the calling thread but cleared inside the background task. An exception in either
-      // query leaves the window busy.
+      // Set on the calling thread but cleared inside the background task, also when either query
+      // throws.
       DispatcherHelper.SetWindowBusyState(true, true);
 
       await Task.Run(() =>
       {
+        try
+        {
         List<Project> projects = new UserManagementProjectAdapter().GetProjectsData(UserManagementService).ToList();
         foreach (var p in projects)
         {
@@ -76,7 +78,11 @@ namespace Ixvetia.Standalone.Component.UmdbInformation
           });
         }
 
-        DispatcherHelper.SetWindowBusyState(false, true);
+        }
+        finally
+        {
+          DispatcherHelper.SetWindowBusyState(false, true);
+        }
       });
     }
     #endregion
