@@ -88,6 +88,8 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
             RemovePage(typeof(SelectCleanupObjectTypeViewModel));
             RemovePage(typeof(SelectCleanupObjectsViewModel));
             RemovePage(typeof(ViewLiveLogViewModel));
+            RemovePage(typeof(SelectUserManagementMapServiceViewModel));
+            RemovePage(typeof(UserManagementStagingCleanUpInformationViewModel));
             RemoveSummaryPage();
             
             AddPage(new SelectUserManagementMapServiceViewModel());
