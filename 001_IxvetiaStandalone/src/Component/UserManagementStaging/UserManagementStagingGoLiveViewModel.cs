@@ -193,15 +193,21 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
       {
         DispatcherHelper.SetWindowBusyState(true, false);
 
-        var userAdapter = new UserManagementProjectAdapter();
-        // Progress is reported through the feedback view's StatusChanged. The result returned is
-        // the success flag handed to ResetAsync.
-        bool result = userAdapter.SetMapServicesDataSources(UserManagementService, SelectedConfigurationProfileStaging, SelectedConfigurationProfileProduction, MapserviceParameters, DatasourceParameters, ServiceUrls, viewModelToUse.StatusChanged, MakeDump);
-        // Clears both profiles and both lists after the copy, whether it succeeded or not.
-        Reset(ProjectViewModel);
+        try
+        {
+          var userAdapter = new UserManagementProjectAdapter();
+          // Progress is reported through the feedback view's StatusChanged. The result returned is
+          // the success flag handed to ResetAsync.
+          bool result = userAdapter.SetMapServicesDataSources(UserManagementService, SelectedConfigurationProfileStaging, SelectedConfigurationProfileProduction, MapserviceParameters, DatasourceParameters, ServiceUrls, viewModelToUse.StatusChanged, MakeDump);
+          return result;
+        }
+        finally
+        {
+          // Clears both profiles and both lists after the copy, whether it succeeded or not.
+          Reset(ProjectViewModel);
 
-        DispatcherHelper.SetWindowBusyState(false, false);
-        return result;
+          DispatcherHelper.SetWindowBusyState(false, false);
+        }
       }, GlobalisationHelper.LocaliseString("RIBBONBAR_STAGING_TAB_STAGING_GROUP_UMDATABASE_GO_LIVE"), (IBaseRibbonAction baseRibbonAction) => baseRibbonAction is RibbonActionRecoverUmdb);
 
       // Restores the default, so skipping the dump applies to one run only.
