@@ -2,6 +2,7 @@ using Caliburn.Micro;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
@@ -213,7 +214,8 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
                 // awaited, so the swap back happens once its first await yields.
                 ProjectViewModel.ActivateItemAsync(null);
 
-                ExecuteAction(ProjectViewModel, viewModelOriginal);
+                ExecuteAction(ProjectViewModel, viewModelOriginal).ContinueWith(t => this.NotificationService.ShowNotificationByException(NotificationType.Error, t.Exception.GetBaseException()),
+                    CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
 
                 ProjectViewModel.ActivateItemAsync(viewModelOriginal);
             }
@@ -227,15 +229,21 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
         {
             await viewModelToUse.ResetAsync(new AssistantFunctionService(viewModel), viewModel.LoadingTreeview?.ProjectConfig, () =>
             {
-                // Busy state is set and cleared around the copy inside the callback; an exception
-                // in SynchroniseUsers skips the clear.
+                // Busy state is set and cleared around the copy inside the callback; the clear
+                // also runs when SynchroniseUsers throws.
                 DispatcherHelper.SetWindowBusyState(true);
-                // The returned flag tells the feedback view whether the dialog must restart.
-                bool requiresDialogRestart = new UserManagementProjectAdapter().SynchroniseUsers(UserManagementService, SelectedConfigurationProfileStaging, SelectedConfigurationProfileProduction, 
-                    IsSynchronisedPassword, IsSynchronisedPasswordExpiration, 
-                    IsSynchronisedLastname, IsSynchronisedFirstname, IsSynchronisedEmail, IsSynchronisedFax, IsSynchronisedPhone, IsSynchronisedCellphone, viewModelToUse.StatusChanged, MakeDump); ;
-                DispatcherHelper.SetWindowBusyState(false);
-                return requiresDialogRestart;
+                try
+                {
+                    // The returned flag tells the feedback view whether the dialog must restart.
+                    bool requiresDialogRestart = new UserManagementProjectAdapter().SynchroniseUsers(UserManagementService, SelectedConfigurationProfileStaging, SelectedConfigurationProfileProduction, 
+                        IsSynchronisedPassword, IsSynchronisedPasswordExpiration, 
+                        IsSynchronisedLastname, IsSynchronisedFirstname, IsSynchronisedEmail, IsSynchronisedFax, IsSynchronisedPhone, IsSynchronisedCellphone, viewModelToUse.StatusChanged, MakeDump); ;
+                    return requiresDialogRestart;
+                }
+                finally
+                {
+                    DispatcherHelper.SetWindowBusyState(false);
+                }
 
             }, Globalisation.Helper.GlobalisationHelper.LocaliseString("RIBBONBAR_STAGING_TAB_STAGING_GROUP_UMDATABASE_SYNCHRONISE"), (baseRibbonAction => baseRibbonAction is RibbonActionRecoverUmdb), false);
             // MakeDump is switched back on after every run, so skipping the dump applies to one
