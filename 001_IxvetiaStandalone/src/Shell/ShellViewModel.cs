@@ -2625,6 +2625,11 @@ namespace Ixvetia.Standalone.Shell
             catch (Exception e)
             {
                 _Logger.Error("TestWebOfficeConnection(): " + e?.Message);
+                _TestWebofficeConnectionRunning = false;
+                if (setMouseBusy)
+                {
+                    DispatcherHelper.SetWindowBusyState(false);
+                }
             }
         }
 
