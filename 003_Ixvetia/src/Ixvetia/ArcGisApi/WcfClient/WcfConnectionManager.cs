@@ -108,6 +108,7 @@ namespace Ixvetia.ArcGisApi.WcfClient
         {
             _periodicallyUpdateTimer.AutoReset = true;
             _periodicallyUpdateTimer.Interval = RefreshTime.TotalMilliseconds * 3;
+            _periodicallyUpdateTimer.Elapsed -= StartPeriodic;
             _periodicallyUpdateTimer.Elapsed += StartPeriodic;
             _periodicallyUpdateTimer.Start();
 
@@ -170,8 +171,19 @@ namespace Ixvetia.ArcGisApi.WcfClient
                         break;
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    _log.Error("Receiving discovery messages failed, restarting udp client", e);
+                    _udpClient.Close();
+                    try
+                    {
+                        Start();
+                    }
+                    catch (Exception startException)
+                    {
+                        _log.Error("Restarting udp client failed", startException);
+                    }
+                    break;
                 }
             }
         }
