@@ -83,6 +83,8 @@ namespace Ixvetia.ArcGisApi.WcfClient
 
             // Each action opens its own client through the shared connection. A failure is caught
             // per service, so one bad URL does not stop the others.
+            try
+            {
             WcfHelper.Using(wcf.GetNewServiceManagerServiceClient(), (client) =>
             {
               try
@@ -96,6 +98,11 @@ namespace Ixvetia.ArcGisApi.WcfClient
                 exception = ex;
               }
             });
+            }
+            catch (Exception ex)
+            {
+              exception = ex;
+            }
 
             // Exactly one of exceptionHandler or loadedHandler is called per service.
             if (exception != null)
@@ -112,7 +119,14 @@ namespace Ixvetia.ArcGisApi.WcfClient
         // Runs at most two service queries at once. Parallel.Invoke blocks until all of them
         // finish, so doneHandler runs only after every loaded or exception handler has been
         // called. With an empty serviceInfos list, doneHandler still runs.
-        Parallel.Invoke(new ParallelOptions { MaxDegreeOfParallelism = 2 }, tasks.ToArray());
+        try
+        {
+          Parallel.Invoke(new ParallelOptions { MaxDegreeOfParallelism = 2 }, tasks.ToArray());
+        }
+        catch (AggregateException ex)
+        {
+          _logger.Error($"Exception occurred when calling {nameof(QueryHttpServers)}, error: {ex}");
+        }
 
         doneHandler?.Invoke();
       });
