@@ -17,7 +17,7 @@ namespace ArcGIS.Desktop.Framework
             public static string CLSID_MdCellSizeXYCtrl => "CLSID_MdCellSizeXYCtrl";
             public static string CLSID_MdRasterTypeCtrl => "CLSID_MdRasterTypeCtrl";
             public static string CLSID_MdRasterInputCtrl => "CLSID_MdRasterInputCtrl";
-            public static string CLSID_MdAssignFieldAlias2Ctrl => "CLSID_MdAssignFieldAlias2Ctrl ";
+            public static string CLSID_MdAssignFieldAlias2Ctrl => "CLSID_MdAssignFieldAlias2Ctrl";
             public static string CLSID_MdAssignFieldAliasCtrl => "CLSID_MdAssignFieldAliasCtrl";
             public static string CLSID_MdCLFieldMapCtrl => "CLSID_MdCLFieldMapCtrl";
             public static string CLSID_MdCLSelectionCriteriaCtrl => "CLSID_MdCLSelectionCriteriaCtrl";
