@@ -75,7 +75,10 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
             MapFrame mapFrame = layout.FindElement(@"WEBMAP_MAP_FRAME") as MapFrame;
 
             if (mapFrame == null)
+            {
                 Warning(@"The given layout does not contain a map frame named 'WEBMAP_MAP_FRAME'!");
+                return;
+            }
 
             // The bar is anchored at the centre of a 50 x 20 extent in the middle of the page.
             ScaleBar scaleLlineElm =
