@@ -177,11 +177,11 @@ namespace Ixvetia.Standalone.Shared.Dialogs
 
             Message = message;
             _type = type;
+            _result = null;
             NotifyDialogPropertyChange();
             // ShowDialog is modal, so _result is read only after the window has closed.
             Execute.OnUIThread(ShowCommon);
-            // _result is not reset between calls; a window closed without a button keeps the value
-            // from the previous dialog.
+            // _result is reset before each dialog; a window closed without a button returns null.
             return _result;
         }
 
@@ -264,6 +264,7 @@ namespace Ixvetia.Standalone.Shared.Dialogs
             // Setting the text runs the new validator on the initial value, so a bad preset value
             // disables OK at once.
             InputText = initialValue;
+            _result = null;
             NotifyDialogPropertyChange();
             Execute.OnUIThread(ShowCommonWithResult);
             _logger.Debug($"message={Message} value={InputText}");
