@@ -7,8 +7,8 @@ namespace Ixvetia.Standalone.Shared.FileDialogs
         public string OpenDialog(string initialDirectory = null)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            // The filter is a single resource-style token with no '|' description/pattern pair.
-            dialog.Filter = "GameOfLifeConfigFiles";
+            // The filter is a single description/pattern pair.
+            dialog.Filter = "GameOfLifeConfigFiles|*.*";
             if (initialDirectory != null)
             {
                 dialog.InitialDirectory = initialDirectory;
@@ -62,37 +62,37 @@ namespace Ixvetia.Standalone.Shared.FileDialogs
             // Only one filter branch can match; target types without a branch keep the default
             // empty filter, e.g. MDB here and ZIP or UmdbImportExport in OpenDialog.
             if (targetType == FileDialogTargetType.GameOfLifeProjects)
-                dialog.Filter = "GameOfLifeConfigFiles";
+                dialog.Filter = "GameOfLifeConfigFiles|*.*";
 
             if (targetType == FileDialogTargetType.UmdbImportExport)
-                dialog.Filter = "UmdbImportExportFiles";
+                dialog.Filter = "UmdbImportExportFiles|*.*";
 
             if (targetType == FileDialogTargetType.SQLiteFiles)
-                dialog.Filter = "SQLiteFiles";
+                dialog.Filter = "SQLiteFiles|*.*";
 
             if (targetType == FileDialogTargetType.TXT)
-                dialog.Filter = "TXT";
+                dialog.Filter = "TXT|*.txt";
 
             if (targetType == FileDialogTargetType.EsriProjectFiles)
-                dialog.Filter = "ESRIProjectFiles";
+                dialog.Filter = "ESRIProjectFiles|*.*";
 
             if (targetType == FileDialogTargetType.EsriPackageFiles)
-                dialog.Filter = "ESRIPackageFiles";
+                dialog.Filter = "ESRIPackageFiles|*.*";
 
             if (targetType == FileDialogTargetType.PNG)
-                dialog.Filter = "PNG";
+                dialog.Filter = "PNG|*.png";
 
             if (targetType == FileDialogTargetType.PNGBMPJPEG)
-                dialog.Filter = "PNGBMPJPEG";           
+                dialog.Filter = "PNGBMPJPEG|*.png;*.bmp;*.jpg;*.jpeg";           
 
             if (targetType == FileDialogTargetType.CSV)
-                dialog.Filter = "CSV";
+                dialog.Filter = "CSV|*.csv";
 
             if (targetType == FileDialogTargetType.JSON)
-                dialog.Filter = "JSON";
+                dialog.Filter = "JSON|*.json";
 
             if (targetType == FileDialogTargetType.ZIP)
-                dialog.Filter = "ZIP";
+                dialog.Filter = "ZIP|*.zip";
 
             bool? result = dialog.ShowDialog();
             if (result != null && (bool)result)
@@ -116,34 +116,34 @@ namespace Ixvetia.Standalone.Shared.FileDialogs
                 dialog.InitialDirectory = initialDirectory;
 
             if (targetType == FileDialogTargetType.GameOfLifeProjects)
-                dialog.Filter = "GameOfLifeConfigFiles";
+                dialog.Filter = "GameOfLifeConfigFiles|*.*";
 
             if (targetType == FileDialogTargetType.TXT)
-                dialog.Filter = "TXT";
+                dialog.Filter = "TXT|*.txt";
 
             if (targetType == FileDialogTargetType.JSON)
-                dialog.Filter = "JSON";
+                dialog.Filter = "JSON|*.json";
 
             if (targetType == FileDialogTargetType.EsriProjectFiles)
-                dialog.Filter = "ESRIProjectFiles";
+                dialog.Filter = "ESRIProjectFiles|*.*";
 
             if (targetType == FileDialogTargetType.EsriPackageFiles)
-                dialog.Filter = "ESRIPackageFiles";
+                dialog.Filter = "ESRIPackageFiles|*.*";
 
             if (targetType == FileDialogTargetType.PNGBMPJPEG)
-                dialog.Filter = "PNGBMPJPEG";
+                dialog.Filter = "PNGBMPJPEG|*.png;*.bmp;*.jpg;*.jpeg";
 
             if (targetType == FileDialogTargetType.PNG)
-                dialog.Filter = "PNG";
+                dialog.Filter = "PNG|*.png";
 
             if (targetType == FileDialogTargetType.CSV)
-                dialog.Filter = "CSV";
+                dialog.Filter = "CSV|*.csv";
 
             if (targetType == FileDialogTargetType.MDB)
-                dialog.Filter = "MDB";
+                dialog.Filter = "MDB|*.mdb";
 
             if (targetType == FileDialogTargetType.SQLiteFiles)
-                dialog.Filter = "SQLiteFiles";
+                dialog.Filter = "SQLiteFiles|*.*";
 
             bool? result = dialog.ShowDialog();
             if (result != null && (bool)result)
