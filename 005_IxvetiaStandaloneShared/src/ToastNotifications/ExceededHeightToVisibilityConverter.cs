@@ -21,8 +21,8 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
 			{
 				return Visibility.Collapsed;
 			}
-			// Both values must be boxed doubles, or the cast throws.
-			if ((double)values[0] > (double)values[1])
+			// Values that are not boxed doubles leave the element collapsed.
+			if (values[0] is double && values[1] is double && (double)values[0] > (double)values[1])
 			{
 				return Visibility.Visible;
 			}
