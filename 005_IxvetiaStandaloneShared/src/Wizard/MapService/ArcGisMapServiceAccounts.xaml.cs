@@ -174,7 +174,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
 		}
 
 		private IProjectConfiguration applicationConfiguration;
-		public bool UseOldCrypto { get { return applicationConfiguration.XsdVersionNumber.GetXsdVersionNumberMajor(true) >= 105; } }
+		public bool UseOldCrypto { get { return applicationConfiguration.XsdVersionNumber.GetXsdVersionNumberMajor(true) < 105; } }
 
 		private bool _IsSchema106OrHigher;
 
