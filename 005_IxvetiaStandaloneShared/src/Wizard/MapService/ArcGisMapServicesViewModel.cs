@@ -900,7 +900,8 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
                                                                              // Results are applied only if they match the current
                                                                              // user's URL, name and password. Replies for a user
                                                                              // that has since been replaced are dropped.
-                                                                             if (string.Equals(SelectedPublisherUser.ServerUrl, arcGisServer.Url)
+                                                                             if (SelectedPublisherUser != null
+                                                                                 && string.Equals(SelectedPublisherUser.ServerUrl, arcGisServer.Url)
                                                                                  && string.Equals(SelectedPublisherUser.Username, arcGisServer.Username)
                                                                                  && string.Equals(SelectedPublisherUser.PasswordDecrypted, arcGisServer.Password))
                                                                              {
@@ -909,7 +910,8 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
                                                                            },
                                                                            (arcGisServer, services) =>
                                                                            {
-                                                                             if (string.Equals(SelectedPublisherUser.ServerUrl, arcGisServer.Url)
+                                                                             if (SelectedPublisherUser != null
+                                                                                 && string.Equals(SelectedPublisherUser.ServerUrl, arcGisServer.Url)
                                                                                  && string.Equals(SelectedPublisherUser.Username, arcGisServer.Username)
                                                                                  && string.Equals(SelectedPublisherUser.PasswordDecrypted, arcGisServer.Password))
                                                                              {
@@ -1018,6 +1020,7 @@ namespace Ixvetia.Standalone.Shared.Wizard.MapService
                  }
                  catch (Exception exception)
                  {
+                   map = null;
                    ServiceQueryErrorMessage = exception.Message;
                  }
 
