@@ -434,9 +434,19 @@ StackTrace:
                 // to the UI thread.
                 Task.Run(() =>
                 {
-                    IsBusy = true;
-                    IsWizardFinishAllowed = WizardFinishPageOpened();
-                    IsBusy = false;
+                    try
+                    {
+                        IsBusy = true;
+                        IsWizardFinishAllowed = WizardFinishPageOpened();
+                    }
+                    catch (Exception ex)
+                    {
+                        Execute.BeginOnUIThread(() => ShowException(ex));
+                    }
+                    finally
+                    {
+                        IsBusy = false;
+                    }
                     // IsWizardFinishAllowed raises no change notification of its own, so this is
                     // the only place its new value reaches the view.
                     Execute.BeginOnUIThread(() => NotifyOfPropertyChange(() => IsWizardFinishAllowed));
