@@ -196,6 +196,10 @@ namespace Ixvetia.ArcGisApi.Model.Helper
                     // renames take priority.
                     foreach (var layerBefore in layersWithChangesSorted)
                     {
+                        if (!layersWithChanges.Contains(layerBefore))
+                        {
+                            continue;
+                        }
                         foreach (var layerAfter in layersAddedSorted)
                         {
                             if (layerAfter.TotalPath.Last().Equals(layerBefore.TotalPath.Last()))
