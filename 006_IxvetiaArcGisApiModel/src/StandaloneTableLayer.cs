@@ -50,14 +50,14 @@ namespace Ixvetia.ArcGisApi.Model
         }
 
         /// <summary>
-        /// True only when TableName is null, which per the summary above happens for tables from a
+        /// True only when TableName is set; per the summary above it is null for tables from a
         /// query layer.
         /// </summary>
         public bool IsDataSourceValid
         {
             get
             {
-                return TableName == null;
+                return TableName != null;
             }
         }
 
