@@ -38,7 +38,7 @@ namespace Ixvetia.Shared.Cipher
                     {
                         using (StreamReader reader = new StreamReader(cryptoStream))
                         {
-                            string encodedText = reader.ReadLine();
+                            string encodedText = reader.ReadToEnd();
                             if (encodedText != null)
                             {
                                 return ByteStringConverter.StringToBytes(encodedText);
