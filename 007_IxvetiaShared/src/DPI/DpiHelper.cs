@@ -268,7 +268,7 @@ namespace Ixvetia.Shared.DPI
                 {
                     return tG.Children[0];
                 }
-                return null;
+                return tG == null ? transform : null;
             }
 
             return transform;
@@ -279,8 +279,8 @@ namespace Ixvetia.Shared.DPI
         public class MonitorInfoEx
         {
             internal int		StructSize = Marshal.SizeOf(typeof(MonitorInfoEx));
-			internal Rect		MonitorRect;
-			internal Rect		WorkRect;
+			internal NativeRect		MonitorRect;
+			internal NativeRect		WorkRect;
 			internal int		Flags;
 			[MarshalAs(UnmanagedType.ByValArray, SizeConst=32)]
 			internal char[]		DeviceName = new char[32];
