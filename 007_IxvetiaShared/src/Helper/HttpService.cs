@@ -244,6 +244,7 @@ namespace Ixvetia.Shared.Helper
                     // This is null when no HTTP response exists, for example when the connection
                     // could not be made.
                     statusCode = webException.Response != null && webException.Response is HttpWebResponse httpResponse ? (HttpStatusCode?)httpResponse.StatusCode : null;
+                    webException.Response?.Close();
 
                     // Without an HTTP status, some socket errors are mapped to a status: TimedOut
                     // to 408, AccessDenied to 403 and NoData to 204.
