@@ -185,7 +185,9 @@ namespace Ixvetia.Shared.Helper
                             : "generated_secret";
 
                         AddReplacement(entryName, fieldName);
-                        return match.Groups["prefix"].Value + RemovedMarker;
+                        return (match.Groups["prefix"].Success
+                            ? match.Groups["prefix"].Value
+                            : match.Groups[1].Value) + RemovedMarker;
                     });
             }
 
@@ -283,7 +285,7 @@ namespace Ixvetia.Shared.Helper
             var selfClosingRegex = new Regex(
                 "(?<prefix><(?:[A-Za-z_][\\w.-]*:)?(?:"
                 + escapedNames
-                + ")(?=(?:\\s[^<>]*)?/>)[^>]*?)(?<suffix>/>)",
+                + ")\\s(?:[^<>]*?\\s)?value\\s*=\\s*\")(?<value>[^\"]*)(?<suffix>\"[^<>]*/>)",
                 flags | RegexOptions.Singleline);
 
             MatchEvaluator evaluator = match =>
@@ -421,7 +423,7 @@ namespace Ixvetia.Shared.Helper
         private static readonly Regex XmlSecretSecretPattern =
             new Regex(
                 "(<(?:ServiceAccess_SecretValue|SecretValue|[A-Za-z_][\\w.-]*:(?:ServiceAccess_SecretValue|SecretValue))(?:\\s[^<>]*)?>)(?<secret>[^<]+)(?=</(?:ServiceAccess_SecretValue|SecretValue|[A-Za-z_][\\w.-]*:(?:ServiceAccess_SecretValue|SecretValue))>)"
-                + "|(?<prefix><(?:[A-Za-z_][\\w.-]*:)?(?:ServiceAccess_SecretValue|SecretValue)(?=(?:\\s[^<>]*)?/>)[^>]*?)(?<suffix>/>)",
+                + "|(?<prefix><(?:[A-Za-z_][\\w.-]*:)?(?:ServiceAccess_SecretValue|SecretValue)\\s(?:[^<>]*?\\s)?value\\s*=\\s*\")(?<secret>[^\"]+)(?=\"[^<>]*/>)",
                 RegexOptions.CultureInvariant);
 
         private static readonly Regex JsonPasswordSecretPattern =
