@@ -825,24 +825,25 @@ namespace Ixvetia.Shared.XmlAdapter
         public string ElementKey => string.Format("{0}:{1}", Id, GetHashCode());
 
         /// <summary>
-        /// The result is cached process-wide in MemoryCache.Default, keyed on both ElementKeys, for
-        /// two hours. The recursion climbs Parent until it reaches parent, which contributes only
-        /// its LocalName. With no parent given, the chain ends in NodeDocumentElementNameTarget.
+        /// The result is cached process-wide in MemoryCache.Default, keyed on both ElementKeys and the
+        /// element's own path segment, for two hours. The recursion climbs Parent until it reaches
+        /// parent, which contributes only its LocalName. With no parent given, the chain ends in
+        /// NodeDocumentElementNameTarget.
         /// Each level adds its GetCurrentElementPath segment.
         /// </summary>
         public string GetSchemaElementPath(IXmlElement element, IXmlElement parent = null)
         {
-            string key = GlobalisedString.Xml.NodeGetSchemaElementPath + element?.ElementKey + parent?.ElementKey;
+            string key = GlobalisedString.Xml.NodeGetSchemaElementPath + element?.ElementKey + element?.GetCurrentElementPath() + parent?.ElementKey;
             // The lookup is skipped for a null element, but the null/null result is still stored.
             string elementPath = element != null ? MemoryCache.Default.Get(key) as string : null;
 
             if (elementPath == null)
             {
-                if (element == null && parent == null)
+                if (element == null)
                 {
                     elementPath = NodeDocumentElementNameTarget;
                 }
-                else if (element == parent)
+                else if (element.Equals(parent))
                 {
                     elementPath = element.LocalName;
                 }
@@ -1280,7 +1281,7 @@ namespace Ixvetia.Shared.XmlAdapter
                 var currentParentElementsToClone = Parent;
                 var currentPreviousClonedElement = cloneElement;
 
-                while (currentParentElementsToClone != null)
+                while (currentParentElementsToClone != null && !string.Equals(currentPreviousClonedElement.Name, cloneToParent))
                 {
                     currentParentElementsToClone.CloneNode(false).AddChildElement(currentPreviousClonedElement);
                     currentPreviousClonedElement = currentPreviousClonedElement.Parent;
