@@ -72,7 +72,11 @@ namespace ConfigurationUpgrades
 
             // Documents at version 105 or above are skipped unless a provider still needs the
             // change; the provider check runs only for those documents.
-            if (VersionUtil.GetXsdVersionNumberMajor(BralemexSchema.GetXmlVersion(databaseToTransform.XmlModel)) >= 105 && !HasDbProviderWithoutCreatableDatabase(databaseToTransform, toNew)) return result;
+            if (VersionUtil.GetXsdVersionNumberMajor(BralemexSchema.GetXmlVersion(databaseToTransform.XmlModel)) >= 105)
+            {
+                if (!HasDbProviderWithoutCreatableDatabase(databaseToTransform, toNew)) return result;
+                result.HasChanges = true;
+            }
 
             int counter = 0;
             // loop over all passwords
