@@ -572,8 +572,8 @@ namespace Ixvetia.XmlModel.Bralemex {
                 return string.Join(": ", objectNames);
             }
             else {
-                string debugNodeNames = ProjectConfigurationDatabase.DEBUG_MODE ? "-" + element.Name : string.Empty;
-                return $"{(GetNodeNameByAnnotation(element, language))} ({Locale.Current().WordNewEntry} {debugNodeNames})";
+                string debugNodeNames = ProjectConfigurationDatabase.DEBUG_MODE ? "-" + element?.Name : string.Empty;
+                return $"{(element != null ? GetNodeNameByAnnotation(element, language) : string.Empty)} ({Locale.Current().WordNewEntry} {debugNodeNames})";
             }
         }
 
@@ -638,9 +638,9 @@ namespace Ixvetia.XmlModel.Bralemex {
         /// </summary>
         public string GenerateNodeName(IProjectConfiguration projectConfiguration, IXmlElement node, string language, string projectLanguage, bool generateReferences = true, Func<IXmlElement, string, List<string>> getNameFromCommonElement = null) {
             List<string> objectNames = node != null ? GetProducedObjectNames(projectConfiguration, node, language, projectLanguage, generateReferences, getNameFromCommonElement) : null;
-            string debugNodeNames = ProjectConfigurationDatabase.DEBUG_MODE ? "-" + node.Name : string.Empty;
-            // The annotated name is computed for every call, including a null node.
-            var nodeName = GetNodeNameByAnnotation(node, language).Trim(new[] { ':', ' ', });
+            string debugNodeNames = ProjectConfigurationDatabase.DEBUG_MODE ? "-" + node?.Name : string.Empty;
+            // The annotated name is computed for every call; a null node gives an empty name.
+            var nodeName = (node != null ? GetNodeNameByAnnotation(node, language) : string.Empty).Trim(new[] { ':', ' ', });
             if (objectNames != null && objectNames.Count > 0) {
                 string objectNameDescriptions = $"{nodeName} ({debugNodeNames}) - {string.Join(": ", objectNames.Where(n => !n.Equals(nodeName)))}";
                 return objectNameDescriptions.Trim(new[] { ':', ' ', });
