@@ -113,10 +113,10 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                 // Matching is a case-insensitive prefix test against the server root, which has
                 // had its trailing slash cut when read, so a service URL below that root matches.
                 url = url.ToLower();
-                if (publishers.Any(d => d.IsFederatedServer && d.ServerUrl.ToLower() != null && url.StartsWith(d.ServerUrl.ToLower()))) {
+                if (publishers.Any(d => d.IsFederatedServer && d.ServerUrl.ToLower() != null && IsUrlBelowServerRoot(url, d.ServerUrl.ToLower()))) {
                     // The first federated publisher whose root prefixes the URL wins when several
                     // roots overlap.
-                    PublisherUser federatedServer = publishers.FirstOrDefault(d => d.IsFederatedServer && d.ServerUrl.ToLower() != null && url.StartsWith(d.ServerUrl.ToLower()));
+                    PublisherUser federatedServer = publishers.FirstOrDefault(d => d.IsFederatedServer && d.ServerUrl.ToLower() != null && IsUrlBelowServerRoot(url, d.ServerUrl.ToLower()));
 
                     // The stored password was decrypted for the application environment and is
                     // re-encrypted here for the user environment before it is returned.
@@ -127,6 +127,15 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             // Also reached when no federated publisher matches, so callers get back the fallback
             // credentials they passed in.
             return new Tuple<string, string>(username, password);
+        }
+
+        /// <summary>
+        /// True when the url equals the server root or continues it at a path, query or fragment boundary
+        /// </summary>
+        private static bool IsUrlBelowServerRoot(string url, string root)
+        {
+            return url.StartsWith(root)
+                && (url.Length == root.Length || url[root.Length] == '/' || url[root.Length] == '?' || url[root.Length] == '#');
         }
 
         /// <summary>
