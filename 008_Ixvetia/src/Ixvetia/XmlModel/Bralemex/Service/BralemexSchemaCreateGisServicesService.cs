@@ -236,10 +236,10 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                 return false;
             }
 
-            // The predicate is appended to parentPath, so only elements found directly at that
-            // path are checked. The URL passes through ToXPathLiteral, so quotes in it cannot
-            // break the expression.
-            var serviceExisting = xmlModel.XMLDocument.EvaluateXPathSingleElement(parentPath + "[@" + BralemexSchemaConstants.ATTRIBUTE_SERVER_NORMALIZED + "=" + ToXPathLiteral(service.ServiceUrlNormalised) + "]");
+            // The predicate is applied to the direct children of parentPath, so only services
+            // directly under that path are checked. The URL passes through ToXPathLiteral, so
+            // quotes in it cannot break the expression.
+            var serviceExisting = xmlModel.XMLDocument.EvaluateXPathSingleElement(parentPath + "/*[@" + BralemexSchemaConstants.ATTRIBUTE_SERVER_NORMALIZED + "=" + ToXPathLiteral(service.ServiceUrlNormalised) + "]");
             return serviceExisting != null;
         }
 
