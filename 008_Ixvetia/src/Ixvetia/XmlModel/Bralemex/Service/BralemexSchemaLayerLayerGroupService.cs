@@ -67,9 +67,9 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 			{
 				current = new Dictionary<string, string>();
 			}
-			// The first call collects every layer-grouping element; recursive calls collect every
-			// element for resource bundles.
-			IEnumerable<IXmlElement> elements = tocElement.EvaluateXPath(first ? string.Format("//{0}", BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUPING) : "//*");
+			// The first call collects every layer-grouping element; recursive calls collect the
+			// element's direct children for resource bundles.
+			IEnumerable<IXmlElement> elements = tocElement.EvaluateXPath(first ? string.Format(".//{0}", BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUPING) : "./*");
 			foreach (IXmlElement element in elements)
 			{
 				string localName = element.Name;
@@ -126,8 +126,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 		public IXmlElement GetOrCreateWfsFeatureTypeElement(IProjectConfiguration projectConfiguration, string serviceId, string namespaceUrl, string layerIdentifier, string tableName, string projectLanguage)
 		{
 			IXmlElement wfsFeatureTypeExisting = null;
-			// The existing lookup matches only on technical name; the service id does not take
-			// part in the match.
+			// The existing lookup matches on service id and technical name.
 			wfsFeatureTypeExisting = GetWfsFeatureTypeFromFeatureTypesList(projectConfiguration.XmlModel, serviceId, layerIdentifier);
 			if (wfsFeatureTypeExisting == null)
 			{
@@ -180,6 +179,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 				// No mapping, or no id on the mapping, so a new layer mapping is created. Its id
 				// is read from the plain attribute first and from the feature attribute otherwise.
 				IXmlElement xmlLayerMapping = projectConfiguration.BralemexSchema.CreateNewXmlLayerMappingsByServiceID(projectConfiguration.XmlModel, projectConfiguration.XsdVersionNumber, serviceId, isFeatureService, layerIdentifier, isTable, isGroupLayer, isAnnotationLayer);
+				layerMapping = xmlLayerMapping;
 				layerId = xmlLayerMapping.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING, false);
 				if (layerId == null)
 				{
@@ -192,8 +192,8 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 				return GetOrCreateLayerElement(projectConfiguration, layerId, isFeatureService);
 			}
 
-			// For tables this dereferences layerMapping. A null mapping only works here when the
-			// lookup below is never reached, so callers that create tables must pass a mapping.
+			// For tables this dereferences layerMapping, which is the newly created mapping when
+			// none was usable.
 			return GetOrCreateTableElement(projectConfiguration, projectLanguage, layerId, layerMapping.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER, false), isFeatureService);
 		}
 
@@ -237,7 +237,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 				jdbcTableExisting.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_DB_CONNECT, serviceId);
 				jdbcTableExisting.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_TECHNICAL_NAME, layerIdentifier);
 
-				new BralemexSchemaResourceService().SetResourceNameFromParentNode(projectConfiguration.XmlModel, jdbcTableExisting, layerIdentifier, projectLanguage, BralemexSchemaConstants.ATTRIBUTE_TABLE_NAME, true);
+				new BralemexSchemaResourceService().SetResourceNameFromParentNode(projectConfiguration.XmlModel, jdbcTableExisting, name, projectLanguage, BralemexSchemaConstants.ATTRIBUTE_TABLE_NAME, true);
 			}
 			return jdbcTableExisting;
 		}
@@ -252,8 +252,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 		/// <param name="isFeatureService"></param>
 		private IXmlElement GetOrCreateTableElement(IProjectConfiguration projectConfiguration, string projectLanguage, string layerMappingId, string name, bool isFeatureService)
 		{
-			// The lookup searches only feature-service table elements, so a map-service table
-			// created below is not found by this lookup.
+			// The lookup searches both table element types, map-service and feature-service.
 			IXmlElement existingTable = GetTableFromTableList(projectConfiguration.XmlModel, layerMappingId, isFeatureService);
 
 			if (existingTable == null)
@@ -361,11 +360,12 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 		public IXmlElement GetTableFromTableList(IXmlModel model, string layerId, bool isFeatureService)
 		{
 			isFeatureService = isFeatureService && !new BralemexSchemaGisServicesService().IsUseFeatureLayersInLayerMapping(model?.XMLDocument);
-			return model.XMLDocument.DocumentElement.EvaluateXPathSingleElement(string.Format("//{0}/{1}[@{2}='{3}']",
+			return model.XMLDocument.DocumentElement.EvaluateXPathSingleElement(string.Format("//{0}/*[(self::{1} or self::{4}) and @{2}='{3}']",
 				BralemexSchemaConstants.ELEMENT_SEARCH_TABLES,
 				BralemexSchemaConstants.ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE,
 				isFeatureService ? BralemexSchemaConstants.ATTRIBUTE_REF_FEATURE_LAYERID_MAPPING : BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING,
-				layerId));
+				layerId,
+				BralemexSchemaConstants.ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE));
 		}
 
 		/// <summary>
@@ -390,7 +390,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 		/// <param name="layerId"></param>
 		public IXmlElement GetWfsFeatureTypeFromFeatureTypesList(IXmlModel model, string serviceId, string layerId)
 		{
-			return model.XMLDocument.DocumentElement.EvaluateXPathSingleElement(string.Format("//{0}/{1}[@{2}='{3}']", BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_TYPES, BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_TYPE, BralemexSchemaConstants.ATTRIBUTE_TECHNICAL_NAME, layerId));
+			return model.XMLDocument.DocumentElement.EvaluateXPathSingleElement(string.Format("//{0}/{1}[@{2}='{3}' and @{4}='{5}']", BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_TYPES, BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_TYPE, BralemexSchemaConstants.ATTRIBUTE_TECHNICAL_NAME, layerId, BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE, serviceId));
 		}
 
 		public List<IXmlElement> GetWfsFeatureTypeFromFeatureTypesList(IXmlModel model)
@@ -410,8 +410,13 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 			// the service.
 			return model.XMLDocument.DocumentElement.EvaluateXPath(@"//" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERLIST
 				+ @"/" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYER).Select(x => x)
-				.Where(x => xmlLayerMappings.Any(y => string.Equals(y.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING, false), x.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING, false))
-				|| string.Equals(y.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_FEATURE_LAYERID_MAPPING, false), x.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_FEATURE_LAYERID_MAPPING, false)))).ToList();
+				.Where(x => xmlLayerMappings.Any(y => EqualsNotNull(y.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING, false), x.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING, false))
+				|| EqualsNotNull(y.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_FEATURE_LAYERID_MAPPING, false), x.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_FEATURE_LAYERID_MAPPING, false)))).ToList();
+		}
+
+		private static bool EqualsNotNull(string a, string b)
+		{
+			return a != null && string.Equals(a, b);
 		}
 
 		/// <summary>
@@ -482,8 +487,8 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 		/// <param name="layerIdentifiersBeforeAdded"></param>
 		private IXmlElement AddGroupLayer(ConfigurationProfile profile, IProjectConfiguration projectConfig, IXmlElement element, string name, bool? isSelected, bool isExpanded, string layerId, Dictionary<string, string> oldValuesFromXml, bool isSynchroniseVisibilityToToc, bool isFeatureService, List<string> layerIdentifiersBeforeAdded)
 		{
-			// The raw feature flag is passed here. The attribute chosen below uses the raw flag
-			// too, while GetInsertIndex reduces it internally.
+			// The feature flag is reduced here, the same way GetInsertIndex reduces it internally.
+			isFeatureService = isFeatureService && !new BralemexSchemaGisServicesService().IsUseFeatureLayersInLayerMapping(projectConfig?.XmlModel?.XMLDocument);
 			int? insertIndex = GetInsertIndex(projectConfig, element, layerId, isFeatureService, layerIdentifiersBeforeAdded);
 			if (!insertIndex.HasValue)
 			{
