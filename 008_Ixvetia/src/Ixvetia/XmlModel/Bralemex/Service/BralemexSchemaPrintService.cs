@@ -56,7 +56,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
                 printTemplates.Add(printTemplate);
 
-                model.XMLDocument.EvaluateXPath($"//{BralemexSchemaConstants.ELEMENT_SEARCH_PRINT_GENERIC_ELEMENT}")
+                x.EvaluateXPath($".//{BralemexSchemaConstants.ELEMENT_SEARCH_PRINT_GENERIC_ELEMENT}")
                     .ForEach(
                         genericElement =>
                         {
@@ -520,7 +520,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         public bool IsPrintOutputFormatSet(IXmlModel model, string format, bool isEsriPrintTool)
         {
             return
-                model.XMLDocument.EvaluateXPathSingleElement(this.getPrintToolPath(isEsriPrintTool) + "/" + this.getPrintOutputFormatName(isEsriPrintTool) + "/" + BralemexSchemaConstants.ATTRIBUTE_PRINTOUTPUT + "='" + format + "']") !=
+                model.XMLDocument.EvaluateXPathSingleElement(this.getPrintToolPath(isEsriPrintTool) + "/" + this.getPrintOutputFormatName(isEsriPrintTool) + "[@" + BralemexSchemaConstants.ATTRIBUTE_PRINTOUTPUT + "='" + format + "']") !=
                 null;
         }
         public string GetDefaultOutputFormat(IXmlModel model, bool isEsriPrintTool)
@@ -696,7 +696,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         public List<string> GetPrintScales(IXmlModel model, bool isEsriPrintTool)
         {
             return model.XMLDocument
-                .EvaluateXPath(this.getPrintToolPath(isEsriPrintTool) + "/" + this.getPrintTemplateName(isEsriPrintTool) + "/" +
+                .EvaluateXPath(this.getPrintToolPath(isEsriPrintTool) + "/" + this.getPrintTemplateName(isEsriPrintTool) + "[@" +
                                BralemexSchemaConstants.ATTRIBUTE_PRINTSCALES + "]").Select(x => this.GetPrintScales(x))
                 .ToList();
         }
@@ -708,7 +708,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         public string GetPrintScales(IXmlElement element)
         {
             return element == null ? string.Empty : string.Join(", ",
-                element?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PRINTSCALES)?.Split('|')?.Select(x => x?.Trim()));
+                element?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_PRINTSCALES)?.Split('|')?.Select(x => x?.Trim()) ?? Enumerable.Empty<string>());
         }
 
         /// <summary>
