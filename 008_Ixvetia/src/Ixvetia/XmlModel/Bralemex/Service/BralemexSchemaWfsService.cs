@@ -173,9 +173,9 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
             // Read root children
             XmlElement xmlElField = null;
-            // Casting each child to XmlElement throws if the root has any non-element child, such
-            // as text or a comment.
-            foreach (XmlElement childNode in xmlDoc.DocumentElement.ChildNodes)
+            // Only element children of the root are examined; other nodes, such as text or a
+            // comment, are skipped.
+            foreach (XmlElement childNode in xmlDoc.DocumentElement.ChildNodes.OfType<XmlElement>())
             {
                 // Only the first IDL_ANNOTATE child is read. Names are collected from its
                 // featureTypeList children, and the result is empty when that element is absent.
@@ -189,12 +189,12 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             if (xmlElField != null)
             {
                 // Read IDL_ANNOTATE children
-                foreach (XmlElement childNode in xmlElField.ChildNodes)
+                foreach (XmlElement childNode in xmlElField.ChildNodes.OfType<XmlElement>())
                 {
                     if (childNode.Name == "featureTypeList")
                     {
                         // Read featureTypeList children
-                        foreach (XmlElement childOfFeature in childNode.ChildNodes)
+                        foreach (XmlElement childOfFeature in childNode.ChildNodes.OfType<XmlElement>())
                         {
                             if (childOfFeature.Name == "Name")
                             {
