@@ -101,11 +101,11 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             // Check the value of the attribute or, if applicable, the one of the parent element (must be a resource then)
             if (BralemexSchemaElementService.IsResource(attribute.Parent?.Name))
             {
-                lowerAttributeName = attribute.Parent?.Parent?.Name?.ToLower();
+                lowerAttributeName = attribute.Parent?.Parent?.Name?.ToLower() ?? string.Empty;
             }
             
-            // If a resource element has no grandparent, lowerAttributeName is null here and the
-            // check throws.
+            // If a resource element has no grandparent, lowerAttributeName is empty here and the
+            // check returns false.
             return
                 lowerAttributeName.Contains("download") || 
                 lowerAttributeName.EndsWith("ref") ||
