@@ -45,7 +45,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer._109
             // Each mapping is a pair of id and mapping element. Ids are compared without regard to
             // case, so "Roads" matches "roads".
             var allLayerIdMappings = syn.GetAllLayerIdMappingIds(databaseToTransform.XmlModel.XMLDocument);
-            var groupLayers = databaseToTransform.XmlModel.XMLDocument.EvaluateXPath(BralemexSchemaConstants.ELEMENT_XML_TOOL_CONFIGURATION + "/"+ BralemexSchemaConstants.ELEMENT_SEARCH_GROUPEDLAYER);
+            var groupLayers = databaseToTransform.XmlModel.XMLDocument.EvaluateXPath(BralemexSchemaConstants.ELEMENT_XML_TOOL_GROUPEDLAYERS + "/"+ BralemexSchemaConstants.ELEMENT_SEARCH_GROUPEDLAYER);
             foreach (IXmlElement groupLayerNode in groupLayers)
             {
                 string currentLayerIdMapping = groupLayerNode.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING);
