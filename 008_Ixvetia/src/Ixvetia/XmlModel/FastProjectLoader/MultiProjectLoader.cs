@@ -34,6 +34,7 @@ namespace Ixvetia.XmlModel.FastProjectLoader
             // Projects are loaded one after another here, unlike the parallel document loader
             // below.
             ProjectConfigurationDatabase.GetProjectsToOpen(woProjectDirectory).ForEach(d => LoadProjectOrApplicationConfiguration(notificationService, configurationProfile, projectConfigurationDatabase, projectConfigurationLoaded, exception, isSetWOProjectsReadonly, d));
+            allLoaded?.Invoke();
         }
         
         public void LoadProjectOrApplicationConfiguration(INotificationService notificationService, ConfigurationProfile configurationProfile, ProjectConfigurationDatabase projectConfigurationDatabase,
