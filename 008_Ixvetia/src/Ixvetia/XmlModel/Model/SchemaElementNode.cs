@@ -374,16 +374,16 @@ namespace Ixvetia.XmlModel.Model
 
         public bool IsXmlElementContaining(IXmlElement baseElement)
         {
-            var comparePath = $"/{GetPathWithSlashes()}";
-            // Both sides get a leading slash so that a match starts at a segment boundary, but the
-            // end of a segment is not checked, so "/a/b" also matches inside "/a/bc".
-            return $"/{baseElement.PathStringWithSlashes}".Contains(comparePath);
+            var comparePath = $"/{GetPathWithSlashes()}/";
+            // Both sides get a leading and a trailing slash so that a match starts and ends at a
+            // segment boundary, so "/a/b" does not match inside "/a/bc".
+            return $"/{baseElement.PathStringWithSlashes}/".Contains(comparePath);
         }
 
         public bool IsContainingXmlElement(IXmlElement baseElement)
         {
-            var ownPath = $"/{GetPathWithSlashes()}";
-            var element = $"/{baseElement.PathStringWithSlashes}";
+            var ownPath = $"/{GetPathWithSlashes()}/";
+            var element = $"/{baseElement.PathStringWithSlashes}/";
             return ownPath.Contains(element);
         }
 
