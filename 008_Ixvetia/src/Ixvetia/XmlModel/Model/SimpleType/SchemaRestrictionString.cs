@@ -110,8 +110,8 @@ namespace Ixvetia.XmlModel.Model.SimpleType
                 {
                     // see https://www.w3.org/TR/xmlschema11-1/#rf-pattern
 
-                    var match = Regex.Match(producingString, d);
-                    // Only a match that begins at the first character counts.
+                    var match = Regex.Match(producingString, "^(?:" + d + @")\z");
+                    // Only a match that covers the whole string counts.
                     return match.Success && match.Index == 0;
                 }) > 0;
             // With no enumerations and no patterns, every string is accepted.
