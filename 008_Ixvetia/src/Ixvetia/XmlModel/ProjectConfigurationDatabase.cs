@@ -179,8 +179,10 @@ namespace Ixvetia.XmlModel
 				// load's own callback fires instead.
 				if (!_loadingXsd)
 				{
-					// Unlike the callbacks above, loadedCallback is not null-checked here.
-					loadedCallback();
+					if (loadedCallback != null)
+					{
+						loadedCallback();
+					}
 				}
 			}
 			return true;
@@ -282,15 +284,16 @@ namespace Ixvetia.XmlModel
 			{
 				var versionNumber = XsdVersionNumber;
 				if (versionNumber.Equals(VersionUtil.VERSION_UNKNOWN_STRING)) return false;
-				// This is true for any major version above 104, or for exactly 104.0 with a
-				// revision of 2 or more. For example, 104.0.02 and 105.x pass, while 104.1.x fails
-				// because its minor version is not 0.
+				// This is true for any major version above 104, for 104 with a minor version above
+				// 0, or for exactly 104.0 with a revision of 2 or more. For example, 104.0.02,
+				// 104.1.x and 105.x pass.
 				return
 					VersionUtil.GetXsdVersionNumberMajor(versionNumber, true) > 104
 					||
 					(VersionUtil.GetXsdVersionNumberMajor(versionNumber, true) == 104
-					&& VersionUtil.GetXsdVersionNumberMinor(versionNumber, true) == 0
-					&& VersionUtil.GetXsdVersionNumberRevision(versionNumber) >= 0x02
+					&& (VersionUtil.GetXsdVersionNumberMinor(versionNumber, true) > 0
+					|| (VersionUtil.GetXsdVersionNumberMinor(versionNumber, true) == 0
+					&& VersionUtil.GetXsdVersionNumberRevision(versionNumber) >= 0x02))
 					);
 			}
 		}
