@@ -214,14 +214,32 @@ namespace Ixvetia.XmlModel.Validation
     {
       get
       {
-        // Fields are joined by the separator without quoting, so a message containing a comma
-        // shifts the columns of that row.
-        return (IsWarning ? 
+        // Fields are joined by the separator; a field containing the separator, a quote or a line
+        // break is quoted so the columns of that row stay aligned.
+        return CsvField(IsWarning ? 
           GlobalisationHelper.LocaliseString(Xml_Model.Validation_Error_Warning, null) : 
           GlobalisationHelper.LocaliseString(Xml_Model.Validation_Error_Error, null)) + Xml_Model.COMA_SEPERATORL + 
-          CategoryText + Xml_Model.COMA_SEPERATORL +
-          Message + Xml_Model.COMA_SEPERATORL + ElementAttributeMessage;
+          CsvField(CategoryText) + Xml_Model.COMA_SEPERATORL +
+          CsvField(Message) + Xml_Model.COMA_SEPERATORL + CsvField(ElementAttributeMessage);
       }
+    }
+
+    /// <summary>
+    /// Quotes a CSV field when it contains a separator, a quote or a line break.
+    /// </summary>
+    /// <param name="value">The field value.</param>
+    /// <returns>The field as it is written to CSV.</returns>
+    private static string CsvField(string value)
+    {
+      if (string.IsNullOrEmpty(value))
+      {
+        return value;
+      }
+      if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 && !value.Contains(Xml_Model.COMA_SEPERATORL))
+      {
+        return value;
+      }
+      return "\"" + value.Replace("\"", "\"\"") + "\"";
     }
 
     /// <summary>
