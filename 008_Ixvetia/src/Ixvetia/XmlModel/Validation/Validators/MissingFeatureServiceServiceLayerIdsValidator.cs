@@ -54,7 +54,7 @@ namespace Ixvetia.XmlModel.Validation.Validators
             {
                 //get mapservice
                 var mapService = projectConfig.XmlModel.XMLDocument.EvaluateXPathSingleElement(
-                                     $"//{BralemexSchemaConstants.ATTRIBUTE_ID_MAPSERVICE}[@{BralemexSchemaConstants.ATTRIBUTE_ID_MAPSERVICE}='{layerMappingRef}']").
+                                     $"//*[@{BralemexSchemaConstants.ATTRIBUTE_ID_MAPSERVICE}='{layerMappingRef}']")?.
                                  GetAttribute(BralemexSchemaConstants.ATTRIBUTE_SERVER);
 
                 // Element is null, so the error is not tied to a single node in the document.
