@@ -50,7 +50,7 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation
             var aElem = this.GetSimilarityStringOfLayerElement(mapServiceElement, runNr);
             var bElem = this.GetSimilarityStringOfLayerElement(mapServiceElementB, runNr);
 
-            return System.String.Equals(aElem, bElem);
+            return aElem != null && System.String.Equals(aElem, bElem);
         }
 
         private string GetSimilarityStringOfLayerElement(IXmlElement a, int runNr)
@@ -60,8 +60,8 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation
                 return null;
             }
             var mapService = this.SearchMapServiceForValidServiceElementFromAttribute(a.OwnerDocument, a.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE), runNr);
-            // Without a resolvable service the similarity string is null; since IsMatch compares
-            // for equality, two such layers still pair.
+            // Without a resolvable service the similarity string is null, and IsMatch never
+            // pairs such a layer.
             if (string.IsNullOrEmpty(mapService))
             {
                 return null;
