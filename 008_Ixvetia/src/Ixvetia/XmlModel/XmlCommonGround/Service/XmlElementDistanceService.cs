@@ -27,11 +27,13 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service
             // to one.
             foreach (var item in childrenA.ToList())
             {
-                childrenA.Remove(item);
-                childrenB.Remove(item);
+                if (childrenB.Remove(item))
+                {
+                    childrenA.Remove(item);
+                }
             }
 
-            foundSameNodes = maxCount - childrenB.Count;
+            foundSameNodes = maxCount - Math.Max(childrenA.Count, childrenB.Count);
 
             return (maxCount - foundSameNodes) + (1 - StringHelper.GetStringMatchingDistance(string.Join(string.Empty, childrenA), string.Join(string.Empty, childrenB)));
         }
