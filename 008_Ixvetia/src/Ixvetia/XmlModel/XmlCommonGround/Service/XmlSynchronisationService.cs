@@ -180,6 +180,7 @@ namespace Ixvetia.XmlModel.XmlCommonGround.Service
                         elementsTraversedInCommonGroundDocument.Add(this.ElementConnectionStore[oldChild]);
                     }
 
+                    currentElementChildList.Children.Remove(this.ElementConnectionStore[oldChild]);
                     this.SynchroniseToCommonGround(this.ElementConnectionStore[oldChild], elementsTraversedInCommonGroundDocument, secondCol, result);
                 }
             }
