@@ -47,8 +47,8 @@ namespace Ixvetia.XmlModel.XmlDifference.Model
                 return;
             }
 
-            // FirstOrDefault yields null when the schema has no attribute of this name, and the
-            // hide check below then dereferences it.
+            // FirstOrDefault yields null when the schema has no attribute of this name; the hide
+            // check below then treats it as not hidden and the message uses the plain name.
             AttributeNodeBase attributeNodeBase = projectConfiguration.XsdModel.GetSchemaElementFromNode(this.Element)
                 .Attributes.FirstOrDefault(x => this.IsAttribute(x));
 
@@ -60,7 +60,7 @@ namespace Ixvetia.XmlModel.XmlDifference.Model
                 GlobalisationSettings.Instance.Language,
                 projectLanguage);
 
-            string attributeName = projectConfiguration.BralemexSchema.GetAttributeName(attributeNodeBase,
+            string attributeName = attributeNodeBase == null ? this.Attribute : projectConfiguration.BralemexSchema.GetAttributeName(attributeNodeBase,
                 GlobalisationSettings.Instance.Language);
             // Message shape is object name, underscore, attribute name, then old value and new
             // value joined by the status separators; a null OldValue adds nothing.
@@ -73,6 +73,11 @@ namespace Ixvetia.XmlModel.XmlDifference.Model
         /// </summary>
         private bool CheckIfIsHiden(AttributeNodeBase attributeNodeBase)
         {
+            if (attributeNodeBase == null)
+            {
+                return false;
+            }
+
             // An attribute that only appears with its schema default is not a real change, so it
             // is hidden.
             bool checkDefaultValue = string.Equals(attributeNodeBase.GetDefaultValue(), this.NewValue)
