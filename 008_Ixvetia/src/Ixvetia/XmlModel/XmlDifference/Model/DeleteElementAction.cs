@@ -33,9 +33,9 @@ namespace Ixvetia.XmlModel.XmlDifference.Model
 
         internal override bool MatchesElement(IXmlElement toTestAgainstTarget)
         {
-            // Matches only an element without a parent whose distance to the deleted element is
+            // Matches only an element with a parent whose distance to the deleted element is
             // exactly 1.
-            return toTestAgainstTarget?.Parent == null && new XmlElementDistanceService().GetDistance(this.OldElement, toTestAgainstTarget) == 1;
+            return toTestAgainstTarget?.Parent != null && new XmlElementDistanceService().GetDistance(this.OldElement, toTestAgainstTarget) == 1;
         }
 
         public override List<IXmlElement> DoActionGetChangedElements(IXmlElement targetElement)
