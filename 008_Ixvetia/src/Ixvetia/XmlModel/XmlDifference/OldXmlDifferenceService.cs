@@ -106,8 +106,8 @@ namespace Ixvetia.XmlModel.XmlDifference
                     StreamWriter sw = new StreamWriter(diffHtmlTempFileName);
                     sw.Write("<html><title>IXVETIA XML Difference View</title><body>");
                     sw.Write("<style type='text/css'>div.map-settings-comparison table { font-size: 14px; }</style>");
-                    // Version names are inserted into the HTML unescaped.
-                    sw.Write("<h2>Comparison View <b>" + versionName1 + "</b> VS <b>" + versionName2 + "</b></h2>");
+                    // Version names are escaped before being inserted into the HTML.
+                    sw.Write("<h2>Comparison View <b>" + System.Security.SecurityElement.Escape(versionName1) + "</b> VS <b>" + System.Security.SecurityElement.Escape(versionName2) + "</b></h2>");
                     dif.GetHtml(sw);
                     sw.Write("</body></html>");
                     sw.Close();
