@@ -130,7 +130,7 @@ namespace Ixvetia.XmlModel.XmlDifference
             {
                 // A move is dropped when insertions before it explain the whole shift; e.g. old
                 // position 1, new position 3, two earlier inserts, so the move is implied.
-                if (actionsInThisRun.OfType<InsertElementAction>().Count(a=>a.Element.GetPositionOfElementInParent()<move.NewElement.GetPositionOfElementInParent())
+                if (actionsInThisRun.OfType<InsertElementAction>().Count(a=>currentChildren.Contains(a.Element) && a.Element.GetPositionOfElementInParent()<move.NewElement.GetPositionOfElementInParent())
                     ==move.NewElement.GetPositionOfElementInParent()-move.OldElement.GetPositionOfElementInParent())
                 {
                     actionsInThisRun.Remove(move);
