@@ -43,6 +43,8 @@ namespace Ixvetia.XmlModel.XmlModel
 
         internal HashSet<SchemaDfaNode> allNodes = new HashSet<SchemaDfaNode>();
 
+        private readonly HashSet<Tuple<SchemaDfaNode, int>> _visitedEpsilonTargets = new HashSet<Tuple<SchemaDfaNode, int>>();
+
         /// <summary>
         /// State 0 is the start and state 1 the final state; the parse tree is then wired between
         /// them.
@@ -84,6 +86,7 @@ namespace Ixvetia.XmlModel.XmlModel
         internal Dictionary<string, int> CollectPositionsFromStart(Collection<string> currentSymbols)
         {
             var initTransition = new DfaTransition(startNode, false);
+            _visitedEpsilonTargets.Clear();
             return GetAddablePositions(initTransition, currentSymbols.Count, currentSymbols);
         }
 
@@ -102,19 +105,23 @@ namespace Ixvetia.XmlModel.XmlModel
             {
                 if (string.IsNullOrEmpty(nextSimulatedTransition.label))
                 {
+                    if (!_visitedEpsilonTargets.Add(Tuple.Create(nextSimulatedTransition.GetTarget(), nextTransitions.Count)))
+                    {
+                        continue;
+                    }
                     var possibleAdditionalTransitions = GetAddablePositions(nextSimulatedTransition, currentElementPosition, CollectionHelper.ToCollection(nextTransitions));
                     if (possibleAdditionalTransitions != null && possibleAdditionalTransitions.Count > 0)
                     {
                         foreach (var pat in possibleAdditionalTransitions.Keys)
                         {
-                            addablePositions.Add(pat, possibleAdditionalTransitions[pat]);
+                            addablePositions[pat] = possibleAdditionalTransitions[pat];
                         }
                     }
                     continue;
                 }
                 if (nextTransitions.Count <= 0)
                 {
-                    addablePositions.Add(nextSimulatedTransition.label, currentElementPosition);
+                    addablePositions[nextSimulatedTransition.label] = currentElementPosition;
                 }
                 else if (nextTransitions[0].Equals(nextSimulatedTransition.label))
                 {
@@ -123,7 +130,7 @@ namespace Ixvetia.XmlModel.XmlModel
                     {
                         foreach (var pat in possibleAdditionalTransitions.Keys)
                         {
-                            addablePositions.Add(pat, possibleAdditionalTransitions[pat]);
+                            addablePositions[pat] = possibleAdditionalTransitions[pat];
                         }
                     }
                 }
