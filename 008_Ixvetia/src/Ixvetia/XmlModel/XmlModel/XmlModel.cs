@@ -240,7 +240,7 @@ namespace Ixvetia.XmlModel.XmlModel
 					// The id counter is computed after XsdModel is assigned, because
 					// GenerateUniqueId walks the schema elements.
 					generatedIdCounter = GenerateUniqueId();
-					loadedCallback();
+					loadedCallback?.Invoke();
 				}
 				else
 				{
@@ -500,7 +500,7 @@ namespace Ixvetia.XmlModel.XmlModel
 				min *= childMultiplier.Min;
 				// An already unbounded maximum is multiplied by one instead, which keeps
 				// decimal.MaxValue and avoids an overflow.
-				max *= max == decimal.MaxValue ? decimal.One : childMultiplier.Max;
+				max = max == decimal.MaxValue ? max : (childMultiplier.Max == decimal.MaxValue && max > 0 ? decimal.MaxValue : max * childMultiplier.Max);
 				if (multiplier.Min == 1 && multiplier.Max == 1)
 				{
 					// A composite (such as a choice) of several names is treated as freely
@@ -591,9 +591,9 @@ namespace Ixvetia.XmlModel.XmlModel
 
 				// A range with room left offers each of its names at the current index, which lies
 				// just after the children it consumed. The first range offering a name wins.
-				if (max > 0 && !positions.ContainsKey(range.Item3))
+				if (max > 0)
 				{
-					Regex.Matches(range.Item3, PayloadDecoder.iT()).OfType<Match>().Select(m => m.Groups[1].Value).ToList().ForEach(name => positions.Add(name, position));
+					Regex.Matches(range.Item3, PayloadDecoder.iT()).OfType<Match>().Select(m => m.Groups[1].Value).ToList().ForEach(name => { if (!positions.ContainsKey(name)) positions.Add(name, position); });
 				}
 			}
 
