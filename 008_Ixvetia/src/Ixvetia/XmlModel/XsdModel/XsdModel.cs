@@ -89,18 +89,17 @@ namespace Ixvetia.XmlModel.XsdModel
             // model returned below may still be incomplete when that callback fires later.
             newModel.InitSchema(schema, errorCallback, () =>
             {
+                // A model is cached only when the schema has a SourceUri. Caching is not tied to hash
+                // being non-null, so the two checks must stay consistent. A model is cached only
+                // after its loading has finished successfully.
+                if (schema.SourceUri != null)
+                    ModelCache[hash] = newModel;
+
                 if (loadedCallback != null)
                 {
                     loadedCallback(newModel);
                 }
             }, asynchron);
-
-            // A model is cached only when the schema has a SourceUri. Caching is not tied to hash
-            // being non-null, so the two checks must stay consistent. A cached model is returned
-            // as is on later calls, even if it was stored before asynchronous loading had
-            // finished.
-            if (schema.SourceUri != null)
-                ModelCache[hash] = newModel;
 
             return newModel;
         }
@@ -680,9 +679,10 @@ namespace Ixvetia.XmlModel.XsdModel
                     {// referenzierter Type
                         // A referenced type must already be in namedSimpleTypeRegistry, which
                         // LoadSchema fills with the named simple types before any element is
-                        // built. A missing name, including a built-in type such as a plain
-                        // xs:string attribute, throws KeyNotFoundException from the dictionary.
-                        schemaSimpleType = namedSimpleTypeRegistry[xmlSchemaAttribute.SchemaTypeName.Name];
+                        // built. A built-in type such as a plain xs:string attribute gets a null
+                        // SchemaSimpleType. Any other missing name throws KeyNotFoundException.
+                        if (xmlSchemaAttribute.SchemaTypeName.Namespace != XmlSchema.Namespace)
+                            schemaSimpleType = namedSimpleTypeRegistry[xmlSchemaAttribute.SchemaTypeName.Name];
                     }
                     else if (xmlSchemaAttribute.SchemaType != null)
                     {// lokaler Type
