@@ -480,8 +480,8 @@ namespace Ixvetia.XmlModel.XsdModel
     }
 
     /// <summary>
-    /// Runs on a task that is not awaited, so unique links may still be added after LoadedSignal is
-    /// released.
+    /// Runs on a task that is waited for, so unique links are complete before the file cache is
+    /// written and LoadedSignal is released.
     /// </summary>
     private void AddUniqueTargetReferences(bool cacheLoaded)
     {
@@ -492,7 +492,7 @@ namespace Ixvetia.XmlModel.XsdModel
           foreach (TargetReference targetReference in this.FindTargetReferenceForKey((KeyNodeBase) uniqueNode, cacheLoaded))
             targetReference.AttributeNodeBase.Uniques.Add(uniqueNode);
         }
-      }));
+      })).Wait();
     }
 
     /// <summary>
