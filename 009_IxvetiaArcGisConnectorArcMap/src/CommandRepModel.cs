@@ -66,14 +66,14 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         private static void ArcGISCategoryRegistration(Type registerType) {
             // The doubled braces produce literal braces, so the key reads
             // HKEY_CLASSES_ROOT\CLSID\{215e82a6-520a-4701-acb4-16b02eeaa41b}.
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
         /// <summary>
         /// Required method for ArcGIS Component Category unregistration -
         /// Do not modify the contents of this method with the code editor.
         /// </summary>
         private static void ArcGISCategoryUnregistration(Type registerType) {
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
 
         #endregion

@@ -62,6 +62,18 @@ namespace ESRI.ArcGIS.ADF.CATIDs
         }
     }
 
+    /// <summary>Host component category of commands (see MxExtension).</summary>
+    public static class MxCommands
+    {
+        public static void Register(string regKey)
+        {
+        }
+
+        public static void Unregister(string regKey)
+        {
+        }
+    }
+
     /// <summary>Host component category of toolbars (see MxExtension).</summary>
     public static class MxCommandBars
     {
