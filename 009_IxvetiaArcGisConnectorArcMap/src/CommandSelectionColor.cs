@@ -61,7 +61,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         private static void ArcGISCategoryRegistration(Type registerType) {
             // Produces a key like HKEY_CLASSES_ROOT\CLSID\{9569b7ab-6aed-4f64-abd1-c8505cfc8f39}.
             // The braces come from the doubled {{ and }}.
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
         /// <summary>
         /// Required method for ArcGIS Component Category unregistration -
@@ -69,7 +69,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         /// </summary>
         private static void ArcGISCategoryUnregistration(Type registerType) {
             // Must build the same key as the registration, or the entry stays behind.
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
 
         #endregion
