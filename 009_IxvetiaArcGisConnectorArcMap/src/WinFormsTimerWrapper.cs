@@ -14,6 +14,8 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         private Func<int> _duration;
         private Action _execution;
         private SemaphoreSlim _timerLock = new SemaphoreSlim(1, 1);
+        private bool _stopped;
+        private int _executingThreadId;
 
         #endregion
 
@@ -36,19 +38,37 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         public void Start() {
             // Interval must be at least 1, so a duration of zero or less throws here.
             _timer.Interval = _duration.Invoke();
+            if (_stopped) {
+                _stopped = false;
+                _timerLock.Release();
+            }
             _timer.Start();
         }
 
         public void Stop() {
             _timer.Stop();
-            // Waits for any running execution to finish and keeps the slot, so ticks that still
-            // arrive return early.
+            if (_stopped || _executingThreadId == Thread.CurrentThread.ManagedThreadId) {
+                return;
+            }
+            // Waits for any running execution to finish and keeps the slot until the next Start, so
+            // ticks that still arrive return early.
             _timerLock.Wait();
+            _stopped = true;
         }
 
         public bool Stop(int duration) {
             _timer.Stop();
-            return _timerLock.Wait(duration);
+            if (_stopped) {
+                return true;
+            }
+            if (_executingThreadId == Thread.CurrentThread.ManagedThreadId) {
+                return false;
+            }
+            if (_timerLock.Wait(duration)) {
+                _stopped = true;
+                return true;
+            }
+            return false;
         }
 
         #endregion
@@ -72,8 +92,10 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
 
             try {
                 _timerLock.Wait();
+                _executingThreadId = Thread.CurrentThread.ManagedThreadId;
                 _execution.Invoke();
             } finally {
+                _executingThreadId = 0;
                 _timerLock.Release();
             }
         }
