@@ -306,9 +306,9 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
         {
             try
             {
-                // Not awaited. Only exceptions thrown before the first await reach the catch
-                // below; the reload itself reports errors through its own logging.
-                GetSynchronisedMapModelAsync(false);
+                // Called synchronously so exceptions reach the catch below; the reload itself
+                // reports errors through its own logging.
+                GetSynchronisedMapModel(false);
             }
             catch (Exception e)
             {
