@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
@@ -32,6 +33,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         private IServiceFactory _ServiceFactory;
         private IAgolServiceFactory _WebMapServiceFactory;
         private IPrintingFactory _PrintingFactory;
+        private readonly SemaphoreSlim _ProfileLock = new SemaphoreSlim(1, 1);
 
         /// <summary>
         /// Only api is required; null factories fall back to the default implementations, which
@@ -67,7 +69,17 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         {
             // A null profile leaves _Api.ConfigurationProfile as it was.
             if (profile != null)
-                _Api.ConfigurationProfile = profile;
+            {
+                _ProfileLock.Wait();
+                try
+                {
+                    _Api.ConfigurationProfile = profile;
+                }
+                finally
+                {
+                    _ProfileLock.Release();
+                }
+            }
             var addedRemoved = new Tuple<List<BaseServiceInfo>, List<BaseServiceInfo>>(new List<BaseServiceInfo>(), new List<BaseServiceInfo>());
 
             // Stamped before the list changes, so it marks when the refresh started.
@@ -122,35 +134,59 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
 
         public async Task<ArcGisRestServices> GetArcGisServices(ConfigurationProfile profile, string url, string username, string passwordDecrypted, bool querySynSoeCapability)
         {
-            _Api.ConfigurationProfile = profile;
-            // The cast assumes the factory returns an ArcGisService for an ArcGisServiceInfo; any
-            // other type gives null here.
-            return await (_ServiceFactory.GetService(_Api, new ArcGisServiceInfo(url, username, passwordDecrypted)) as ArcGisService).GetServices(querySynSoeCapability);
+            await _ProfileLock.WaitAsync();
+            try
+            {
+                _Api.ConfigurationProfile = profile;
+                // The cast assumes the factory returns an ArcGisService for an ArcGisServiceInfo; any
+                // other type gives null here.
+                return await (_ServiceFactory.GetService(_Api, new ArcGisServiceInfo(url, username, passwordDecrypted)) as ArcGisService).GetServices(querySynSoeCapability);
+            }
+            finally
+            {
+                _ProfileLock.Release();
+            }
 
         }
 
         public async Task<Map> GetMapByServiceInfo(ConfigurationProfile profile, BaseServiceInfo serviceInfo)
         {
-            _Api.ConfigurationProfile = profile;
-            // Reuses a map from the last synchronisation when its HttpKey matches and it has no
-            // error, skipping a server round trip.
-            var matchingLastMap = _Api.LastSynchronisedMaps?.FirstOrDefault(m => !m.HasError && string.Equals(m.HttpKey, serviceInfo.HttpKey));
+            await _ProfileLock.WaitAsync();
+            try
+            {
+                _Api.ConfigurationProfile = profile;
+                // Reuses a map from the last synchronisation when its HttpKey matches and it has no
+                // error, skipping a server round trip.
+                var matchingLastMap = _Api.LastSynchronisedMaps?.FirstOrDefault(m => !m.HasError && string.Equals(m.HttpKey, serviceInfo.HttpKey));
 
-            if (matchingLastMap != null) return matchingLastMap;
+                if (matchingLastMap != null) return matchingLastMap;
 
-            return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, serviceInfo), serviceInfo.Url);
+                return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, serviceInfo), serviceInfo.Url);
+            }
+            finally
+            {
+                _ProfileLock.Release();
+            }
         }
 
         public async Task<Map> GetMapByUmdbUrl(ConfigurationProfile profile, string umdbServiceUrl, string url, string username, string password)
         {
-            _Api.ConfigurationProfile = profile;
-            // Same cache lookup, matched by comparing the connector service with the given UMDB
-            // service URL.
-            var matchingLastMap = _Api.LastSynchronisedMaps?.FirstOrDefault(m => !m.HasError && ArcGisServerUrlHelper.IsConnectorServiceSameAsUmdbService(m.Name, m.MapType, m.Uri, umdbServiceUrl));
+            await _ProfileLock.WaitAsync();
+            try
+            {
+                _Api.ConfigurationProfile = profile;
+                // Same cache lookup, matched by comparing the connector service with the given UMDB
+                // service URL.
+                var matchingLastMap = _Api.LastSynchronisedMaps?.FirstOrDefault(m => !m.HasError && ArcGisServerUrlHelper.IsConnectorServiceSameAsUmdbService(m.Name, m.MapType, m.Uri, umdbServiceUrl));
 
-            if (matchingLastMap != null) return matchingLastMap;
+                if (matchingLastMap != null) return matchingLastMap;
 
-            return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, umdbServiceUrl, url, username, password), umdbServiceUrl);
+                return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, umdbServiceUrl, url, username, password), umdbServiceUrl);
+            }
+            finally
+            {
+                _ProfileLock.Release();
+            }
         }
 
         /// <summary>
