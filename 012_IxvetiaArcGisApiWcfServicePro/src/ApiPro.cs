@@ -286,6 +286,25 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
             _backgroundTaskFactory.StartNew(action);
         }
 
+        /// <summary>
+        /// Queued on the single-threaded factory; the worker stays busy until the asynchronous work
+        /// has completed, and failures are shown instead of being lost.
+        /// </summary>
+        private void RunAsync(Func<Task> action)
+        {
+            _backgroundTaskFactory.StartNew(() =>
+            {
+                try
+                {
+                    Task.Run(action).GetAwaiter().GetResult();
+                }
+                catch (Exception ex)
+                {
+                    MessageHandler.ShowMessage(ex.Message + "\n\n" + ex.StackTrace);
+                }
+            });
+        }
+
         public override void SendEventToAll(ConnectorType type, EventType eventType, Guid eventID)
         {
             _UnityContainer.Resolve<DuplexService>().AddEvent(type, eventType, eventID);
