@@ -33,10 +33,16 @@ namespace Ixvetia.ArcGisApi.WcfService.Pro
             try
             {
                 //The map service need to be synchronised
-                ApiInstance.GetSynchronisedMapModelAsync(false).ContinueWith(_ =>
+                ApiInstance.GetSynchronisedMapModelAsync(false).ContinueWith(t =>
                 {
                     try
                     {
+                        // A failed synchronisation is reported; the host starts anyway, as the
+                        // periodic synchronisation of the started API builds the maps later
+                        if (t.Exception != null)
+                        {
+                            ApiInstance.MessageHandler?.ShowMessage(t.Exception.InnerException.Message + "\n\n" + t.Exception.InnerException.StackTrace);
+                        }
                         // The contracts are the shared references between client and server
                         //The services are implementations of the contracts           
                         var contractServicePairs = new Dictionary<Type, Type>()
