@@ -117,7 +117,7 @@ if (accept != null)
 
             // The null checks above reject only null. Empty strings pass them and reach the URL
             // unchanged.
-            var path = "/services/user/{projectId}/{name}/{type}";
+            var path = "/services/user/{projectId}/{name}/MapServer";
             var pathParams = new Dictionary<String, String>();
             var queryParams = new Dictionary<String, String>();
             // The copy keeps per-request headers separate from Configuration.DefaultHeader across
