@@ -67,8 +67,8 @@ namespace Ixvetia.WebOffice.Rest.Authentification
                 string responseHeaderStr = responseHeader.Value?.ToString();
                 if (!string.IsNullOrEmpty(responseHeaderStr))
                 {
-                    int dateRet;
-                    if (int.TryParse(
+                    long dateRet;
+                    if (long.TryParse(
                             string.Join("", responseHeaderStr.Split('.').Select(nr => nr.AddZerosBeginning(3)))//Change 109.5.0.147 -> 109005000147 (xxx.x.x.xxx, always zero at the end and version shown with 3 decimals for future releases)                            
                         , out dateRet))
                     {
