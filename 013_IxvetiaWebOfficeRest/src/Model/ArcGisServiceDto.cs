@@ -615,6 +615,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 (
                     this.Warnings == other.Warnings ||
                     this.Warnings != null &&
+                    other.Warnings != null &&
                     this.Warnings.SequenceEqual(other.Warnings)
                 ) && 
                 (
@@ -655,6 +656,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 (
                     this.JsonTileServers == other.JsonTileServers ||
                     this.JsonTileServers != null &&
+                    other.JsonTileServers != null &&
                     this.JsonTileServers.SequenceEqual(other.JsonTileServers)
                 ) && 
                 (
@@ -680,16 +682,19 @@ namespace Ixvetia.WebOffice.Rest.Model
                 (
                     this.SupportedExportFormats == other.SupportedExportFormats ||
                     this.SupportedExportFormats != null &&
+                    other.SupportedExportFormats != null &&
                     this.SupportedExportFormats.SequenceEqual(other.SupportedExportFormats)
                 ) && 
                 (
                     this.SupportedCapabilities == other.SupportedCapabilities ||
                     this.SupportedCapabilities != null &&
+                    other.SupportedCapabilities != null &&
                     this.SupportedCapabilities.SequenceEqual(other.SupportedCapabilities)
                 ) && 
                 (
                     this.SupportedExtensions == other.SupportedExtensions ||
                     this.SupportedExtensions != null &&
+                    other.SupportedExtensions != null &&
                     this.SupportedExtensions.SequenceEqual(other.SupportedExtensions)
                 ) && 
                 (
@@ -715,11 +720,13 @@ namespace Ixvetia.WebOffice.Rest.Model
                 (
                     this.Layers == other.Layers ||
                     this.Layers != null &&
+                    other.Layers != null &&
                     this.Layers.SequenceEqual(other.Layers)
                 ) && 
                 (
                     this.Tables == other.Tables ||
                     this.Tables != null &&
+                    other.Tables != null &&
                     this.Tables.SequenceEqual(other.Tables)
                 ) && 
                 (
@@ -735,11 +742,13 @@ namespace Ixvetia.WebOffice.Rest.Model
                 (
                     this.Tasks == other.Tasks ||
                     this.Tasks != null &&
+                    other.Tasks != null &&
                     this.Tasks.SequenceEqual(other.Tasks)
                 ) && 
                 (
                     this.FeatureLayers == other.FeatureLayers ||
                     this.FeatureLayers != null &&
+                    other.FeatureLayers != null &&
                     this.FeatureLayers.SequenceEqual(other.FeatureLayers)
                 );
         }
@@ -766,7 +775,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                     if (this.Error != null)
                     hash = hash * 59 + this.Error.GetHashCode();
                     if (this.Warnings != null)
-                    hash = hash * 59 + this.Warnings.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.Warnings);
                     if (this.Type != null)
                     hash = hash * 59 + this.Type.GetHashCode();
                     // An object with only Type = "a" and one with only Name = "a" give the same
@@ -786,7 +795,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                     if (this.TileInfo != null)
                     hash = hash * 59 + this.TileInfo.GetHashCode();
                     if (this.JsonTileServers != null)
-                    hash = hash * 59 + this.JsonTileServers.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.JsonTileServers);
                     // An int contributes its own value, e.g. a width of 800 gives previous*59 +
                     // 800.
                     if (this.MaxImageWidth != null)
@@ -798,11 +807,11 @@ namespace Ixvetia.WebOffice.Rest.Model
                     if (this.SupportsDynamicLayers != null)
                     hash = hash * 59 + this.SupportsDynamicLayers.GetHashCode();
                     if (this.SupportedExportFormats != null)
-                    hash = hash * 59 + this.SupportedExportFormats.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.SupportedExportFormats);
                     if (this.SupportedCapabilities != null)
-                    hash = hash * 59 + this.SupportedCapabilities.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.SupportedCapabilities);
                     if (this.SupportedExtensions != null)
-                    hash = hash * 59 + this.SupportedExtensions.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.SupportedExtensions);
                     if (this.MaxRecordCount != null)
                     hash = hash * 59 + this.MaxRecordCount.GetHashCode();
                     if (this.ScaleRange != null)
@@ -812,17 +821,28 @@ namespace Ixvetia.WebOffice.Rest.Model
                     if (this.PublicationType != null)
                     hash = hash * 59 + this.PublicationType.GetHashCode();
                     if (this.Layers != null)
-                    hash = hash * 59 + this.Layers.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.Layers);
                     if (this.Tables != null)
-                    hash = hash * 59 + this.Tables.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.Tables);
                     if (this.ServiceDescription != null)
                     hash = hash * 59 + this.ServiceDescription.GetHashCode();
                     if (this.Description != null)
                     hash = hash * 59 + this.Description.GetHashCode();
                     if (this.Tasks != null)
-                    hash = hash * 59 + this.Tasks.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.Tasks);
                     if (this.FeatureLayers != null)
-                    hash = hash * 59 + this.FeatureLayers.GetHashCode();
+                    hash = hash * 59 + SequenceHash(this.FeatureLayers);
+                return hash;
+            }
+        }
+
+        private static int SequenceHash<T>(IEnumerable<T> items)
+        {
+            unchecked
+            {
+                int hash = 17;
+                foreach (var item in items)
+                    hash = hash * 31 + (item == null ? 0 : item.GetHashCode());
                 return hash;
             }
         }
