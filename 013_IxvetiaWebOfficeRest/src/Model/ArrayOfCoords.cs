@@ -92,7 +92,7 @@ namespace Ixvetia.WebOffice.Rest.Model
             return 
                 (
                     this.Points == other.Points ||
-                    this.Points != null &&
+                    this.Points != null && other.Points != null &&
                     this.Points.SequenceEqual(other.Points)
                 ) && 
                 (
@@ -114,7 +114,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 // non-null member's hash. With only SynType set, the result is 2419 plus its hash.
                 int hash = 41;
                     if (this.Points != null)
-                    hash = hash * 59 + this.Points.GetHashCode();
+                    hash = hash * 59 + this.Points.Aggregate(17, (h, p) => h * 31 + (p == null ? 0 : p.GetHashCode()));
                     if (this.SynType != null)
                     hash = hash * 59 + this.SynType.GetHashCode();
                 return hash;
