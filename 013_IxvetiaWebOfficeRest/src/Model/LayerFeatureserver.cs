@@ -704,27 +704,27 @@ namespace Ixvetia.WebOffice.Rest.Model
             return 
                 (
                     this.Fields == other.Fields ||
-                    this.Fields != null &&
+                    this.Fields != null && other.Fields != null &&
                     this.Fields.SequenceEqual(other.Fields)
                 ) && 
                 (
                     this.Relationships == other.Relationships ||
-                    this.Relationships != null &&
+                    this.Relationships != null && other.Relationships != null &&
                     this.Relationships.SequenceEqual(other.Relationships)
                 ) && 
                 (
                     this.Types == other.Types ||
-                    this.Types != null &&
+                    this.Types != null && other.Types != null &&
                     this.Types.SequenceEqual(other.Types)
                 ) && 
                 (
                     this.Subtypes == other.Subtypes ||
-                    this.Subtypes != null &&
+                    this.Subtypes != null && other.Subtypes != null &&
                     this.Subtypes.SequenceEqual(other.Subtypes)
                 ) && 
                 (
                     this.Indexes == other.Indexes ||
-                    this.Indexes != null &&
+                    this.Indexes != null && other.Indexes != null &&
                     this.Indexes.SequenceEqual(other.Indexes)
                 ) && 
                 (
@@ -789,7 +789,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 ) && 
                 (
                     this.Capabilities == other.Capabilities ||
-                    this.Capabilities != null &&
+                    this.Capabilities != null && other.Capabilities != null &&
                     this.Capabilities.SequenceEqual(other.Capabilities)
                 ) && 
                 (
@@ -899,7 +899,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 ) && 
                 (
                     this.Templates == other.Templates ||
-                    this.Templates != null &&
+                    this.Templates != null && other.Templates != null &&
                     this.Templates.SequenceEqual(other.Templates)
                 ) && 
                 (
