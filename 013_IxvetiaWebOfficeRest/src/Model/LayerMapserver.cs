@@ -939,15 +939,15 @@ namespace Ixvetia.WebOffice.Rest.Model
                 // instances that differ only in which members are null can still produce the same
                 // hash.
                 if (this.Fields != null)
-                    hash = hash * 59 + this.Fields.GetHashCode();
+                    hash = hash * 59 + ListHash(this.Fields);
                 if (this.Relationships != null)
-                    hash = hash * 59 + this.Relationships.GetHashCode();
+                    hash = hash * 59 + ListHash(this.Relationships);
                 if (this.Types != null)
-                    hash = hash * 59 + this.Types.GetHashCode();
+                    hash = hash * 59 + ListHash(this.Types);
                 if (this.Subtypes != null)
-                    hash = hash * 59 + this.Subtypes.GetHashCode();
+                    hash = hash * 59 + ListHash(this.Subtypes);
                 if (this.Indexes != null)
-                    hash = hash * 59 + this.Indexes.GetHashCode();
+                    hash = hash * 59 + ListHash(this.Indexes);
                 if (this.AdvancedQueryCapabilities != null)
                     hash = hash * 59 + this.AdvancedQueryCapabilities.GetHashCode();
                 if (this.TimeInfo != null)
@@ -974,10 +974,10 @@ namespace Ixvetia.WebOffice.Rest.Model
                     hash = hash * 59 + this.SupportsStatistics.GetHashCode();
                 if (this.SupportsAdvancedQueries != null)
                     hash = hash * 59 + this.SupportsAdvancedQueries.GetHashCode();
-                // List members contribute the list object's own GetHashCode, not a hash built from
-                // the elements. Two lists with equal contents can therefore give different hashes.
+                // List members contribute a hash built from their elements in order, so two lists
+                // with equal contents give the same hash.
                 if (this.Capabilities != null)
-                    hash = hash * 59 + this.Capabilities.GetHashCode();
+                    hash = hash * 59 + ListHash(this.Capabilities);
                 if (this.SupportedQueryFormats != null)
                     hash = hash * 59 + this.SupportedQueryFormats.GetHashCode();
                 if (this.TimeInterval != null)
@@ -1019,7 +1019,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 if (this.ParentLayer != null)
                     hash = hash * 59 + this.ParentLayer.GetHashCode();
                 if (this.SubLayers != null)
-                    hash = hash * 59 + this.SubLayers.GetHashCode();
+                    hash = hash * 59 + ListHash(this.SubLayers);
                 if (this.OwnershipBasedAccessControlForFeatures != null)
                     hash = hash * 59 + this.OwnershipBasedAccessControlForFeatures.GetHashCode();
                 if (this.SourceSpatialReference != null)
@@ -1051,6 +1051,17 @@ namespace Ixvetia.WebOffice.Rest.Model
                 // Adding, removing or reordering members changes every hash value. Any hash kept
                 // from an earlier build will no longer match.
                 return hash;
+            }
+        }
+
+        private static int ListHash<T>(List<T> list)
+        {
+            unchecked
+            {
+                int h = 41;
+                foreach (var item in list)
+                    h = h * 59 + (item == null ? 0 : item.GetHashCode());
+                return h;
             }
         }
     }
