@@ -156,9 +156,10 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 // Each non-null field folds in as hash * 59 + fieldHash. For example, if only
                 // OldestAge is set, the result is 2419 plus the hash of the long.
                 int hash = 41;
-                    // Colors contributes the hash of the list object itself, not of its elements.
+                    // Colors contributes the hashes of its elements, in order.
                     if (this.Colors != null)
-                    hash = hash * 59 + this.Colors.GetHashCode();
+                    foreach (var color in this.Colors)
+                        hash = hash * 59 + color.GetHashCode();
                     if (this.OldestAge != null)
                     hash = hash * 59 + this.OldestAge.GetHashCode();
                     if (this.Alpha != null)
