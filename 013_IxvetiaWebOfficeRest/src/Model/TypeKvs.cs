@@ -112,7 +112,7 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 int hash = 41;
                 // Suitable nullity checks etc, of course :)
                     if (this.Kvs != null)
-                    hash = hash * 59 + this.Kvs.GetHashCode();
+                    hash = hash * 59 + this.Kvs.Aggregate(17, (h, kv) => h * 31 + (kv == null ? 0 : kv.GetHashCode()));
                     if (this.SynType != null)
                     hash = hash * 59 + this.SynType.GetHashCode();
                 return hash;
