@@ -169,7 +169,8 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 if (this.HasZ != null)
                     hash = hash * 59 + this.HasZ.GetHashCode();
                 if (this.Paths != null)
-                    hash = hash * 59 + this.Paths.GetHashCode();
+                    foreach (var path in this.Paths)
+                        hash = hash * 59 + (path != null ? path.GetHashCode() : 0);
                 if (this.SynType != null)
                     hash = hash * 59 + this.SynType.GetHashCode();
                 return hash;
