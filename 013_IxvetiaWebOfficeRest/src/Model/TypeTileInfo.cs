@@ -369,10 +369,11 @@ namespace Ixvetia.WebOffice.Rest.Model
                     hash = hash * 59 + this.Origin.GetHashCode();
                 if (this.SpatialReference != null)
                     hash = hash * 59 + this.SpatialReference.GetHashCode();
-                // List.GetHashCode is reference-based. Two separate lists with equal items add
-                // different values here.
+                // Each item's hash is mixed in, matching the item-by-item comparison in Equals, so
+                // two separate lists with equal items add the same values here.
                 if (this.Lods != null)
-                    hash = hash * 59 + this.Lods.GetHashCode();
+                    foreach (var lod in this.Lods)
+                        hash = hash * 59 + (lod == null ? 0 : lod.GetHashCode());
                 if (this.Rows != null)
                     hash = hash * 59 + this.Rows.GetHashCode();
                 if (this.Cols != null)
