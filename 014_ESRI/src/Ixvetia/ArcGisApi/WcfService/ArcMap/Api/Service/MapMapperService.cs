@@ -162,8 +162,8 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
             //The current extent of the Dataframe
             IEnvelope dataframeCurrentExtent = new MapMapperService().GetDataframeExtent(mxDocument, false);
 
-            // Total and current extents come from the document's active view, not from arcgisMap,
-            // so they only fit this frame when it is the active one.
+            // Total and current extents come from the document's focus map, not from arcgisMap,
+            // so they only fit this frame when it is the focused one.
             map.XMin = dataframeTotalExtentData?.XMin;
             map.XMax = dataframeTotalExtentData?.XMax;
             map.YMin = dataframeTotalExtentData?.YMin;
@@ -224,12 +224,13 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
         /// <param name="useFullExtent">A flag indicating whether to use the full extent (true) or the active view extent (false).</param>
         /// <returns>An IEnvelope interface representing the extent of the ArcGIS document, either the active view extent or the full extent.</returns>
         public IEnvelope GetDataframeExtent(IMxDocument document, bool useFullExtent) {
+            IActiveView focusView = (IActiveView)document.FocusMap;
             if (!useFullExtent) {
                 // Extent is what is visible now; FullExtent covers all the data.
-                return document.ActiveView.Extent;
+                return focusView.Extent;
             }
 
-            return document.ActiveView.FullExtent;
+            return focusView.FullExtent;
         }
 
         /// <summary>
@@ -256,24 +257,26 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
             IEnumSpatialBookmark esriSpatialBookmarks = mapBookmarks.Bookmarks;
             esriSpatialBookmarks.Reset();
 
-            // Each bookmark is cast to an AOI bookmark, so a bookmark of any other kind makes the
-            // cast throw.
-            IAOIBookmark aoiBookmark = (IAOIBookmark)esriSpatialBookmarks.Next();
+            // Only AOI bookmarks are read; bookmarks of any other kind are skipped.
+            ISpatialBookmark spatialBookmark = esriSpatialBookmarks.Next();
 
             List<SpatialBookmark> bookmarks = new List<SpatialBookmark>();
-            while (aoiBookmark != null) {
-                var bookmark = new SpatialBookmark();
-                bookmark.Name = aoiBookmark.Name;
-                bookmark.XMin = aoiBookmark.Location.XMin;
-                bookmark.XMax = aoiBookmark.Location.XMax;
-                bookmark.YMin = aoiBookmark.Location.YMin;
-                bookmark.YMax = aoiBookmark.Location.YMax;
-                // ArcMap bookmarks are two-dimensional here, so Z is NaN rather than zero.
-                bookmark.ZMin = double.NaN;
-                bookmark.ZMax = double.NaN;
-                bookmarks.Add(bookmark);
+            while (spatialBookmark != null) {
+                IAOIBookmark aoiBookmark = spatialBookmark as IAOIBookmark;
+                if (aoiBookmark != null) {
+                    var bookmark = new SpatialBookmark();
+                    bookmark.Name = aoiBookmark.Name;
+                    bookmark.XMin = aoiBookmark.Location.XMin;
+                    bookmark.XMax = aoiBookmark.Location.XMax;
+                    bookmark.YMin = aoiBookmark.Location.YMin;
+                    bookmark.YMax = aoiBookmark.Location.YMax;
+                    // ArcMap bookmarks are two-dimensional here, so Z is NaN rather than zero.
+                    bookmark.ZMin = double.NaN;
+                    bookmark.ZMax = double.NaN;
+                    bookmarks.Add(bookmark);
+                }
 
-                aoiBookmark = (IAOIBookmark)esriSpatialBookmarks.Next();
+                spatialBookmark = esriSpatialBookmarks.Next();
             }
 
             return bookmarks.ToArray();
