@@ -1,5 +1,6 @@
 using System;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.esriSystem;
 using log4net;
 using Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service;
 using Ixvetia.Shared.LoggerAdapter;
@@ -85,7 +86,9 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service
                 // This point is reached only when no extension on the object is a server layer
                 // extension, so a new one is created from its COM class ID.
                 var serverExtension = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("F7FD0EC9-F215-4E7F-B1F8-94BA0EB603B9"))) as IServerLayerExtension;
-                serverExtension.ServerProperties.SetProperty("ServiceLayerID", id);
+                var newLayerProps = serverExtension.ServerProperties ?? new PropertySetClass();
+                newLayerProps.SetProperty("ServiceLayerID", id);
+                serverExtension.ServerProperties = newLayerProps;
                 layerExtensions.AddExtension(serverExtension);
             }
             catch (Exception ex)
@@ -128,7 +131,9 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service
                 }
 
                 var serverExtension = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("F7FD0EC9-F215-4E7F-B1F8-94BA0EB603B9"))) as IServerLayerExtension;
-                serverExtension.ServerProperties.SetProperty("ServiceTableID", id);
+                var newTableProps = serverExtension.ServerProperties ?? new PropertySetClass();
+                newTableProps.SetProperty("ServiceTableID", id);
+                serverExtension.ServerProperties = newTableProps;
                 tableExtension.AddExtension(serverExtension);
             }
             catch (Exception ex)
