@@ -36,7 +36,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service
             {
                 table.DataSourceType = null;
             }
-            table.DataSource = pDataset.Name + ";";
+            table.DataSource = pDataset == null ? null : pDataset.Name + ";";
             // TableName stays null when the table cannot be opened.
             table.TableName = standaloneTable.Table == null ? null : standaloneTable.Name;
 
