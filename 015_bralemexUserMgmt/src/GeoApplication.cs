@@ -627,7 +627,7 @@ namespace bralemex.UserMgmt
 		}
 		/// <summary>
 		/// Unlike the overload that takes an object, a missing name returns false with a warning
-		/// instead of throwing, and no check against profiles is made before deleting.
+		/// instead of throwing.
 		/// </summary>
 		internal bool DeleteRole_Internal(string pRoleName)
 		{
@@ -642,6 +642,11 @@ namespace bralemex.UserMgmt
 			}
 
 			GeoApplicationRole pRole = listOfFound.First().Value; 
+			GeoApplicationProfile[]	arrProfiles	= mUserMgmt.FindApplicationProfilesByApplicationRole_Internal(pRole.GUID);
+			if (arrProfiles.Length != 0) 
+			{
+				throw new GeoException(GeoException.APR_DELETE_CONSISTENCY_ERROR_APP,Convert.ToString(arrProfiles.Length),arrProfiles[0].Name,arrProfiles[0].GUID);
+			}
 			pRole.State		= GeoObjectState.Deleted;
 			mUserMgmt.GeoConnector.Delete(pRole);
 
