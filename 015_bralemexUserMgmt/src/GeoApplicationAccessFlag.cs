@@ -214,12 +214,11 @@ namespace bralemex.UserMgmt
 			throw (new Exception("Object for Comparison is not an GeoApplicationAccessFlag"));
 		}
 		/// <summary>
-		/// Name alone when the description is empty, otherwise "Name (Description)"; a null
-		/// description throws here.
+		/// Name alone when the description is null or empty, otherwise "Name (Description)".
 		/// </summary>
 		public override string DisplayName(bool bToolTip)
 		{
-			if (this.Description.Equals(""))
+			if (string.IsNullOrEmpty(this.Description))
 			{
 				return this.Name;
 			}
