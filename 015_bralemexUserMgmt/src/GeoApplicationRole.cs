@@ -471,7 +471,7 @@ namespace bralemex.UserMgmt
         /// </summary>
         public override String DisplayName(Boolean bToolTip)
         {
-            if (Description.Equals(""))
+            if (string.IsNullOrEmpty(Description))
             {
                 return this.Name + " - " + Application.Name;
             }
