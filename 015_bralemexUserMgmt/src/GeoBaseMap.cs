@@ -133,10 +133,9 @@ namespace bralemex.UserMgmt
 			get {return strDescription;}
 			set 
 			{
-				// Equals is called on the current description, so a base map created or loaded
-				// with a null description throws here; any value, null included, may be assigned
-				// while the current one is not null.
-				if (!strDescription.Equals(value))
+				// The current description may be null, so the static string.Equals is used;
+				// any value, null included, may be assigned.
+				if (!string.Equals(strDescription, value))
 				{
 					strDescription = value; 
 					State = GeoObjectState.Changed;
@@ -447,7 +446,7 @@ namespace bralemex.UserMgmt
 			// Calls Project on every use, so each display name costs a project lookup and throws
 			// if the project is missing; an empty description gives, for example, "Base - Demo",
 			// otherwise "Base (Old) - Demo".
-			if (Description.Equals(""))
+			if (string.IsNullOrEmpty(Description))
 				return Name + " - " + Project.Name;
 			return Name + " (" + Description + ") - " + Project.Name;
 		}
