@@ -978,9 +978,9 @@ namespace bralemex.UserMgmt
 		/// <returns>The name of the object which is usually displayed in the GUI.</returns>
 		public override string DisplayName(bool bToolTip)
 		{
-			// This throws if Description is null, which the loaded constructor and the Description
-			// setter both allow.
-			if (Description.Equals("")) return Name;
+			// A null or empty Description, which the loaded constructor and the Description
+			// setter both allow, shows the name alone.
+			if (string.IsNullOrEmpty(Description)) return Name;
 			return Name + " (" + Description + ")";
 		}
 	}
