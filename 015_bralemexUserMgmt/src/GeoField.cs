@@ -179,9 +179,9 @@ public class GeoField : GeoObject
         get { return this.strDescription; }
         set
         {
-            // strDescription.Equals(value) throws if the stored description is null, which can
-            // happen when null was passed at creation. Setting the same text again does not save.
-            if (!strDescription.Equals(value))
+            // string.Equals also copes with a null description, which can happen when null was
+            // passed at creation. Setting the same text again does not save.
+            if (!string.Equals(strDescription, value))
             {
                 State = GeoObjectState.Changed;
                 this.strDescription = value;
@@ -691,7 +691,7 @@ public class GeoField : GeoObject
         // This reads the feature class from the database on every call and ignores bToolTip.
         // Example: "Street (main axis) - Roads", or "Street - Roads" when the description is
         // empty.
-        if (this.Description.Equals(""))
+        if (string.IsNullOrEmpty(this.Description))
         {
             return this.Name + " - " + this.FeatureClass.Name;
         }
