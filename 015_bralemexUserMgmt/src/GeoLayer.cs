@@ -694,7 +694,7 @@ namespace bralemex.UserMgmt
         public override string DisplayName(bool bToolTip) {
             // Gives "Roads - City" when there is no description and "Roads (Main) - City" when
             // there is one. bToolTip is not used.
-            if (this.Description.Equals(""))
+            if (String.IsNullOrEmpty(this.Description))
             {
                 return this.Name + " - " + this.Map.Name;
             }
