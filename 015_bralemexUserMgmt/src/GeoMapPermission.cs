@@ -217,13 +217,13 @@ namespace bralemex.UserMgmt
 		internal void DBWrite()
 		{
 			if (logger.IsInfoEnabled) logger.Info("Start DBWrite");
-			// After a save the group and restriction originals follow the current values; the
-			// filter original is left as it was.
+			// After a save the group, filter and restriction originals follow the current values.
 			if (IsSaveNecessary)
 			{
 				if (logger.IsInfoEnabled) logger.Info("Start DBWrite.Save");
 				mUserMgmt.GeoConnector.Save(this);
 				strGroupIDOrig = GroupID;
+				strFilterIDOrig = strFilterID;
 				bRestrictOrig = bRestrict;
 				State = GeoObjectState.Saved;
 				if (logger.IsInfoEnabled) logger.Info("End DBWrite.Save");
