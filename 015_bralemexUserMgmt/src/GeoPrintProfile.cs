@@ -579,8 +579,8 @@ namespace bralemex.UserMgmt
 
         public override string DisplayName(bool bToolTip)
         {
-            // Description must not be null here, because Equals is called on it.
-            if (this.Description.Equals(""))
+            // A null or empty description shows the name alone.
+            if ((this.Description == null) || (this.Description.Equals("")))
             {
                 return this.Name;
             }
