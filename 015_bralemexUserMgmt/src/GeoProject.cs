@@ -185,10 +185,10 @@ namespace bralemex.UserMgmt
             }
             set
             {
-                if (strName == null)
+                if (value == null)
                     throw new GeoException
                         (GeoException.A_NULLREFERENCE, "Project-Name");
-                if (strName.Equals(""))
+                if (value.Equals(""))
                     throw new GeoException
                         (GeoException.A_NULLREFERENCE, "Project-Name");
 
@@ -449,9 +449,9 @@ namespace bralemex.UserMgmt
             // unlinked.
             mUserMgmt.GeoConnector.RemoveGeoProjectMaps(GUID, geoDicMaps.Values.First().GUID);
                 
-            if (logger.IsDebugEnabled) logger.Debug("End RemoveMap:MapName->false");
+            if (logger.IsDebugEnabled) logger.Debug("End RemoveMap:MapName->true");
 
-            return false;
+            return true;
         }
 
         #region GeoProjectConfigurations
