@@ -152,7 +152,7 @@ namespace bralemex.UserMgmt
                     {
                         whereClause.Append(" AND ");
                     }
-                    whereClause.Append(GeoMap.sqlGUID).
+                    whereClause.Append(GeoMap.sqlTable).Append(".").Append(GeoMap.sqlGUID).
                         Append(pWhereGeoMapPermissionforGroupExists ? " IN " : " NOT IN ").
                         Append("(SELECT ").Append(GeoMapPermission.sqlMapGUID).Append(" FROM ").Append(GeoMapPermission.sqlTable).Append(" WHERE ").Append(GeoMapPermission.sqlGroupID).
                         Append(" = ").Append(GetParameterBindingName("P_" + GeoMapPermission.sqlGroupID)).Append(")");
