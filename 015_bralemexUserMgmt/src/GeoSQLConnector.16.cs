@@ -162,7 +162,7 @@ namespace bralemex.UserMgmt
 								strCheckSQL = "";
 								strDDL = "";
 								strBehaviour = "";
-								try { strMDBType = mXMLReader.GetAttribute("type");}
+								try { strMDBType = mXMLReader.GetAttribute("type") ?? "";}
 								catch(Exception) 
 								{
 									strMDBType = "";
