@@ -299,12 +299,12 @@ namespace bralemex.UserMgmt
 				//update all groups which have this group as its parent
 				if (logger.IsDebugEnabled){logger.Debug("Update Parent_Group to null");}
 				mCommand = this.CreateIDBCommand();
-				// This sets the parent-group column to null for the row whose GUID equals the
-				// deleted group's GUID. It runs before that row is deleted.
+				// This sets the parent-group column to null for every row whose parent group is the
+				// deleted group. It runs before that row is deleted.
 				mCommand.CommandText = new System.Text.StringBuilder("UPDATE ")
 					.Append(GeoGroup.sqlTable)
 					.Append(" SET ").Append(GeoGroup.sqlParentGroup)
-					.Append("=null WHERE ").Append(GeoObject.sqlGUID)
+					.Append("=null WHERE ").Append(GeoGroup.sqlParentGroup)
 					.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoGroup.sqlGroupUser_GroupID)).ToString();
 
 				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoGroup.GUID));
