@@ -676,7 +676,7 @@ namespace bralemex.UserMgmt
         {
             // Both variants need a data source, and each opens and closes its own connection.
             // Example: "roads (main) - " followed by the data source's display name.
-            if (Description.Equals("")) { return Name + " - " + DataSource.DisplayName(bToolTip); }
+            if (String.IsNullOrEmpty(Description)) { return Name + " - " + DataSource.DisplayName(bToolTip); }
 
             else { return Name + " (" + Description + ")" + " - " + DataSource.DisplayName(bToolTip); }
         }
