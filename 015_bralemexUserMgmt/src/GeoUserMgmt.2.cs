@@ -33,6 +33,8 @@ namespace bralemex.UserMgmt
 			string A_PROGRESS_MAIN_SERACH_Name = GeoException.GetExceptionName(A_PROGRESS_MAIN_SERACH,iFortschrittName);
 			iAnzahl2Process = 57;
 			vTargetDBConnector = GetNewGeoConnector(this,pTargetOLEDB,false,bDeleteDataInTargetDatabase);
+			try
+			{
 			double schemaVersion = vTargetDBConnector.SchemaVersion();
 			if(logger.IsDebugEnabled)
 			{
@@ -531,8 +533,12 @@ namespace bralemex.UserMgmt
 			}
 			// Alles zurücksetzen und von vorne hochladen
 			Reset();
+			}
+			finally
+			{
 			vTargetDBConnector.CloseDBConnection(true);							
 			mDBConnector = vSourceDBConnector;
+			}
 			if(logger.IsDebugEnabled)
 				logger.Debug("End ExportInternal");
 		}
