@@ -366,8 +366,11 @@ namespace bralemex.UserMgmt
             {
                 foreach (GeoUser lUser in lGeoUserList.Values)
                 {
-                    // Only the first user returned decides the outcome, because every branch below
-                    // either returns or throws. Account status is checked before the password, so
+                    // The login is a search pattern; only the account with this very login counts.
+                    if (!string.Equals(lUser.Login, pLogin, StringComparison.OrdinalIgnoreCase)) continue;
+
+                    // The first account with this login decides the outcome, because every
+                    // branch below either returns or throws. Account status is checked before the password, so
                     // a deactivated or unverified account is rejected even when the password is
                     // right.
                     if (lUser.Status == GeoUser.StatusTypes.Deactivated)
@@ -396,10 +399,9 @@ namespace bralemex.UserMgmt
                         throw new GeoException(GeoException.U_INVALID_PASSWORD, pLogin);
                     }
                 }
-                // Reached only if the dictionary reports entries but yields none when enumerated.
-                // It throws the same invalid-password error as a wrong password.
+                // Reached when no account found has exactly this login.
                 if (logger.IsInfoEnabled) logger.Info("End FindUser->not found 2");
-                throw new GeoException(GeoException.U_INVALID_PASSWORD, pLogin);
+                throw new GeoException(GeoException.U_NOT_FOUND, pLogin);
             }
             else
             {
