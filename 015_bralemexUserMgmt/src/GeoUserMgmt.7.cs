@@ -41,6 +41,7 @@ namespace bralemex.UserMgmt
 				bool geoDelete_Permission = true;
 				bool geoModify_Permission = true;
 				bool geoModifyGeometry_Permission = true;
+				bool first = true;
 
                 bool hasGeoSpatialFilter = false;
                 bool hasGeoQueryFilter = false;
@@ -64,8 +65,9 @@ namespace bralemex.UserMgmt
 						GeoLayerPermission perm = pGeoLayer.Permission_Internal(pGeoGroups[i]);
 						GeoFilter geofilter = perm.Filter_Internal;
 						// BooleanAND comparing permission
-						if (i == 0)
+						if (first)
 						{
+							first = false;
 							geoCreate_Permission = perm.Permission(GeoLayerPermissionType.CreateObject);
 							geoDelete_Permission = perm.Permission(GeoLayerPermissionType.DeleteObject);
 							geoModify_Permission = perm.Permission(GeoLayerPermissionType.ModifyObject);
@@ -277,6 +279,7 @@ namespace bralemex.UserMgmt
 				double maxy = -999999999999.0;
 				System.Text.StringBuilder wherebuffer = new System.Text.StringBuilder();
 				string name="";
+				bool first = true;
 				for (; i < pGeoGroups.Length; i++)
 				{	
 				    if (pGeoFeatureClass.hasPermission_Internal(pGeoGroups[i]))
@@ -284,8 +287,9 @@ namespace bralemex.UserMgmt
 					    GeoFeatureClassPermission perm = pGeoFeatureClass.Permission_Internal(pGeoGroups[i]);
 					    GeoFilter geofilter = perm.Filter_Internal;
 					    // BooleanAND comparing permission
-						if (i == 0)
+						if (first)
 						{
+							first = false;
 							geoCreate_Permission = perm.Permission(GeoFeatureClassPermissionType.CreateObject);
 							geoDelete_Permission = perm.Permission(GeoFeatureClassPermissionType.DeleteObject);
 							geoModify_Permission = perm.Permission(GeoFeatureClassPermissionType.ModifyObject);
@@ -525,6 +529,7 @@ namespace bralemex.UserMgmt
 				double maxy = -999999999999.0;
 				System.Text.StringBuilder wherebuffer = new System.Text.StringBuilder();
 				string name="";
+				bool first = true;
 				for (; i < pGeoGroups.Length; i++)
 				{
 				    if (pGeoTable.hasPermission_Internal(pGeoGroups[i]))
@@ -535,8 +540,9 @@ namespace bralemex.UserMgmt
 						GeoFilter geofilter = perm.Filter_Internal;
 						
 						// BooleanAND comparing permission
-						if (i == 0)
+						if (first)
 						{
+							first = false;
 							geoCreate_Permission = perm.Permission(GeoTablePermissionType.CreateObject);
 							geoDelete_Permission = perm.Permission(GeoTablePermissionType.DeleteObject);
 							geoModify_Permission = perm.Permission(GeoTablePermissionType.ModifyObject);
