@@ -89,19 +89,21 @@ namespace bralemex.UserMgmt
         {
             if (GeoProcessing != null)
             {
+                GeoProcessingHandler mHandler = GeoProcessing;
                 // With nothing to process the progress is reported as 100 percent, which also
                 // avoids dividing by zero.
                 if (iAnzahl2Process == 0)
                 {
-                    // Listeners are called asynchronously; Processing_Completed ends each call so
-                    // results and exceptions from the handler are collected.
-                    GeoProcessing.BeginInvoke(this, new GeoProcessingArgs(100, iMainTopicCode, strMainTopic, iSubTopicCode, strSubTopic), Processing_Completed, null);
+                    // Listeners are called asynchronously on the thread pool.
+                    GeoProcessingArgs mArgs = new GeoProcessingArgs(100, iMainTopicCode, strMainTopic, iSubTopicCode, strSubTopic);
+                    System.Threading.ThreadPool.QueueUserWorkItem(delegate { mHandler(this, mArgs); });
                 }
                 else
                 {
                     // Progress as a percentage, e.g. 30 of 120 processed gives 25. The double
                     // arithmetic truncates, so 1 of 3 reports 33.
-                    GeoProcessing.BeginInvoke(this, new GeoProcessingArgs((int)((double)iAnzahlProcessed * 100 / (double)iAnzahl2Process), iMainTopicCode, strMainTopic, iSubTopicCode, strSubTopic), Processing_Completed, null);
+                    GeoProcessingArgs mArgs = new GeoProcessingArgs((int)((double)iAnzahlProcessed * 100 / (double)iAnzahl2Process), iMainTopicCode, strMainTopic, iSubTopicCode, strSubTopic);
+                    System.Threading.ThreadPool.QueueUserWorkItem(delegate { mHandler(this, mArgs); });
                 }
             }
 
@@ -237,10 +239,10 @@ namespace bralemex.UserMgmt
                 logger.Debug("pLogin: " + pLogin);
                 logger.Debug("DBPassword: ********");
                 logger.Debug("pPassword: ********");
-                // Login and password match the database account ignoring case. The password check
-                // therefore also ignores case.
+                // The login matches the database account ignoring case. The password check
+                // is case-sensitive.
                 if ((strDBLogin.ToUpper().Equals(pLogin.ToUpper()))
-                    && (strDBPassword.ToUpper().Equals(pPassword.ToUpper())))
+                    && (strDBPassword.Equals(pPassword)))
                 {
                     strLogin = pLogin;
                     if (logger.IsDebugEnabled)   // only do this if necessary!!!
