@@ -700,10 +700,10 @@ namespace bralemex.UserMgmt
             strSQLFields.Append(pFieldName);
             strSQLValues.Append("@P_" + pFieldName);
             // Füllen des NullableFeldes
-            if (pFieldValue == 0)
+            if (pFieldValue == 0 && b0IsNull)
             {
-                // On insert, 0 is written as NULL in every case. In AddUpdateField, b0IsNull
-                // decides this instead.
+                // On insert, 0 is written as NULL only when b0IsNull is set, as in
+                // AddUpdateField.
                 mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, (object)DBNull.Value));
             }
             else
@@ -723,9 +723,9 @@ namespace bralemex.UserMgmt
             strSQLFields.Append(pFieldName);
             strSQLValues.Append("@P_" + pFieldName);
             // Füllen des NullableFeldes
-            if (pFieldValue == 0)
+            if (pFieldValue == 0 && b0IsNull)
             {
-                // As with int, a long value of 0 is inserted as NULL.
+                // As with int, a long value of 0 is inserted as NULL when b0IsNull is set.
                 mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (object)DBNull.Value));
             }
             else
