@@ -100,7 +100,7 @@ namespace bralemex.UserMgmt
 		{
 			if (mEx is OleDbException)
 			{
-				if (mEx.Message != null && mEx.Message.IndexOf("ORA-00001") >= 0)
+				if (mEx.Message != null && (mEx.Message.IndexOf("ORA-02291") >= 0 || mEx.Message.IndexOf("ORA-02292") >= 0))
 				{
 					return true;
 				}
@@ -492,7 +492,7 @@ namespace bralemex.UserMgmt
 					strSQL.Append(",");
 				strSQL.Append(pFieldName).Append("=?");
 				// Zero is sent as NULL only when b0IsNull is set; otherwise 0 is written.
-				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, (pFieldValue == 0 && b0IsNull) ? null : (object)pFieldValue));
+				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, (pFieldValue == 0 && b0IsNull) ? DBNull.Value : (object)pFieldValue));
 			}
 		}
 
@@ -503,7 +503,7 @@ namespace bralemex.UserMgmt
 				if (strSQL.Length > 0)
 					strSQL.Append(",");
 				strSQL.Append(pFieldName).Append("=?");
-				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (pFieldValue == 0 && b0IsNull) ? null : (object)pFieldValue));
+				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (pFieldValue == 0 && b0IsNull) ? DBNull.Value : (object)pFieldValue));
 			}
 		}
 
