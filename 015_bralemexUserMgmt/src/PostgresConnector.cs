@@ -75,8 +75,8 @@ namespace bralemex.UserMgmt
                 }
             }
 
-            // conn2 is opened lazily, and only after conn1 was found busy. OpenConnection starts
-            // the transaction on conn1, so conn1 must already be open at this point.
+            // conn2 is opened lazily, and only after conn1 was found busy. OpenConnection begins
+            // no transaction for it, as the transaction belongs to conn1.
             if (mPostgresConn2 == null)
             {
                 if (logger.IsDebugEnabled)
@@ -559,12 +559,12 @@ namespace bralemex.UserMgmt
                                 //Verbindungsaufbau zur Datenbank:
                                 mPostgresConn = new NpgsqlConnection(this.strConnectionString);
                                 // A new connection object is created on every attempt. The
-                                // transaction is begun on conn1, not on the connection just
+                                // transaction is begun only when conn1 itself was just
                                 // opened. The counter is raised only after Open and
                                 // BeginTransaction have both succeeded.
                                 mPostgresConn.Open();
                                 //Transaction immer von DBConn1 holen!
-                                this.BeginTransaction();
+                                if (ReferenceEquals(mPostgresConn, mPostgresConn1)) this.BeginTransaction();
                                 this.iCURRENT_CONNECTIONS++;
                                 endLoop = true;
 
@@ -648,7 +648,7 @@ namespace bralemex.UserMgmt
                                 mPostgresConn.Open();
 
                                 //Transaction immer von DBConn1 holen!
-                                this.BeginTransaction();
+                                if (ReferenceEquals(mPostgresConn, mPostgresConn1)) this.BeginTransaction();
 
                                 this.iCURRENT_CONNECTIONS++;
 
