@@ -738,7 +738,7 @@ namespace bralemex.UserMgmt
                                               GeoExtentFilter pExtFilter, GeoExtentFilter pExtFilterInit,
                                               GeoPrintProfile pGeoPrintProfile, GeoMapView pGeoMapView)
       : base(pGeoProject.mUserMgmt, pGeoProject.GUID,
-              "", "", "", "", pGeoPrintProfile.GUID,
+              pGUID, "", "", "", pGeoPrintProfile.GUID,
               pGeoMapView == null ? "" : pGeoMapView.GUID)
     {
       if (logger.IsInfoEnabled) logger.Info("Start Constructor:GUID");
