@@ -165,12 +165,14 @@ namespace bralemex.UserMgmt
         const string T_GEOTEMPLATE_MAP_NAME         = "GeoTemplateMapName";
 
         // Declare Local Module Variables
+        [ThreadStatic]
         private static bralemex.UserMgmt.GeoUserMgmt mUserMgmt;
         /// <summary>
-        /// The writer and the model are static and shared by all exports, so two exports running at
-        /// the same time would write into each other's file. Each Print method replaces both at its
-        /// start.
+        /// The writer and the model are static but held per thread, so exports running at the same
+        /// time on different threads each keep their own file. Each Print method replaces both at
+        /// its start.
         /// </summary>
+        [ThreadStatic]
         private static XmlTextWriter mWriter;
 
         #region Internal Methods
@@ -1073,7 +1075,7 @@ namespace bralemex.UserMgmt
                 // stylesheet always finds FilterName and FilterWhereClause.
                 GeoFilter mFilter = mMap.Permission_Internal(mGroup).Filter_Internal;
                 mWriter.WriteElementString(T_GEOMAP_PERMISSION_FILTER, mFilter == null ? "" : mFilter.Name);
-                mWriter.WriteElementString(T_GEOMAP_PERMISSION_FILTER_WHERE_CLAUSE, mFilter == null ? "" : ((GeoQueryFilter)mFilter).WhereClause);
+                mWriter.WriteElementString(T_GEOMAP_PERMISSION_FILTER_WHERE_CLAUSE, (mFilter is GeoQueryFilter) ? ((GeoQueryFilter)mFilter).WhereClause : "");
             }
 
             // Process Layers
@@ -1102,11 +1104,10 @@ namespace bralemex.UserMgmt
         private static void ProcessLayer(GeoLayer mLayer, GeoGroup mGroup)
         {
             // A GeoException anywhere inside skips the rest of this layer so that the other layers
-            // still export. The start element may already have been written, so the writer can be
-            // left inside an open GeoLayer element.
+            // still export. The GeoLayer element is closed on both paths.
+            mWriter.WriteStartElement(T_GEOLAYER);
             try
             {
-                mWriter.WriteStartElement(T_GEOLAYER);
 
                 // Layer Name
                 mWriter.WriteElementString(T_GEOLAYER_NAME, mLayer.Name);
@@ -1139,13 +1140,14 @@ namespace bralemex.UserMgmt
                     }
                 }
 
-                // This closes GeoLayer only on the success path. The catch block below does not
-                // close it.
+                // This closes GeoLayer on the success path. The catch block below closes it
+                // otherwise.
                 mWriter.WriteEndElement();
             }
             catch (GeoException)
             {
-                //Do nothing, go on to process other layers.
+                //Close the layer, go on to process other layers.
+                mWriter.WriteEndElement();
             }
         }
         
