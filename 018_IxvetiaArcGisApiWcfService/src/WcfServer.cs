@@ -122,6 +122,8 @@ namespace Ixvetia.ArcGisApi.WcfService {
                 }
             }
 
+            Started = false;
+            _discovery.Stop();
             throw new ApiException(string.Format(IxvetiaArcGisApiResource.WcfServer_Start_Cannot_open_hosts_on_url___0__Exception___1__, string.Join(IxvetiaArcGisApiResource.Wcf_url_delimiter, urls), exception?.Message));
         }
 
