@@ -35,7 +35,23 @@ namespace Ixvetia.Globalisation.Helper
         {
             // The second true creates the resource set if it is not loaded yet; the third true
             // falls back to parent cultures. The language argument is not used here.
-            return rm.GetResourceSet(culture, true, true).OfType<DictionaryEntry>();
+            // Each culture up to the invariant one is searched in turn, most specific first.
+            var entries = Enumerable.Empty<DictionaryEntry>();
+            for (var current = culture; ; current = current.Parent)
+            {
+                var set = rm.GetResourceSet(current, true, true);
+                if (set is not null)
+                {
+                    entries = entries.Concat(set.OfType<DictionaryEntry>());
+                }
+
+                if (current.Equals(CultureInfo.InvariantCulture))
+                {
+                    break;
+                }
+            }
+
+            return entries;
         }
 
         public static string LocaliseString(this string key, string language = null)
