@@ -524,6 +524,10 @@ namespace Ixvetia.HttpClient.ArcGisServer
 			}
 
 			// The +2 covers the leading '/' and the '/' after "services".
+			if (url.Length < pos + ArcGisServerConstants.REST_SERVICES.Length + 2)
+			{
+				return null;
+			}
 			string rest = url.Substring(pos + ArcGisServerConstants.REST_SERVICES.Length + 2); // ohne rest/services/
 			string restLower = rest.ToLower();
 
