@@ -132,7 +132,7 @@ namespace Ixvetia.Translator
 
       var currentSplit = new List<string>();
       var splitTextLengthCount = 0;
-      // A null entry in lWords throws here on w.Length.
+      // A null entry in lWords counts with a length of 0.
       foreach (var w in lWords)
       {
         // 2000 is actually a max, but Microsoft has a max Textlength of 10.000 
@@ -144,7 +144,7 @@ namespace Ixvetia.Translator
         // with max-batch-size
 
         if (currentSplit.Count >= 2000 
-          || ((splitTextLengthCount + w.Length > 2500)
+          || ((splitTextLengthCount + (w?.Length ?? 0) > 2500)
             && splitTextLengthCount > 0))
         {
           words.Add(currentSplit);
@@ -153,7 +153,7 @@ namespace Ixvetia.Translator
         }
 
         currentSplit.Add(w);
-        splitTextLengthCount += w.Length;
+        splitTextLengthCount += (w?.Length ?? 0);
       }
       if (currentSplit.Count>0)
         words.Add(currentSplit);
