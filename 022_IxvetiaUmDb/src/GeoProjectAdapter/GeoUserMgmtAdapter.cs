@@ -216,7 +216,7 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
         public IGeoApplicationProfile CreateApplicationProfile(string pName, string pDescription)
         {
             var profile = _GeoUserMgmt.CreateApplicationProfile(pName, pDescription);
-            return new GeoApplicationProfileAdapteR(profile);
+            return new GeoApplicationProfileAdapter(profile);
         }
 
         /// <summary>
