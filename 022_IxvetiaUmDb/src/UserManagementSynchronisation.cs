@@ -348,15 +348,15 @@ namespace Ixvetia.UmDb
                         _log.Info(Ixvetia.Globalisation.Constants.FunctionalityAdded + e);
                         var geoAppAccessFlagBralemexToolSearch = geoApplicationBralemexToolSearch.AddAccessFlag(e, projectConfiguration.BralemexSchema.GetNodeNameByAnnotation(projectConfiguration.XsdModel.GetSchemaElementByName(e), Ixvetia.Globalisation.Settings.GlobalisationSettings.Instance.Language));
                         UserManagementConnectionService.AddActionLog(new CreateAccessFlagActionLog(geoApplicationBralemexToolSearch.GUID, geoApplicationBralemexToolSearch.Name, e));
-                        // The search-edit element is compared in upper case and is never given to
-                        // the edit role; every new flag goes to the view role.
-                        if (!string.Equals(geoAppAccessFlagBralemexToolSearch.Name.ToUpper(), BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_EDIT))
+                        // The search-edit element is compared ignoring case and is never given to
+                        // the view role; every new flag goes to the edit role.
+                        geoApplicationRoleBralemexToolSearchEdit.AppendAccessFlag(geoAppAccessFlagBralemexToolSearch);
+                        UserManagementConnectionService.AddActionLog(new AppendAccessFlagActionLog(geoApplicationRoleBralemexToolSearchEdit.GUID, geoApplicationRoleBralemexToolSearchEdit.Name, e));
+                        if (!string.Equals(geoAppAccessFlagBralemexToolSearch.Name, BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_EDIT, StringComparison.OrdinalIgnoreCase))
                         {
-                            geoApplicationRoleBralemexToolSearchEdit.AppendAccessFlag(geoAppAccessFlagBralemexToolSearch);
-                            UserManagementConnectionService.AddActionLog(new AppendAccessFlagActionLog(geoApplicationRoleBralemexToolSearchEdit.GUID, geoApplicationRoleBralemexToolSearchEdit.Name, e));
+                            geoApplicationRoleBralemexToolSearchView.AppendAccessFlag(geoAppAccessFlagBralemexToolSearch);
+                            UserManagementConnectionService.AddActionLog(new AppendAccessFlagActionLog(geoApplicationRoleBralemexToolSearchView.GUID, geoApplicationRoleBralemexToolSearchView.Name, e));
                         }
-                        geoApplicationRoleBralemexToolSearchView.AppendAccessFlag(geoAppAccessFlagBralemexToolSearch);
-                        UserManagementConnectionService.AddActionLog(new AppendAccessFlagActionLog(geoApplicationRoleBralemexToolSearchView.GUID, geoApplicationRoleBralemexToolSearchView.Name, e));
                         _log.Info(Ixvetia.Globalisation.Constants.FunctionalityAddedEnd);
                     }
                 }
@@ -856,10 +856,10 @@ namespace Ixvetia.UmDb
                     }
 
                     var mapNameUmdb = EncodeServiceUrlForUmdb(xmlRestService.ServiceNameUmdb);
-                    // A missing encoded name or service id stops the loop; later services are not
-                    // processed.
+                    // A missing encoded name or service id skips this service; later services are
+                    // still processed.
                     if (mapNameUmdb == null || string.IsNullOrEmpty(xmlRestService.ServiceId))
-                        break;
+                        continue;
 
                     var maps = UserManagementConnectionService.GeoUserManagement.FindMaps(mapNameUmdb?.ToLower(), Ixvetia.Globalisation.Constants.GenericMapName);
                     if (maps.Length != 0)
