@@ -136,7 +136,7 @@ namespace Ixvetia.WebOffice.Model
                 {
                     return GlobalisationHelper.LocaliseString("RIBBONBAR_WO_TAB_EXTRAS_GROUP_CUSTOM_NOT_AVAILABLE_FOR_CLIENT_HTML");
                 }
-                return WebOfficeTextHtml;
+                return CustomTextHtml;
             }
         }
 
