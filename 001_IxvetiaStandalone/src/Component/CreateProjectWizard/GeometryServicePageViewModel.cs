@@ -85,12 +85,9 @@ namespace Ixvetia.Standalone.Component.CreateProjectWizard
         public override void SetServiceState(string url, string username, string password, string passwordDecrypted, string serviceName)
         {
             Wizard.State.SelectedGeoServiceUrl = url;
-            // Credentials are taken from the map service selection, and the username, password and
-            // decrypted password parameters are not used, so the geometry service is accessed with
-            // the map service account.
-            Wizard.State.SelectedGeoServiceUsername = Wizard.State.SelectedMapServiceUsername;
-            Wizard.State.SelectedGeoServicePassword = Wizard.State.SelectedMapServicePassword;
-            Wizard.State.SelectedGeoServicePasswordDecrypted = Wizard.State.SelectedMapServicePasswordDecrypted;
+            Wizard.State.SelectedGeoServiceUsername = username;
+            Wizard.State.SelectedGeoServicePassword = password;
+            Wizard.State.SelectedGeoServicePasswordDecrypted = passwordDecrypted;
             Wizard.State.SelectedGeoServiceName = serviceName;
         }
 
