@@ -248,6 +248,31 @@ namespace Ixvetia.Standalone.Tests.Jobs
             Assert.That(UmdbLayers(service), Is.EquivalentTo(new[] { "roads", "streams" }));
         }
 
+        /// <summary>
+        /// The layer mapping dialog with "delete unmapped entries with their references": a feature layer's entry of the
+        /// service that the map does not hold is deleted, the mapped layers keep their mappings.
+        /// </summary>
+        [Test]
+        public async Task UnmappedFeatureLayerIsDeletedWithItsReferencesInTheLayerMappingDialog()
+        {
+            ConnectMap();
+            var entry = _project.XmlModel.XMLDocument.EvaluateXPath("//internal").Single()
+                .AddChildElementToEnd(BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_LIST).AddChildElementToEnd(BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING);
+            entry.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_FEATURE_LAYERID_MAPPING, "f1");
+            entry.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER, "lakes");
+            entry.SetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE, "m1");
+            var manager = Shell.Resolve<EsriConnectorProjectConnectionManager>();
+
+            manager.SynchroniseTocIfNecessary(_project, null);
+            var dialog = manager.LayerTableMappingViewModel;
+            dialog.IsDeleteNotMappedEntries = dialog.IsDeleteNotMappedEntriesWithReferences = true;
+            await dialog.OnMapAll();
+
+            Assert.That(Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING) + "=" + m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER)),
+                Is.EquivalentTo(new[] { "l1=roads", "l2=rivers" }));
+            Assert.That(_project.XmlModel.XMLDocument.EvaluateXPath("//" + BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING), Is.Empty);
+        }
+
         [Test]
         public void LayerRemovedFromTheMapRemovesItsMapping()
         {
