@@ -257,7 +257,8 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
                     .LogFeedbackControlViewModel;
 
                 ProjectViewModel.ActivateItemAsync(null);
-                ExecuteAction(ProjectViewModel, viewModelToUse);
+                ExecuteAction(ProjectViewModel, viewModelToUse).ContinueWith(t => NotificationService.ShowNotificationByException(NotificationType.Error, t.Exception.GetBaseException()),
+                    System.Threading.CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
                 ProjectViewModel.ActivateItemAsync(viewModelToUse);
             }
             catch (Exception exception)
@@ -275,9 +276,14 @@ namespace Ixvetia.Standalone.Component.UserManagementStaging
             {
                 DispatcherHelper.SetWindowBusyState(true);
 
-                var result = new UserManagementProjectAdapter().SynchroniseUsers(UserManagementService, this.SelectedConfigurationProfileStaging, this.SelectedConfigurationProfileProduction, this.IsSynchronisedPassword, this.IsSynchronisedPasswordExpiration, this.IsSynchronisedLastname, this.IsSynchronisedFirstname, this.IsSynchronisedEmail, this.IsSynchronisedFax, this.IsSynchronisedPhone, this.IsSynchronisedCellphone, viewModelToUse.StatusChanged, MakeDump);
-                DispatcherHelper.SetWindowBusyState(false);
-                return result;
+                try
+                {
+                    return new UserManagementProjectAdapter().SynchroniseUsers(UserManagementService, this.SelectedConfigurationProfileStaging, this.SelectedConfigurationProfileProduction, this.IsSynchronisedPassword, this.IsSynchronisedPasswordExpiration, this.IsSynchronisedLastname, this.IsSynchronisedFirstname, this.IsSynchronisedEmail, this.IsSynchronisedFax, this.IsSynchronisedPhone, this.IsSynchronisedCellphone, viewModelToUse.StatusChanged, MakeDump);
+                }
+                finally
+                {
+                    DispatcherHelper.SetWindowBusyState(false);
+                }
 
             }, GlobalisationHelper.LocaliseString("RIBBONBAR_STAGING_TAB_STAGING_GROUP_UMDATABASE_SYNCHRONISE"), (ribbonAction => ribbonAction is RibbonActionRecoverUmdb));
             if (!MakeDump)
