@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Ixvetia.Shared;
 using Ixvetia.Standalone.Component.SetWebOfficeTexts;
 using Ixvetia.WebOffice.Model;
 using NUnit.Framework;
@@ -33,6 +37,23 @@ namespace Ixvetia.Standalone.Tests.Components
             dialog.IsFilterFlex = false;
             dialog.IdFilter = "FOOTER";
             Assert.That(dialog.FilteredWebOfficeTextsSelectedLanguage, Is.EqualTo(new[] { footer }));
+        }
+
+        /// <summary>
+        /// A language whose text files are missing shows no texts, not those of the language shown before.
+        /// </summary>
+        [Test]
+        public void ALanguageThatCannotBeLoadedShowsNoTextsOfThePreviousLanguage()
+        {
+            var dialog = new SetWebOfficeTextsViewModel { ConfigurationProfile = new ConfigurationProfile { WOProjectPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) } };
+            var title = new WebOfficeTextEntry { Id = "app.title", IsAvailableHtml = true, WebOfficeTextHtml = "Hallo" };
+            dialog.WebOfficeTexts.Add("de", new List<WebOfficeTextEntry> { title });
+            dialog.SelectedLanguage = Configuration.GetProjectLanguageKey("de");
+            Assert.That(dialog.FilteredWebOfficeTextsSelectedLanguage, Is.EqualTo(new[] { title }));
+
+            dialog.SelectedLanguage = Configuration.GetProjectLanguageKey("fr");
+
+            Assert.That(dialog.FilteredWebOfficeTextsSelectedLanguage, Is.Empty);
         }
     }
 }
