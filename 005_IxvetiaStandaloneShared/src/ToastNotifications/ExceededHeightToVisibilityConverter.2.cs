@@ -16,9 +16,8 @@ namespace Ixvetia.Standalone.Shared.ToastNotifications
         {
             if (values.Length != 2)
                 return System.Windows.Visibility.Collapsed;
-            // Both values are unboxed as double, so a non-double binding value such as UnsetValue
-            // throws here.
-            if ((double)values[0] > (double)values[1])
+            // Values that are not boxed doubles, such as UnsetValue, leave the element collapsed.
+            if (values[0] is double && values[1] is double && (double)values[0] > (double)values[1])
                 return System.Windows.Visibility.Visible;
             return System.Windows.Visibility.Collapsed;
         }
