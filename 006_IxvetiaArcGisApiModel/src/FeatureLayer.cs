@@ -47,13 +47,13 @@ namespace Ixvetia.ArcGisApi.Model
         public string FeatureClassName { get; set; }
 
         /// <summary>
-        /// True only when FeatureClassName is null.
+        /// True only when FeatureClassName is set.
         /// </summary>
         public bool IsDataSourceValid
         {
             get
             {
-                return FeatureClassName == null;
+                return FeatureClassName != null;
             }
         }
 
