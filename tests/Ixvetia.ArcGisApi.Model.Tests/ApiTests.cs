@@ -154,6 +154,26 @@ namespace Ixvetia.ArcGisApi.Model.Tests
             _MessageHandler.Verify(m => m.ShowMessage(It.IsAny<string>(), It.IsAny<MessageType>(), It.IsAny<bool>()), Times.Never);
         }
 
+        [Test]
+        public void RenamedLayerIsNotAlsoMovedWhenALayerOfItsOldNameIsAddedElsewhere()
+        {
+            var api = new HostApi(ConnectorType.ArcMap, _MessageHandler.Object);
+            var map = NewMap("map://1", "roads", "group");
+            api.HostMaps.Add(map);
+            api.TocOrMapsOrContentChanged();
+
+            var changed = NewMap("map://1", "streets", "group");
+            changed.Id = map.Id;
+            var addedLayer = new BaseLayer { Id = Guid.NewGuid(), TotalPath = new List<string> { "group", "roads" }, ServiceLayerId = -1 };
+            changed.Layers.Add(addedLayer);
+            api.HostMaps[0] = changed;
+            api.TocOrMapsOrContentChanged();
+
+            Assert.AreEqual(1, api.Events.Values.OfType<LayerRenamedEvent>().Count());
+            Assert.IsEmpty(api.Events.Values.OfType<LayerMovedEvent>());
+            Assert.AreEqual(addedLayer.Id, api.Events.Values.OfType<LayerAddedEvent>().Single().LayerID);
+        }
+
         /// <summary>
         /// Stored events come back in the next Api of the same connector type; HTTP response and
         /// layer content events are kept in memory only.
