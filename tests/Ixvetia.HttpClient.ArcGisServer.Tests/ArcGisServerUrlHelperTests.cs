@@ -57,6 +57,7 @@ namespace Ixvetia.HttpClient.ArcGisServer.Tests
 			Assert.AreEqual("MapServer", ArcGisServerUrlHelper.ExtractArcGisServiceType(ServiceUrl, false));
 			Assert.AreEqual("featureserver", ArcGisServerUrlHelper.ExtractArcGisServiceType("http://gis.example/arcgis/rest/services/Roads/FeatureServer"));
 			Assert.IsNull(ArcGisServerUrlHelper.ExtractArcGisServiceType("http://gis.example/arcgis/rest/services/Folder"));
+			Assert.IsNull(ArcGisServerUrlHelper.ExtractArcGisServiceType("http://gis.example/arcgis/rest/services"));
 		}
 
 		[Test]
