@@ -175,7 +175,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                 BralemexSchemaApplicationConfigurationService._IsServerOfUrlFederatedCache[applicationConfiguration.AbsolutePath] = publishers;
 
                 url = url.ToLower();
-                return publishers.Any(d => d.IsFederatedServer && d.ServerUrl.ToLower() != null && url.StartsWith(d.ServerUrl.ToLower()));
+                return publishers.Any(d => d.IsFederatedServer && d.ServerUrl.ToLower() != null && IsUrlBelowServerRoot(url, d.ServerUrl.ToLower()));
             }
         }
 
