@@ -97,6 +97,19 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void AttributeOfABuiltInTypeIsLoaded()
+        {
+            var path = WriteSchema(string.Empty);
+            File.WriteAllText(path, File.ReadAllText(path).Replace(@"name=""user"" type=""nameType""", @"name=""user"" type=""xs:string"""));
+            Exception error = null;
+
+            var model = XsdModel.XsdModel.CreateNewXsdModelCached(XsdModel.XsdModel.LoadSchema(path), (m, e) => error = e, null, false);
+
+            Assert.IsNull(error);
+            Assert.IsTrue(model.IsElementInSchema("synxml/common/dbconnects/dbconnect"));
+        }
+
+        [Test]
         public void KeyLinksAreReadBackFromTheSchemaCacheFile()
         {
             var path = WriteSchema(@"<xs:simpleType name=""cacheType""><xs:restriction base=""xs:string"" /></xs:simpleType>");
