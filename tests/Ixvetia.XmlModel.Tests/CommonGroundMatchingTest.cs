@@ -1,3 +1,4 @@
+using Ixvetia.XmlModel.XmlCommonGround.Service;
 using Ixvetia.XmlModel.XmlCommonGround.Service.CustomElementSynchronisation;
 using NUnit.Framework;
 using XmlDocument = Ixvetia.Shared.XmlAdapter.XmlDocument;
@@ -21,6 +22,15 @@ namespace Ixvetia.XmlModel.Tests
             Assert.IsTrue(service.IsCustomSynchronisationElement(a, b));
             Assert.IsFalse(service.IsMatch(a, b, 0));
             Assert.IsTrue(service.IsMatch(a, b, 1));
+        }
+
+        [Test]
+        public void AnElementWithMoreDescendantsIsNoExactMatch()
+        {
+            var a = new XmlDocument(@"<layer><field name=""a"" /><field name=""b"" /><field name=""c"" /><field name=""d"" /></layer>").DocumentElement;
+            var b = new XmlDocument(@"<layer><field name=""a"" /><field name=""b"" /><field name=""c"" /></layer>").DocumentElement;
+
+            Assert.GreaterOrEqual(new XmlElementDistanceService().GetDeepDistance(a, b), 1);
         }
     }
 }
