@@ -577,13 +577,13 @@ namespace Ixvetia.ArcGis.Connector.ArcMap
         private static void ArcGISCategoryRegistration(Type registerType)
         {
             string regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Register(regKey);
+            MxCommands.Register(regKey);
         }
 
         private static void ArcGISCategoryUnregistration(Type registerType)
         {
             var regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Unregister(regKey);
+            MxCommands.Unregister(regKey);
         }
 
         #endregion
@@ -631,13 +631,13 @@ namespace Ixvetia.ArcGis.Connector.ArcMap
         private static void ArcGISCategoryRegistration(Type registerType)
         {
             string regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Register(regKey);
+            MxCommands.Register(regKey);
         }
 
         private static void ArcGISCategoryUnregistration(Type registerType)
         {
             var regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Unregister(regKey);
+            MxCommands.Unregister(regKey);
         }
 
         #endregion
@@ -704,13 +704,13 @@ namespace Ixvetia.ArcGis.Connector.ArcMap
         private static void ArcGISCategoryRegistration(Type registerType)
         {
             string regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Register(regKey);
+            MxCommands.Register(regKey);
         }
 
         private static void ArcGISCategoryUnregistration(Type registerType)
         {
             var regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Unregister(regKey);
+            MxCommands.Unregister(regKey);
         }
 
         #endregion
@@ -766,13 +766,13 @@ namespace Ixvetia.ArcGis.Connector.ArcMap
         private static void ArcGISCategoryRegistration(Type registerType)
         {
             string regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Register(regKey);
+            MxCommands.Register(regKey);
         }
 
         private static void ArcGISCategoryUnregistration(Type registerType)
         {
             var regKey = string.Format("HKEY_CLASSES_ROOT\\CLSID\\{{{0}}}", registerType.GUID);
-            MxExtension.Unregister(regKey);
+            MxCommands.Unregister(regKey);
         }
 
         #endregion

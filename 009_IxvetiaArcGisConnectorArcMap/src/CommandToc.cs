@@ -66,14 +66,14 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         private static void ArcGISCategoryRegistration(Type registerType) {
             // For this class the key is
             // HKEY_CLASSES_ROOT\CLSID\{7a00f6c6-b75a-42bb-8c91-32fa0eef7dd2}.
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
         /// <summary>
         /// Required method for ArcGIS Component Category unregistration -
         /// Do not modify the contents of this method with the code editor.
         /// </summary>
         private static void ArcGISCategoryUnregistration(Type registerType) {
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
 
         #endregion

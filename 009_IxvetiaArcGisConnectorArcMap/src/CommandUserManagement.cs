@@ -60,7 +60,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         private static void ArcGISCategoryRegistration(Type registerType) {
             // Example key: HKEY_CLASSES_ROOT\CLSID\{0110e739-b1bd-4431-b30f-fbfed1e9514c}. The
             // doubled braces in the format string become single literal braces.
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
         /// <summary>
         /// Required method for ArcGIS Component Category unregistration -
@@ -68,7 +68,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         /// </summary>
         private static void ArcGISCategoryUnregistration(Type registerType) {
             // Must match the registration key exactly, or the category entry is not removed.
-            ESRI.ArcGIS.ADF.CATIDs.MxExtension.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
+            ESRI.ArcGIS.ADF.CATIDs.MxCommands.Unregister(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
         }
 
         #endregion

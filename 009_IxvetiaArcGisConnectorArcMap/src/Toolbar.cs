@@ -82,7 +82,7 @@ namespace Ixvetia.ArcGis.Connector.ArcMap {
         private static void ArcGISCategoryRegistration(Type registerType) {
             // Uses the same key format as the commands, for example
             // HKEY_CLASSES_ROOT\CLSID\{5210dcaa-2d28-4627-a2a1-561f19815549}, but files it under
-            // MxCommandBars instead of MxExtension.
+            // MxCommandBars instead of MxCommands.
             MxCommandBars.Register(string.Format(@"HKEY_CLASSES_ROOT\CLSID\{{{0}}}", registerType.GUID));
 
         }
