@@ -389,7 +389,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService
         {
             try
             {
-                GetSynchronisedMapModelAsync(false, false);
+                GetSynchronisedMapModel(false, false);
             }
             catch (Exception ex)
             {
