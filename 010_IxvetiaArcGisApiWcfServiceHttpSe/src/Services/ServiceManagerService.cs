@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
 using System.Threading.Tasks;
 using Ixvetia.ArcGisApi.Model;
 using Ixvetia.ArcGisApi.Model.Additional;
@@ -39,6 +40,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         private IAgolServiceFactory _WebMapServiceFactory;
 
         private IServiceFactory _ServiceFactory;
+        private readonly SemaphoreSlim _ProfileLock = new SemaphoreSlim(1, 1);
 
 
         /// <summary>
@@ -86,7 +88,15 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
             // A null profile leaves the previously set profile in place.
             if (profile != null)
             {
-                _Api.ConfigurationProfile = profile;
+                _ProfileLock.Wait();
+                try
+                {
+                    _Api.ConfigurationProfile = profile;
+                }
+                finally
+                {
+                    _ProfileLock.Release();
+                }
             }
 
             // Only a forced reload empties the shared response cache.
@@ -167,12 +177,20 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         /// <returns></returns>
         public async Task<ArcGisRestServices> GetArcGisServices(ConfigurationProfile profile, string url, string username, string passwordDecrypted, bool querySynSoeCapability)
         {
-            _Api.ConfigurationProfile = profile;
-            // For an ArcGisServiceInfo the factory must return an ArcGisService; otherwise the
-            // cast yields null and the call below throws.
-            var service = _ServiceFactory.GetService(_Api, new ArcGisServiceInfo(url, username, passwordDecrypted)) as ArcGisService;
+            await _ProfileLock.WaitAsync();
+            try
+            {
+                _Api.ConfigurationProfile = profile;
+                // For an ArcGisServiceInfo the factory must return an ArcGisService; otherwise the
+                // cast yields null and the call below throws.
+                var service = _ServiceFactory.GetService(_Api, new ArcGisServiceInfo(url, username, passwordDecrypted)) as ArcGisService;
 
-            return await service.GetServices(querySynSoeCapability);
+                return await service.GetServices(querySynSoeCapability);
+            }
+            finally
+            {
+                _ProfileLock.Release();
+            }
         }
 
         /// <summary>
@@ -185,17 +203,25 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         /// <exception cref="ArcGisServerException">Thrown if Map object could not be returned.</exception>
         public async Task<Map> GetMapByServiceInfo(ConfigurationProfile profile, BaseServiceInfo serviceInfo)
         {
-            _Api.ConfigurationProfile = profile;
-            // Reuses an already synchronised map when its HttpKey matches exactly (ordinal
-            // comparison). Maps that carry an error are skipped, so they are fetched again. A null
-            // map list skips the lookup.
-            var service = _Api.LastSynchronisedMaps?.FirstOrDefault(m => !m.HasError && string.Equals(m.HttpKey, serviceInfo.HttpKey));
-            if (service != null)
+            await _ProfileLock.WaitAsync();
+            try
             {
-                return service;
-            }
+                _Api.ConfigurationProfile = profile;
+                // Reuses an already synchronised map when its HttpKey matches exactly (ordinal
+                // comparison). Maps that carry an error are skipped, so they are fetched again. A null
+                // map list skips the lookup.
+                var service = _Api.LastSynchronisedMaps?.FirstOrDefault(m => !m.HasError && string.Equals(m.HttpKey, serviceInfo.HttpKey));
+                if (service != null)
+                {
+                    return service;
+                }
 
-            return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, serviceInfo), serviceInfo.Url);
+                return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, serviceInfo), serviceInfo.Url);
+            }
+            finally
+            {
+                _ProfileLock.Release();
+            }
         }
 
         /// <summary>
@@ -210,17 +236,25 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
         /// <exception cref="ArcGisServerException">Thrown if Map object could not be returned.</exception>
         public async Task<Map> GetMapByUmdbUrl(ConfigurationProfile profile, string umdbServiceUrl, string url, string username, string password)
         {
-            _Api.ConfigurationProfile = profile;
-            // Same reuse as above, but a match is decided by name, map type and URI against the
-            // UMDB URL.
-            var service = _Api.LastSynchronisedMaps?.FirstOrDefault(m =>
-                !m.HasError && ArcGisServerUrlHelper.IsConnectorServiceSameAsUmdbService(m.Name, m.MapType, m.Uri, umdbServiceUrl));
-            if (service != null)
+            await _ProfileLock.WaitAsync();
+            try
             {
-                return service;
-            }
+                _Api.ConfigurationProfile = profile;
+                // Same reuse as above, but a match is decided by name, map type and URI against the
+                // UMDB URL.
+                var service = _Api.LastSynchronisedMaps?.FirstOrDefault(m =>
+                    !m.HasError && ArcGisServerUrlHelper.IsConnectorServiceSameAsUmdbService(m.Name, m.MapType, m.Uri, umdbServiceUrl));
+                if (service != null)
+                {
+                    return service;
+                }
 
-            return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, umdbServiceUrl, url, username, password), umdbServiceUrl);
+                return await GetMapByServiceInfo(_ServiceFactory.GetService(_Api, umdbServiceUrl, url, username, password), umdbServiceUrl);
+            }
+            finally
+            {
+                _ProfileLock.Release();
+            }
         }
 
         /// <summary>
