@@ -195,7 +195,7 @@ if (accept != null)
             if (name == null)
                 throw new ApiException(400, "Missing required parameter 'name' when calling ClientjsApi->ServiceEsriMapGet_1");
 
-            var path = "/services/user/{projectId}/{name}/{type}";
+            var path = "/services/user/{projectId}/{name}/MapServer";
             var pathParams = new Dictionary<String, String>();
             var queryParams = new Dictionary<String, String>();
             // A fresh header dictionary on every call, so concurrent async calls do not share one
