@@ -55,9 +55,9 @@ namespace Ixvetia.WebOffice.Rest.Authentification
                 if (!string.IsNullOrEmpty(versionString))
                 {
                     // Each dot-separated part goes through AddZerosBeginning(3) and the parts are
-                    // joined. With three-digit parts, "4.2.17" gives 4002017. Four or more parts
-                    // exceed the int range, TryParse fails, and no check is made.
-                    if (int.TryParse(string.Join(
+                    // joined. With three-digit parts, "4.2.17" gives 4002017. Four parts give a
+                    // twelve-digit number beyond the int range, so the number is read as a long.
+                    if (long.TryParse(string.Join(
                             "",
                             versionString.Split('.').Select(nr => nr.AddZerosBeginning(3)).ToList()),
                         out var version))
