@@ -656,27 +656,27 @@ namespace Ixvetia.WebOffice.Rest.Model
             return 
                 (
                     this.Fields == other.Fields ||
-                    this.Fields != null &&
+                    this.Fields != null && other.Fields != null &&
                     this.Fields.SequenceEqual(other.Fields)
                 ) && 
                 (
                     this.Relationships == other.Relationships ||
-                    this.Relationships != null &&
+                    this.Relationships != null && other.Relationships != null &&
                     this.Relationships.SequenceEqual(other.Relationships)
                 ) && 
                 (
                     this.Types == other.Types ||
-                    this.Types != null &&
+                    this.Types != null && other.Types != null &&
                     this.Types.SequenceEqual(other.Types)
                 ) && 
                 (
                     this.Subtypes == other.Subtypes ||
-                    this.Subtypes != null &&
+                    this.Subtypes != null && other.Subtypes != null &&
                     this.Subtypes.SequenceEqual(other.Subtypes)
                 ) && 
                 (
                     this.Indexes == other.Indexes ||
-                    this.Indexes != null &&
+                    this.Indexes != null && other.Indexes != null &&
                     this.Indexes.SequenceEqual(other.Indexes)
                 ) && 
                 (
@@ -741,7 +741,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 ) && 
                 (
                     this.Capabilities == other.Capabilities ||
-                    this.Capabilities != null &&
+                    this.Capabilities != null && other.Capabilities != null &&
                     this.Capabilities.SequenceEqual(other.Capabilities)
                 ) && 
                 (
@@ -846,7 +846,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 ) && 
                 (
                     this.SubLayers == other.SubLayers ||
-                    this.SubLayers != null &&
+                    this.SubLayers != null && other.SubLayers != null &&
                     this.SubLayers.SequenceEqual(other.SubLayers)
                 ) && 
                 (

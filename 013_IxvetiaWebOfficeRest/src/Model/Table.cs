@@ -79,12 +79,12 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 ) && 
                 (
                     this.Fields == other.Fields ||
-                    this.Fields != null &&
+                    this.Fields != null && other.Fields != null &&
                     this.Fields.SequenceEqual(other.Fields)
                 ) && 
                 (
                     this.Indexes == other.Indexes ||
-                    this.Indexes != null &&
+                    this.Indexes != null && other.Indexes != null &&
                     this.Indexes.SequenceEqual(other.Indexes)
                 );
         }

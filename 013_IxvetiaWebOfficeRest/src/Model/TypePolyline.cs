@@ -141,7 +141,7 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 ) && 
                 (
                     this.Paths == other.Paths ||
-                    this.Paths != null &&
+                    this.Paths != null && other.Paths != null &&
                     this.Paths.SequenceEqual(other.Paths)
                 ) && 
                 (
