@@ -983,15 +983,15 @@ namespace Ixvetia.WebOffice.Rest.Model
                 // Null members are skipped rather than folded in as zero. So an instance with
                 // every member null hashes to the starting value 41.
                 if (this.Fields != null)
-                    hash = hash * 59 + this.Fields.GetHashCode();
+                    hash = hash * 59 + this.Fields.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.Relationships != null)
-                    hash = hash * 59 + this.Relationships.GetHashCode();
+                    hash = hash * 59 + this.Relationships.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.Types != null)
-                    hash = hash * 59 + this.Types.GetHashCode();
+                    hash = hash * 59 + this.Types.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.Subtypes != null)
-                    hash = hash * 59 + this.Subtypes.GetHashCode();
+                    hash = hash * 59 + this.Subtypes.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.Indexes != null)
-                    hash = hash * 59 + this.Indexes.GetHashCode();
+                    hash = hash * 59 + this.Indexes.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.AdvancedQueryCapabilities != null)
                     hash = hash * 59 + this.AdvancedQueryCapabilities.GetHashCode();
                 if (this.TimeInfo != null)
@@ -1019,7 +1019,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 // The list members contribute List.GetHashCode, which comes from the list instance
                 // rather than from its elements.
                 if (this.Capabilities != null)
-                    hash = hash * 59 + this.Capabilities.GetHashCode();
+                    hash = hash * 59 + this.Capabilities.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.SupportedQueryFormats != null)
                     hash = hash * 59 + this.SupportedQueryFormats.GetHashCode();
                 if (this.TimeInterval != null)
@@ -1063,7 +1063,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 if (this.OwnershipBasedAccessControlForFeatures != null)
                     hash = hash * 59 + this.OwnershipBasedAccessControlForFeatures.GetHashCode();
                 if (this.Templates != null)
-                    hash = hash * 59 + this.Templates.GetHashCode();
+                    hash = hash * 59 + this.Templates.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.ObjectIdField != null)
                     hash = hash * 59 + this.ObjectIdField.GetHashCode();
                 if (this.GlobalIdField != null)

@@ -103,9 +103,9 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 if (this.Name != null)
                     hash = hash * 59 + this.Name.GetHashCode();
                 if (this.Fields != null)
-                    hash = hash * 59 + this.Fields.GetHashCode();
+                    hash = hash * 59 + this.Fields.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.Indexes != null)
-                    hash = hash * 59 + this.Indexes.GetHashCode();
+                    hash = hash * 59 + this.Indexes.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 return hash;
             }
         }

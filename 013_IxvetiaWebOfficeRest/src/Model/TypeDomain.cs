@@ -276,9 +276,9 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 int hash = 41;
                     if (this.CodedValues != null)
                     hash = hash * 59 + this.CodedValues.GetHashCode();
-                    // Ranges contributes the hash of the list object itself, not of its elements.
+                    // Ranges contributes the hashes of its elements, in order.
                     if (this.Ranges != null)
-                    hash = hash * 59 + this.Ranges.GetHashCode();
+                    hash = hash * 59 + this.Ranges.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                     if (this.Type != null)
                     hash = hash * 59 + this.Type.GetHashCode();
                     if (this.Name != null)

@@ -233,7 +233,7 @@ namespace Ixvetia.WebOffice.Rest.Model {
                     if (this.ObservationAger != null)
                     hash = hash * 59 + this.ObservationAger.GetHashCode();
                     if (this.LabelingInfos != null)
-                    hash = hash * 59 + this.LabelingInfos.GetHashCode();
+                    hash = hash * 59 + this.LabelingInfos.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                     if (this.SymbolLayerDrawing != null)
                     hash = hash * 59 + this.SymbolLayerDrawing.GetHashCode();
                     // The nullable double's hash is the hash of its value. NaN matches NaN here,

@@ -174,16 +174,16 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 // Suitable nullity checks etc, of course :)
                     if (this.TimeUnits != null)
                     hash = hash * 59 + this.TimeUnits.GetHashCode();
-                    // The list hash comes from the List reference, not its items, so two lists
-                    // with equal items, which Equals treats as equal, usually hash differently.
+                    // The list hash comes from its items, so two lists with equal items, which
+                    // Equals treats as equal, hash alike.
                     if (this.AgerClassBreakInfos != null)
-                    hash = hash * 59 + this.AgerClassBreakInfos.GetHashCode();
+                    hash = hash * 59 + this.AgerClassBreakInfos.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                     if (this.ColorRanges != null)
-                    hash = hash * 59 + this.ColorRanges.GetHashCode();
+                    hash = hash * 59 + this.ColorRanges.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                     if (this.AlphaRanges != null)
-                    hash = hash * 59 + this.AlphaRanges.GetHashCode();
+                    hash = hash * 59 + this.AlphaRanges.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                     if (this.SizeRanges != null)
-                    hash = hash * 59 + this.SizeRanges.GetHashCode();
+                    hash = hash * 59 + this.SizeRanges.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                     if (this.SynType != null)
                     hash = hash * 59 + this.SynType.GetHashCode();
                 return hash;

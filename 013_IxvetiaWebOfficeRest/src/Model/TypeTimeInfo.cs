@@ -479,7 +479,7 @@ namespace Ixvetia.WebOffice.Rest.Model
                 int hash = 41;
                 // Suitable nullity checks etc, of course :)
                 if (this.TimeExtents != null)
-                    hash = hash * 59 + this.TimeExtents.GetHashCode();
+                    hash = hash * 59 + this.TimeExtents.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 // Nested records contribute through their own GetHashCode.
                 if (this.TimeReference != null)
                     hash = hash * 59 + this.TimeReference.GetHashCode();
