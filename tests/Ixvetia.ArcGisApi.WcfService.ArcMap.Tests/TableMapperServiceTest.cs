@@ -39,5 +39,18 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
             Assert.AreEqual(("Owners", "Owners;", "Owners", 4, id, "Layers"), (layer.DisplayName, layer.DataSource, layer.TableName, layer.ServiceLayerId, layer.Id, layer.MapName));
             Assert.AreEqual(("OID", "Owner id", true), (layer.Fields[0].Name, layer.Fields[0].Alias, layer.Fields[0].IsObjectIdField));
         }
+
+        [Test]
+        public void GetTable_TableThatIsNoDataset_StillGivesTheLayer()
+        {
+            var table = new Mock<IStandaloneTable>();
+            table.Setup(t => t.Name).Returns("Owners");
+            table.Setup(t => t.Valid).Returns(true);
+            table.As<IOrderedLayerFields>().Setup(o => o.FieldInfos).Returns(Mock.Of<IFieldInfoSet>());
+
+            var layer = (StandaloneTableLayer)new TableMapperService().GetTable(table.Object, Mock.Of<IMap>(m => m.Name == "Layers"), uri => Guid.Empty);
+
+            Assert.AreEqual(("Owners", (string)null, -1), (layer.DisplayName, layer.DataSource, layer.ServiceLayerId));
+        }
     }
 }
