@@ -45,5 +45,21 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
             Assert.Throws<ApiException>(() => new MapMapperService().GetArcMapMaps(document, document));
             Assert.AreEqual(new[] { "First" }, new MapMapperService().GetArcMapMaps(document, document).Select(m => m.Name));
         }
+
+        [Test]
+        public void GetSpatialBookmarksFromArcMap_SkipsBookmarksOfOtherKinds()
+        {
+            var bookmarks = new Queue<ESRI.ArcGIS.Carto.ISpatialBookmark>(new[] {
+                Mock.Of<ESRI.ArcGIS.Carto.ISpatialBookmark>(),
+                Mock.Of<ESRI.ArcGIS.Carto.IAOIBookmark>(b => b.Name == "Town" && b.Location == Mock.Of<ESRI.ArcGIS.Geometry.IEnvelope>()) });
+            var enumerator = new Mock<ESRI.ArcGIS.Carto.IEnumSpatialBookmark>();
+            enumerator.Setup(e => e.Next()).Returns(() => bookmarks.Count > 0 ? bookmarks.Dequeue() : null);
+            var dataframe = new Mock<ESRI.ArcGIS.Carto.IMap>();
+            dataframe.As<ESRI.ArcGIS.Carto.IMapBookmarks>().Setup(m => m.Bookmarks).Returns(enumerator.Object);
+
+            var result = new MapMapperService().GetSpatialBookmarksFromArcMap(null, dataframe.Object);
+
+            Assert.AreEqual(new[] { "Town" }, result.Select(b => b.Name));
+        }
     }
 }
