@@ -561,8 +561,8 @@ namespace bralemex.UserMgmt
 			}
 			strSQLFields.Append(pFieldName);
 			strSQLValues.Append("?");
-			// Here zero is always sent as DBNull; b0IsNull is not consulted.
-			if (pFieldValue == 0)
+			// Zero is sent as DBNull only when b0IsNull is set, as in AddUpdateField.
+			if (pFieldValue == 0 && b0IsNull)
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, DBNull.Value));
 			else
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, pFieldValue));
@@ -579,8 +579,8 @@ namespace bralemex.UserMgmt
 			}
 			strSQLFields.Append(pFieldName);
 			strSQLValues.Append("?");
-			// Zero is always sent as DBNull; other values are passed as double.
-			if (pFieldValue == 0)
+			// Zero is sent as DBNull when b0IsNull is set; other values are passed as double.
+			if (pFieldValue == 0 && b0IsNull)
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, DBNull.Value));
 			else
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (double)pFieldValue));
