@@ -600,7 +600,7 @@ public class GeoFeatureClassPermission : GeoObject
         // description yields just the name, otherwise "Name (Description)".
         GeoFeatureClass lFC = this.FeatureClass;
 
-        if (lFC.Description.Equals(""))
+        if (string.IsNullOrEmpty(lFC.Description))
         {
             return lFC.Name;
         }

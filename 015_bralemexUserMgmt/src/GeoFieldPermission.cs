@@ -251,9 +251,8 @@ namespace bralemex.UserMgmt
             // Goes through Field, which opens and closes its own connection and throws if the
             // field is missing.
             GeoField lField = Field;
-            // Equals on Description throws if Description is null; only an empty string selects
-            // the short form, e.g. "Depth - Pipes".
-            if (lField.Description.Equals(""))
+            // A null or empty Description selects the short form, e.g. "Depth - Pipes".
+            if (string.IsNullOrEmpty(lField.Description))
             { return lField.Name + " - " + lField.FeatureClass.Name; }
             else return lField.Name + " (" + lField.Description + ") - " + lField.FeatureClass.Name;
         }

@@ -498,7 +498,7 @@ namespace bralemex.UserMgmt
             // Describes the permission by its layer: "Roads - City", or "Roads (Main) - City" when
             // there is a description. This loads the layer and its map on each call.
             GeoLayer tmpLayer = this.Layer;
-            if (tmpLayer.Description.Equals("")) {
+            if (string.IsNullOrEmpty(tmpLayer.Description)) {
                 return tmpLayer.Name + " - " + tmpLayer.Map.Name;
             }else {
                 return tmpLayer.Name + " (" + tmpLayer.Description + ") - " + tmpLayer.Map.Name;
