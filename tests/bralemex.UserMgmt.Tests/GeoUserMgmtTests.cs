@@ -144,5 +144,24 @@ namespace bralemex.UserMgmt.Tests
                 umdb.Reset();
             });
         }
+
+        [Test]
+        public void LayerPermissionGrantsOnlyTheRightsOfTheGroupsWithAnEntry()
+        {
+            UmdbPostgres.With(umdb =>
+            {
+                GeoLayer layer = umdb.CreateMap(UmdbPostgres.Unique("map"), "").InsertLayer("roads", "roads", "");
+                GeoGroup[] groups = { umdb.CreateGroup(UmdbPostgres.Unique("group"), ""), umdb.CreateGroup(UmdbPostgres.Unique("group"), "") };
+                // The groups are merged in hash order; the entry goes to the group merged last.
+                var order = new System.Collections.Hashtable(groups.Length) { { groups[0].GUID, groups[0] }, { groups[1].GUID, groups[1] } };
+                layer.AddPermission(order.Values.Cast<GeoGroup>().Last(), null, true, false, false, false, false, false, false);
+
+                IGeoLayerPermission permission = umdb.GetLayerPermission(layer, groups);
+
+                Assert.That(permission.Permission(GeoLayerPermissionType.View), Is.True);
+                Assert.That(permission.Permission(GeoLayerPermissionType.CreateObject), Is.False);
+                umdb.Reset();
+            });
+        }
     }
 }
