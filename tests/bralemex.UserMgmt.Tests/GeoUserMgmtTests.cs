@@ -163,5 +163,21 @@ namespace bralemex.UserMgmt.Tests
                 umdb.Reset();
             });
         }
+
+        [Test]
+        public void ClearedFilterOfAMapPermissionStaysClearedInTheUmdb()
+        {
+            string mapName = UmdbPostgres.Unique("map"), groupName = UmdbPostgres.Unique("group");
+            UmdbPostgres.With(umdb =>
+            {
+                GeoGroup group = umdb.CreateGroup(groupName, "");
+                var filter = (GeoQueryFilter)umdb.CreateFilter(UmdbPostgres.Unique("filter"), GeoFilterType.QueryFilter);
+                umdb.CreateMap(mapName, "").AddPermission(group, true, filter).Filter = null;
+                umdb.Save();
+            });
+
+            UmdbPostgres.With(umdb =>
+                Assert.That(umdb.FindMaps(mapName, "*").Single().Permission(umdb.FindGroups(groupName, "*").Single()).Filter, Is.Null));
+        }
     }
 }
