@@ -100,7 +100,7 @@ namespace bralemex.UserMgmt
 		{
 			if (mEx is OleDbException)
 			{
-				if (mEx.Message != null && mEx.Message.IndexOf("ORA-00001") >= 0)
+				if (mEx.Message != null && (mEx.Message.IndexOf("ORA-02291") >= 0 || mEx.Message.IndexOf("ORA-02292") >= 0))
 				{
 					return true;
 				}
@@ -492,7 +492,7 @@ namespace bralemex.UserMgmt
 					strSQL.Append(",");
 				strSQL.Append(pFieldName).Append("=?");
 				// Zero is sent as NULL only when b0IsNull is set; otherwise 0 is written.
-				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, (pFieldValue == 0 && b0IsNull) ? null : (object)pFieldValue));
+				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, (pFieldValue == 0 && b0IsNull) ? DBNull.Value : (object)pFieldValue));
 			}
 		}
 
@@ -503,7 +503,7 @@ namespace bralemex.UserMgmt
 				if (strSQL.Length > 0)
 					strSQL.Append(",");
 				strSQL.Append(pFieldName).Append("=?");
-				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (pFieldValue == 0 && b0IsNull) ? null : (object)pFieldValue));
+				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (pFieldValue == 0 && b0IsNull) ? DBNull.Value : (object)pFieldValue));
 			}
 		}
 
@@ -561,8 +561,8 @@ namespace bralemex.UserMgmt
 			}
 			strSQLFields.Append(pFieldName);
 			strSQLValues.Append("?");
-			// Here zero is always sent as DBNull; b0IsNull is not consulted.
-			if (pFieldValue == 0)
+			// Zero is sent as DBNull only when b0IsNull is set, as in AddUpdateField.
+			if (pFieldValue == 0 && b0IsNull)
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, DBNull.Value));
 			else
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.Integer, pFieldValue));
@@ -579,8 +579,8 @@ namespace bralemex.UserMgmt
 			}
 			strSQLFields.Append(pFieldName);
 			strSQLValues.Append("?");
-			// Zero is always sent as DBNull; other values are passed as double.
-			if (pFieldValue == 0)
+			// Zero is sent as DBNull when b0IsNull is set; other values are passed as double.
+			if (pFieldValue == 0 && b0IsNull)
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, DBNull.Value));
 			else
 				mCommand.Parameters.Add(CreateIDBParameter("P_" + pFieldName, OleDbType.BigInt, (double)pFieldValue));

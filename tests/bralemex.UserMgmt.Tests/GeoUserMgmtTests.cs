@@ -144,5 +144,40 @@ namespace bralemex.UserMgmt.Tests
                 umdb.Reset();
             });
         }
+
+        [Test]
+        public void LayerPermissionGrantsOnlyTheRightsOfTheGroupsWithAnEntry()
+        {
+            UmdbPostgres.With(umdb =>
+            {
+                GeoLayer layer = umdb.CreateMap(UmdbPostgres.Unique("map"), "").InsertLayer("roads", "roads", "");
+                GeoGroup[] groups = { umdb.CreateGroup(UmdbPostgres.Unique("group"), ""), umdb.CreateGroup(UmdbPostgres.Unique("group"), "") };
+                // The groups are merged in hash order; the entry goes to the group merged last.
+                var order = new System.Collections.Hashtable(groups.Length) { { groups[0].GUID, groups[0] }, { groups[1].GUID, groups[1] } };
+                layer.AddPermission(order.Values.Cast<GeoGroup>().Last(), null, true, false, false, false, false, false, false);
+
+                IGeoLayerPermission permission = umdb.GetLayerPermission(layer, groups);
+
+                Assert.That(permission.Permission(GeoLayerPermissionType.View), Is.True);
+                Assert.That(permission.Permission(GeoLayerPermissionType.CreateObject), Is.False);
+                umdb.Reset();
+            });
+        }
+
+        [Test]
+        public void ClearedFilterOfAMapPermissionStaysClearedInTheUmdb()
+        {
+            string mapName = UmdbPostgres.Unique("map"), groupName = UmdbPostgres.Unique("group");
+            UmdbPostgres.With(umdb =>
+            {
+                GeoGroup group = umdb.CreateGroup(groupName, "");
+                var filter = (GeoQueryFilter)umdb.CreateFilter(UmdbPostgres.Unique("filter"), GeoFilterType.QueryFilter);
+                umdb.CreateMap(mapName, "").AddPermission(group, true, filter).Filter = null;
+                umdb.Save();
+            });
+
+            UmdbPostgres.With(umdb =>
+                Assert.That(umdb.FindMaps(mapName, "*").Single().Permission(umdb.FindGroups(groupName, "*").Single()).Filter, Is.Null));
+        }
     }
 }

@@ -79,12 +79,12 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 ) && 
                 (
                     this.Fields == other.Fields ||
-                    this.Fields != null &&
+                    this.Fields != null && other.Fields != null &&
                     this.Fields.SequenceEqual(other.Fields)
                 ) && 
                 (
                     this.Indexes == other.Indexes ||
-                    this.Indexes != null &&
+                    this.Indexes != null && other.Indexes != null &&
                     this.Indexes.SequenceEqual(other.Indexes)
                 );
         }
@@ -103,9 +103,9 @@ namespace Ixvetia.WebOffice.Rest.Model {
                 if (this.Name != null)
                     hash = hash * 59 + this.Name.GetHashCode();
                 if (this.Fields != null)
-                    hash = hash * 59 + this.Fields.GetHashCode();
+                    hash = hash * 59 + this.Fields.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 if (this.Indexes != null)
-                    hash = hash * 59 + this.Indexes.GetHashCode();
+                    hash = hash * 59 + this.Indexes.Aggregate(17, (h, x) => h * 31 + (x == null ? 0 : x.GetHashCode()));
                 return hash;
             }
         }
