@@ -9,30 +9,30 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
     /// </summary>
     public bool UseForCleanUp { get; set; } = true;
 
-    private readonly GeoBaseMap m;
+    private readonly GeoBaseMap geoBaseMap;
 
-    public GeoBaseMapAdapter(GeoBaseMap m)
+    public GeoBaseMapAdapter(GeoBaseMap geoBaseMap)
     {
-      this.m = m;
+      this.geoBaseMap = geoBaseMap;
     }
 
-    public string Name { get => this.m.Name; set => this.m.Name = value; }
+    public string Name { get => this.geoBaseMap.Name; set => this.geoBaseMap.Name = value; }
 
     /// <summary>
     /// GUID returns the name, so renaming a base map changes its identifier.
     /// </summary>
-    public string GUID => this.m.Name;
+    public string GUID => this.geoBaseMap.Name;
 
-    public string Description { get => this.m.Description; set => this.m.Description = value; }
+    public string Description { get => this.geoBaseMap.Description; set => this.geoBaseMap.Description = value; }
 
-    public GeoBaseMapPermission[] Permissions => this.m.Permissions;
+    public GeoBaseMapPermission[] Permissions => this.geoBaseMap.Permissions;
 
     /// <summary>
     /// Deletes the wrapped base map in the library.
     /// </summary>
     public void Delete()
     {
-      this.m.Delete();
+      this.geoBaseMap.Delete();
     }
   }
 }
