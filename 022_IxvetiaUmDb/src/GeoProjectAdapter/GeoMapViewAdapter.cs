@@ -12,24 +12,24 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
         /// </summary>
         public bool UseForCleanUp { get; set; } = true;
                 
-        private GeoMapView m;
-        public GeoMapViewAdapter(GeoMapView m) { 
-            this.m = m;
+        private GeoMapView geoMapView;
+        public GeoMapViewAdapter(GeoMapView geoMapView) { 
+            this.geoMapView = geoMapView;
         }
 
-        public string Name { get => m.Name; set => m.Name = value; }
-        public string GUID => m.GUID;
+        public string Name { get => geoMapView.Name; set => geoMapView.Name = value; }
+        public string GUID => geoMapView.GUID;
 
-        public string Description { get => m.Description; set => m.Description = value; }
+        public string Description { get => geoMapView.Description; set => geoMapView.Description = value; }
 
-        public GeoMapViewPermission[] Permissions => m.Permissions;
+        public GeoMapViewPermission[] Permissions => geoMapView.Permissions;
 
         /// <summary>
         /// Forwards deletion to the library object; the adapter should not be used afterwards.
         /// </summary>
         public void Delete()
         {
-            m.Delete();
+            geoMapView.Delete();
         }
     }
 }
