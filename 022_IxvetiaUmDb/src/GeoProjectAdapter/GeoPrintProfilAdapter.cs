@@ -10,17 +10,17 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
         /// <summary>
         /// Wrapped print profile; every property reads and writes it directly.
         /// </summary>
-        private GeoPrintProfile p;
+        private GeoPrintProfile geoPrintProfile;
 
         /// <summary>
         /// .ctor
         /// </summary>
-        /// <param name="p">Instance of <see cref="GeoPrintProfile"/></param>
-        public GeoPrintProfilAdapter(GeoPrintProfile p)
+        /// <param name="geoPrintProfile">Instance of <see cref="GeoPrintProfile"/></param>
+        public GeoPrintProfilAdapter(GeoPrintProfile geoPrintProfile)
         {
             // The adapter holds the given instance, so changes made through it reach the library
             // object.
-            this.p = p;
+            this.geoPrintProfile = geoPrintProfile;
         }
 
         /// <summary>
@@ -28,8 +28,8 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
         /// </summary>
         public string Name
         {
-            get { return p.Name; }
-            set { p.Name = value; }
+            get { return geoPrintProfile.Name; }
+            set { geoPrintProfile.Name = value; }
         }
     }
 }
