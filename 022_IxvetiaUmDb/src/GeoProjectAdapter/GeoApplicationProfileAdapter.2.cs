@@ -7,16 +7,16 @@ namespace Ixvetia.UmDb.GeoProjectAdapter
   /// </summary>
   internal class GeoApplicationProfileAdapter : IGeoApplicationProfile
   {
-    private GeoApplicationProfile p;
+    private GeoApplicationProfile geoApplicationProfile;
 
-    public GeoApplicationProfileAdapter(GeoApplicationProfile p)
+    public GeoApplicationProfileAdapter(GeoApplicationProfile geoApplicationProfile)
     {
-      this.p = p;
+      this.geoApplicationProfile = geoApplicationProfile;
     }
 
     public void AppendApplicationRole( IGeoApplicationRole role2 )
     {
-      this.p.AppendApplicationRole(role2.InnerObject);
+      this.geoApplicationProfile.AppendApplicationRole(role2.InnerObject);
     }
   }
 }
