@@ -188,7 +188,7 @@ namespace bralemex.UserMgmt
                 // table name comes from code.
                 sb.Append(strTable).Append(" WHERE ").Append(strIDField).Append("=").Append(GetParameterBindingName("P_ID")); // 2013-07-22: Works well with Access and Firebird
                 // GUIDs are bound as VarChar of length 36, the length of a hyphenated GUID string.
-                cmd.Parameters.Add(CreateIDBParameter("P_ID", OleDbType.VarChar, 36, pObject.GUID));
+                cmd.Parameters.Add(CreateIDBParameter("P_ID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pObject.GUID));
                 cmd.CommandText = sb.ToString();
                 IDataReader reader = cmd.ExecuteReader();
                 // Only the presence of a row matters. The selected constant is never read.
