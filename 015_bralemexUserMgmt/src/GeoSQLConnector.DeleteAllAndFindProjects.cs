@@ -429,7 +429,7 @@ namespace bralemex.UserMgmt
 
                 // The GUID is bound as a parameter of at most 36 characters, the length used for
                 // every GUID value in this file.
-                mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoApplicationAccessFlag.sqlApplicationGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplication.GUID));
+                mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoApplicationAccessFlag.sqlApplicationGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref mCommand);
@@ -442,7 +442,7 @@ namespace bralemex.UserMgmt
                 // This is a separate command, so it binds its own parameter name. Nothing from the
                 // previous command is reused.
                 mCommand = this.CreateIDBCommand("DELETE FROM " + GeoApplicationAccessFlag.sqlTable + " WHERE " + GeoApplicationAccessFlag.sqlApplicationGUID + "=" + this.GetParameterBindingName("P_APP_ID"));
-                mCommand.Parameters.Add(this.CreateIDBParameter("P_APP_ID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplication.GUID));
+                mCommand.Parameters.Add(this.CreateIDBParameter("P_APP_ID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref mCommand);
@@ -481,7 +481,7 @@ namespace bralemex.UserMgmt
                 CreateSavePoint("DeleteGeoConfigurationItem");
 
                 IDbCommand mCommand = this.CreateIDBCommand("DELETE FROM " + GeoConfigurationItem.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + this.GetParameterBindingName("P_GUID"));
-                mCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoConfigurationItem.GUID));
+                mCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoConfigurationItem.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref mCommand);
@@ -517,7 +517,7 @@ namespace bralemex.UserMgmt
                 CreateSavePoint("DeleteGeoFieldPermission");
 
                 IDbCommand mCommand = this.CreateIDBCommand("DELETE FROM " + GeoFieldPermission.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + this.GetParameterBindingName("P_GUID"));
-                mCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoFieldPermission.GUID));
+                mCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFieldPermission.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref mCommand);
@@ -595,7 +595,7 @@ namespace bralemex.UserMgmt
                     if (mWhereStatements.Length > 0)
                         mWhereStatements.Append(" AND ");
                     mWhereStatements.Append(GeoObject.sqlGUID).Append(" = ").Append(this.GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                    mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+                    mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pMapGUID != null && !pMapGUID.Equals(""))
@@ -607,7 +607,7 @@ namespace bralemex.UserMgmt
                     // the join is never present without its condition.
                     mSQLString.Append(",").Append(GeoProject.sqlTableProjectMaps);
                     mWhereStatements.Append(GeoObject.sqlGUID).Append("=").Append(GeoProject.sqlProjectMap_ProjectID).Append(" AND ").Append(GeoProject.sqlProjectMap_MapID).Append(" = ").Append(this.GetParameterBindingName("P_" + GeoProject.sqlProjectMap_MapID));
-                    mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_MapID, System.Data.OleDb.OleDbType.VarChar, 36, pMapGUID));
+                    mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_MapID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pMapGUID));
                 }
 
                 if (!string.IsNullOrEmpty(pGroupGUID))
