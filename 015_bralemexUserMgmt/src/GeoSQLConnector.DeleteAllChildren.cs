@@ -40,7 +40,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.ToString();
 			// Size 36 fits a GUID in its hyphenated text form, which is how every key in this file
 			// is bound.
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlApplicationGUID, OleDbType.VarChar, 36, pGeoApplication.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlApplicationGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);
 			cmd.ExecuteNonQuery();
@@ -57,7 +57,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoApplicationRole.sqlApplicationGUID).Append("=")
 				.Append(GetParameterBindingName("P_" + GeoApplicationRole.sqlApplicationGUID)).Append(")")
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlApplicationGUID, OleDbType.VarChar, 36, pGeoApplication.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlApplicationGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);
 			cmd.ExecuteNonQuery();
@@ -67,7 +67,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 			// This runs last. Both subselects above read this table, so the role rows must stay
 			// until the link rows are gone.
 			cmd = CreateIDBCommand("DELETE FROM " + GeoApplicationRole.sqlTable + " WHERE " + GeoApplicationRole.sqlApplicationGUID + "=" + GetParameterBindingName("P_GUID"));
-			cmd.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplication.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);
 			cmd.ExecuteNonQuery();
@@ -103,7 +103,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoTemplatePermission.sqlTemplateGUID)
 				.Append(" = ").Append(GetParameterBindingName("P_" + GeoTemplatePermission.sqlTemplateGUID))
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoTemplatePermission.sqlTemplateGUID, OleDbType.VarChar, 36, pGeoTemplate.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoTemplatePermission.sqlTemplateGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplate.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);
 			cmd.ExecuteNonQuery();
@@ -142,14 +142,14 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				else strBld.Append(" AND ");
 				strBld.Append(GeoMapPermission.sqlMapGUID).Append(" = ")
 					.Append(GetParameterBindingName("P_" + GeoMapPermission.sqlMapGUID));
-				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapPermission.sqlMapGUID, OleDbType.VarChar, 36, pGeoMap.GUID));
+				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapPermission.sqlMapGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMap.GUID));
 			}
 			if (pGeoGroup != null) {
 				if (strBld.Length == 0)	strBld.Append(" WHERE ");
 				else strBld.Append(" AND ");
 				strBld.Append(GeoMapPermission.sqlGroupID).Append(" = ")
 					.Append(GetParameterBindingName("P_" + GeoMapPermission.sqlGroupID));
-				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapPermission.sqlGroupID, OleDbType.VarChar, 36, pGeoGroup.GUID));
+				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapPermission.sqlGroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 			}	
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);	
@@ -188,14 +188,14 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				else strBld.Append(" AND ");
 				strBld.Append(GeoLayerPermission.sqlLayerGUID).Append(" = ")
 					.Append(GetParameterBindingName("P_" + GeoLayerPermission.sqlLayerGUID));
-				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlLayerGUID, OleDbType.VarChar, 36, pGeoLayer.GUID));
+				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlLayerGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayer.GUID));
 			}
 			if (pGeoGroup != null) {
 				if (strBld.Length == 0)	strBld.Append(" WHERE ");
 				else strBld.Append(" AND ");
 				strBld.Append(GeoLayerPermission.sqlGroupID).Append(" = ")
 					.Append(GetParameterBindingName("P_" + GeoLayerPermission.sqlGroupID));
-				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlGroupID, OleDbType.VarChar, 36, pGeoGroup.GUID));
+				cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlGroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 			}	
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
@@ -240,7 +240,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoField.sqlFeatureClass).Append(" = ")
 				.Append(GetParameterBindingName("P_" + GeoField.sqlFeatureClass)).Append(")")
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoField.sqlFeatureClass, OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoField.sqlFeatureClass, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -252,7 +252,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoField.sqlFeatureClass)
 				.Append(" = ").Append(GetParameterBindingName("P_" + GeoField.sqlFeatureClass))
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoField.sqlFeatureClass, OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoField.sqlFeatureClass, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -292,7 +292,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoMapView.sqlProjectGUID).Append(" = ")
 				.Append(GetParameterBindingName("P_" + GeoMapView.sqlProjectGUID)).Append(")")
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapView.sqlProjectGUID, OleDbType.VarChar, 36, pGeoProject.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapView.sqlProjectGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -302,7 +302,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoMapView.sqlProjectGUID)
 				.Append(" = ").Append(GetParameterBindingName("P_" + GeoMapView.sqlProjectGUID))
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapView.sqlProjectGUID, OleDbType.VarChar, 36, pGeoProject.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapView.sqlProjectGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -342,7 +342,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoLayer.sqlMapGUID).Append(" = ")
 				.Append(GetParameterBindingName("P_" + GeoLayer.sqlMapGUID)).Append(")")
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayer.sqlMapGUID, OleDbType.VarChar, 36, pGeoMap.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayer.sqlMapGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMap.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -352,7 +352,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoLayer.sqlMapGUID)
 				.Append(" = ").Append(GetParameterBindingName("P_" + GeoLayer.sqlMapGUID))
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayer.sqlMapGUID, OleDbType.VarChar, 36, pGeoMap.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayer.sqlMapGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMap.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -392,7 +392,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoBaseMap.sqlProjectGUID).Append(" = ")
 				.Append(GetParameterBindingName("P_" + GeoBaseMap.sqlProjectGUID)).Append(")")
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoBaseMap.sqlProjectGUID, OleDbType.VarChar, 36, pGeoProject.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoBaseMap.sqlProjectGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
@@ -402,7 +402,7 @@ internal abstract partial class GeoSQLConnector : GeoConnector
 				.Append(GeoBaseMap.sqlProjectGUID)
 				.Append(" = ").Append(GetParameterBindingName("P_" + GeoBaseMap.sqlProjectGUID))
 				.ToString();
-			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoBaseMap.sqlProjectGUID, OleDbType.VarChar, 36, pGeoProject.GUID));
+			cmd.Parameters.Add(CreateIDBParameter("P_" + GeoBaseMap.sqlProjectGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
 			if (logger.IsDebugEnabled)
 				LogOLEDBDebug(ref cmd);		
 			cmd.ExecuteNonQuery();
