@@ -45,7 +45,7 @@ namespace bralemex.UserMgmt
                                                                       + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
                 // The GUID is bound as a VarChar of length 36, which fits a GUID written as text
                 // with hyphens. It is passed as a parameter and never concatenated into the SQL.
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoMapViewPermission.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapViewPermission.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -97,7 +97,7 @@ namespace bralemex.UserMgmt
                 CreateSavePoint("DeleteGeoBaseMapPermission");
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoBaseMapPermission.sqlTable
                                                                       + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoBaseMapPermission.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -139,7 +139,7 @@ namespace bralemex.UserMgmt
                 CreateSavePoint("DeleteGeoMapPermission");
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoMapPermission.sqlTable
                                                                       + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoMapPermission.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapPermission.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -181,7 +181,7 @@ namespace bralemex.UserMgmt
                 CreateSavePoint("DeleteGeoFilter");
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoFilter.sqlTable
                                                                       + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoFilter.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFilter.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -274,7 +274,7 @@ namespace bralemex.UserMgmt
                                                                                     + " FROM " + GeoApplicationRole.sqlTable + " WHERE " + GeoApplicationRole.sqlApplicationGUID + "=" + GetParameterBindingName("P_GUID") + ")");
                 // All four statements bind the same application GUID under the same parameter
                 // name, each on a freshly created command.
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplication.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -286,7 +286,7 @@ namespace bralemex.UserMgmt
                                                             + " WHERE " + GeoApplicationRole.sqlApplicationGUID + "=" + GetParameterBindingName("P_GUID"));
                 // Roles of the application are removed only after their access flag rows are gone,
                 // because those rows point to the role GUIDs.
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplication.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -297,7 +297,7 @@ namespace bralemex.UserMgmt
                 command = CreateIDBCommand("DELETE FROM " + GeoApplicationAccessFlag.sqlTable + " WHERE " + GeoApplicationAccessFlag.sqlApplicationGUID + "=" + GetParameterBindingName("P_GUID"));
                 // The application's own access flags are deleted before the application row, since
                 // they refer to it by application GUID.
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplication.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -310,7 +310,7 @@ namespace bralemex.UserMgmt
                                                             + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
                 // The application row goes last, after every dependent row that refers to it has
                 // been removed.
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplication.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -356,7 +356,7 @@ namespace bralemex.UserMgmt
                 CreateSavePoint("DeleteGeoDataSource");
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoDataSource.sqlTable
                                                                       + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoDataSource.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoDataSource.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -405,7 +405,7 @@ namespace bralemex.UserMgmt
                 // the profile row itself.
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoPrintProfile.sqlTableProperty
                                                                       + " WHERE " + GeoPrintProfile.sqlPrintProfileID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoPrintProfile.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoPrintProfile.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -418,7 +418,7 @@ namespace bralemex.UserMgmt
                 // The print profile row is removed only after its properties are gone.
                 command = CreateIDBCommand("DELETE FROM " + GeoPrintProfile.sqlTable
                                                                       + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoPrintProfile.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoPrintProfile.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -471,7 +471,7 @@ namespace bralemex.UserMgmt
                                                                    + " WHERE " + GeoFieldPermission.sqlFieldGUID
                                                                    + "  IN (SELECT " + GeoObject.sqlGUID + " FROM " + GeoField.sqlTable
                                                                                     + " WHERE " + GeoField.sqlFeatureClass + "=" + GetParameterBindingName("P_GUID") + ")");
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -481,7 +481,7 @@ namespace bralemex.UserMgmt
                 // Fields are deleted once their permissions are gone and before the feature class
                 // row they belong to.
                 command = CreateIDBCommand("DELETE FROM " + GeoField.sqlTable + " WHERE " + GeoField.sqlFeatureClass + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
@@ -491,7 +491,7 @@ namespace bralemex.UserMgmt
                 // before the feature class row.
                 command = CreateIDBCommand("DELETE FROM " + GeoFeatureClassPermission.sqlTable
                                                           + " WHERE " + GeoFeatureClassPermission.sqlFeatureClassGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
@@ -501,7 +501,7 @@ namespace bralemex.UserMgmt
                 // The feature class row is deleted last.
                 command = CreateIDBCommand("DELETE FROM " + GeoFeatureClass.sqlTable
                                                           + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -549,7 +549,7 @@ namespace bralemex.UserMgmt
 
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoTablePermission.sqlTable
                                                                    + " WHERE " + GeoTablePermission.sqlTableGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoTable.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTable.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -559,7 +559,7 @@ namespace bralemex.UserMgmt
 
                 // The table row is deleted only after its permissions.
                 command = CreateIDBCommand("DELETE FROM " + GeoTable.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoTable.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTable.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
@@ -608,7 +608,7 @@ namespace bralemex.UserMgmt
 
                 IDbCommand command = CreateIDBCommand("DELETE FROM " + GeoTemplate.sqlTableTemplateMaps
                                                                     + " WHERE " + GeoTemplate.sqlTemplateMap_TemplateID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoTemplate.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplate.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -620,7 +620,7 @@ namespace bralemex.UserMgmt
 
                 command = CreateIDBCommand("DELETE FROM " + GeoTemplatePermission.sqlTable
                                                                    + " WHERE " + GeoTemplatePermission.sqlTemplateGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoTemplate.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplate.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -631,7 +631,7 @@ namespace bralemex.UserMgmt
                 //Delete Template
 
                 command = CreateIDBCommand("DELETE FROM " + GeoTemplate.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoTemplate.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplate.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
@@ -690,7 +690,7 @@ namespace bralemex.UserMgmt
                                                     .Append(GetParameterBindingName("P_" + GeoGroup.sqlGroupUser_GroupID))
                                                     .ToString());
 
-                command.Parameters.Add(CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, OleDbType.VarChar, 36, pGeoUser.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoUser.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -703,7 +703,7 @@ namespace bralemex.UserMgmt
 
                 // The user row is deleted only after the membership rows that point to it.
                 command = CreateIDBCommand("DELETE FROM " + GeoUser.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoUser.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoUser.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
@@ -776,7 +776,7 @@ namespace bralemex.UserMgmt
                                                     .Append("=")
                                                     .Append(GetParameterBindingName("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID))
                                                     .ToString());
-                command.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, 36, pGeoApplicationRole.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationRole.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -797,7 +797,7 @@ namespace bralemex.UserMgmt
                                                     .Append("=")
                                                     .Append(GetParameterBindingName("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID))
                                                     .ToString());
-                command.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, 36, pGeoApplicationRole.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationRole.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -811,7 +811,7 @@ namespace bralemex.UserMgmt
                 // The role row is deleted last, after both the profile links and the access flag
                 // rows that reference it.
                 command = CreateIDBCommand("DELETE FROM " + GeoApplicationRole.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplicationRole.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationRole.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
@@ -869,7 +869,7 @@ namespace bralemex.UserMgmt
                                                     .Append("=")
                                                     .Append(GetParameterBindingName("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID))
                                                     .ToString());
-                command.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, 36, pGeoApplicationAccessFlag.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationProfile.sqlApplicationRoles_ProfileID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationAccessFlag.GUID));
 
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
@@ -882,7 +882,7 @@ namespace bralemex.UserMgmt
 
                 // The access flag row is deleted only after no role access flag row refers to it.
                 command = CreateIDBCommand("DELETE FROM " + GeoApplicationAccessFlag.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" + GetParameterBindingName("P_GUID"));
-                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, 36, pGeoApplicationAccessFlag.GUID));
+                command.Parameters.Add(CreateIDBParameter("P_GUID", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationAccessFlag.GUID));
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref command);
 
