@@ -41,13 +41,13 @@ namespace bralemex.UserMgmt
 					// Parameter names P1 to P4 are fixed, so each filter binds a distinct name
 					// whatever the combination.
 					strWhere.Append(" ").Append(GeoLogging.sqlUserID).Append(" = ").Append(GetParameterBindingName("P1"));
-					mCommand.Parameters.Add(CreateIDBParameter("P1", System.Data.OleDb.OleDbType.VarChar, 36, pGeoUserGUID));
+					mCommand.Parameters.Add(CreateIDBParameter("P1", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoUserGUID));
 				}
 				if (pGUID != null && !pGUID.Equals("") && !pGUID.Equals("*"))
 				{
 					if (strWhere.Length > 0) strWhere.Append(" AND");
 					strWhere.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
-					mCommand.Parameters.Add(CreateIDBParameter("P2", System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+					mCommand.Parameters.Add(CreateIDBParameter("P2", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
 				}			
 				if (ChangesFromDate.HasValue == true && ChangesFromDate.HasValue == true) 
 				{
@@ -408,7 +408,7 @@ namespace bralemex.UserMgmt
 					{
 						if(logger.IsDebugEnabled) logger.Debug("Update necessary");
 						strSQLBuffer.Append(" WHERE ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, strAccessDB));						
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, strAccessDB));						
 						mCommand.CommandText = "UPDATE " + GeoConfigurationItem.sqlTable + " SET " + strSQLBuffer.ToString();
 						if(logger.IsDebugEnabled) LogOLEDBDebug(ref mCommand);
 						mCommand.ExecuteNonQuery();
@@ -425,7 +425,7 @@ namespace bralemex.UserMgmt
 					if(logger.IsDebugEnabled) logger.Debug("Insert GeoConfigurationItem");
 					StringBuilder strFields = new StringBuilder();
 					StringBuilder strValues = new StringBuilder();
-					AddInsertField(mCommand, ref strFields, ref strValues, GeoObject.sqlGUID, 36, System.Guid.NewGuid().ToString());
+					AddInsertField(mCommand, ref strFields, ref strValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, System.Guid.NewGuid().ToString());
 					AddInsertField(mCommand, ref strFields, ref strValues, GeoConfigurationItem.sqlKey, 64, "DBVERSION");
 					AddInsertField(mCommand, ref strFields, ref strValues, GeoConfigurationItem.sqlValue, 255, pDBVersion);
 					AddInsertField(mCommand, ref strFields, ref strValues, GeoConfigurationItem.sqlCategory, 64, "VERSION");
@@ -486,7 +486,7 @@ namespace bralemex.UserMgmt
 				{
 					if(strWhere.Length > 0) strWhere.Append (" AND ");
 					strWhere.Append(GeoApplicationAccessFlag.sqlApplicationGUID).Append(" = ").Append(GetParameterBindingName("P_" + GeoApplicationAccessFlag.sqlApplicationGUID));
-					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationAccessFlag.sqlApplicationGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplication.GUID));
+					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationAccessFlag.sqlApplicationGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 				}
 				if(pSearchName != null  && !pSearchName.Equals("")  && !pSearchName.Equals("*"))
 				{
@@ -500,14 +500,14 @@ namespace bralemex.UserMgmt
 				{
 					if(strWhere.Length > 0) strWhere.Append(" AND ");
 					strWhere.Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
 				}
 				if(pGeoApplicationRole != null )
 				{
 					if(strWhere.Length > 0) strWhere.Append(" AND ");
 					strWhere.Append(GeoObject.sqlGUID).Append(" IN (SELECT "+GeoApplicationRole.sqlRoleAccessFlag_AccessFlag_ID);
 					strWhere.Append(" FROM ").Append(GeoApplicationRole.sqlTableRoleAccessFlag).Append(" WHERE ").Append(GeoApplicationRole.sqlRoleAccessFlag_Role_ID).Append(" = ").Append(GetParameterBindingName("P_" + GeoApplicationRole.sqlRoleAccessFlag_Role_ID)).Append(")");
-					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlRoleAccessFlag_Role_ID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplicationRole.GUID));
+					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoApplicationRole.sqlRoleAccessFlag_Role_ID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationRole.GUID));
 				}
 				if(strWhere.Length == 0)
 				{
@@ -643,7 +643,7 @@ namespace bralemex.UserMgmt
 				{
 					if(strWhere.Length > 0) strWhere.Append(" AND ");
 					strWhere.Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+					mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
 				}
 				if(strWhere.Length == 0)
 				{
