@@ -94,7 +94,7 @@ namespace bralemex.UserMgmt
                whereClause.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
                // 36 is the length of a GUID in its hyphenated text form, for example 8-4-4-4-12
                // characters plus 4 hyphens.
-               cmd.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGUID));
+               cmd.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
             }
 
             if (whereClause.Length > 0)
@@ -241,14 +241,14 @@ namespace bralemex.UserMgmt
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
             }
 				//-- Set the GeoProject whose GeoMapViews need to be searched.
 				if(pGeoProject != null)
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoMapView.sqlProjectGUID).Append(" = ").Append(GetParameterBindingName("P5"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, 36, pGeoProject.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
             }
 				//-- GeoGroup will be searched for GeoMapViews
 				if(pGroup != null)
@@ -260,7 +260,7 @@ namespace bralemex.UserMgmt
                .Append(")");
                // The group parameter is added after all other parameters, in the same order its
                // placeholder appears in the text.
-               dbCommand.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, 36, pGroup.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
             }
 
             // Without any condition every map view in the table is returned.
@@ -375,14 +375,14 @@ namespace bralemex.UserMgmt
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
             }
 				//-- Set the GeoProject whose GeoBaseMaps need to be searched.
 				if(pGeoProject != null)
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoBaseMap.sqlProjectGUID).Append(" = ").Append(GetParameterBindingName("P5"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, 36, pGeoProject.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
             }
 				//-- GeoGroup will be searched for GeoBaseMaps
 				if(pGroup != null)
@@ -392,7 +392,7 @@ namespace bralemex.UserMgmt
                .Append("(SELECT ").Append(GeoBaseMapPermission.sqlBaseMapGUID).Append(" FROM ").Append(GeoBaseMapPermission.sqlTable)
                .Append(" WHERE ").Append(GeoBaseMapPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P6"))
                .Append(")");
-               dbCommand.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, 36, pGroup.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
             }
 
             if (whereClause.Length == 0)
@@ -511,21 +511,21 @@ namespace bralemex.UserMgmt
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
             }
 				//-- Set the FeatureClass GUID
 				if(pFeatureClassGUID != null && pFeatureClassGUID != "")
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoLayer.sqlFeatureClass).Append(" = ").Append(GetParameterBindingName("P4"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pFeatureClassGUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pFeatureClassGUID));
             }
 				//--Set the GeoMap whose layers will be searched.
 				if ( pGeoMap != null)
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoLayer.sqlMapGUID).Append(" = ").Append(GetParameterBindingName("P5"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, 36, pGeoMap.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMap.GUID));
             }
 				//-- Set optionally the index
 				if (pSearchIndex != null && pSearchIndex != "" && pSearchIndex!= "*")
@@ -544,7 +544,7 @@ namespace bralemex.UserMgmt
                .Append("(SELECT ").Append(GeoLayerPermission.sqlLayerGUID).Append(" FROM ").Append(GeoLayerPermission.sqlTable)
                .Append(" WHERE ").Append(GeoLayerPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P_" + GeoLayerPermission.sqlGroupID))
                .Append(")");
-               dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlGroupID, OleDbType.VarChar, 36, pGeoGroup.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlGroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
             }
 
             if (whereClause.Length == 0)
@@ -683,14 +683,14 @@ namespace bralemex.UserMgmt
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
             }
 				//--Set the GeoFeatureClass whose fields will be searched.
 				if  (pGeoFeatureclass != null)
             {
                if (whereClause.Length > 0) whereClause.Append(" AND");
                whereClause.Append(" ").Append(GeoField.sqlFeatureClass).Append(" = ").Append(GetParameterBindingName("P5"));
-               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, 36, pGeoFeatureclass.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureclass.GUID));
             }
 				//-- GeoGroup will be searched for Fields
 				if( pGroup != null)
@@ -700,7 +700,7 @@ namespace bralemex.UserMgmt
                .Append("(SELECT ").Append(GeoFieldPermission.sqlFieldGUID).Append(" FROM ").Append(GeoFieldPermission.sqlTable)
                .Append(" WHERE ").Append(GeoFieldPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P_" + GeoFieldPermission.sqlGroupID))
                .Append(")");
-               dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoFieldPermission.sqlGroupID, OleDbType.VarChar, 36, pGroup.GUID));
+               dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoFieldPermission.sqlGroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
             }
 
             if (whereClause.Length == 0)
