@@ -78,7 +78,7 @@ namespace bralemex.UserMgmt
                         whereClause.Append(" AND");
                     }
                     whereClause.Append(" ").Append(GeoMap.sqlTable).Append(".").Append(GeoMap.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pSearchGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pSearchGUID));
                 }
 
                 // Adding the project-map table to the FROM list turns the query into an implicit
@@ -94,7 +94,7 @@ namespace bralemex.UserMgmt
                     }
                     whereClause.Append(GeoProject.sqlProjectMap_MapID).Append("=").Append(GeoMap.sqlTable).Append(".").Append(GeoMap.sqlGUID).
                         Append(" AND ").Append(GeoProject.sqlProjectMap_ProjectID).Append(" = ").Append(GetParameterBindingName("P_" + GeoProject.sqlProjectMap_ProjectID)).ToString();
-                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoProject.sqlProjectMap_ProjectID, OleDbType.VarChar, 36, pProjectGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoProject.sqlProjectMap_ProjectID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pProjectGUID));
                 }
 
                 // This works the same way as the project join. Maps not linked to the given
@@ -109,7 +109,7 @@ namespace bralemex.UserMgmt
                     }
                     whereClause.Append(GeoTemplate.sqlTemplateMap_MapID).Append("=").Append(GeoMap.sqlGUID).
                         Append(" AND ").Append( GeoTemplate.sqlTemplateMap_TemplateID).Append(" = ").Append(GetParameterBindingName("P_" + GeoTemplate.sqlTemplateMap_TemplateID)).ToString();
-                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_TemplateID, OleDbType.VarChar, 36, pTemplateGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_TemplateID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pTemplateGUID));
                 }
 
                 // EXISTS keeps only maps that have at least one row in the layer table. It adds no
@@ -140,7 +140,7 @@ namespace bralemex.UserMgmt
                         Append(pWhereGeoLayerPermissionforGroupExists ? " IN " : " NOT IN ").
                         Append("(SELECT ").Append(GeoLayerPermission.sqlLayerGUID).Append(" FROM ").Append(GeoLayerPermission.sqlTable).Append(" WHERE ").Append(GeoLayerPermission.sqlGroupID).
                         Append(" = ").Append(GetParameterBindingName("P_" + GeoLayerPermission.sqlGroupID)).Append(")");
-                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlGroupID, OleDbType.VarChar, 36, pGroupLayer.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoLayerPermission.sqlGroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupLayer.GUID));
                 }
 
                 // The flag decides whether to keep maps that the group does have a map permission
@@ -156,7 +156,7 @@ namespace bralemex.UserMgmt
                         Append(pWhereGeoMapPermissionforGroupExists ? " IN " : " NOT IN ").
                         Append("(SELECT ").Append(GeoMapPermission.sqlMapGUID).Append(" FROM ").Append(GeoMapPermission.sqlTable).Append(" WHERE ").Append(GeoMapPermission.sqlGroupID).
                         Append(" = ").Append(GetParameterBindingName("P_" + GeoMapPermission.sqlGroupID)).Append(")");
-                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapPermission.sqlGroupID, OleDbType.VarChar, 36, pGroupMap.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P_" + GeoMapPermission.sqlGroupID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupMap.GUID));
                 }
                 #endregion
 
@@ -258,7 +258,7 @@ namespace bralemex.UserMgmt
                         whereClause.Append(" AND");
                     }
                     whereClause.Append(" ").Append(GeoApplication.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pSearchGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pSearchGUID));
                 }
                 #endregion
 
@@ -374,7 +374,7 @@ namespace bralemex.UserMgmt
                         whereClause.Append(" AND ");
                     }
                     whereClause.Append(GeoGroup.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pProjectGUID != null && !pProjectGUID.Equals("") && !pProjectGUID.Equals("*"))
@@ -390,7 +390,7 @@ namespace bralemex.UserMgmt
                     whereClause.Append(GeoGroup.sqlTable).Append(".").Append(GeoGroup.sqlGUID).Append("=").Append(GeoGroup.sqlTableGroupProject).Append(".").Append(GeoGroup.sqlGroupProject_GroupID)
                         .Append(" AND ").Append(GeoGroup.sqlTableGroupProject).Append(".").Append(GeoGroup.sqlGroupProject_ProjectID).Append(" = ").Append(GetParameterBindingName("P4"));
                     //parameter hinzufügen
-                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pProjectGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pProjectGUID));
                 }
 
                 if (pUserGUID != null && !pUserGUID.Equals("") && !pUserGUID.Equals("*"))
@@ -405,7 +405,7 @@ namespace bralemex.UserMgmt
                     sb.Append(",").Append(GeoGroup.sqlTableGroupUser);
                     whereClause.Append(GeoGroup.sqlTable).Append(".").Append(GeoGroup.sqlGUID).Append("=").Append(GeoGroup.sqlTableGroupUser).Append(".").Append(GeoGroup.sqlGroupUser_GroupID)
                         .Append(" AND ").Append(GeoGroup.sqlTableGroupUser).Append(".").Append(GeoGroup.sqlGroupUser_UserID).Append(" = ").Append(GetParameterBindingName("P5"));
-                    cmd.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, 36, pUserGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, Globals.sqlUUID_LengthString, pUserGUID));
                 }
                 
                 if (pApplicationProfileGUID != null && !pApplicationProfileGUID.Equals("") && !pApplicationProfileGUID.Equals("*"))
@@ -418,7 +418,7 @@ namespace bralemex.UserMgmt
                     // The profile, parent-group and filter criteria compare columns of the group
                     // table itself, so they need no join.
                     whereClause.Append(GeoGroup.sqlApplicationProfileID).Append(" = ").Append(GetParameterBindingName("P6"));
-                    cmd.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, 36, pApplicationProfileGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, Globals.sqlUUID_LengthString, pApplicationProfileGUID));
                 }
 
                 if (pParentGroupGUID != null && !pParentGroupGUID.Equals("") && !pParentGroupGUID.Equals("*"))
@@ -429,7 +429,7 @@ namespace bralemex.UserMgmt
                     }
 
                     whereClause.Append(GeoGroup.sqlParentGroup).Append(" = ").Append(GetParameterBindingName("P7"));
-                    cmd.Parameters.Add(CreateIDBParameter("P7", OleDbType.VarChar, 36, pParentGroupGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P7", OleDbType.VarChar, Globals.sqlUUID_LengthString, pParentGroupGUID));
                 }
 
                 if (pFilterGUID != null && !pFilterGUID.Equals("") && !pFilterGUID.Equals("*"))
@@ -440,7 +440,7 @@ namespace bralemex.UserMgmt
                     }
 
                     whereClause.Append(GeoGroup.sqlFilterID).Append(" = ").Append(GetParameterBindingName("P8"));
-                    cmd.Parameters.Add(CreateIDBParameter("P8", OleDbType.VarChar, 36, pFilterGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P8", OleDbType.VarChar, Globals.sqlUUID_LengthString, pFilterGUID));
                 }
                 #endregion
 
@@ -558,7 +558,7 @@ namespace bralemex.UserMgmt
                     Append(" FROM ").Append(GeoGroup.sqlTableGroupProject).
                     Append(" WHERE ").Append(GeoGroup.sqlGroupProject_GroupID).Append(" = ").Append(GetParameterBindingName("P1")).ToString();
 
-                cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroupGUID));
+                cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupGUID));
                 if (logger.IsDebugEnabled) logger.Debug("SQL: " + cmd.CommandText);
 
                 IDataReader rdr = cmd.ExecuteReader();
@@ -622,7 +622,7 @@ namespace bralemex.UserMgmt
                     }
 
                     whereClause.Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (!pApplicationRoleGUID.Equals(""))
@@ -638,7 +638,7 @@ namespace bralemex.UserMgmt
                     sb.Append(",").Append(GeoApplicationProfile.sqlTableApplicationRoles);
                     whereClause.Append(GeoApplicationProfile.sqlApplicationRoles_ProfileID).Append("=").Append(GeoObject.sqlGUID).Append(" AND ");
                     whereClause.Append(GeoApplicationProfile.sqlApplicationRoles_RoleID).Append(" = ").Append(GetParameterBindingName("P3"));
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pApplicationRoleGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pApplicationRoleGUID));
                 }
                 #endregion
 
@@ -737,7 +737,7 @@ namespace bralemex.UserMgmt
                         whereClause.Append(" AND");
                     }
                     whereClause.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P3"));
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
                 #endregion
 
