@@ -75,7 +75,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoTablePermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P1"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 // An empty GUID or "*" counts as "no filter", the same as null, so the caller can
@@ -89,7 +89,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pFilterGUID != null && !pFilterGUID.Equals("") && !pFilterGUID.Equals("*"))
@@ -101,7 +101,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoTablePermission.sqlFilterGUID).Append(" = ").Append(GetParameterBindingName("P3"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pFilterGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pFilterGUID));
                 }
 
                 // Unlike the earlier filters, this branch adds no leading blank. That is harmless
@@ -116,7 +116,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoTablePermission.sqlTableGUID).Append(" = ").Append(GetParameterBindingName("P4"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pGeoTable.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTable.GUID));
                 }
 
                 // A WHERE keyword followed by nothing would be invalid SQL, so it is appended only
@@ -364,7 +364,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoFieldPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P1"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 if (pGUID != null && !pGUID.Equals("") && !pGUID.Equals("*"))
@@ -376,7 +376,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
                 // This is another branch without a leading blank, which relies on " WHERE " ending
                 // with a space when it is the first condition.
@@ -389,7 +389,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoFieldPermission.sqlFieldGUID).Append(" = ").Append(GetParameterBindingName("P3"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGeoField.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoField.GUID));
                 }
 
                 if (where.Length == 0)
@@ -547,7 +547,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoMapPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P1"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 if (pGUID != null && !pGUID.Equals("") && !pGUID.Equals("*"))
@@ -559,7 +559,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pGeoMap != null)
@@ -571,7 +571,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoMapPermission.sqlMapGUID).Append(" = ").Append(GetParameterBindingName("P3"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGeoMap.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMap.GUID));
                 }
 
                 // The map filter is matched by the GUID of the GeoQueryFilter object. Because of
@@ -586,7 +586,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoMapPermission.sqlFilterGUID).Append(" = ").Append(GetParameterBindingName("P4"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pFilter.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pFilter.GUID));
                 }
 
                 if (where.Length == 0)
@@ -719,7 +719,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoMapViewPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P1"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 if (pGUID != null && !pGUID.Equals("") && !pGUID.Equals("*"))
@@ -731,7 +731,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pGeoMapView != null)
@@ -743,7 +743,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoMapViewPermission.sqlMapViewGUID).Append(" = ").Append(GetParameterBindingName("P3"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGeoMapView.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapView.GUID));
                 }
 
                 if (where.Length == 0)
@@ -871,7 +871,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoBaseMapPermission.sqlGroupID).Append(" = ").Append(GetParameterBindingName("P1"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 if (pGUID != null && !pGUID.Equals("") && !pGUID.Equals("*"))
@@ -883,7 +883,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(" ").Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
                 if (pGeoBaseMap != null)
                 {
@@ -894,7 +894,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoBaseMapPermission.sqlBaseMapGUID).Append(" = ").Append(GetParameterBindingName("P3"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGeoBaseMap.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoBaseMap.GUID));
                 }
 
                 if (where.Length == 0)
@@ -1031,7 +1031,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoProjectConfiguration.sqlGroup).Append(" = ").Append(GetParameterBindingName("P1"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pSearchGroup.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pSearchGroup.GUID));
                 }
 
                 if (pGUID != null && !pGUID.Equals("") && !pGUID.Equals("*"))
@@ -1043,7 +1043,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoObject.sqlGUID).Append(" = ").Append(GetParameterBindingName("P2"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pPrintProfileGUID != null && !pPrintProfileGUID.Equals("") && !pPrintProfileGUID.Equals("*"))
@@ -1055,7 +1055,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoProjectConfiguration.sqlPrintProfile).Append(" = ").Append(GetParameterBindingName("P3"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pPrintProfileGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pPrintProfileGUID));
                 }
 
                 // One extent filter GUID is matched against both the spatial filter column and the
@@ -1073,8 +1073,8 @@ namespace bralemex.UserMgmt
                     // The same value is bound twice under two names. Positional providers need one
                     // parameter per placeholder, and P4 must be added before P5 to match the text
                     // order.
-                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pExtentFilterGUID));
-                    cmd.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, 36, pExtentFilterGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pExtentFilterGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P5", OleDbType.VarChar, Globals.sqlUUID_LengthString, pExtentFilterGUID));
                 }
 
                 // This filters the same column as pSearchGroup, using the raw GUID string instead
@@ -1088,7 +1088,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoProjectConfiguration.sqlGroup).Append(" = ").Append(GetParameterBindingName("P6"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, 36, pGroupGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P6", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupGUID));
                 }
 
                 if (pGeoProject != null)
@@ -1100,7 +1100,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoProjectConfiguration.sqlProjectGUID).Append(" = ").Append(GetParameterBindingName("P7"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P7", OleDbType.VarChar, 36, pGeoProject.GUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P7", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProject.GUID));
                 }
 
                 if (pMapViewGUID != null && !pMapViewGUID.Equals("") && !pMapViewGUID.Equals("*"))
@@ -1112,7 +1112,7 @@ namespace bralemex.UserMgmt
 
                     where.Append(GeoProjectConfiguration.sqlMapViewGUID).Append(" = ").Append(GetParameterBindingName("P8"));
 
-                    cmd.Parameters.Add(CreateIDBParameter("P8", OleDbType.VarChar, 36, pMapViewGUID));
+                    cmd.Parameters.Add(CreateIDBParameter("P8", OleDbType.VarChar, Globals.sqlUUID_LengthString, pMapViewGUID));
                 }
 
                 if (where.Length == 0)
