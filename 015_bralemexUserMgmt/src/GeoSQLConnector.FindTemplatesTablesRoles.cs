@@ -103,7 +103,7 @@ namespace bralemex.UserMgmt
                     .Append(GetParameterBindingName("P3"));
                     // add OleDbParameter
                     mCommand.Parameters.Add(
-                        CreateIDBParameter("P3", System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+                        CreateIDBParameter("P3", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 // The WHERE keyword is added only when at least one filter was set; with no
@@ -274,7 +274,7 @@ namespace bralemex.UserMgmt
 						.Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+						CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
 				}
 
 				if (!pDSGUID.Equals(""))
@@ -289,7 +289,7 @@ namespace bralemex.UserMgmt
 						.Append(GetParameterBindingName("P_" + GeoFeatureClass.sqlDataSourceID));
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoFeatureClass.sqlDataSourceID, System.Data.OleDb.OleDbType.VarChar, 36, pDSGUID));
+						CreateIDBParameter("P_" + GeoFeatureClass.sqlDataSourceID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pDSGUID));
 				}
 
 				// A set pGroupFld limits the result to feature classes that do (IN) or do not (NOT
@@ -312,7 +312,7 @@ namespace bralemex.UserMgmt
 						.Append(")");
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoFieldPermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGroupFld.GUID));
+						CreateIDBParameter("P_" + GeoFieldPermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupFld.GUID));
 				}
 
 				// The prefix "P1_" keeps this parameter apart from the field-permission one; both
@@ -333,7 +333,7 @@ namespace bralemex.UserMgmt
 						.Append(")");
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P1_" + GeoFeatureClassPermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGroupFC.GUID));
+						CreateIDBParameter("P1_" + GeoFeatureClassPermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupFC.GUID));
 				}
 
 				if (mSQLWhereBuf.Length == 0)
@@ -480,7 +480,7 @@ namespace bralemex.UserMgmt
 						.Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+						CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
 				}
 
 				if (!pDSGUID.Equals(""))
@@ -495,7 +495,7 @@ namespace bralemex.UserMgmt
 						.Append(GetParameterBindingName("P_" + GeoTable.sqlDataSourceID));
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoTable.sqlDataSourceID, System.Data.OleDb.OleDbType.VarChar, 36, pDSGUID));
+						CreateIDBParameter("P_" + GeoTable.sqlDataSourceID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pDSGUID));
 				}
 
 				// Unlike the other methods, the group arrives as a GUID string, so both null and
@@ -516,7 +516,7 @@ namespace bralemex.UserMgmt
 						.Append(")");
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoTablePermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGroupGUID));
+						CreateIDBParameter("P_" + GeoTablePermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroupGUID));
 				}
 
 				if (mSQLWhereBuf.Length == 0)
@@ -635,7 +635,7 @@ namespace bralemex.UserMgmt
 						.Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGUID));
+						CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
 				}
 
 				// eNone means "any type"; other values are matched with LIKE against the enum's
@@ -676,7 +676,7 @@ namespace bralemex.UserMgmt
 						.Append(GetParameterBindingName("P_" + GeoTemplate.sqlTemplateMap_MapID));
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_MapID, System.Data.OleDb.OleDbType.VarChar, 36, pMAPGUID));
+						CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_MapID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pMAPGUID));
 				}
 
 				if (pGroup != null)
@@ -696,7 +696,7 @@ namespace bralemex.UserMgmt
 						.Append(")");
 					// add OleDbParameter
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_" + GeoTemplatePermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGroup.GUID));
+						CreateIDBParameter("P_" + GeoTemplatePermission.sqlGroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
 				}
 
 				if (mSQLWhereBuf.Length == 0)
@@ -791,7 +791,7 @@ namespace bralemex.UserMgmt
 
 					IDbCommand mCommand = CreateIDBCommand();
 					mCommand.Parameters.Add(
-						CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, mGeoObject.GUID));
+						CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, mGeoObject.GUID));
 					
 					// With null or "" all properties of the object are returned; otherwise only
 					// the one with this exact key.
@@ -897,7 +897,7 @@ namespace bralemex.UserMgmt
                     .Append(GetParameterBindingName("P2"));
                 // add OleDbParameter
                 mCommand.Parameters.Add(
-                    CreateIDBParameter("P2", System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplication.GUID));
+                    CreateIDBParameter("P2", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
             }
 
             // "*" also disables the GUID filter here, and the value is bound with the same
@@ -915,7 +915,7 @@ namespace bralemex.UserMgmt
                     .Append(GetParameterBindingName("P3"));
                 // add OleDbParameter
                 mCommand.Parameters.Add(
-                    CreateIDBParameter("P3", System.Data.OleDb.OleDbType.VarChar, 36, pGUID, true));
+                    CreateIDBParameter("P3", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID, true));
             }
 
             // Restricts the result to roles linked to the given profile through the profile-role
@@ -939,7 +939,7 @@ namespace bralemex.UserMgmt
                     .Append(")");
                 // add OleDbParameter
                 mCommand.Parameters.Add(
-                    CreateIDBParameter("P4", System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplicationProfile.GUID));
+                    CreateIDBParameter("P4", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationProfile.GUID));
             }
 
             if (mSQLWhereBuf.Length == 0)
