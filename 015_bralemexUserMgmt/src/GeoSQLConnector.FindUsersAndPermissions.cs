@@ -159,7 +159,7 @@ namespace bralemex.UserMgmt
                         .Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
                     // Size 36 matches the length of a GUID written as text with hyphens, for
                     // example "xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx".
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36,
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString,
                         pGUID));
                 }
 
@@ -559,7 +559,7 @@ namespace bralemex.UserMgmt
                         .Append(GetParameterBindingName("P1"));
                     // P1 to P4 are fixed names. Each one is added at most once per call, so the
                     // names stay unique.
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 // A "*" for the GUID means "any", the same as null or "".
@@ -574,7 +574,7 @@ namespace bralemex.UserMgmt
                         .Append(GeoObject.sqlGUID)
                         .Append(" = ")
                         .Append(GetParameterBindingName("P2"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pFilterGUID != null && !pFilterGUID.Equals("") && !pFilterGUID.Equals("*"))
@@ -586,7 +586,7 @@ namespace bralemex.UserMgmt
 
                     sbWhereConditions.Append(" ").Append(GeoLayerPermission.sqlFilterGUID).Append(" = ")
                         .Append(GetParameterBindingName("P3"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pFilterGUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pFilterGUID));
                 }
 
                 // This last condition has no leading space, so it relies on the " AND " with
@@ -600,7 +600,7 @@ namespace bralemex.UserMgmt
 
                     sbWhereConditions.Append(GeoLayerPermission.sqlLayerGUID).Append(" = ")
                         .Append(GetParameterBindingName("P4"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pGeoLayer.GUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayer.GUID));
                 }
 
                 if (sbWhereConditions.Length == 0)
@@ -857,7 +857,7 @@ namespace bralemex.UserMgmt
 
                     sbWhereConditions.Append(" ").Append(GeoTemplatePermission.sqlGroupID).Append(" = ")
                         .Append(GetParameterBindingName("P1"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 // For this search, "*" is treated the same as null or "" and means any permission
@@ -873,7 +873,7 @@ namespace bralemex.UserMgmt
                         .Append(GeoObject.sqlGUID)
                         .Append(" = ")
                         .Append(GetParameterBindingName("P2"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 if (pGeoTemplate != null)
@@ -886,7 +886,7 @@ namespace bralemex.UserMgmt
                     // The template filter compares the template's GUID as bound to parameter P3.
                     sbWhereConditions.Append(GeoTemplatePermission.sqlTemplateGUID).Append(" = ")
                         .Append(GetParameterBindingName("P3"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pGeoTemplate.GUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplate.GUID));
                 }
 
                 if (sbWhereConditions.Length == 0)
@@ -1025,7 +1025,7 @@ namespace bralemex.UserMgmt
 
                     sbWhereConditions.Append(" ").Append(GeoFeatureClassPermission.sqlGroupID).Append(" = ")
                         .Append(GetParameterBindingName("P1"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, 36, pGroup.GUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGroup.GUID));
                 }
 
                 if (!(pGUID == null || pGUID.Equals("") || pGUID.Equals("*")))
@@ -1038,7 +1038,7 @@ namespace bralemex.UserMgmt
                     sbWhereConditions.Append(" ")
                         .Append(GeoObject.sqlGUID).Append(" = ")
                         .Append(GetParameterBindingName("P2"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, 36, pGUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGUID));
                 }
 
                 // A filter GUID of "*" means any filter, the same as null or "".
@@ -1051,7 +1051,7 @@ namespace bralemex.UserMgmt
 
                     sbWhereConditions.Append(" ").Append(GeoFeatureClassPermission.sqlFilterGUID).Append(" = ")
                         .Append(GetParameterBindingName("P3"));
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, 36, pFilterGUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P3", OleDbType.VarChar, Globals.sqlUUID_LengthString, pFilterGUID));
                 }
 
                 if (pGeoFeatureClass != null)
@@ -1065,7 +1065,7 @@ namespace bralemex.UserMgmt
                         .Append(GetParameterBindingName("P4"));
                     // P4 binds the feature class GUID. The feature class argument has to be
                     // non-null to restrict the search by class.
-                    theIDBCommand.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+                    theIDBCommand.Parameters.Add(CreateIDBParameter("P4", OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
                 }
 
                 if (sbWhereConditions.Length == 0)
