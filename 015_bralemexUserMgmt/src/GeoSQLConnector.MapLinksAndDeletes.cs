@@ -30,7 +30,7 @@ namespace bralemex.UserMgmt
 				// Each GUID is bound as a VarChar parameter with size 36, the length of a GUID
 				// string with hyphens, such as "xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx". It is never
 				// spliced into the SQL text.
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoApplicationRole.sqlRoleAccessFlag_Role_ID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplicationRoleGUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoApplicationRole.sqlRoleAccessFlag_Role_ID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationRoleGUID));
 
 				// With a null flag, the WHERE clause filters only on the role. That removes every
 				// access-flag link of the role, not just one.
@@ -40,7 +40,7 @@ namespace bralemex.UserMgmt
 						.Append(GeoApplicationRole.sqlRoleAccessFlag_AccessFlag_ID)
 						.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoApplicationRole.sqlRoleAccessFlag_AccessFlag_ID));
 
-					mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoApplicationRole.sqlRoleAccessFlag_AccessFlag_ID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoApplicationAccessFlag.GUID));
+					mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoApplicationRole.sqlRoleAccessFlag_AccessFlag_ID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationAccessFlag.GUID));
 
 				}
 				
@@ -89,7 +89,7 @@ namespace bralemex.UserMgmt
 					.Append(" WHERE ").Append(GeoProject.sqlProjectMap_ProjectID)
 					.Append("=").Append(this.GetParameterBindingName("P_" + GeoProject.sqlProjectMap_ProjectID));
 
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_ProjectID, System.Data.OleDb.OleDbType.VarChar, 36,
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_ProjectID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString,
 					pGeoProjectGUID));
 					
 				// A null or empty map GUID leaves the filter on the project alone. The delete then
@@ -100,7 +100,7 @@ namespace bralemex.UserMgmt
 						.Append(GeoProject.sqlProjectMap_MapID)
 						.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoProject.sqlProjectMap_MapID));
 
-					mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_MapID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapGUID));
+					mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_MapID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapGUID));
 				}
 
 				mCommand.CommandText = strbSQL.ToString();
@@ -144,8 +144,8 @@ namespace bralemex.UserMgmt
 
 				// The parameters are added in the same order as the placeholders. That order
 				// matters for providers that bind by position rather than by name.
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_MapID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapGUID));
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_ProjectID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoProjectGUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_MapID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapGUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoProject.sqlProjectMap_ProjectID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoProjectGUID));
 
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref mCommand);}
 				
@@ -180,7 +180,7 @@ namespace bralemex.UserMgmt
 					.Append(" WHERE ").Append(GeoTemplate.sqlTemplateMap_TemplateID)
 					.Append("=").Append(this.GetParameterBindingName("P_" + GeoTemplate.sqlTemplateMap_TemplateID));
 
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_TemplateID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoTemplateGUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_TemplateID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplateGUID));
 					
 				// A null or empty map GUID leaves the filter on the template alone. The delete
 				// then clears all map links of that template.
@@ -190,7 +190,7 @@ namespace bralemex.UserMgmt
 						.Append(GeoTemplate.sqlTemplateMap_MapID)
 						.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoTemplate.sqlTemplateMap_MapID));
 
-					mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_MapID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapGUID));
+					mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_MapID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapGUID));
 				}
 
 				mCommand.CommandText = strbSQL.ToString();
@@ -231,8 +231,8 @@ namespace bralemex.UserMgmt
 					.Append(",").Append(this.GetParameterBindingName("P_" + GeoTemplate.sqlTemplateMap_TemplateID))
 					.Append(")").ToString();
 
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_MapID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapGUID));
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_TemplateID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoTemplateGUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_MapID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapGUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoTemplate.sqlTemplateMap_TemplateID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplateGUID));
 
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref mCommand);}
 				
@@ -271,7 +271,7 @@ namespace bralemex.UserMgmt
 					.Append(" WHERE ").Append(GeoGroup.sqlGroupProject_GroupID)
 					.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoGroup.sqlGroupUser_GroupID)).ToString();
 
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoGroup.GUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref mCommand);}
 
@@ -289,7 +289,7 @@ namespace bralemex.UserMgmt
 					.Append(" WHERE ").Append(GeoGroup.sqlGroupUser_GroupID)
 					.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoGroup.sqlGroupUser_GroupID)).ToString();
 
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoGroup.GUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref mCommand);}
 
@@ -307,7 +307,7 @@ namespace bralemex.UserMgmt
 					.Append("=null WHERE ").Append(GeoGroup.sqlParentGroup)
 					.Append(" = ").Append(this.GetParameterBindingName("P_" + GeoGroup.sqlGroupUser_GroupID)).ToString();
 
-				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoGroup.GUID));
+				mCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoGroup.sqlGroupUser_GroupID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref mCommand);}
 				
@@ -322,7 +322,7 @@ namespace bralemex.UserMgmt
 				IDbCommand cmd = this.CreateIDBCommand("DELETE FROM " + GeoGroup.sqlTable + " WHERE " + GeoObject.sqlGUID + "=" +
 							this.GetParameterBindingName("P_" + GeoObject.sqlGUID));
 				
-				cmd.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoGroup.GUID));
+				cmd.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 				
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref cmd);}
 
@@ -368,7 +368,7 @@ namespace bralemex.UserMgmt
 				// pointing at a field that no longer exists.
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoFieldPermission.sqlTable +" WHERE " + GeoFieldPermission.sqlFieldGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoField.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoField.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 
@@ -376,7 +376,7 @@ namespace bralemex.UserMgmt
 				// P_GUID, which is safe because each command has its own parameter collection.
 				pCommand = this.CreateIDBCommand("DELETE FROM " + GeoField.sqlTable +" WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoField.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoField.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -416,7 +416,7 @@ namespace bralemex.UserMgmt
 				IDbCommand cmd = this.CreateIDBCommand("DELETE FROM " + GeoField.sqlTable +" WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
 
-				cmd.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoLogging.GUID));
+				cmd.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLogging.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref cmd);}
 				cmd.ExecuteNonQuery();
 				cmd.Dispose();
@@ -457,7 +457,7 @@ namespace bralemex.UserMgmt
 				// deleted layer.
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoLayerPermission.sqlTable +" WHERE " + GeoLayerPermission.sqlLayerGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoLayer.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayer.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -465,7 +465,7 @@ namespace bralemex.UserMgmt
 			
 				pCommand = this.CreateIDBCommand("DELETE FROM " + GeoLayer.sqlTable + " WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoLayer.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayer.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -507,7 +507,7 @@ namespace bralemex.UserMgmt
 				IDbCommand pCommand = this.CreateIDBCommand("UPDATE " + GeoProjectConfiguration.sqlTable + " SET " + GeoProjectConfiguration.sqlMapViewGUID +
 					" = NULL WHERE " + GeoProjectConfiguration.sqlMapViewGUID + "=" + this.GetParameterBindingName("P_GUID"));
 
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapView.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapView.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -516,7 +516,7 @@ namespace bralemex.UserMgmt
 				// The map-view permissions are removed before the map view row itself.
 				pCommand = this.CreateIDBCommand("DELETE FROM " + GeoMapViewPermission.sqlTable +" WHERE " + GeoMapViewPermission.sqlMapViewGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapView.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapView.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -526,7 +526,7 @@ namespace bralemex.UserMgmt
 				// it.
 				pCommand = this.CreateIDBCommand("DELETE FROM " + GeoMapView.sqlTable +" WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoMapView.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapView.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -567,7 +567,7 @@ namespace bralemex.UserMgmt
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoBaseMapPermission.sqlTable +" WHERE " + GeoBaseMapPermission.sqlBaseMapGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
 
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoBaseMap.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoBaseMap.GUID));
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
 				pCommand = null;
@@ -576,7 +576,7 @@ namespace bralemex.UserMgmt
 				
 				pCommand = this.CreateIDBCommand("DELETE FROM " + GeoBaseMap.sqlTable +" WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoBaseMap.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoBaseMap.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -615,7 +615,7 @@ namespace bralemex.UserMgmt
 
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoLayerPermission.sqlTable + " WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoLayerPermission.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayerPermission.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -653,7 +653,7 @@ namespace bralemex.UserMgmt
 
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoTablePermission.sqlTable + " WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoTablePermission.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTablePermission.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -691,7 +691,7 @@ namespace bralemex.UserMgmt
 
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoTemplatePermission.sqlTable + " WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoTemplatePermission.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplatePermission.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
@@ -731,7 +731,7 @@ namespace bralemex.UserMgmt
 
 				IDbCommand pCommand = this.CreateIDBCommand("DELETE FROM " + GeoFeatureClassPermission.sqlTable +
 					" WHERE " + GeoObject.sqlGUID + "=" + this.GetParameterBindingName("P_GUID"));
-				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, 36, pGeoFeatureClassPermission.GUID));
+				pCommand.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.GUID));
 				if (logger.IsDebugEnabled){this.LogOLEDBDebug(ref pCommand);}
 				pCommand.ExecuteNonQuery();
 				pCommand.Dispose();
