@@ -77,7 +77,7 @@ namespace bralemex.UserMgmt
                         // 8-4-4-4-12 hex digits plus 4 hyphens.
                         l_DBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
 							OleDbType.VarChar,
-							36,
+							Globals.sqlUUID_LengthString,
 							pGeoDataSource.GUID));
 
                         l_DBCommand.CommandText = "UPDATE " + GeoDataSource.sqlTable + " SET " + lSQLCommand.ToString();
@@ -122,7 +122,7 @@ namespace bralemex.UserMgmt
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoObject.sqlGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoDataSource.GUID);
 
 					// The one-character type code separates the kinds of data source stored in the
@@ -260,7 +260,7 @@ namespace bralemex.UserMgmt
 
                         l_DBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
 							OleDbType.VarChar,
-							36,
+							Globals.sqlUUID_LengthString,
 							pGeoDataSource.GUID));
 
                         l_DBCommand.CommandText = "UPDATE " + GeoDataSource.sqlTable + " SET " + lSQLCommand.ToString();
@@ -303,7 +303,7 @@ namespace bralemex.UserMgmt
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoObject.sqlGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoDataSource.GUID);
 
 
@@ -412,31 +412,31 @@ namespace bralemex.UserMgmt
 					// reference is written like any other changed column.
 					AddUpdateField(l_DBCommand, ref lSQLCommand,
 						GeoProjectConfiguration.sqlGroup,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.GroupGUID,
 						pGeoProjectConfiguration.GroupGUIDOrig);
 
 					AddUpdateField(l_DBCommand, ref lSQLCommand,
 						GeoProjectConfiguration.sqlPrintProfile,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.PrintProfileGUID,
 						pGeoProjectConfiguration.PrintProfileGUIDOrig);
 
 					AddUpdateField(l_DBCommand, ref lSQLCommand,
 						GeoProjectConfiguration.sqlSpatFilter,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.ExtFilterGUID,
 						pGeoProjectConfiguration.ExtFilterGUIDOrig);
 
 					AddUpdateField(l_DBCommand, ref lSQLCommand,
 						GeoProjectConfiguration.sqlSpatFilterInit,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.ExtFilterInitGUID,
 						pGeoProjectConfiguration.ExtFilterInitGUIDOrig);
 
 					AddUpdateField(l_DBCommand, ref lSQLCommand,
 						GeoProjectConfiguration.sqlMapViewGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.MapViewGUID,
 						pGeoProjectConfiguration.MapViewGUIDOrig);
 
@@ -450,7 +450,7 @@ namespace bralemex.UserMgmt
 
                         l_DBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
 							OleDbType.VarChar,
-							36,
+							Globals.sqlUUID_LengthString,
 							pGeoProjectConfiguration.GUID));
 
                         l_DBCommand.CommandText = "UPDATE " + GeoProjectConfiguration.sqlTable + " SET " + lSQLCommand.ToString();
@@ -484,40 +484,40 @@ namespace bralemex.UserMgmt
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoObject.sqlGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.GUID);
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoProjectConfiguration.sqlGroup,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.GroupGUID);
 
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoProjectConfiguration.sqlPrintProfile,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.PrintProfileGUID);
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoProjectConfiguration.sqlSpatFilter,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.ExtFilterGUID);
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoProjectConfiguration.sqlSpatFilterInit,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.ExtFilterInitGUID);
 
 					// The project GUID is set only when the row is created. The update path has no
 					// field for it, so a saved configuration keeps its project.
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoProjectConfiguration.sqlProjectGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.mGeoProjectGUID);
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoProjectConfiguration.sqlMapViewGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoProjectConfiguration.MapViewGUID);
 
 					if (lSQLCommand.Length > 0)
@@ -627,7 +627,7 @@ namespace bralemex.UserMgmt
 
                         l_DBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
 							OleDbType.VarChar,
-							36,
+							Globals.sqlUUID_LengthString,
 							pGeoMap.GUID));
 
                         l_DBCommand.CommandText = "UPDATE " + GeoMap.sqlTable + " SET " + lSQLCommand.ToString();
@@ -666,7 +666,7 @@ namespace bralemex.UserMgmt
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoObject.sqlGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoMap.GUID);
 
 
@@ -957,7 +957,7 @@ namespace bralemex.UserMgmt
 
                         l_DBCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
 							OleDbType.VarChar,
-							36,
+							Globals.sqlUUID_LengthString,
 							pGeoUser.GUID));
 
                         l_DBCommand.CommandText = "UPDATE " + GeoUser.sqlTable + " SET " + lSQLCommand.ToString();
@@ -1006,7 +1006,7 @@ namespace bralemex.UserMgmt
 
 					AddInsertField(l_DBCommand, ref lSQLCommand, ref lSQLBindValueCommand,
 						GeoObject.sqlGUID,
-						36,
+						Globals.sqlUUID_LengthString,
 						pGeoUser.GUID);
 
 
