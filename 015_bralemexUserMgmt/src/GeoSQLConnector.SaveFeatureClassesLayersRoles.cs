@@ -53,7 +53,7 @@ namespace bralemex.UserMgmt
                             logger.Debug("Update necessary");
                         // Add search for primary key
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoPrintProfile.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoPrintProfile.GUID));
 
                         //try to update the print profile
                         Command.CommandText = "UPDATE " + GeoPrintProfile.sqlTable + " SET " + sb.ToString();
@@ -88,7 +88,7 @@ namespace bralemex.UserMgmt
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoPrintProfile.sqlName, 64, pGeoPrintProfile.Name);
                     // The GUID is the key that later updates search for, so it must be stored with
                     // the new row. 36 is the length of a GUID in its hyphenated text form.
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoPrintProfile.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoPrintProfile.GUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoPrintProfile.sqlDescription, 255, pGeoPrintProfile.Description);
 
                     // The else branch is reached only when no AddInsertField call added a column.
@@ -171,7 +171,7 @@ namespace bralemex.UserMgmt
                     // class; the GUID stays fixed and serves as the key.
                     AddUpdateField(Command, ref sb, GeoFeatureClass.sqlFeatureClassName, 255, pGeoFeatureClass.Name, pGeoFeatureClass.NameOrig);
                     AddUpdateField(Command, ref sb, GeoFeatureClass.sqlDesc, 255, pGeoFeatureClass.Description, pGeoFeatureClass.DescriptionOrig);
-                    AddUpdateField(Command, ref sb, GeoFeatureClass.sqlDataSourceID, 36, pGeoFeatureClass.DataSourceGUID, pGeoFeatureClass.DataSourceGUIDOrig);
+                    AddUpdateField(Command, ref sb, GeoFeatureClass.sqlDataSourceID, Globals.sqlUUID_LengthString, pGeoFeatureClass.DataSourceGUID, pGeoFeatureClass.DataSourceGUIDOrig);
 
                     if (sb.Length > 0)
                     {
@@ -181,7 +181,7 @@ namespace bralemex.UserMgmt
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
                         // This must be the last parameter added, because it matches the last
                         // placeholder in the text.
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoFeatureClass.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID));
 
                         //try to update the feature class
                         Command.CommandText = "UPDATE " + GeoFeatureClass.sqlTable + " SET " + sb.ToString();
@@ -209,9 +209,9 @@ namespace bralemex.UserMgmt
                     // The same Command created above is used for the insert, since the update
                     // branch was not taken and nothing has been added to it.
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoFeatureClass.sqlFeatureClassName, 255, pGeoFeatureClass.Name);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoFeatureClass.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoFeatureClass.GUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoFeatureClass.sqlDesc, 255, pGeoFeatureClass.Description);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoFeatureClass.sqlDataSourceID, 36, pGeoFeatureClass.DataSourceGUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoFeatureClass.sqlDataSourceID, Globals.sqlUUID_LengthString, pGeoFeatureClass.DataSourceGUID);
                     if (sbValueField.Length > 0)
                     {
                         if (logger.IsDebugEnabled)
@@ -280,7 +280,7 @@ namespace bralemex.UserMgmt
                     // the GUID is the fixed key.
                     AddUpdateField(Command, ref sb, GeoTable.sqlTableName, 255, pGeoTable.Name, pGeoTable.NameOrig);
                     AddUpdateField(Command, ref sb, GeoTable.sqlDesc, 255, pGeoTable.Description, pGeoTable.DescriptionOrig);
-                    AddUpdateField(Command, ref sb, GeoTable.sqlDataSourceID, 36, pGeoTable.DataSourceGUID, pGeoTable.DataSourceGUIDOrig);
+                    AddUpdateField(Command, ref sb, GeoTable.sqlDataSourceID, Globals.sqlUUID_LengthString, pGeoTable.DataSourceGUID, pGeoTable.DataSourceGUIDOrig);
 
                     if (sb.Length > 0)
                     {
@@ -288,7 +288,7 @@ namespace bralemex.UserMgmt
                             logger.Debug("Update necessary");
                         // Add search for primary key
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoTable.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTable.GUID));
 
                         //try to update the table
                         Command.CommandText = "UPDATE " + GeoTable.sqlTable + " SET " + sb.ToString();
@@ -315,9 +315,9 @@ namespace bralemex.UserMgmt
                     // Column order here sets the INSERT column order; the values follow the same
                     // order.
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoTable.sqlTableName, 255, pGeoTable.Name);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoTable.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoTable.GUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoTable.sqlDesc, 255, pGeoTable.Description);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoTable.sqlDataSourceID, 36, pGeoTable.DataSourceGUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoTable.sqlDataSourceID, Globals.sqlUUID_LengthString, pGeoTable.DataSourceGUID);
 
                     if (sbValueField.Length > 0)
                     {
@@ -396,7 +396,7 @@ namespace bralemex.UserMgmt
                             logger.Debug("Update necessary");
                         // Add search for primary key
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoApplicationRole.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationRole.GUID));
 
                         //try to update the application role
                         Command.CommandText = "UPDATE " + GeoApplicationRole.sqlTable + " SET " + sb.ToString();
@@ -422,12 +422,12 @@ namespace bralemex.UserMgmt
 
                     // The GUID is added first here, unlike the other saves; the column order only
                     // has to match the value order, which AddInsertField keeps.
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoApplicationRole.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoApplicationRole.GUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationRole.sqlName, 64, pGeoApplicationRole.Name);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationRole.sqlDescription, 255, pGeoApplicationRole.Description);
                     // pGeoApplicationRole.Application must be set on insert, because its GUID is
                     // read directly.
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationRole.sqlApplicationGUID, 36, pGeoApplicationRole.Application.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationRole.sqlApplicationGUID, Globals.sqlUUID_LengthString, pGeoApplicationRole.Application.GUID);
 
                     if (sbValueField.Length > 0)
                     {
@@ -507,7 +507,7 @@ namespace bralemex.UserMgmt
                             logger.Debug("Update necessary");
                         // Add search for primary key
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoApplicationAccessFlag.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationAccessFlag.GUID));
 
                         //try to update the access flag
                         Command.CommandText = "UPDATE " + GeoApplicationAccessFlag.sqlTable + " SET " + sb.ToString();
@@ -532,11 +532,11 @@ namespace bralemex.UserMgmt
                     StringBuilder sbValueData = new StringBuilder();
 
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationAccessFlag.sqlName, 64, pGeoApplicationAccessFlag.Name);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoApplicationAccessFlag.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoApplicationAccessFlag.GUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationAccessFlag.sqlDescription, 255, pGeoApplicationAccessFlag.Description);
                     // The application GUID is taken from the field mGeoApplicationGUID, not from a
                     // navigation object.
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationAccessFlag.sqlApplicationGUID, 36, pGeoApplicationAccessFlag.mGeoApplicationGUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoApplicationAccessFlag.sqlApplicationGUID, Globals.sqlUUID_LengthString, pGeoApplicationAccessFlag.mGeoApplicationGUID);
 
                     if (sbValueField.Length > 0)
                     {
@@ -613,7 +613,7 @@ namespace bralemex.UserMgmt
                     AddUpdateField(Command, ref sb, GeoLayer.sqlIsFilter, pGeoLayer.IsFilterLayer, pGeoLayer.IsFilterLayerOrig);
                     // The feature class is stored by its GUID, compared against
                     // FeatureClassOrigGUID.
-                    AddUpdateField(Command, ref sb, GeoLayer.sqlFeatureClass, 36, pGeoLayer.FeatureClassGUID, pGeoLayer.FeatureClassOrigGUID);
+                    AddUpdateField(Command, ref sb, GeoLayer.sqlFeatureClass, Globals.sqlUUID_LengthString, pGeoLayer.FeatureClassGUID, pGeoLayer.FeatureClassOrigGUID);
                     AddUpdateField(Command, ref sb, GeoLayer.sqlIsGroupLayer, pGeoLayer.IsGroupLayer, pGeoLayer.IsGroupLayerOrig);
 
                     if (sb.Length > 0)
@@ -622,7 +622,7 @@ namespace bralemex.UserMgmt
                             logger.Debug("Update necessary");
                         // Add search for primary key
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoLayer.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayer.GUID));
 
                         //try to update the layer
                         Command.CommandText = "UPDATE " + GeoLayer.sqlTable + " SET " + sb.ToString();
@@ -647,13 +647,13 @@ namespace bralemex.UserMgmt
                     StringBuilder sbValueData = new StringBuilder();
 
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlName, 255, pGeoLayer.Name);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoLayer.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoLayer.GUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlDescription, 255, pGeoLayer.Description);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlFeatureClass, 36, pGeoLayer.FeatureClassGUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlFeatureClass, Globals.sqlUUID_LengthString, pGeoLayer.FeatureClassGUID);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlIndex, 255, pGeoLayer.Index);
                     // The map GUID is written only on insert; the update branch has no map column,
                     // so a layer stays on the map it was inserted with.
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlMapGUID, 36, pGeoLayer.mGeoMapGUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlMapGUID, Globals.sqlUUID_LengthString, pGeoLayer.mGeoMapGUID);
                     // The boolean fields use the overload without a length.
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlIsFilter, pGeoLayer.IsFilterLayer);
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoLayer.sqlIsGroupLayer, pGeoLayer.IsGroupLayer);
@@ -746,7 +746,7 @@ namespace bralemex.UserMgmt
                             logger.Debug("Update necessary");
                         // Add search for primary key
                         sb.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoFilter.GUID));
+                        Command.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFilter.GUID));
                         //try to update the query filter
                         Command.CommandText = "UPDATE " + GeoFilter.sqlTable + " SET " + sb.ToString();
                         if (logger.IsDebugEnabled)
@@ -771,7 +771,7 @@ namespace bralemex.UserMgmt
                     StringBuilder sbValueData = new StringBuilder();
 
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoFilter.sqlFilterName, 64, pGeoFilter.Name);
-                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, 36, pGeoFilter.GUID);
+                    AddInsertField(Command, ref sbValueField, ref sbValueData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoFilter.GUID);
                     // The filter type is always written as the one-character value "Q" for every
                     // row saved by this method. The update branch does not touch it.
                     AddInsertField(Command, ref sbValueField, ref sbValueData, GeoFilter.sqlFilterType, 1, "Q");
