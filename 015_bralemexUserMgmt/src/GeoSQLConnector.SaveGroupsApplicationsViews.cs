@@ -48,7 +48,7 @@ namespace bralemex.UserMgmt
 					AddUpdateField( mCommand, ref sqlUpdate, GeoLogging.sqlActionDate, pGeoLogging.ActionDate, pGeoLogging.ActionDateOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoLogging.sqlActionUser, 255, pGeoLogging.ActionUser,  pGeoLogging.ActionUserOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoLogging.sqlDescription, 255, pGeoLogging.Description, pGeoLogging.DescriptionOrig );
-					AddUpdateField( mCommand, ref sqlUpdate, GeoLogging.sqlUserID, 36, pGeoLogging.UserID, pGeoLogging.UserIDOrig );
+					AddUpdateField( mCommand, ref sqlUpdate, GeoLogging.sqlUserID, Globals.sqlUUID_LengthString, pGeoLogging.UserID, pGeoLogging.UserIDOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoLogging.sqlUserNAME, 255, pGeoLogging.UserName,  pGeoLogging.UserNameOrig );
 
 					// An empty SET list would produce invalid SQL, so an unchanged record causes
@@ -60,7 +60,7 @@ namespace bralemex.UserMgmt
 						// is added last to match. With positional OLE DB markers, parameter order
 						// must follow the order of the markers in the text.
 						sqlUpdate.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoLogging.GUID));
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLogging.GUID));
 
 						mCommand.CommandText = "UPDATE " + GeoLogging.sqlTable + " SET " + sqlUpdate.ToString();
 						if (logger.IsDebugEnabled) logger.Debug("SQL:" + mCommand.CommandText);
@@ -86,12 +86,12 @@ namespace bralemex.UserMgmt
 					StringBuilder sqlInsertValues = new StringBuilder();
 					// The GUID is always the first inserted column, so the new row carries the
 					// same key later updates use in their WHERE clause.
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, 36, pGeoLogging.GUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoLogging.GUID );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlAction, (int)pGeoLogging.Action);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlActionDate, pGeoLogging.ActionDate);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlActionUser, 255, pGeoLogging.ActionUser);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlDescription, 255, pGeoLogging.Description);
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlUserID,       36,  pGeoLogging.UserID);
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlUserID,       Globals.sqlUUID_LengthString,  pGeoLogging.UserID);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoLogging.sqlUserNAME,     255, pGeoLogging.UserName);
 
 					// Without this guard, an empty column list would produce "INSERT INTO table()
@@ -156,9 +156,9 @@ namespace bralemex.UserMgmt
 					// The name is bound with length 64 here and 255 on insert.
 					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlName, 64, pGeoGroup.Name, pGeoGroup.NameOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlDescription, 255,  pGeoGroup.Description, pGeoGroup.DescriptionOrig );
-					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlParentGroup, 36,  pGeoGroup.ParentGroupGUID, pGeoGroup.ParentGroupGUIDOrig );
-					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlFilterID, 36, pGeoGroup.FilterGUID, pGeoGroup.FilterGUIDOrig );
-					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlApplicationProfileID, 36, pGeoGroup.ApplicationProfileGUID, pGeoGroup.ApplicationProfileGUIDOrig );
+					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlParentGroup, Globals.sqlUUID_LengthString,  pGeoGroup.ParentGroupGUID, pGeoGroup.ParentGroupGUIDOrig );
+					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlFilterID, Globals.sqlUUID_LengthString, pGeoGroup.FilterGUID, pGeoGroup.FilterGUIDOrig );
+					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlApplicationProfileID, Globals.sqlUUID_LengthString, pGeoGroup.ApplicationProfileGUID, pGeoGroup.ApplicationProfileGUIDOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlCompany, 255, pGeoGroup.Company, pGeoGroup.CompanyOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlDivision, 255, pGeoGroup.Division, pGeoGroup.DivisionOrig );
 					AddUpdateField( mCommand, ref sqlUpdate, GeoGroup.sqlDepartment, 255, pGeoGroup.Department, pGeoGroup.DepartmentOrig );
@@ -176,7 +176,7 @@ namespace bralemex.UserMgmt
 					{
 						if (logger.IsDebugEnabled) logger.Debug("Update necessary");
 						sqlUpdate.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoGroup.GUID));
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoGroup.GUID));
 
 						mCommand.CommandText = "UPDATE " + GeoGroup.sqlTable + " SET " + sqlUpdate.ToString();
 						if (logger.IsDebugEnabled) LogOLEDBDebug(ref mCommand);
@@ -200,12 +200,12 @@ namespace bralemex.UserMgmt
 					StringBuilder sqlInsertValues = new StringBuilder();
 					// A new group row takes every field, not only the changed ones, so the
 					// original values play no part on insert.
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, 36, pGeoGroup.GUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoGroup.GUID );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlName, 255, pGeoGroup.Name );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlDescription, 255, pGeoGroup.Description );
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlParentGroup, 36, pGeoGroup.ParentGroupGUID  );
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlFilterID, 36, pGeoGroup.FilterGUID);
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlApplicationProfileID, 36, pGeoGroup.ApplicationProfileGUID);
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlParentGroup, Globals.sqlUUID_LengthString, pGeoGroup.ParentGroupGUID  );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlFilterID, Globals.sqlUUID_LengthString, pGeoGroup.FilterGUID);
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlApplicationProfileID, Globals.sqlUUID_LengthString, pGeoGroup.ApplicationProfileGUID);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlClientID, 64, pGeoGroup.Client_ID);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlCompany, 255, pGeoGroup.Company);
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoGroup.sqlDivision, 255, pGeoGroup.Division);
@@ -286,7 +286,7 @@ namespace bralemex.UserMgmt
 					{
 						if (logger.IsDebugEnabled) logger.Debug("Update necessary");
 						sqlUpdate.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoApplicationProfile.GUID));
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplicationProfile.GUID));
 
 						mCommand.CommandText = "UPDATE " + GeoApplicationProfile.sqlTable + " SET " + sqlUpdate.ToString();
 						if (logger.IsDebugEnabled) LogOLEDBDebug(ref mCommand);
@@ -327,7 +327,7 @@ namespace bralemex.UserMgmt
 					StringBuilder sqlInsertFields = new StringBuilder();
 					StringBuilder sqlInsertValues = new StringBuilder();
 					// Only GUID, name and description are written to the profile table.
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, 36, pGeoApplicationProfile.GUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoApplicationProfile.GUID );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoApplicationProfile.sqlName, 64, pGeoApplicationProfile.Name );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoApplicationProfile.sqlDescription, 255, pGeoApplicationProfile.Description );
 
@@ -393,7 +393,7 @@ namespace bralemex.UserMgmt
 					{
 						if (logger.IsDebugEnabled) logger.Debug("Update necessary");
 						sqlUpdate.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoApplication.GUID));
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoApplication.GUID));
 
 						mCommand.CommandText = "UPDATE " + GeoApplication.sqlTable + " SET " + sqlUpdate.ToString();
 						if (logger.IsDebugEnabled) LogOLEDBDebug(ref mCommand);
@@ -413,7 +413,7 @@ namespace bralemex.UserMgmt
 					StringBuilder sqlInsertValues = new StringBuilder();
 					// The insert branch reuses the command created before the existence check, so
 					// no second command object is made.
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, 36, pGeoApplication.GUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoApplication.GUID );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoApplication.sqlName, 64, pGeoApplication.Name );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoApplication.sqlDescription, 255, pGeoApplication.Description );
 
@@ -478,7 +478,7 @@ namespace bralemex.UserMgmt
 					{
 						if (logger.IsDebugEnabled) logger.Debug("Update necessary");
 						sqlUpdate.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoMapView.GUID));
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapView.GUID));
 
 						mCommand.CommandText = "UPDATE " + GeoMapView.sqlTable + " SET " + sqlUpdate.ToString();
 						if (logger.IsDebugEnabled) LogOLEDBDebug(ref mCommand);
@@ -496,10 +496,10 @@ namespace bralemex.UserMgmt
 				{
 					StringBuilder sqlInsertFields = new StringBuilder();
 					StringBuilder sqlInsertValues = new StringBuilder();
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, 36, pGeoMapView.GUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoMapView.GUID );
 					// The owning project GUID is written only here, on insert, read from
 					// mGeoProjectGUID.
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoMapView.sqlProjectGUID, 36, pGeoMapView.mGeoProjectGUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoMapView.sqlProjectGUID, Globals.sqlUUID_LengthString, pGeoMapView.mGeoProjectGUID );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoMapView.sqlName, 64, pGeoMapView.Name );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoMapView.sqlDescription, 255, pGeoMapView.Description );
 
@@ -563,7 +563,7 @@ namespace bralemex.UserMgmt
 					{
 						if (logger.IsDebugEnabled) logger.Debug("Update necessary");
 						sqlUpdate.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoBaseMap.GUID));
+						mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoBaseMap.GUID));
 
 						mCommand.CommandText = "UPDATE " + GeoBaseMap.sqlTable + " SET " + sqlUpdate.ToString();
 						if (logger.IsDebugEnabled) LogOLEDBDebug(ref mCommand);
@@ -581,10 +581,10 @@ namespace bralemex.UserMgmt
 				{
 					StringBuilder sqlInsertFields = new StringBuilder();
 					StringBuilder sqlInsertValues = new StringBuilder();
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, 36, pGeoBaseMap.GUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoBaseMap.GUID );
 					// The project GUID comes from mGeoProjectGUID and is bound as a 36-character
 					// value like the other GUIDs.
-					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoBaseMap.sqlProjectGUID, 36, pGeoBaseMap.mGeoProjectGUID );
+					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoBaseMap.sqlProjectGUID, Globals.sqlUUID_LengthString, pGeoBaseMap.mGeoProjectGUID );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoBaseMap.sqlName, 64, pGeoBaseMap.Name );
 					AddInsertField( mCommand, ref sqlInsertFields, ref sqlInsertValues, GeoBaseMap.sqlDescription, 255, pGeoBaseMap.Description );
 
