@@ -48,10 +48,10 @@ namespace bralemex.UserMgmt
           #endregion
           #region add values to update statement
           #region Field.GUID
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoFieldPermission.sqlFieldGUID, 36, pGeoFieldPermission.Field.GUID, pGeoFieldPermission.GroupIDOrig);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoFieldPermission.sqlFieldGUID, Globals.sqlUUID_LengthString, pGeoFieldPermission.Field.GUID, pGeoFieldPermission.GroupIDOrig);
           #endregion
           #region GroupID
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoFieldPermission.sqlGroupID, 36, pGeoFieldPermission.GroupID, pGeoFieldPermission.GroupIDOrig);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoFieldPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoFieldPermission.GroupID, pGeoFieldPermission.GroupIDOrig);
           #endregion
           #region CanRead
           AddUpdateField(dbCommand, ref sbUpdateSQL, GeoFieldPermission.sqlCanRead, pGeoFieldPermission.CanRead, pGeoFieldPermission.CanReadOrig);
@@ -71,7 +71,7 @@ namespace bralemex.UserMgmt
             // placeholders in the text. OLE DB binds parameters by position, so that order must be
             // kept.
             sbUpdateSQL.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoFieldPermission.GUID));
+            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFieldPermission.GUID));
             #endregion
             #region execute sql command and close cursor
             // The UPDATE text is assembled last, because the SET list is only known once every
@@ -102,13 +102,13 @@ namespace bralemex.UserMgmt
           #region add GUID field and value to sql string
           // The GUID column comes first. Columns and values are appended to their two builders in
           // step, so the nth column always matches the nth placeholder.
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, 36, pGeoFieldPermission.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoFieldPermission.GUID);
           #endregion
           #region add GroupID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoFieldPermission.sqlGroupID, 36, pGeoFieldPermission.GroupID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoFieldPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoFieldPermission.GroupID);
           #endregion
           #region add Field field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoFieldPermission.sqlFieldGUID, 36, pGeoFieldPermission.Field.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoFieldPermission.sqlFieldGUID, Globals.sqlUUID_LengthString, pGeoFieldPermission.Field.GUID);
           #endregion
           #region add CanRead field and value to sql string
           AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoFieldPermission.sqlCanRead, pGeoFieldPermission.CanRead);
@@ -188,12 +188,12 @@ namespace bralemex.UserMgmt
           #endregion
           #region add values to update statement
           #region MapView.GroupID
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapViewPermission.sqlGroupID, 36, pGeoMapViewPermission.GroupID, pGeoMapViewPermission.GroupIDOrig);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapViewPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoMapViewPermission.GroupID, pGeoMapViewPermission.GroupIDOrig);
           #endregion
           #region MapView.GUID
           // The current and original arguments are the same value here, so the map view reference
           // never enters the SET list; an existing permission stays bound to its map view.
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapViewPermission.sqlMapViewGUID, 36, pGeoMapViewPermission.MapView.GUID, pGeoMapViewPermission.MapView.GUID);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapViewPermission.sqlMapViewGUID, Globals.sqlUUID_LengthString, pGeoMapViewPermission.MapView.GUID, pGeoMapViewPermission.MapView.GUID);
           #endregion
           #region MapView.Restrict
           AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapViewPermission.sqlRestrict, pGeoMapViewPermission.Restrict, pGeoMapViewPermission.RestrictOrig);
@@ -204,7 +204,7 @@ namespace bralemex.UserMgmt
             #region add where clause for object selection
             if (logger.IsDebugEnabled) { logger.Debug("Update necessary"); }
             sbUpdateSQL.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoMapViewPermission.GUID));
+            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapViewPermission.GUID));
             #endregion
             #region execute sql command and close cursor
             dbCommand.CommandText = "UPDATE " + GeoMapViewPermission.sqlTable + " SET " + sbUpdateSQL.ToString();
@@ -229,13 +229,13 @@ namespace bralemex.UserMgmt
           StringBuilder sbInsertSQLFieldClause = new StringBuilder();
           StringBuilder sbInsertSQLValueClause = new StringBuilder();
           #region add GUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, 36, pGeoMapViewPermission.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoMapViewPermission.GUID);
           #endregion
           #region add GroupID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapViewPermission.sqlGroupID, 36, pGeoMapViewPermission.GroupID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapViewPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoMapViewPermission.GroupID);
           #endregion
           #region add MapView field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapViewPermission.sqlMapViewGUID, 36, pGeoMapViewPermission.MapView.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapViewPermission.sqlMapViewGUID, Globals.sqlUUID_LengthString, pGeoMapViewPermission.MapView.GUID);
           #endregion
           #region add Restrict field and value to sql string
           AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapViewPermission.sqlRestrict, pGeoMapViewPermission.Restrict);
@@ -306,12 +306,12 @@ namespace bralemex.UserMgmt
           #endregion
           #region add values to update statement
           #region GroupID
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoBaseMapPermission.sqlGroupID, 36, pGeoBaseMapPermission.GroupID, pGeoBaseMapPermission.GroupIDOrig);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoBaseMapPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GroupID, pGeoBaseMapPermission.GroupIDOrig);
           #endregion
           #region GeoBaseMapGUID
           // Current and original are the same value, so the base map reference is not changed by
           // an update; it is written only on insert.
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoBaseMapPermission.sqlBaseMapGUID, 36, pGeoBaseMapPermission.GeoBaseMapGUID, pGeoBaseMapPermission.GeoBaseMapGUID);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoBaseMapPermission.sqlBaseMapGUID, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GeoBaseMapGUID, pGeoBaseMapPermission.GeoBaseMapGUID);
           #endregion
           #region Restrict
           AddUpdateField(dbCommand, ref sbUpdateSQL, GeoBaseMapPermission.sqlRestrict, pGeoBaseMapPermission.Restrict, pGeoBaseMapPermission.RestrictOrig);
@@ -322,7 +322,7 @@ namespace bralemex.UserMgmt
             #region add where clause for object selection
             if (logger.IsDebugEnabled) { logger.Debug("Update necessary"); }
             sbUpdateSQL.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoBaseMapPermission.GUID));
+            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GUID));
             #endregion
             #region execute sql command and close cursor
             dbCommand.CommandText = "UPDATE " + GeoBaseMapPermission.sqlTable + " SET " + sbUpdateSQL.ToString();
@@ -347,13 +347,13 @@ namespace bralemex.UserMgmt
           StringBuilder sbInsertSQLFieldClause = new StringBuilder();
           StringBuilder sbInsertSQLValueClause = new StringBuilder();
           #region add GUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, 36, pGeoBaseMapPermission.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GUID);
           #endregion
           #region add GroupID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoBaseMapPermission.sqlGroupID, 36, pGeoBaseMapPermission.GroupID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoBaseMapPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GroupID);
           #endregion
           #region add GeoBaseMap.GeoBaseMapGUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoBaseMapPermission.sqlBaseMapGUID, 36, pGeoBaseMapPermission.GeoBaseMapGUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoBaseMapPermission.sqlBaseMapGUID, Globals.sqlUUID_LengthString, pGeoBaseMapPermission.GeoBaseMapGUID);
           #endregion
           #region add GeoBaseMapPermission.Restrict field and value to sql string
           AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoBaseMapPermission.sqlRestrict, pGeoBaseMapPermission.Restrict);
@@ -439,7 +439,7 @@ namespace bralemex.UserMgmt
           #region GroupID
           // Only group, restriction and filter can change on update; the map reference is written
           // only on insert.
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapPermission.sqlGroupID, 36, pGeoMapPermission.GroupID, pGeoMapPermission.GroupIDOrig);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoMapPermission.GroupID, pGeoMapPermission.GroupIDOrig);
           #endregion
           #region Restrict
           AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapPermission.sqlRestrict, pGeoMapPermission.Restrict, pGeoMapPermission.RestrictOrig);
@@ -447,7 +447,7 @@ namespace bralemex.UserMgmt
           #region FilterGUID
           // The filter reference can be changed or set on an existing permission; like the GUID
           // columns it is bound as a 36-character string.
-          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapPermission.sqlFilterGUID, 36, pGeoMapPermission.FilterID, pGeoMapPermission.FilterIDOrig);
+          AddUpdateField(dbCommand, ref sbUpdateSQL, GeoMapPermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoMapPermission.FilterID, pGeoMapPermission.FilterIDOrig);
           #endregion
           #endregion
           if (sbUpdateSQL.Length > 0)
@@ -455,7 +455,7 @@ namespace bralemex.UserMgmt
             #region add where clause for object selection
             if (logger.IsDebugEnabled) { logger.Debug("Update necessary"); }
             sbUpdateSQL.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoMapPermission.GUID));
+            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoMapPermission.GUID));
             #endregion
             #region execute sql command and close cursor
             dbCommand.CommandText = "UPDATE " + GeoMapPermission.sqlTable + " SET " + sbUpdateSQL.ToString();
@@ -480,21 +480,21 @@ namespace bralemex.UserMgmt
           StringBuilder sbInsertSQLFieldClause = new StringBuilder();
           StringBuilder sbInsertSQLValueClause = new StringBuilder();
           #region add GUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, 36, pGeoMapPermission.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoMapPermission.GUID);
           #endregion
           #region add GroupID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlGroupID, 36, pGeoMapPermission.GroupID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoMapPermission.GroupID);
           #endregion
           #region add MapGUID field and value to sql string
           // The map is taken from the stored map GUID, not from a map object; it is set once here
           // and never updated.
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlMapGUID, 36, pGeoMapPermission.mGeoMapGUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlMapGUID, Globals.sqlUUID_LengthString, pGeoMapPermission.mGeoMapGUID);
           #endregion
           #region add Restrict field and value to sql string
           AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlRestrict, pGeoMapPermission.Restrict);
           #endregion
           #region add FilterGUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlFilterGUID, 36, pGeoMapPermission.FilterID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoMapPermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoMapPermission.FilterID);
           #endregion
           if (sbInsertSQLFieldClause.Length > 0)
           {
@@ -571,7 +571,7 @@ namespace bralemex.UserMgmt
             #region add where clause for object selection
             if (logger.IsDebugEnabled) { logger.Debug("Update necessary"); }
             sbUpdateSQL.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoField.GUID));
+            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoField.GUID));
             #endregion
             #region execute sql command and close cursor
             dbCommand.CommandText = "UPDATE " + GeoField.sqlTable + " SET " + sbUpdateSQL.ToString();
@@ -596,7 +596,7 @@ namespace bralemex.UserMgmt
           StringBuilder sbInsertSQLFieldClause = new StringBuilder();
           StringBuilder sbInsertSQLValueClause = new StringBuilder();
           #region add GUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, 36, pGeoField.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoField.GUID);
           #endregion
           #region add Name field and value to sql string
           AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoField.sqlName, 255, pGeoField.Name);
@@ -606,7 +606,7 @@ namespace bralemex.UserMgmt
           #endregion
           #region add FeatureClass field and value to sql string
           // The feature class is written only on insert; the update branch never touches it.
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoField.sqlFeatureClass, 36, pGeoField.mGeoFeatureClassGUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoField.sqlFeatureClass, Globals.sqlUUID_LengthString, pGeoField.mGeoFeatureClassGUID);
           #endregion
           if (sbInsertSQLFieldClause.Length > 0)
           {
@@ -694,7 +694,7 @@ namespace bralemex.UserMgmt
             #region add where clause for object selection
             if (logger.IsDebugEnabled) { logger.Debug("Update necessary"); }
             sbUpdateSQL.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36, pGeoConfigurationItem.GUID));
+            dbCommand.Parameters.Add(this.CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoConfigurationItem.GUID));
             #endregion
             #region execute sql command and close cursor
             dbCommand.CommandText = "UPDATE " + GeoConfigurationItem.sqlTable + " SET " + sbUpdateSQL.ToString();
@@ -719,7 +719,7 @@ namespace bralemex.UserMgmt
           StringBuilder sbInsertSQLFieldClause = new StringBuilder();
           StringBuilder sbInsertSQLValueClause = new StringBuilder();
           #region add GUID field and value to sql string
-          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, 36, pGeoConfigurationItem.GUID);
+          AddInsertField(dbCommand, ref sbInsertSQLFieldClause, ref sbInsertSQLValueClause, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoConfigurationItem.GUID);
           #endregion
           #region add Key field and value to sql string
           // Insert order differs from update order (key, value, category); this is harmless,
@@ -808,7 +808,7 @@ namespace bralemex.UserMgmt
         // order differs from InsertProperty, and with positional binding it must follow the order
         // of the statement text.
         dbPPCommand.Parameters.Add(this.CreateIDBParameter("P1", OleDbType.VarChar, 255, pValue));
-        dbPPCommand.Parameters.Add(this.CreateIDBParameter("P2", OleDbType.VarChar, 36, pPrintProfileID));
+        dbPPCommand.Parameters.Add(this.CreateIDBParameter("P2", OleDbType.VarChar, Globals.sqlUUID_LengthString, pPrintProfileID));
         dbPPCommand.Parameters.Add(this.CreateIDBParameter("P3", OleDbType.VarChar, 64, pKey));
         if (logger.IsDebugEnabled) { LogOLEDBDebug(ref dbPPCommand); }
         // The affected-row count is discarded, so the caller cannot tell an update from a missing
@@ -869,7 +869,7 @@ namespace bralemex.UserMgmt
         IDbCommand dbPPCommand = CreateIDBCommand(sbPP.ToString());
         // The sizes match the columns: 36 for the profile GUID, 64 for the key, 255 for the value.
         // A longer value is passed to the provider as given.
-        dbPPCommand.Parameters.Add(this.CreateIDBParameter("P1", OleDbType.VarChar, 36, pPrintProfileID));
+        dbPPCommand.Parameters.Add(this.CreateIDBParameter("P1", OleDbType.VarChar, Globals.sqlUUID_LengthString, pPrintProfileID));
         dbPPCommand.Parameters.Add(this.CreateIDBParameter("P2", OleDbType.VarChar, 64, pKey));
         dbPPCommand.Parameters.Add(this.CreateIDBParameter("P3", OleDbType.VarChar, 255, pValue));
         if (logger.IsDebugEnabled) { LogOLEDBDebug(ref dbPPCommand); }
