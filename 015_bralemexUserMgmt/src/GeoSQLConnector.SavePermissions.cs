@@ -46,7 +46,7 @@ namespace bralemex.UserMgmt
                         // The GUID is bound as VarChar(36), the length of a hyphenated GUID
                         // string, matching the 36 used for GUID columns on insert.
                         dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
-                                                System.Data.OleDb.OleDbType.VarChar, 36, pGeoFilter.GUID));
+                                                System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFilter.GUID));
                         dbCommand.CommandText = new StringBuilder("UPDATE ").Append(GeoFilter.sqlTable).Append(" SET ").Append(colBuild.ToString()).ToString();
                         if (logger.IsDebugEnabled) LogOLEDBDebug(ref dbCommand);
                         dbCommand.ExecuteNonQuery();
@@ -67,7 +67,7 @@ namespace bralemex.UserMgmt
                     StringBuilder attrBuild = new StringBuilder();
                     StringBuilder valBuild = new StringBuilder();
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFilter.sqlFilterName, 64, pGeoFilter.Name);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, 36, pGeoFilter.GUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoFilter.GUID);
                     // Every row written here gets filter type "E". This is the only place the type
                     // is set; the update branch never changes it.
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFilter.sqlFilterType, 1, "E");
@@ -143,8 +143,8 @@ namespace bralemex.UserMgmt
                     // Group and filter references are 36-character GUID strings. Each permission
                     // flag is compared with its PermissionOrig value, so a grant that was not
                     // toggled is left out of the SET list.
-                    AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlGroupID, 36, pGeoLayerPermission.GroupID, pGeoLayerPermission.GroupIDOrig);
-                    AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlFilterGUID, 36, pGeoLayerPermission.FilterID, pGeoLayerPermission.FilterIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoLayerPermission.GroupID, pGeoLayerPermission.GroupIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoLayerPermission.FilterID, pGeoLayerPermission.FilterIDOrig);
                     AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlCreateObject, pGeoLayerPermission.Permission(GeoLayerPermissionType.CreateObject), pGeoLayerPermission.PermissionOrig(GeoLayerPermissionType.CreateObject));
                     AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlDeleteObject, pGeoLayerPermission.Permission(GeoLayerPermissionType.DeleteObject), pGeoLayerPermission.PermissionOrig(GeoLayerPermissionType.DeleteObject));
                     AddUpdateField(dbCommand, ref colBuild, GeoLayerPermission.sqlModifyObject, pGeoLayerPermission.Permission(GeoLayerPermissionType.ModifyObject), pGeoLayerPermission.PermissionOrig(GeoLayerPermissionType.ModifyObject));
@@ -162,7 +162,7 @@ namespace bralemex.UserMgmt
                         // same text fits whichever provider syntax that method produces.
                         colBuild.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
                         dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
-                                                System.Data.OleDb.OleDbType.VarChar, 36, pGeoLayerPermission.GUID));
+                                                System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLayerPermission.GUID));
                         dbCommand.CommandText = new StringBuilder("UPDATE ").Append(GeoLayerPermission.sqlTable).Append(" SET ").Append(colBuild.ToString()).ToString();
                         if (logger.IsDebugEnabled) LogOLEDBDebug(ref dbCommand);
                         dbCommand.ExecuteNonQuery();
@@ -182,9 +182,9 @@ namespace bralemex.UserMgmt
                     // GUID comes first, followed by group, filter, the flags and then the layer
                     // reference. Each column is paired with its value by AddInsertField in the
                     // same call.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, 36, pGeoLayerPermission.GUID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlGroupID, 36, pGeoLayerPermission.GroupID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlFilterGUID, 36, pGeoLayerPermission.FilterID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoLayerPermission.GUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoLayerPermission.GroupID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoLayerPermission.FilterID);
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlCreateObject, pGeoLayerPermission.Permission(GeoLayerPermissionType.CreateObject));
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlDeleteObject, pGeoLayerPermission.Permission(GeoLayerPermissionType.DeleteObject));
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlModifyObject, pGeoLayerPermission.Permission(GeoLayerPermissionType.ModifyObject));
@@ -195,7 +195,7 @@ namespace bralemex.UserMgmt
                     // The layer GUID is written only on insert. The update branch never lists it,
                     // so an existing permission row cannot be moved to another layer through this
                     // method.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlLayerGUID, 36, pGeoLayerPermission.mGeoLayerGUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlLayerGUID, Globals.sqlUUID_LengthString, pGeoLayerPermission.mGeoLayerGUID);
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoLayerPermission.sqlModifyGeometry, pGeoLayerPermission.Permission(GeoLayerPermissionType.ModifyGeometry));
                     if (attrBuild.Length > 0)
                     {
@@ -246,7 +246,7 @@ namespace bralemex.UserMgmt
                 if (ObjectExists(pGeoTemplatePermission))
                 {
                     if (logger.IsDebugEnabled) logger.Debug("Update GeoTemplatePermission");
-                    AddUpdateField(dbCommand, ref colBuild, GeoTemplatePermission.sqlGroupID, 36, pGeoTemplatePermission.GroupID, pGeoTemplatePermission.GroupIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoTemplatePermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoTemplatePermission.GroupID, pGeoTemplatePermission.GroupIDOrig);
                     // DenyAccess uses the overload without a length, like the permission flags, so
                     // it is bound by its own value type rather than as a string.
                     AddUpdateField(dbCommand, ref colBuild, GeoTemplatePermission.sqlDenyAccess, pGeoTemplatePermission.DenyAccess, pGeoTemplatePermission.DenyAccessOrig);
@@ -257,7 +257,7 @@ namespace bralemex.UserMgmt
                         if (logger.IsDebugEnabled) logger.Debug("Update necessary");
                         colBuild.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
                         dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID,
-                                                System.Data.OleDb.OleDbType.VarChar, 36, pGeoTemplatePermission.GUID));
+                                                System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTemplatePermission.GUID));
                         dbCommand.CommandText = new StringBuilder("UPDATE ").Append(GeoTemplatePermission.sqlTable).Append(" SET ").Append(colBuild.ToString()).ToString();
                         if (logger.IsDebugEnabled) LogOLEDBDebug(ref dbCommand);
                         dbCommand.ExecuteNonQuery();
@@ -276,11 +276,11 @@ namespace bralemex.UserMgmt
                     StringBuilder valBuild = new StringBuilder();
                     // The row's own GUID is inserted explicitly and is never regenerated by the
                     // database, so later updates can find it by that key.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, 36, pGeoTemplatePermission.GUID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTemplatePermission.sqlGroupID, 36, pGeoTemplatePermission.GroupID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoTemplatePermission.GUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTemplatePermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoTemplatePermission.GroupID);
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTemplatePermission.sqlDenyAccess, pGeoTemplatePermission.DenyAccess);
                     // Template GUID is set only on insert, tying the row to its template for good.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTemplatePermission.sqlTemplateGUID, 36, pGeoTemplatePermission.mGeoTemplateGUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTemplatePermission.sqlTemplateGUID, Globals.sqlUUID_LengthString, pGeoTemplatePermission.mGeoTemplateGUID);
                     if (attrBuild.Length > 0)
                     {
                         if (logger.IsDebugEnabled) logger.Debug("Insert necessary");
@@ -331,8 +331,8 @@ namespace bralemex.UserMgmt
                     // Group and filter are compared with their original IDs. The feature class
                     // GUID is not listed, so an update never reassigns the row to another feature
                     // class.
-                    AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlGroupID, 36, pGeoFeatureClassPermission.GroupID, pGeoFeatureClassPermission.GroupIDOrig);
-                    AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlFilterGUID, 36, pGeoFeatureClassPermission.FilterID, pGeoFeatureClassPermission.FilterIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.GroupID, pGeoFeatureClassPermission.GroupIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.FilterID, pGeoFeatureClassPermission.FilterIDOrig);
                     AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlCreateObject, pGeoFeatureClassPermission.Permission(GeoFeatureClassPermissionType.CreateObject), pGeoFeatureClassPermission.PermissionOrig(GeoFeatureClassPermissionType.CreateObject));
                     AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlDeleteObject, pGeoFeatureClassPermission.Permission(GeoFeatureClassPermissionType.DeleteObject), pGeoFeatureClassPermission.PermissionOrig(GeoFeatureClassPermissionType.DeleteObject));
                     AddUpdateField(dbCommand, ref colBuild, GeoFeatureClassPermission.sqlModifyObject, pGeoFeatureClassPermission.Permission(GeoFeatureClassPermissionType.ModifyObject), pGeoFeatureClassPermission.PermissionOrig(GeoFeatureClassPermissionType.ModifyObject));
@@ -346,7 +346,7 @@ namespace bralemex.UserMgmt
                     {
                         if (logger.IsDebugEnabled) logger.Debug("Update necessary");
                         colBuild.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoFeatureClassPermission.GUID));
+                        dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.GUID));
                         dbCommand.CommandText = new StringBuilder("UPDATE ").Append(GeoFeatureClassPermission.sqlTable).Append(" SET ").Append(colBuild.ToString()).ToString();
                         if (logger.IsDebugEnabled) LogOLEDBDebug(ref dbCommand);
                         dbCommand.ExecuteNonQuery();
@@ -365,12 +365,12 @@ namespace bralemex.UserMgmt
                     StringBuilder valBuild = new StringBuilder();
                     // All GUID columns use length 36, the same as the WHERE parameter used in
                     // updates.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, 36, pGeoFeatureClassPermission.GUID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlGroupID, 36, pGeoFeatureClassPermission.GroupID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.GUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.GroupID);
                     // The feature class GUID is written only here, on insert, next to the row's
                     // own GUID and group.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlFeatureClassGUID, 36, pGeoFeatureClassPermission.mGeoFeatureClassGUID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlFilterGUID, 36, pGeoFeatureClassPermission.FilterID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlFeatureClassGUID, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.mGeoFeatureClassGUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoFeatureClassPermission.FilterID);
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlCreateObject, pGeoFeatureClassPermission.Permission(GeoFeatureClassPermissionType.CreateObject));
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlDeleteObject, pGeoFeatureClassPermission.Permission(GeoFeatureClassPermissionType.DeleteObject));
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoFeatureClassPermission.sqlModifyObject, pGeoFeatureClassPermission.Permission(GeoFeatureClassPermissionType.ModifyObject));
@@ -428,8 +428,8 @@ namespace bralemex.UserMgmt
                     if (logger.IsDebugEnabled) logger.Debug("Update GeoTablePermission");
                     // Only group, filter and the seven permission flags can change on update. The
                     // table GUID stays as inserted.
-                    AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlGroupID, 36, pGeoTablePermission.GroupID, pGeoTablePermission.GroupIDOrig);
-                    AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlFilterGUID, 36, pGeoTablePermission.FilterID, pGeoTablePermission.FilterIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoTablePermission.GroupID, pGeoTablePermission.GroupIDOrig);
+                    AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoTablePermission.FilterID, pGeoTablePermission.FilterIDOrig);
                     AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlCreateObject, pGeoTablePermission.Permission(GeoTablePermissionType.CreateObject), pGeoTablePermission.PermissionOrig(GeoTablePermissionType.CreateObject));
                     AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlDeleteObject, pGeoTablePermission.Permission(GeoTablePermissionType.DeleteObject), pGeoTablePermission.PermissionOrig(GeoTablePermissionType.DeleteObject));
                     AddUpdateField(dbCommand, ref colBuild, GeoTablePermission.sqlModifyObject, pGeoTablePermission.Permission(GeoTablePermissionType.ModifyObject), pGeoTablePermission.PermissionOrig(GeoTablePermissionType.ModifyObject));
@@ -443,7 +443,7 @@ namespace bralemex.UserMgmt
                     {
                         if (logger.IsDebugEnabled) logger.Debug("Update necessary");
                         colBuild.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=").Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, 36, pGeoTablePermission.GUID));
+                        dbCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoTablePermission.GUID));
                         dbCommand.CommandText = new StringBuilder("UPDATE ").Append(GeoTablePermission.sqlTable).Append(" SET ").Append(colBuild.ToString()).ToString();
                         if (logger.IsDebugEnabled) LogOLEDBDebug(ref dbCommand);
                         dbCommand.ExecuteNonQuery();
@@ -462,12 +462,12 @@ namespace bralemex.UserMgmt
                     StringBuilder valBuild = new StringBuilder();
                     // The row's GUID is inserted explicitly so that ObjectExists and later updates
                     // key on the same value.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, 36, pGeoTablePermission.GUID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlGroupID, 36, pGeoTablePermission.GroupID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoTablePermission.GUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlGroupID, Globals.sqlUUID_LengthString, pGeoTablePermission.GroupID);
                     // The table GUID is written only on insert and fixes which table the
                     // permission applies to.
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlTableGUID, 36, pGeoTablePermission.mGeoTableGUID);
-                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlFilterGUID, 36, pGeoTablePermission.FilterID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlTableGUID, Globals.sqlUUID_LengthString, pGeoTablePermission.mGeoTableGUID);
+                    AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlFilterGUID, Globals.sqlUUID_LengthString, pGeoTablePermission.FilterID);
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlCreateObject, pGeoTablePermission.Permission(GeoTablePermissionType.CreateObject));
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlDeleteObject, pGeoTablePermission.Permission(GeoTablePermissionType.DeleteObject));
                     AddInsertField(dbCommand, ref attrBuild, ref valBuild, GeoTablePermission.sqlModifyObject, pGeoTablePermission.Permission(GeoTablePermissionType.ModifyObject));
