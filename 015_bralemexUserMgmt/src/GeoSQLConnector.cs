@@ -540,7 +540,7 @@ namespace bralemex.UserMgmt
                         // SET <name>=<p1> WHERE <guid>=<p2>".
                         strUpdateFields.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=")
                             .Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36,
+                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString,
                             pGeoProject.GUID));
                         // The table and column names come from class constants and are joined into
                         // the SQL text. Only the values travel as parameters.
@@ -576,7 +576,7 @@ namespace bralemex.UserMgmt
                     // The GUID is 36 characters, which fits the standard hyphenated GUID text
                     // form. Field names and value bindings are appended in step, so each column
                     // matches its value by position.
-                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, 36, pGeoProject.GUID);
+                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoProject.GUID);
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoProject.sqlName, 64,
                         pGeoProject.Name);
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoProject.sqlDescription, 255,
@@ -694,7 +694,7 @@ namespace bralemex.UserMgmt
                         // parameter order in line with the placeholders.
                         strUpdateFields.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=")
                             .Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36,
+                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString,
                             pGeoTemplate.GUID));
                         mCommand.CommandText = "UPDATE " + GeoTemplate.sqlTable + " SET " + strUpdateFields;
                         if (logger.IsDebugEnabled)
@@ -724,7 +724,7 @@ namespace bralemex.UserMgmt
                     var strInsertData = new StringBuilder();
                     // The GUID, name and type are always inserted, so the column list is never
                     // empty on this path.
-                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, 36, pGeoTemplate.GUID);
+                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoTemplate.GUID);
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoTemplate.sqlTemplateName, 255,
                         pGeoTemplate.Name);
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoTemplate.sqlTemplateType, 32,
@@ -846,7 +846,7 @@ namespace bralemex.UserMgmt
                         }
                         strUpdateFields.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=")
                             .Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36,
+                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString,
                             pGeoDataSource.GUID));
                         // All data source kinds share one table. The row is found by GUID only,
                         // not by type.
@@ -883,7 +883,7 @@ namespace bralemex.UserMgmt
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoDataSource.sqlDataSourceName,
                         255,
                         pGeoDataSource.Name);
-                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, 36, pGeoDataSource.GUID);
+                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoDataSource.GUID);
                     // The one-letter type code tells the kinds apart within the shared table: "S"
                     // for SDE here, "J" for JDBC and "P" for PGDB in the other saves. The column
                     // is one character wide, so longer codes do not fit.
@@ -1014,7 +1014,7 @@ namespace bralemex.UserMgmt
                         }
                         strUpdateFields.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=")
                             .Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36,
+                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString,
                             pGeoDataSource.GUID));
                         mCommand.CommandText = "UPDATE " + GeoDataSource.sqlTable + " SET " + strUpdateFields;
                         if (logger.IsDebugEnabled)
@@ -1049,7 +1049,7 @@ namespace bralemex.UserMgmt
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoDataSource.sqlDataSourceName,
                         255,
                         pGeoDataSource.Name);
-                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, 36, pGeoDataSource.GUID);
+                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoDataSource.GUID);
                     // "J" marks a JDBC row in the shared data source table. Only the URL and the
                     // credential columns are filled, and the others are left to their database
                     // defaults.
@@ -1169,7 +1169,7 @@ namespace bralemex.UserMgmt
                         }
                         strUpdateFields.Append(" WHERE ").Append(GeoObject.sqlGUID).Append("=")
                             .Append(GetParameterBindingName("P_" + GeoObject.sqlGUID));
-                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, 36,
+                        mCommand.Parameters.Add(CreateIDBParameter("P_" + GeoObject.sqlGUID, OleDbType.VarChar, Globals.sqlUUID_LengthString,
                             pGeoDataSource.GUID));
                         mCommand.CommandText = "UPDATE " + GeoDataSource.sqlTable + " SET " + strUpdateFields;
                         if (logger.IsDebugEnabled)
@@ -1204,7 +1204,7 @@ namespace bralemex.UserMgmt
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoDataSource.sqlDataSourceName,
                         255,
                         pGeoDataSource.Name);
-                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, 36, pGeoDataSource.GUID);
+                    AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoObject.sqlGUID, Globals.sqlUUID_LengthString, pGeoDataSource.GUID);
                     // "P" marks a PGDB row in the shared data source table.
                     AddInsertField(mCommand, ref strInsertFields, ref strInsertData, GeoDataSource.sqlDataSourceType, 1,
                         "P"); // PGDB
