@@ -44,8 +44,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
         {
             // Wraps whatever layout view is active at call time, so each call may see a different
             // layout.
-            var worker = new BraleMexLayoutView(LayoutView.Active, _notificationService);
-            return worker;
+            return new BraleMexLayoutView(LayoutView.Active, _notificationService);
         }
 
         protected IThemeProvider ThemeProvider { get; }
