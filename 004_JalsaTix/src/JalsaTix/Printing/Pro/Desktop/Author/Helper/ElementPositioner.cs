@@ -51,9 +51,9 @@ namespace JalsaTix.Printing.Pro.Desktop.Author.Helper
             return _positioner.DetermineExtentFillLayout(LayoutWidth, LayoutHeight, buffer);
         }
 
-        private double CalculatePageUnitsFrom(double bufferInMilimeter)
+        private double CalculatePageUnitsFrom(double lengthInMilimeter)
         {
-            return _page.Units.ConvertFromMilimeters(bufferInMilimeter);
+            return _page.Units.ConvertFromMilimeters(lengthInMilimeter);
         }
 
         public IElementExtent CalculateExtentInMiddle(double elementWidthInMilimeter, double elementHeightInMilimeter)
