@@ -53,8 +53,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
         {
             get
             {
-                var type = GetType();
-                return type.Name;
+                return GetType().Name;
             }
         }
 

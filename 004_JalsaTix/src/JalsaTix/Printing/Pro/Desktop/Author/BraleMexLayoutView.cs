@@ -7,7 +7,6 @@ using JalsaTix.Printing.Pro.Desktop.Author.Helper;
 using Ixvetia.Shared.NotificationService;
 using Element = ArcGIS.Desktop.Layouts.Element;
 using Layout = ArcGIS.Desktop.Layouts.Layout;
-using LayoutUnitType = ArcGIS.Core.Geometry.LinearUnit;
 using LayoutView = ArcGIS.Desktop.Layouts.LayoutView;
 
 namespace JalsaTix.Printing.Pro.Desktop.Author
@@ -46,9 +45,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
         {
             // Values are converted using the page units of the layout, so the result depends on
             // the page setup.
-            LayoutUnitType _map = _layoutView.Layout.GetPage().Units;
-
-            return _map.ConvertToMilimeters(value);
+            return _layoutView.Layout.GetPage().Units.ConvertToMilimeters(value);
         }
 
         private Element FindElement(string elementName)

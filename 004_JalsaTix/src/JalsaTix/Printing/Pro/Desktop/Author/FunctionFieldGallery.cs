@@ -142,28 +142,25 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
             if (AtLeastOneLayoutElementAlreadyExistsInTemplate(view, element.TechnicalNameCaption, element.TechnicalNameField))
             {
                 Debug("Create disabled dynamic function field element '" + element.TechnicalNameField + "' in " + ThemeProvider.Name + " theme!");
-                var disabledColored = ThemeProvider.DisabledColored;
-                item = CreateFunctionFieldGalleryItem(element, disabledColored);
+                item = CreateFunctionFieldGalleryItem(element, ThemeProvider.DisabledColored);
             }
             else
             {
                 Debug("Create enabled dynamic function field element '" + element.TechnicalNameField + "' in " + ThemeProvider.Name + " theme!");
-                var enabledColored = ThemeProvider.EnabledColored;
-                item = CreateFunctionFieldGalleryItem(element, enabledColored);
+                item = CreateFunctionFieldGalleryItem(element, ThemeProvider.EnabledColored);
             }
             return item;
         }
 
         private static FunctionFieldGalleryItem CreateFunctionFieldGalleryItem(PrintGenericElement element, SolidColorBrush color)
         {
-            var rs = element.TextElementCaption;
             var text = "";
-            foreach (var r in rs)
+            foreach (var resource in element.TextElementCaption)
             {
                 // The last entry with language "en" wins; with none, or an empty one, the
                 // technical caption name is shown instead.
-                if (r.Language == "en")
-                    text = r.Value;
+                if (resource.Language == "en")
+                    text = resource.Value;
             }
 
             if (string.IsNullOrEmpty(text))
@@ -171,10 +168,8 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
                 text = element.TechnicalNameCaption;
             }
 
-            var item = new FunctionFieldGalleryItem(element.TechnicalNameCaption, element.TechnicalNameField, color, text, null,
+            return new FunctionFieldGalleryItem(element.TechnicalNameCaption, element.TechnicalNameField, color, text, null,
                 string.Format("Create a text element for {0}.", text), "");
-
-            return item;
         }
 
         protected override void OnDropDownOpened()
