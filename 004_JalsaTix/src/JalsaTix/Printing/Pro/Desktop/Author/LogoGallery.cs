@@ -96,9 +96,9 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
         {
             // Positions are relative to this layout's page, so a new positioner is created for
             // each call.
-            ElementPositioner _elementPositioner = new ElementPositioner(view.Layout);
+            ElementPositioner elementPositioner = new ElementPositioner(view.Layout);
 
-            extent =_elementPositioner.CalculateExtentInMiddle(item.Width, item.Height);
+            extent =elementPositioner.CalculateExtentInMiddle(item.Width, item.Height);
             return extent != null;
         }
 

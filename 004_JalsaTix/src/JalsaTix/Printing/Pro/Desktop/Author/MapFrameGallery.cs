@@ -30,7 +30,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
 
         protected override void CreateElementOnLayout(MapFrameGalleryItem item, IBraleMexLayoutView view)
         {
-            ElementPositioner _elementPositioner = new ElementPositioner(view.Layout);
+            ElementPositioner elementPositioner = new ElementPositioner(view.Layout);
 
             string elementTechnicalName;
             IElementExtent extent;
@@ -43,7 +43,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
                         elementTechnicalName = item.Name;
                         // The main map fills the page inside a buffer of 10 in the positioner's
                         // units.
-                        extent = _elementPositioner.CalculateExtentFilled(10);
+                        extent = elementPositioner.CalculateExtentFilled(10);
 
                         break;
                     }
@@ -51,7 +51,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
                 case OverviewMapName:
                     {
                         elementTechnicalName = item.Name;
-                        extent = _elementPositioner.CalculateExtentInMiddle(50, 50);
+                        extent = elementPositioner.CalculateExtentInMiddle(50, 50);
 
                         break;
                     }
@@ -61,7 +61,7 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
                         // Unknown items get an empty name and are rejected below, so the fixed
                         // extent computed here is discarded.
                         elementTechnicalName = "";
-                        extent = _elementPositioner.CalculateFixedExtend(3.5, 53.5, 158, 208);
+                        extent = elementPositioner.CalculateFixedExtend(3.5, 53.5, 158, 208);
                         break;
                     }
             }

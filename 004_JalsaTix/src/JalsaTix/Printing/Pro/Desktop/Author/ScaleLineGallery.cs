@@ -60,9 +60,9 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
             Debug($"Element '{elementTechnicalName}' doesn't exist, so create it!");
 
             Layout layout = view.Layout;
-            ElementPositioner _elementPositioner = new ElementPositioner(layout);
+            ElementPositioner elementPositioner = new ElementPositioner(layout);
 
-            IElementExtent extent = _elementPositioner.CalculateExtentInMiddle(50, 20);
+            IElementExtent extent = elementPositioner.CalculateExtentInMiddle(50, 20);
 
             // Bottom left
             Coordinate2D bottomLeft = new Coordinate2D(extent.XMin, extent.YMin);
@@ -81,19 +81,19 @@ namespace JalsaTix.Printing.Pro.Desktop.Author
             }
 
             // The bar is anchored at the centre of a 50 x 20 extent in the middle of the page.
-            ScaleBar scaleLlineElm =
+            ScaleBar scaleLineElm =
                 LayoutElementFactory.Instance.CreateScaleBar(layout, env.CenterCoordinate, mapFrame);
 
-            scaleLlineElm.SetName(item.Name);
+            scaleLineElm.SetName(item.Name);
 
             switch (item.Text)
             {
                 case ScaleLineName:
-                    scaleLlineElm.SetCustomProperty(CustomPropertyKey, CustomPropertyValueShortHorizontal);
+                    scaleLineElm.SetCustomProperty(CustomPropertyKey, CustomPropertyValueShortHorizontal);
                     break;
 
                 case ScaleLineRulerName:
-                    scaleLlineElm.SetCustomProperty(CustomPropertyKey, CustomPropertyValueLongVertical);
+                    scaleLineElm.SetCustomProperty(CustomPropertyKey, CustomPropertyValueLongVertical);
                     break;
 
                 // The custom scale line also reaches this branch. Its element is already created
