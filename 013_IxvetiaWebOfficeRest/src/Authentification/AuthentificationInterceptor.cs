@@ -125,7 +125,7 @@ namespace Ixvetia.WebOffice.Rest.Authentification
                                 GetServerUrl(),
                                 ConfigurationProfile.WOAdminPasswordDecrypted,
                                 TimeHelper.ToUnixTimestampMs(),
-                                60000))
+                                BearerTokenHelper.REJECTED_CREDENTIALS_BLOCK_MS))
                         {
                             _Logger.Debug(
                                 "Authorisation: the password was rejected by WebOffice a moment ago, no token request.");
