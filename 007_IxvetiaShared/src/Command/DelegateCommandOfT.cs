@@ -7,8 +7,8 @@ namespace Ixvetia.Shared.Command
     {
         public event EventHandler CanExecuteChanged;
 
-        private Action<T> executeAction2;
-        private Predicate<T> canExecutePredicate2;
+        private Action<T> executeAction;
+        private Predicate<T> canExecutePredicate;
 
         public DelegateCommand (Action<T> execute) : this (execute, null) {}
 
@@ -19,8 +19,8 @@ namespace Ixvetia.Shared.Command
                 throw new ArgumentNullException("execute");
             }
 
-            executeAction2 = execute;
-            canExecutePredicate2 = canExecute;
+            executeAction = execute;
+            canExecutePredicate = canExecute;
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Ixvetia.Shared.Command
                 typeof(T).IsValueType)
             {
                 // Returning here avoids unboxing null into a value-type T, which would throw.
-                return (canExecutePredicate2 == null);
+                return (canExecutePredicate == null);
             }
 
             return CanExecute((T) parameter);
@@ -58,12 +58,12 @@ namespace Ixvetia.Shared.Command
 
         public void Execute(T parameter)
         {
-            executeAction2(parameter);
+            executeAction(parameter);
         }
 
         public bool CanExecute(T parameter)
         {
-            return canExecutePredicate2 != null ? canExecutePredicate2(parameter) : true;
+            return canExecutePredicate != null ? canExecutePredicate(parameter) : true;
         }
     }
 }
