@@ -54,7 +54,7 @@ namespace Ixvetia.Standalone.Shell
     public class ShellViewModel : Conductor<Screen>.Collection.OneActive, IShellViewModel, IPropertyChangedLamda, IHandle<Events.Event>, IHandle<Shared.Event.Event<string>>
     {
         /// <summary>
-        /// Tab indexes of the application menu. They match the literal values passed to
+        /// Tab indexes of the application menu. They are the values passed to
         /// SelecteMenuItemIndex: 2 open, 5 activation, 8 portals, 9 profile wizard, 10 settings, 11
         /// notifications. NEW and OPEN share index 2.
         /// </summary>
@@ -417,7 +417,7 @@ namespace Ixvetia.Standalone.Shell
                         Task.Run(() =>
                         {
                             IsSchemaLoading = true;
-                            SelecteMenuItemIndex = 0;
+                            SelecteMenuItemIndex = APPLICATION_MENU_LOADING;
 
                             Task.Run(() =>
                             {
@@ -454,7 +454,7 @@ namespace Ixvetia.Standalone.Shell
                                 // The first load after start lands on the open tab (2) and later
                                 // loads on the settings tab (10). _IsSchemaLoadingWithoutChange
                                 // starts true and is cleared after the first load.
-                                SelecteMenuItemIndex = _IsSchemaLoadingWithoutChange ? 2 : 10;
+                                SelecteMenuItemIndex = _IsSchemaLoadingWithoutChange ? APPLICATION_MENU_INDEX_OPEN : APPLICATION_MENU_INDEX_SETTINGS;
                             }
                             _IsSchemaLoadingWithoutChange = false;
                         });
@@ -478,7 +478,7 @@ namespace Ixvetia.Standalone.Shell
                                 IsSchemaLoading = false;
                                 if (wasSchemaLoading)
                                 {
-                                    SelecteMenuItemIndex = _IsSchemaLoadingWithoutChange ? 2 : 10;
+                                    SelecteMenuItemIndex = _IsSchemaLoadingWithoutChange ? APPLICATION_MENU_INDEX_OPEN : APPLICATION_MENU_INDEX_SETTINGS;
                                 }
                                 _IsSchemaLoadingWithoutChange = false;
 
@@ -971,7 +971,7 @@ namespace Ixvetia.Standalone.Shell
                 NotifyOfPropertyChange(() => IsApplicationMenuOpened);
                 NotifyOfPropertyChange(() => IsRibbonMenuMinimized);
                 // Opening always lands on the open-project tab (index 2).
-                if (value) SelecteMenuItemIndex = 2;
+                if (value) SelecteMenuItemIndex = APPLICATION_MENU_INDEX_OPEN;
             }
         }
 
@@ -2478,7 +2478,7 @@ namespace Ixvetia.Standalone.Shell
         private void NotificationService_NotificationSelected(int id)
         {
             IsApplicationMenuOpened = true;
-            SelecteMenuItemIndex = 11;
+            SelecteMenuItemIndex = APPLICATION_MENU_INDEX_NOTIFICATIONS;
             IxvetiaBootstrapperCaliburn.FocusShellView(this);
         }
 
@@ -2911,7 +2911,7 @@ namespace Ixvetia.Standalone.Shell
                 RefreshOpenedProjects();
                 Execute.BeginOnUIThread(() =>
                 {
-                    SelecteMenuItemIndex = 2;
+                    SelecteMenuItemIndex = APPLICATION_MENU_INDEX_OPEN;
                 });
             }
 
@@ -2941,7 +2941,7 @@ namespace Ixvetia.Standalone.Shell
             if (message.EventType == EventType.SelectProjectSettingsTab && message.ProjectViewModel == OpenedProject)
             {
                 IsApplicationMenuOpened = true;
-                SelecteMenuItemIndex = 10;
+                SelecteMenuItemIndex = APPLICATION_MENU_INDEX_SETTINGS;
             }
 
             if (message.EventType == EventType.SelectEditProjectTab && message.ProjectViewModel == OpenedProject)
@@ -2952,19 +2952,19 @@ namespace Ixvetia.Standalone.Shell
             if (message.EventType == EventType.SelectPortalManagementTab && message.ProjectViewModel == OpenedProject)
             {
                 IsApplicationMenuOpened = true;
-                SelecteMenuItemIndex = 8;
+                SelecteMenuItemIndex = APPLICATION_MENU_INDEX_PORTALS;
             }
 
             if (message.EventType == EventType.SelectCreateNewPortalWizardTab && message.ProjectViewModel == OpenedProject)
             {
                 IsApplicationMenuOpened = true;
-                SelecteMenuItemIndex = 9;
+                SelecteMenuItemIndex = NAVIGATION_TO_CREATE_APPLICATION_PROFILE_WIZARD;
             }
 
             if (message.EventType == EventType.SelectProjectActivationDeactivationApplicationMenu && message.ProjectViewModel == OpenedProject)
             {
                 IsApplicationMenuOpened = true;
-                SelecteMenuItemIndex = 5;
+                SelecteMenuItemIndex = APPLICATION_MENU_INDEX_PROJECT_ACTIVATION_DEACTIVATION;
             }
 
             if (message.EventType == EventType.ProjectItemSelectionChanged)
