@@ -59,8 +59,7 @@ namespace Ixvetia.Standalone.Portal
 
                 // A new CFacade is made on every read; nothing is cached.
                 CFacade cc = new CFacade();
-                var dlrt = cc.DP(Password, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, ErrorMessages.a());
-                return dlrt;
+                return cc.DP(Password, Ixvetia.Shared.CLib.Environment.WO_ADMIN, false, ErrorMessages.a());
             }
         }
 
