@@ -58,26 +58,25 @@ namespace Ixvetia.Standalone.Component.UmdbInformation
       {
         try
         {
-        List<Project> projects = new UserManagementProjectAdapter().GetProjectsData(UserManagementService).ToList();
-        foreach (var p in projects)
-        {
-          // Adds happen on the UI thread one item at a time, because an ObservableCollection bound
-          // to the view cannot be changed from the worker thread.
-          DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
+          List<Project> projects = new UserManagementProjectAdapter().GetProjectsData(UserManagementService).ToList();
+          foreach (var p in projects)
           {
-            Projects.Add(p);
-          });
-        }
+            // Adds happen on the UI thread one item at a time, because an ObservableCollection bound
+            // to the view cannot be changed from the worker thread.
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
+            {
+              Projects.Add(p);
+            });
+          }
 
-        List<Table> tables = new UserManagementProjectAdapter().GetTablesData(UserManagementService).ToList();
-        foreach (var p in tables)
-        {
-          DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
+          List<Table> tables = new UserManagementProjectAdapter().GetTablesData(UserManagementService).ToList();
+          foreach (var p in tables)
           {
-            Tables.Add(p);
-          });
-        }
-
+            DispatcherHelper.ExecuteOnUiThreadSupportTesting(() =>
+            {
+              Tables.Add(p);
+            });
+          }
         }
         finally
         {
