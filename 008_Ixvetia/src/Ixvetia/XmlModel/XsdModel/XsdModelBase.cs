@@ -53,9 +53,9 @@ namespace Ixvetia.XmlModel.XsdModel
     /// </summary>
     private readonly XsdModlCache keyTargetReferenceCache = new XsdModlCache();
 
-    public string SchemaFileName => this.Schema == null ? (string) null : this.Schema.SourceUri;
+    public string SchemaFileName => this.Schema == null ? null : this.Schema.SourceUri;
 
-    public string SchemaFileNameLocal => this.SchemaFileName == null ? (string) null : new Uri(this.SchemaFileName).LocalPath;
+    public string SchemaFileNameLocal => this.SchemaFileName == null ? null : new Uri(this.SchemaFileName).LocalPath;
 
     public System.Xml.Schema.XmlSchema Schema
     {
@@ -109,7 +109,7 @@ namespace Ixvetia.XmlModel.XsdModel
         // FinishInit is done.
         if (!asynchron)
           thread.Join();
-        this.log.Debug((object) "ready to process");
+        this.log.Debug("ready to process");
       }))), 2097152);
       loadThread.Start();
       loadThread.Join();
@@ -136,7 +136,7 @@ namespace Ixvetia.XmlModel.XsdModel
         this.keyTargetReferenceCache.WriteSchemaKeysToFileCache(schema);
       });
       TimeHelper.MeasureTimeDebug(tf, "Time to load key cache for schemafile", true);
-      this.log.Debug((object) "Schemafinishinit done");
+      this.log.Debug("Schemafinishinit done");
       if (asynchron)
       {
         Action action = loadedCallback;
@@ -169,11 +169,11 @@ namespace Ixvetia.XmlModel.XsdModel
       System.Xml.Schema.ValidationEventArgs args)
     {
       if (args.Severity == XmlSeverityType.Warning)
-        new DefaultLoggerAdapter(typeof (XsdModelBase)).Warn((object) args.Message);
+        new DefaultLoggerAdapter(typeof (XsdModelBase)).Warn(args.Message);
       else if (args.Severity == XmlSeverityType.Error)
-        new DefaultLoggerAdapter(typeof (XsdModelBase)).Error((object) args.Message);
+        new DefaultLoggerAdapter(typeof (XsdModelBase)).Error(args.Message);
       else
-        new DefaultLoggerAdapter(typeof (XsdModelBase)).Info((object) args.Message);
+        new DefaultLoggerAdapter(typeof (XsdModelBase)).Info(args.Message);
     }
 
     public HashSet<SchemaNodeBase> NamedElementRegistry => this.namedElementRegistry;
@@ -196,7 +196,7 @@ namespace Ixvetia.XmlModel.XsdModel
     public UniqueNode GetUniqueByName(string name)
     {
       if (!this.uniqueRegistry.ContainsKey(name))
-        throw new XmlSchemaException(string.Format(Messages.ExceptionNameNotDefinedInSchema, (object) this.GetType(), (object) name));
+        throw new XmlSchemaException(string.Format(Messages.ExceptionNameNotDefinedInSchema, this.GetType(), name));
       return this.uniqueRegistry[name];
     }
 
@@ -207,7 +207,7 @@ namespace Ixvetia.XmlModel.XsdModel
     public KeyNode GetKeyByName(string name)
     {
       if (!this.keyRegistry.ContainsKey(name))
-        throw new XmlSchemaException(string.Format(Messages.ExceptionNameNotDefinedInSchema, (object) this.GetType(), (object) name));
+        throw new XmlSchemaException(string.Format(Messages.ExceptionNameNotDefinedInSchema, this.GetType(), name));
       return this.keyRegistry[name];
     }
 
@@ -322,9 +322,9 @@ namespace Ixvetia.XmlModel.XsdModel
           {
             // Any other multi-step path is unsupported. It is recorded as a warning and yields no
             // elements, not an exception.
-            string message = string.Format(Messages.LogPathFindingProblem, (object) actNode.Name, (object) path);
+            string message = string.Format(Messages.LogPathFindingProblem, actNode.Name, path);
             this.SchemaWarnings.Add(message);
-            this.log.Error((object) message);
+            this.log.Error(message);
           }
         }
       }
@@ -404,10 +404,10 @@ namespace Ixvetia.XmlModel.XsdModel
           // the list.
           if (targetCandidates.Count == 0 && !schemaElementNode.HasNrParents(XsdModelBase.MaxRecursionDepth / 10))
           {
-            string message = string.Format(Messages.ErrorKeyGetElementNameForXpath, (object) keyNode.Name, (object) keyNode.Element.Name, (object) path1, (object) effectivePath, (object) schemaElementNode?.Name);
+            string message = string.Format(Messages.ErrorKeyGetElementNameForXpath, keyNode.Name, keyNode.Element.Name, path1, effectivePath, schemaElementNode?.Name);
             this.SchemaWarnings.Add(message);
             if (Configuration.IsXmlWarnProblem)
-              this.log.Warn((object) message);
+              this.log.Warn(message);
           }
           bool flag1 = false;
           foreach (SchemaElementNode actNode in targetCandidates)
@@ -417,10 +417,10 @@ namespace Ixvetia.XmlModel.XsdModel
             {
               if (!actNode.HasNrParents(XsdModelBase.MaxRecursionDepth / 10))
               {
-                string message = string.Format(Messages.ErrorKeyGetAttributeForXpath, (object) keyNode.Name, (object) schemaElementNode.Name, (object) path1, (object) effectivePath, (object) actNode?.Name, (object) effectivePath);
+                string message = string.Format(Messages.ErrorKeyGetAttributeForXpath, keyNode.Name, schemaElementNode.Name, path1, effectivePath, actNode?.Name, effectivePath);
                 this.SchemaWarnings.Add(message);
                 if (Configuration.IsXmlWarnProblem)
-                  this.log.Warn((object) message);
+                  this.log.Warn(message);
               }
             }
             else
@@ -439,10 +439,10 @@ namespace Ixvetia.XmlModel.XsdModel
           // Warns when selector nodes exist but none of them has the field attribute.
           if (!flag1 && targetCandidates.Count > 0)
           {
-            string message = string.Format(Messages.ErrorKeyUnkown, (object) keyNode.Name);
+            string message = string.Format(Messages.ErrorKeyUnkown, keyNode.Name);
             this.SchemaWarnings.Add(message);
             if (Configuration.IsXmlWarnProblem)
-              this.log.Warn((object) message);
+              this.log.Warn(message);
           }
         }
       }
@@ -542,7 +542,7 @@ namespace Ixvetia.XmlModel.XsdModel
     /// </summary>
     public SchemaSimpleType GetSimpleType(string name) => this.namedSimpleTypeRegistry[name];
 
-    public SchemaElementNode GetSchemaElementFromNode(IXmlElement element) => this.GetSchemaElementFromNode(element, (string) null);
+    public SchemaElementNode GetSchemaElementFromNode(IXmlElement element) => this.GetSchemaElementFromNode(element, null);
 
     public SchemaElementNode GetSchemaElementFromNode(IXmlElement element, string children)
     {
@@ -570,7 +570,7 @@ namespace Ixvetia.XmlModel.XsdModel
 
     public Collection<string> GetAnnotationsBySource(IXmlElement element, string source)
     {
-      SchemaElementNode element1 = this.GetSchemaElementFromNode(element, (string) null);
+      SchemaElementNode element1 = this.GetSchemaElementFromNode(element, null);
       return element1 == null ? new Collection<string>() : element1.GetAnnotationsAppInfoBySource(source);
     }
 
@@ -605,7 +605,7 @@ namespace Ixvetia.XmlModel.XsdModel
 
     public static string XmlSchemaToString(System.Xml.Schema.XmlSchema schema)
     {
-      string str = (string) null;
+      string str = null;
       using (MemoryStream memoryStream = new MemoryStream(1024))
       {
         schema.Write((Stream) memoryStream);
