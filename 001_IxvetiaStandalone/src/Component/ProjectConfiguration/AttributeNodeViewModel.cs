@@ -291,7 +291,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     public ICommand ResetCommand => (ICommand) new DelegatedCommand((DelegatedCommand.DelegateCanExecute) (par => true), (DelegatedCommand.DelegateExecuteDelegator) (par =>
     {
       this.Elements.ForEach(e => e.RemoveAttribute(this.Attribute?.GetName()));
-      this._Value = (string) null;
+      this._Value = null;
       // LostFocus runs with a null value, which removes the attribute again and publishes the
       // change event if any element had a value.
       this.LostFocus();
@@ -362,7 +362,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       {
         // The clicked value is cleared first so a bound view never sees the previous key while the
         // new one is written.
-        this.ClickedValue = (string) null;
+        this.ClickedValue = null;
         // The previous key is kept so the write step can tell whether the selection really changed
         // before publishing events.
         MultiProjectNamedReferencedKeyRefTarget selectedAllowedKey = this._SelectedAllowedKey;
@@ -418,7 +418,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         // Placeholder entries for an empty choice start with these localised texts and are treated
         // as no value, which removes the attribute.
         if (value != null && (value.StartsWith(GlobalisationHelper.LocaliseString("ATTRIBUTE_VIEW_ATTRIBUTE_EMPTY")) || value.StartsWith(GlobalisationHelper.LocaliseString("ATTRIBUTE_VIEW_ATTRIBUTE_EMPTY_USE_LIST")) || value.StartsWith(GlobalisationHelper.LocaliseString("ATTRIBUTE_VIEW_ATTRIBUTE_EMPTY_USE"))))
-          value = (string) null;
+          value = null;
         if (string.Equals(value, this._SelectedAllowedValue))
           return;
         string selectedAllowedValue = this._SelectedAllowedValue;
@@ -452,7 +452,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         }
         if (selectedAllowedValue != this._SelectedAllowedValue)
         {
-          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
+          this.EventAggregator?.PublishOnUiThreadSupportTesting(new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
           // Changing a search publisher element can change which servers count as federated, so
           // the cached lookup is cleared.
           if (Enumerable.Any<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => string.Equals(e.Name, BralemexSchemaConstants.ELEMENT_SEARCH_PUBLISHER))))
@@ -503,7 +503,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                 this.LostFocus();
                 // An empty server value is announced as the default, so listeners always receive a
                 // usable server.
-                projectElements.ForEach(e => DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, (object) new Ixvetia.Standalone.Shared.Event.Event<Tuple<IXmlElement, string>>(new Tuple<IXmlElement, string>(e, string.IsNullOrEmpty(this._Value) ? this.DefaultValue : this._Value), EventType.AttributeServerValueUpdated, openProject)));
+                projectElements.ForEach(e => DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, new Ixvetia.Standalone.Shared.Event.Event<Tuple<IXmlElement, string>>(new Tuple<IXmlElement, string>(e, string.IsNullOrEmpty(this._Value) ? this.DefaultValue : this._Value), EventType.AttributeServerValueUpdated, openProject)));
               }));
             }
           }
@@ -524,7 +524,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
               foreach (IXmlElement element in this.Elements)
               {
                 IXmlElement xmlElement = element;
-                DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, (object) new Ixvetia.Standalone.Shared.Event.Event<Tuple<IXmlElement, string>>(new Tuple<IXmlElement, string>(xmlElement, string.IsNullOrEmpty(this._Value) ? this.DefaultValue : this._Value), EventType.AttributeServerValueUpdated, this.ProjectConfiguration));
+                DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, new Ixvetia.Standalone.Shared.Event.Event<Tuple<IXmlElement, string>>(new Tuple<IXmlElement, string>(xmlElement, string.IsNullOrEmpty(this._Value) ? this.DefaultValue : this._Value), EventType.AttributeServerValueUpdated, this.ProjectConfiguration));
               }
             }));
           }
@@ -563,7 +563,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         else
         {
           Collection<AttributeNodeBase> attributes = schemaNode.Attributes;
-          attributeNodeBase = attributes != null ? Enumerable.FirstOrDefault<AttributeNodeBase>((IEnumerable<AttributeNodeBase>) attributes, (Func<AttributeNodeBase, bool>) (a => string.Equals(a != null ? a.GetName() : (string) null, this.Attribute?.GetName()))) : (AttributeNodeBase) null;
+          attributeNodeBase = attributes != null ? Enumerable.FirstOrDefault<AttributeNodeBase>((IEnumerable<AttributeNodeBase>) attributes, (Func<AttributeNodeBase, bool>) (a => string.Equals(a != null ? a.GetName() : null, this.Attribute?.GetName()))) : (AttributeNodeBase) null;
         }
         AttributeNodeBase a1 = attributeNodeBase;
         if (a1 != null)
@@ -705,7 +705,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         Enumerable.ToList<string>((IEnumerable<string>) restriction.StringEnums).ForEach(t => this.AllowedValues.Add(t));
         // A null entry is added so the user can clear the value, and the alphanumeric sort orders
         // it with the other values.
-        this.AllowedValues.Insert(0, (string) null);
+        this.AllowedValues.Insert(0, null);
         // The sorted result replaces the collection instance; views bound to the old instance keep
         // the unsorted list unless the property is re-read.
         this.AllowedValues = CollectionHelper.ToObservableCollection<string>(Enumerable.OrderBy<string, string>((IEnumerable<string>) this.AllowedValues, a => a, new AlphanumComparator<string>(true)));
@@ -727,7 +727,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         // Only one pattern is supported; a second one would make the colour and coordinate
         // detection ambiguous.
         if (patterns.Count > 1)
-          throw new GuiException(string.Format("{0}.InitialiseAttributes(): Element {1} has more than one restriction pattern in attribute: {2}.", (object) this.GetType(), (object) Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).Name, (object) this.Attribute?.GetName()));
+          throw new GuiException(string.Format("{0}.InitialiseAttributes(): Element {1} has more than one restriction pattern in attribute: {2}.", this.GetType(), Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).Name, this.Attribute?.GetName()));
         if (BralemexSchemaElementService.IsColourPattern(this.Attribute?.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
           this.Type = AttributeType.ColourFilter;
         else if (BralemexSchemaElementService.IsCoordPattern(this.Attribute?.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
@@ -758,7 +758,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       string currentValue = Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).GetAttribute(this.Attribute?.GetName());
       // If any element lacks the attribute, nothing is shown even when others have it.
       if (!Enumerable.All<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => e.IsAttributeSpecified(this.Attribute?.GetName()))))
-        currentValue = (string) null;
+        currentValue = null;
       // Differing values, or differing presence, across elements show the multiple-values marker.
       // This check runs last and overrides the null from the previous step.
       if (!Enumerable.All<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => string.Equals(e.GetAttribute(this.Attribute?.GetName()), Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).GetAttribute(this.Attribute?.GetName())) && e.IsAttributeSpecified(this.Attribute?.GetName()) == Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).IsAttributeSpecified(this.Attribute?.GetName()))))
@@ -820,7 +820,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     {
       string currentValue = Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).GetAttribute(this.Attribute?.GetName());
       if (!Enumerable.All<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => e.IsAttributeSpecified(this.Attribute?.GetName()))))
-        currentValue = (string) null;
+        currentValue = null;
       if (!Enumerable.All<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => string.Equals(e.GetAttribute(this.Attribute?.GetName()), Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).GetAttribute(this.Attribute?.GetName())) && e.IsAttributeSpecified(this.Attribute?.GetName()) == Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).IsAttributeSpecified(this.Attribute?.GetName()))))
         currentValue = ResourceNodeViewModel.MultipleValuesString;
       // The matching key is selected without writing back; an unmatched value keeps the previous
@@ -897,7 +897,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
             flag2 = true;
         }
         if (flag2)
-          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
+          this.EventAggregator?.PublishOnUiThreadSupportTesting(new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
         if (flag1)
           this.ValidateXmlAndReloadNamesInTree();
       }
@@ -910,7 +910,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         if (xmlElement != null && string.IsNullOrEmpty(elementValue) || !elementValue.Equals(this.Value))
         {
           xmlElement.InnerText = this.Value;
-          this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
+          this.EventAggregator?.PublishOnUiThreadSupportTesting(new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
           this.ValidateXmlAndReloadNamesInTree();
         }
       }
@@ -946,7 +946,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         return;
       IXmlElement groundElementFromProjectElement = ConnectedXmlElementHelper.GetCommonGroundElementFromProjectElement(e, connectionStore);
       // Outside common ground the container is null and no events go out.
-      this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationChanged, (IProjectConfiguration) null, null));
+      this.EventAggregator?.PublishOnUiThreadSupportTesting(new Event(EventType.ProjectConfigurationChanged, (IProjectConfiguration) null, null));
       EventHelper.PublishElementAndParentChanged(groundElementFromProjectElement, commonGroundProjectConfigurationContainer.CommonGroundProjectConfiguration, commonGroundProjectConfigurationContainer.CommonGroundEventAggregator);
     }
 
@@ -1034,7 +1034,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       // changed.
       if (oldValue != this._SelectedAllowedKey)
       {
-        this.EventAggregator?.PublishOnUiThreadSupportTesting((object) new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
+        this.EventAggregator?.PublishOnUiThreadSupportTesting(new Event(EventType.ProjectConfigurationElementAttributesChanged, this.ProjectConfiguration, null));
         if (Enumerable.Any<IXmlElement>((IEnumerable<IXmlElement>) this.Elements, (Func<IXmlElement, bool>) (e => string.Equals(e.Name, BralemexSchemaConstants.ELEMENT_SEARCH_PUBLISHER))))
           new BralemexSchemaApplicationConfigurationService().ClearIsServerOfUrlFederatedCache();
       }
@@ -1047,7 +1047,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         for (int index = 0; index < this.Elements.Count; ++index)
         {
           if (this.ElementsModel != null)
-            DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, (object) new Ixvetia.Standalone.Shared.Event.Event<Tuple<XmlTreeModelElement, IXmlElement>>(new Tuple<XmlTreeModelElement, IXmlElement>(this.ElementsModel[index], this.Elements[index]), EventType.AttributeEditorRefLayerIdMappingChanged, this.ProjectConfiguration));
+            DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, new Ixvetia.Standalone.Shared.Event.Event<Tuple<XmlTreeModelElement, IXmlElement>>(new Tuple<XmlTreeModelElement, IXmlElement>(this.ElementsModel[index], this.Elements[index]), EventType.AttributeEditorRefLayerIdMappingChanged, this.ProjectConfiguration));
         }
       }
       if (!(this.Attribute?.GetName().Equals(BralemexSchemaConstants.ATTRIBUTE_REF_MAPSERVICE) ?? false))
@@ -1057,7 +1057,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       Task.Run((Action) (() =>
       {
         string str = string.IsNullOrEmpty(this._Value) ? this.DefaultValue : this._Value;
-        DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, (object) new Ixvetia.Standalone.Shared.Event.Event<Tuple<IXmlElement, string>>(new Tuple<IXmlElement, string>(Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements), str), EventType.AttributeRefMapServiceValueUpdated, this.ProjectConfiguration));
+        DispatcherHelper.PublishOnUiThreadSupportTesting(this.EventAggregator, new Ixvetia.Standalone.Shared.Event.Event<Tuple<IXmlElement, string>>(new Tuple<IXmlElement, string>(Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements), str), EventType.AttributeRefMapServiceValueUpdated, this.ProjectConfiguration));
       }));
     }
 
