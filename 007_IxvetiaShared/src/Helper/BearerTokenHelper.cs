@@ -88,7 +88,7 @@ namespace Ixvetia.Shared.Helper
 		/// True when the same password was rejected by this server less than
 		/// <paramref name="blockMs"/> ago.
 		/// </summary>
-		public static bool IsRejectedCredentials(string serverUrl, string password, long nowMs, long blockMs = 60000)
+		public static bool IsRejectedCredentials(string serverUrl, string password, long nowMs, long blockMs = REJECTED_CREDENTIALS_BLOCK_MS)
 		{
 			string text = RejectedCredentialsKey(serverUrl, password);
 			long num;
