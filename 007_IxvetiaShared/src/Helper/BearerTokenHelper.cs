@@ -28,17 +28,17 @@ namespace Ixvetia.Shared.Helper
 		public static bool IsTokenRequest(string resource, string authorizationUrl)
 		{
 			// Any query string is ignored. An empty resource is never a token request.
-			string text = NormalizeResource(resource);
-			if (text.Length == 0)
+			string normalizedResource = NormalizeResource(resource);
+			if (normalizedResource.Length == 0)
 			{
 				return false;
 			}
-			if (authorizationUrl != null && string.Equals(text, NormalizeResource(authorizationUrl), StringComparison.OrdinalIgnoreCase))
+			if (authorizationUrl != null && string.Equals(normalizedResource, NormalizeResource(authorizationUrl), StringComparison.OrdinalIgnoreCase))
 			{
 				return true;
 			}
 			// The slash requirement keeps a segment like "xoauth2/token" from matching.
-			return string.Equals(text, BearerTokenHelper.TOKEN_RESOURCE, StringComparison.OrdinalIgnoreCase) || text.EndsWith("/" + BearerTokenHelper.TOKEN_RESOURCE, StringComparison.OrdinalIgnoreCase);
+			return string.Equals(normalizedResource, BearerTokenHelper.TOKEN_RESOURCE, StringComparison.OrdinalIgnoreCase) || normalizedResource.EndsWith("/" + BearerTokenHelper.TOKEN_RESOURCE, StringComparison.OrdinalIgnoreCase);
 		}
 
 		/// <summary>
@@ -90,21 +90,21 @@ namespace Ixvetia.Shared.Helper
 		/// </summary>
 		public static bool IsRejectedCredentials(string serverUrl, string password, long nowMs, long blockMs = REJECTED_CREDENTIALS_BLOCK_MS)
 		{
-			string text = RejectedCredentialsKey(serverUrl, password);
-			long num;
-			if (!RejectedCredentials.TryGetValue(text, out num))
+			string key = RejectedCredentialsKey(serverUrl, password);
+			long rejectedAtMs;
+			if (!RejectedCredentials.TryGetValue(key, out rejectedAtMs))
 			{
 				return false;
 			}
 			// Example: rejected at 1000 with blockMs 60000, it stays blocked through 60999. A time
 			// earlier than the rejection also counts as expired.
-			if (nowMs >= num && nowMs - num < blockMs)
+			if (nowMs >= rejectedAtMs && nowMs - rejectedAtMs < blockMs)
 			{
 				return true;
 			}
 			// Expired entries are removed on lookup, so stale keys only linger until checked
 			// again.
-			RejectedCredentials.TryRemove(text, out _);
+			RejectedCredentials.TryRemove(key, out _);
 			return false;
 		}
 
@@ -118,19 +118,19 @@ namespace Ixvetia.Shared.Helper
 
 		private static string RejectedCredentialsKey(string serverUrl, string password)
 		{
-			string text = (serverUrl ?? string.Empty).Trim().TrimEnd(new char[]
+			string server = (serverUrl ?? string.Empty).Trim().TrimEnd(new char[]
 			{
 				'/'
 			}).ToLowerInvariant();
-			string text3;
+			string passwordHash;
 			using (SHA256 sha = SHA256.Create())
 			{
 				// Only the SHA-256 of the password enters the key, as uppercase hex without
 				// dashes. A null password hashes like the empty string.
-				byte[] array = sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? string.Empty));
-				text3 = BitConverter.ToString(array).Replace("-", string.Empty);
+				byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(password ?? string.Empty));
+				passwordHash = BitConverter.ToString(hash).Replace("-", string.Empty);
 			}
-			return text + "@" + text3;
+			return server + "@" + passwordHash;
 		}
 
 		private static string NormalizeResource(string resource)
@@ -142,10 +142,10 @@ namespace Ixvetia.Shared.Helper
 			string text = resource;
 			// The query is cut before trimming, so "/oauth2/token/?a=b" normalises to
 			// "oauth2/token".
-			int num = text.IndexOf('?');
-			if (num >= 0)
+			int queryStart = text.IndexOf('?');
+			if (queryStart >= 0)
 			{
-				text = text.Substring(0, num);
+				text = text.Substring(0, queryStart);
 			}
 			return text.Trim().Trim(new char[]
 			{
