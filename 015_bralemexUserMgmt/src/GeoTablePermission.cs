@@ -640,7 +640,7 @@ namespace bralemex.UserMgmt
             // from the returned object.
             GeoTable lTable = Table;
 
-            if (lTable.Description.Equals("")) { return lTable.Name; }
+            if (string.IsNullOrEmpty(lTable.Description)) { return lTable.Name; }
 
             else { return lTable.Name + " (" + lTable.Description + ")"; }
         }
