@@ -184,9 +184,9 @@ namespace bralemex.UserMgmt
 
                 // GeoFieldPermission
                 mCommand = this.CreateIDBCommand();
-                // Field, table and feature class permissions are removed here. The fields, tables
-                // and feature classes themselves are deleted later, after filters and print
-                // profiles.
+                // Field, table and feature class permissions are removed here. Tables follow their
+                // permissions at once, as only those rows point at them; the fields and feature
+                // classes themselves are deleted later, after filters and print profiles.
                 mCommand.CommandText = new StringBuilder("DELETE FROM ").Append(GeoFieldPermission.sqlTable).ToString();
                 if (logger.IsDebugEnabled)
                     LogOLEDBDebug(ref mCommand);
