@@ -321,7 +321,7 @@ namespace Ixvetia.ArcGisApi.WcfService.HttpService.Services
             }
         }
 
-        public async Task<WebMap> GetWebMapsOfUserById(ConfigurationProfile profile, string portalUrl, string portalUsername, string portalPassword, string webMapId)
+        public async Task<WebMap> GetWebMapsOfUserById(ConfigurationProfile profile, string webMapId, string portalUrl, string portalUsername, string portalPassword)
         {
             try
             {
