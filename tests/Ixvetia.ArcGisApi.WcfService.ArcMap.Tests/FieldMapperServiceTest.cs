@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Geodatabase;
 using Moq;
@@ -53,6 +54,31 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Tests
             Assert.IsTrue(byName["SHAPE"].IsShapeField && byName["SHAPE"].HasIndex);
             Assert.AreEqual(("Street name", false, true), (byName["NAME"].Alias, byName["NAME"].IsEnabled, byName["NAME"].HasIndex));
             Assert.IsTrue(byName["Shape_Length"].IsAnyShapeField && !byName["Shape_Length"].HasIndex);
+        }
+
+        /// <summary>SetFieldInfo picks a background run at random (one call in four); a layer mapped for the first time must
+        /// still come back with its field NAME, whichever run was picked.</summary>
+        [Test]
+        public void ALayerMappedForTheFirstTimeComesBackWithItsFields()
+        {
+            for (var call = 0; call < 60; call++)
+            {
+                var info = Mock.Of<IFieldInfo>(i => i.Alias == "NAME" && i.Visible);
+                var layer = new Mock<IFeatureLayer>();
+                layer.Setup(l => l.FeatureClass).Returns(Mock.Of<IFeatureClass>(c => c.Fields == Mock.Of<IFields>() && c.OIDFieldName == "OBJECTID" && c.ShapeFieldName == "SHAPE"));
+                layer.As<IOrderedLayerFields>().Setup(l => l.FieldInfos).Returns(Mock.Of<IFieldInfoSet>(s => s.Count == 1 && s[0] == info));
+                var layerFields = layer.As<ILayerFields>();
+                layerFields.Setup(l => l.FieldCount).Returns(1);
+                layerFields.Setup(l => l.get_Field(0)).Returns(Mock.Of<IField>(f => f.Name == "NAME" && f.Type == (esriFieldType)4));
+                layerFields.Setup(l => l.get_FieldInfo(0)).Returns(info);
+                layer.As<IDisplayTable>();
+                var model = new FeatureLayer();
+
+                new FieldMapperService().SetFieldInfo(model, layer.Object);
+
+                Assert.AreEqual(new[] { "NAME" }, model.Fields.Select(f => f.Name).ToArray(), $"call {call}");
+                Thread.Sleep(2);
+            }
         }
     }
 }

@@ -39,8 +39,8 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
                 // The counter is read without the lock, so more than three background tasks can
                 // still start when calls overlap.
                 if (tasksRunning <= 2) {
-                    // When work goes to a background task, this call returns at once; the caller
-                    // only sees fields if the layer was cached by an earlier run.
+                    // The call waits for the background task, so the caller gets the fields and
+                    // the model is not written after it returns.
                     Task.Run(() => {
                         lock (_Cache) {
                             tasksRunning++;
@@ -51,7 +51,7 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
                         lock (_Cache) {
                             tasksRunning--;
                         }
-                    });
+                    }).Wait();
                 }
                 else {
                     this.SetFieldInfoInternal(layerModel, arcMapLayer);
@@ -61,8 +61,8 @@ namespace Ixvetia.ArcGisApi.WcfService.ArcMap.Api.Service {
                 this.SetFieldInfoInternal(layerModel, arcMapLayer);
             }
 
-            // Copies cached results over whatever was just set, so a caller can get a previous
-            // run's fields while a background task is still refreshing them.
+            // Copies cached results over whatever was just set, so a run that fails returns the
+            // fields of the layer's last good run.
             if (_Cache.ContainsKey(arcMapLayer)) {
                 layerModel.Fields = _Cache[arcMapLayer].Fields;
                 layerModel.FieldsError = _Cache[arcMapLayer].FieldsError;
