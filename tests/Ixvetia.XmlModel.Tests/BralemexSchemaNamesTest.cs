@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Helper;
 using NUnit.Framework;
@@ -73,6 +74,19 @@ namespace Ixvetia.XmlModel.Tests
             var dbConnect = document.EvaluateXPathSingleElement("//dbconnect");
             Assert.IsTrue(service.IsDbConnectElement(dbConnect));
             Assert.IsTrue(service.IsDbConnectsElement(dbConnect.Parent));
+        }
+
+        [Test]
+        public void AnImageServiceElementIsAnImageServiceAndAFeatureServiceElementIsNot()
+        {
+            var document = new XmlDocument("<synxml><ags-onpremise-image-service /><ags-feature-service /></synxml>");
+
+            var image = new ArcGisServiceInformation { ServiceElement = document.EvaluateXPathSingleElement("//ags-onpremise-image-service") };
+            var feature = new ArcGisServiceInformation { ServiceElement = document.EvaluateXPathSingleElement("//ags-feature-service") };
+
+            Assert.IsTrue(image.IsImageService);
+            Assert.IsFalse(image.IsMapService);
+            Assert.IsFalse(feature.IsImageService);
         }
 
         [Test]

@@ -51,7 +51,7 @@ namespace Ixvetia.XmlModel.Bralemex.Model.ServiceInformation
             get
             {
                 if (ServiceElement != null)
-                    return Ixvetia.XmlModel.Bralemex.Service.BralemexSchemaElementService.IsElementFeatureService(ServiceElement?.Name);
+                    return Ixvetia.XmlModel.Bralemex.Service.BralemexSchemaElementService.IsElementImageService(ServiceElement);
 
                 return ServiceUrlRest?.ToLower().EndsWith($"/{ArcGisServerConstants.IMAGESERVER.ToLower()}") ?? false;
             }
