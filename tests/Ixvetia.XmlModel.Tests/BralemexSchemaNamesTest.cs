@@ -77,6 +77,17 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void ATableTakesTheUrlOfTheConnectionItReferences()
+        {
+            var document = new XmlDocument(@"<synxml><common><dbconnects><dbconnect id-dbconnect=""db1"" url=""jdbc:one"" /><dbconnect id-dbconnect=""db2"" url=""jdbc:two"" /></dbconnects>
+  <tables><table ref-dbconnect=""db2"" /></tables></common></synxml>");
+
+            var url = new BralemexSchemaJdbcService().GetJdbcTableConnectionUrl(document.EvaluateXPathSingleElement("//table"));
+
+            Assert.AreEqual("jdbc:two", url);
+        }
+
+        [Test]
         public void AnImageServiceElementIsAnImageServiceAndAFeatureServiceElementIsNot()
         {
             var document = new XmlDocument("<synxml><ags-onpremise-image-service /><ags-feature-service /></synxml>");

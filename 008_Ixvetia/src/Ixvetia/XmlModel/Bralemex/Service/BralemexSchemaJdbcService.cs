@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ixvetia.Shared.XmlAdapter;
+using Ixvetia.XmlModel.Helper;
 using XmlHandler.Globalisation;
 
 namespace Ixvetia.XmlModel.Bralemex.Service
@@ -52,11 +53,10 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <returns></returns>
         public string GetJdbcTableConnectionUrl(IXmlElement element)
         {
-            // The reference is read but not used by the lookup below; the URL comes from the first
-            // connection element the query matches, whatever the element references.
+            // The URL comes from the connection element whose id the element references.
             string refDbConnect = element.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_REF_DB_CONNECT);
             var findRefDbConnectionQuery = BralemexSchemaConstants.ELEMENT_SYNXML_COMMON_DBCONNECT ?? Localisation.@For(@".XmlM.Bralemex.BralemexSchemaJdbcService.E5");
-            var refDbConnection = element.OwnerDocument.EvaluateXPathSingleElement(findRefDbConnectionQuery);
+            var refDbConnection = element.OwnerDocument.EvaluateXPathSingleElement(findRefDbConnectionQuery + XmlXpathHelper.OPEN_BRACKET + BralemexSchemaConstants.ATTRIBUTE_ID_DBCONNECT + XmlXpathHelper.EQUALS + refDbConnect + XmlXpathHelper.CLOSE_BRACKET);
             // Null when no connection element exists; a missing URL attribute does not throw.
             return refDbConnection?.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_URL);
         }
