@@ -359,6 +359,18 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void UpgradingAVersion107ProjectGivesThePdfExportToolTheGpServiceOfTheGeometryServer()
+        {
+            var schema = Schema.Replace(@"name=""tool-mapexport""", @"name=""tool-print""");
+            var project = Open(LoadXsd("107.0", schema), "p1", Reference, "<map-elements>" + Geometry + "</map-elements><tools><tool-print /></tools>");
+
+            Assert.IsTrue(project.GetProjectTransformer().TransformToNew(profile, project, TransformTrigger.ON_OPEN).HasChanges);
+
+            var gpService = project.XmlModel.XMLDocument.EvaluateXPathSingleElement("//tool-print/ags-rest-gpservice");
+            Assert.AreEqual("https://gis.example/arcgis/rest/services/utilities/geometry", gpService.GetAttribute("server"));
+        }
+
+        [Test]
         public void AddAllProjectTilesAddsATileForEachProjectInfoThatHasNone()
         {
             var project = Open(LoadXsd("108.1"), "p1", Reference, @"<project-infos><project-info id-project-info=""a"" /><project-info id-project-info=""b"" /></project-infos>

@@ -18,7 +18,7 @@ namespace Ixvetia.XmlModel.ConfigurationTransformer
         /// Only the tool element and the message differ from the base class; service and geometry
         /// lookup are shared.
         /// </summary>
-        public override string ToolElement => BralemexSchemaConstants.ELEMENT_SEARCH_NETWORK_ANALYSIS_ROUTE;
+        public override string ToolElement => BralemexSchemaConstants.ELEMENT_SEARCH_TOOL_PRINT;
         public override string TransformationMessage => Ixvetia.XmlModel.Resources.IXVETIA_PROJECT_PDF_EXPORT_ADDED_ON_OPEN;
     }
 
