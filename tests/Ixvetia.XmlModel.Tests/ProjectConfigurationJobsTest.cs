@@ -331,6 +331,23 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void TheLayersMappedToAServiceAreTakenFromTheLayerList()
+        {
+            var database = LoadXsd("108.1");
+            var document = new XmlDocument(@"<synxml version=""108.1""><webgis><layerconfig><layerlist><layer ref-layerid-mapping=""l1"" /><layer ref-layerid-mapping=""l2"" /></layerlist></layerconfig>
+  <map-elements><map-collection><ags-onpremise-service id-mapservice=""s1"" server=""https://gis.example/arcgis/rest/services/Parks/MapServer"" /></map-collection></map-elements></webgis>
+  <internal><layerid-list><layerid-mapping ref-mapservice=""s1"" layerid-mapping=""l2"" /></layerid-list></internal></synxml>");
+            var project = new Mock<IProjectConfiguration>();
+            project.Setup(p => p.XsdModel).Returns(database.XsdModelBase);
+            project.Setup(p => p.XmlModel.XMLDocument).Returns(document);
+
+            // as the search-result page of the integration wizard lists them
+            var layers = new BralemexSchemaGisServicesService().GetAllLayersInMapping(profile, project.Object, false);
+
+            Assert.AreEqual("l2", layers.Single().Item3.GetAttribute("ref-layerid-mapping"));
+        }
+
+        [Test]
         public void TheUserManagementListsTheMainMapServiceFirstAndTheOverviewServices()
         {
             var project = Open(LoadXsd("108.1"), "p1", Reference, @"<map-elements>

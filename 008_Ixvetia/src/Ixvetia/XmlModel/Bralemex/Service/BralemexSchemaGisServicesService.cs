@@ -777,7 +777,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             // matched against the layer list by the referenced layer id.
             Dictionary<string, ServiceInformationDto> services = this.GetServices(profile.ProjectLanguage, projectConfiguration.XsdModel, projectConfiguration.XmlModel.XMLDocument);
 
-            IXmlElement layerListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOT + XmlXpathHelper.SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERLIST);
+            IXmlElement layerListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOUBLE_SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERLIST);
             if (layerListElement == null)
                 return listResult;
 
@@ -792,7 +792,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     // flag, the element itself decides.
                     string layerId = new BralemexSchemaGisServicesService().GetLayerIdFromLayerMapping(e, isEsriFeatureServiceNoMapService);
 
-                    string xpath = BralemexSchemaConstants.ELEMENT_SYNXML_INTERNAL +
+                    string xpath = XmlXpathHelper.DOT +
                                    XmlXpathHelper.SLASH +
                                    BralemexSchemaConstants.ELEMENT_SEARCH_LAYER +
                                    XmlXpathHelper.OPEN_BRACE +
@@ -840,7 +840,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             var listResult = new List<Tuple<string, IXmlElement, IXmlElement>>();
             Dictionary<string, ServiceInformationDto> services = this.GetServices(profile.ProjectLanguage, projectConfiguration.XsdModel, projectConfiguration.XmlModel.XMLDocument);
 
-            IXmlElement tableListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOT + XmlXpathHelper.SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLES);
+            IXmlElement tableListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOUBLE_SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLES);
             if (tableListElement == null)
                 return listResult;
 
@@ -853,7 +853,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     string layerId = new BralemexSchemaGisServicesService().GetLayerIdFromLayerMapping(e, isEsriFeatureServiceNoMapService);
                     // A mapping can be referenced by a feature service table and by a map service
                     // table. Both are looked up, so one mapping can add up to two entries.
-                    string xpath = XmlXpathHelper.SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE + XmlXpathHelper.OPEN_BRACKET + BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING + XmlXpathHelper.EQUALS + layerId +
+                    string xpath = XmlXpathHelper.DOT + XmlXpathHelper.SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLE_ARCGIS_FEATURESERVICE + XmlXpathHelper.OPEN_BRACKET + BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING + XmlXpathHelper.EQUALS + layerId +
                                    XmlXpathHelper.CLOSE_BRACKET;
                     IXmlElement element = tableListElement.EvaluateXPathSingleElement(xpath);
 
@@ -866,7 +866,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                         }
                     }
 
-                    xpath = XmlXpathHelper.SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE + XmlXpathHelper.OPEN_BRACKET + BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING + XmlXpathHelper.EQUALS + layerId +
+                    xpath = XmlXpathHelper.DOT + XmlXpathHelper.SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLE_ARCGIS_MAPSERVICE + XmlXpathHelper.OPEN_BRACKET + BralemexSchemaConstants.ATTRIBUTE_REF_LAYERID_MAPPING + XmlXpathHelper.EQUALS + layerId +
                             XmlXpathHelper.CLOSE_BRACKET;
                     element = tableListElement.EvaluateXPathSingleElement(xpath);
 
