@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Helper;
@@ -98,6 +100,19 @@ namespace Ixvetia.XmlModel.Tests
             Assert.IsTrue(image.IsImageService);
             Assert.IsFalse(image.IsMapService);
             Assert.IsFalse(feature.IsImageService);
+        }
+
+        [Test]
+        public void LayerAttributesReachTheLayersNestedInALayerGroup()
+        {
+            var document = new XmlDocument(@"<synxml><mapservice-reference><layergrouping><layergroup ref-layerid-mapping=""g1""><groupedlayer ref-layerid-mapping=""l1"" /></layergroup></layergrouping></mapservice-reference></synxml>");
+            var resources = new Dictionary<string, string> { { "g1~visible", "false" }, { "l1~visible", "false" } };
+
+            typeof(BralemexSchemaGisServicesService).GetMethod("SetLayerGroupAttributes", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new BralemexSchemaGisServicesService(), new object[] { null, resources, document.EvaluateXPathSingleElement("//mapservice-reference"), true });
+
+            Assert.AreEqual("false", document.EvaluateXPathSingleElement("//layergroup").GetAttribute("visible"));
+            Assert.AreEqual("false", document.EvaluateXPathSingleElement("//groupedlayer").GetAttribute("visible"));
         }
 
         [Test]

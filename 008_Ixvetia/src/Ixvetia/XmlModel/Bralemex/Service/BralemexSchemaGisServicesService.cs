@@ -1067,7 +1067,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         {
             // With addWithoutMapservice the layer grouping children are looked at; otherwise the
             // element itself is.
-            List<IXmlElement> layers = xmlElement.EvaluateXPath(addWithoutMapservice ? "./" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUPING : XmlXpathHelper.DOT);
+            List<IXmlElement> layers = xmlElement.EvaluateXPath(addWithoutMapservice ? "./" + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUPING + "/*" : XmlXpathHelper.DOT);
             for (int i = 0; i < layers.Count; i++)
             {
                 IXmlElement toCheck = layers[i];
@@ -1102,7 +1102,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 
                     if (string.Equals(toCheckName, BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUP))
                     {
-                        SetLayerGroupAttributes(projectConfiguration, resources, xmlElement, false);
+                        toCheck.Children.ForEach(child => SetLayerGroupAttributes(projectConfiguration, resources, child, false));
                     }
                 }
             }
