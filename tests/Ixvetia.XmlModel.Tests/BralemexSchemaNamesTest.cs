@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
 using Ixvetia.XmlModel.Bralemex.Service;
 using Ixvetia.XmlModel.Helper;
 using NUnit.Framework;
@@ -73,6 +76,43 @@ namespace Ixvetia.XmlModel.Tests
             var dbConnect = document.EvaluateXPathSingleElement("//dbconnect");
             Assert.IsTrue(service.IsDbConnectElement(dbConnect));
             Assert.IsTrue(service.IsDbConnectsElement(dbConnect.Parent));
+        }
+
+        [Test]
+        public void ATableTakesTheUrlOfTheConnectionItReferences()
+        {
+            var document = new XmlDocument(@"<synxml><common><dbconnects><dbconnect id-dbconnect=""db1"" url=""jdbc:one"" /><dbconnect id-dbconnect=""db2"" url=""jdbc:two"" /></dbconnects>
+  <tables><table ref-dbconnect=""db2"" /></tables></common></synxml>");
+
+            var url = new BralemexSchemaJdbcService().GetJdbcTableConnectionUrl(document.EvaluateXPathSingleElement("//table"));
+
+            Assert.AreEqual("jdbc:two", url);
+        }
+
+        [Test]
+        public void AnImageServiceElementIsAnImageServiceAndAFeatureServiceElementIsNot()
+        {
+            var document = new XmlDocument("<synxml><ags-onpremise-image-service /><ags-feature-service /></synxml>");
+
+            var image = new ArcGisServiceInformation { ServiceElement = document.EvaluateXPathSingleElement("//ags-onpremise-image-service") };
+            var feature = new ArcGisServiceInformation { ServiceElement = document.EvaluateXPathSingleElement("//ags-feature-service") };
+
+            Assert.IsTrue(image.IsImageService);
+            Assert.IsFalse(image.IsMapService);
+            Assert.IsFalse(feature.IsImageService);
+        }
+
+        [Test]
+        public void LayerAttributesReachTheLayersNestedInALayerGroup()
+        {
+            var document = new XmlDocument(@"<synxml><mapservice-reference><layergrouping><layergroup ref-layerid-mapping=""g1""><groupedlayer ref-layerid-mapping=""l1"" /></layergroup></layergrouping></mapservice-reference></synxml>");
+            var resources = new Dictionary<string, string> { { "g1~visible", "false" }, { "l1~visible", "false" } };
+
+            typeof(BralemexSchemaGisServicesService).GetMethod("SetLayerGroupAttributes", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new BralemexSchemaGisServicesService(), new object[] { null, resources, document.EvaluateXPathSingleElement("//mapservice-reference"), true });
+
+            Assert.AreEqual("false", document.EvaluateXPathSingleElement("//layergroup").GetAttribute("visible"));
+            Assert.AreEqual("false", document.EvaluateXPathSingleElement("//groupedlayer").GetAttribute("visible"));
         }
 
         [Test]

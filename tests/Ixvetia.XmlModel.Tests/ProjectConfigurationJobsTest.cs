@@ -331,6 +331,23 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void TheLayersMappedToAServiceAreTakenFromTheLayerList()
+        {
+            var database = LoadXsd("108.1");
+            var document = new XmlDocument(@"<synxml version=""108.1""><webgis><layerconfig><layerlist><layer ref-layerid-mapping=""l1"" /><layer ref-layerid-mapping=""l2"" /></layerlist></layerconfig>
+  <map-elements><map-collection><ags-onpremise-service id-mapservice=""s1"" server=""https://gis.example/arcgis/rest/services/Parks/MapServer"" /></map-collection></map-elements></webgis>
+  <internal><layerid-list><layerid-mapping ref-mapservice=""s1"" layerid-mapping=""l2"" /></layerid-list></internal></synxml>");
+            var project = new Mock<IProjectConfiguration>();
+            project.Setup(p => p.XsdModel).Returns(database.XsdModelBase);
+            project.Setup(p => p.XmlModel.XMLDocument).Returns(document);
+
+            // as the search-result page of the integration wizard lists them
+            var layers = new BralemexSchemaGisServicesService().GetAllLayersInMapping(profile, project.Object, false);
+
+            Assert.AreEqual("l2", layers.Single().Item3.GetAttribute("ref-layerid-mapping"));
+        }
+
+        [Test]
         public void TheUserManagementListsTheMainMapServiceFirstAndTheOverviewServices()
         {
             var project = Open(LoadXsd("108.1"), "p1", Reference, @"<map-elements>
@@ -355,6 +372,18 @@ namespace Ixvetia.XmlModel.Tests
             // the service folder of the geometry server, normalised: the normalised url's attribute
             // has the server's name
             var gpService = project.XmlModel.XMLDocument.EvaluateXPathSingleElement("//tool-mapexport/ags-rest-gpservice");
+            Assert.AreEqual("https://gis.example/arcgis/rest/services/utilities/geometry", gpService.GetAttribute("server"));
+        }
+
+        [Test]
+        public void UpgradingAVersion107ProjectGivesThePdfExportToolTheGpServiceOfTheGeometryServer()
+        {
+            var schema = Schema.Replace(@"name=""tool-mapexport""", @"name=""tool-print""");
+            var project = Open(LoadXsd("107.0", schema), "p1", Reference, "<map-elements>" + Geometry + "</map-elements><tools><tool-print /></tools>");
+
+            Assert.IsTrue(project.GetProjectTransformer().TransformToNew(profile, project, TransformTrigger.ON_OPEN).HasChanges);
+
+            var gpService = project.XmlModel.XMLDocument.EvaluateXPathSingleElement("//tool-print/ags-rest-gpservice");
             Assert.AreEqual("https://gis.example/arcgis/rest/services/utilities/geometry", gpService.GetAttribute("server"));
         }
 
