@@ -116,6 +116,17 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void TheTocConfigurationHoldsTheAttributesOfTheGroupedLayers()
+        {
+            var document = new XmlDocument(@"<synxml><mapservice-reference><layergrouping><layergroup ref-layerid-mapping=""g1"" visible=""false""><groupedlayer ref-layerid-mapping=""l1"" visible=""true"" /></layergroup></layergrouping></mapservice-reference></synxml>");
+
+            var config = new BralemexSchemaLayerLayerGroupService().GetCurrentTocConfig(null, document.EvaluateXPathSingleElement("//mapservice-reference"), false);
+
+            Assert.AreEqual("false", config["g1~visible"]);
+            Assert.AreEqual("true", config["l1~visible"]);
+        }
+
+        [Test]
         public void ResourcesTakeTheRowIdOfTheirGrandparent()
         {
             var document = new XmlDocument("<synxml><group><layer><resource /></layer><layer /></group></synxml>");

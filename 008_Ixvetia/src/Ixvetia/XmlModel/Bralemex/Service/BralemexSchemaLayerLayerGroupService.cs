@@ -67,9 +67,9 @@ namespace Ixvetia.XmlModel.Bralemex.Service
 			{
 				current = new Dictionary<string, string>();
 			}
-			// The first call collects every layer-grouping element; recursive calls collect the
-			// element's direct children for resource bundles.
-			IEnumerable<IXmlElement> elements = tocElement.EvaluateXPath(first ? string.Format(".//{0}", BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUPING) : "./*");
+			// The first call collects the entries of every layer grouping; recursive calls collect
+			// the element's direct children for resource bundles.
+			IEnumerable<IXmlElement> elements = tocElement.EvaluateXPath(first ? string.Format(".//{0}/*", BralemexSchemaConstants.ELEMENT_SEARCH_LAYERGROUPING) : "./*");
 			foreach (IXmlElement element in elements)
 			{
 				string localName = element.Name;
