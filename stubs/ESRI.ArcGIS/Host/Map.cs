@@ -106,6 +106,20 @@ namespace ESRI.ArcGIS.ArcMapUI
         {
         }
 
+        void IMxDocument.UnusedSlot6() { }
+        void IMxDocument.UnusedSlot7() { }
+        void IMxDocument.UnusedSlot8() { }
+        void IMxDocument.UnusedSlot9() { }
+        void IMxDocument.UnusedSlot10() { }
+        void IMxDocument.UnusedSlot11() { }
+        void IMxDocument.UnusedSlot12() { }
+        void IMxDocument.UnusedSlot13() { }
+        void IMxDocument.UnusedSlot14() { }
+        void IMxDocument.UnusedSlot15() { }
+        void IMxDocument.UnusedSlot16() { }
+        void IMxDocument.UnusedSlot17() { }
+        void IMxDocument.UnusedSlot18() { }
+
         int Carto.IMaps.Count => _Maps.Count;
         Carto.IMap Carto.IMaps.this[int Index] => _Maps[Index];
 

@@ -61,6 +61,24 @@ namespace ESRI.ArcGIS.ArcMapUI
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void UpdateContents();
 
+		/// <summary>
+		/// Slots 6 to 18 are not used here. These placeholders keep Maps at its own slot 19
+		/// (DispId 1610678291); they must never be called.
+		/// </summary>
+		void UnusedSlot6();
+		void UnusedSlot7();
+		void UnusedSlot8();
+		void UnusedSlot9();
+		void UnusedSlot10();
+		void UnusedSlot11();
+		void UnusedSlot12();
+		void UnusedSlot13();
+		void UnusedSlot14();
+		void UnusedSlot15();
+		void UnusedSlot16();
+		void UnusedSlot17();
+		void UnusedSlot18();
+
 		[DispId(1610678291)]
 		ESRI.ArcGIS.Carto.IMaps Maps
 		{
