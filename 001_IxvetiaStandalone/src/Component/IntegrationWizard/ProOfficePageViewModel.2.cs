@@ -286,15 +286,17 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                 }
             }
             
+            // The key is set before CallType, whose setter writes the address into the clone.
+            if (appendix != null)
+            {
+                GisKey = appendix;
+            }
+
             // An address with neither page is treated as a widget call.
             CallType = (offline == true) ? CallTypeEnum.DIRECT : CallTypeEnum.GIS_WIDGET;
             // Setting CallType above marks it changed, so the flag is reset to show the stored
             // call unchanged.
             IsCallChangedOrNew = false;
-            if (appendix != null)
-            {
-                GisKey = appendix;
-            }
         }
 
         private void SetDefault()

@@ -267,15 +267,16 @@ namespace Ixvetia.Standalone.Component.IntegrationWizard
                 }
             }
 
-            CallType = isDirect == true ? CallTypeEnum.DIRECT : CallTypeEnum.GEOMAN_WIDGET;
-            // Cleared after CallType is set, because that setter marks the call as changed.
-            IsCallChangedOrNew = false;
-
-            // When no key was parsed, GisKey keeps its current value.
+            // When no key was parsed, GisKey keeps its current value. The key is set before
+            // CallType, whose setter writes the URL into the clone.
             if (gisKey != null)
             {
                 GisKey = gisKey;
             }
+
+            CallType = isDirect == true ? CallTypeEnum.DIRECT : CallTypeEnum.GEOMAN_WIDGET;
+            // Cleared after CallType is set, because that setter marks the call as changed.
+            IsCallChangedOrNew = false;
         }
 
         /// <summary>
