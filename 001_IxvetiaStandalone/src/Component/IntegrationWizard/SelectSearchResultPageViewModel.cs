@@ -150,8 +150,7 @@ SelectedDatasourceType = (string)parameter; return System.Threading.Tasks.Task.F
 			{
 				layersOrTable = new BralemexSchemaGisServicesService().GetAllTablesInMapping(ConfigurationProfile, ((IntegrationWizard)Wizard)?.LoadingTreeview?.ProjectConfig, true, null);
 			}
-			// The list is refilled on the UI thread asynchronously, so the hash taken just below
-			// is computed before the new sources are added.
+			// The list is refilled on the UI thread asynchronously.
 			Execute.BeginOnUIThread(delegate
 			{
 				WizardState.Datasources.Clear();
@@ -164,10 +163,10 @@ SelectedDatasourceType = (string)parameter; return System.Threading.Tasks.Task.F
 				SelectedDatasource = WizardState.Datasources?.FirstOrDefault();
 				UpdateFilteredDatasource();
 				UpdatePage();
+				// The baseline hash that IsPageStillValidAfterWizardClosed compares against later is
+				// queued after the query lists queued above, so it is taken from the refilled lists.
+				Execute.BeginOnUIThread(() => OriginalHashValue = CalculateHashValue());
 			});
-			// The baseline hash recorded here is what IsPageStillValidAfterWizardClosed compares
-			// against later.
-			OriginalHashValue = CalculateHashValue();
 		}
 
 		public void LoadQueryResults()
