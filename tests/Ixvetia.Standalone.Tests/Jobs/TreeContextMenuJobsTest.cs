@@ -1,11 +1,18 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
+using Caliburn.Micro;
 using Ixvetia.Shared.ContextMenu;
+using Ixvetia.Shared.Exceptions;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Services;
 using Ixvetia.Standalone.Component.ProjectConfiguration.DeleteReferences;
+using Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService;
+using Ixvetia.Standalone.Shared.Event;
 using Ixvetia.XmlModel;
+using Moq;
 using NUnit.Framework;
 using Unity;
 
@@ -145,6 +152,30 @@ namespace Ixvetia.Standalone.Tests.Jobs
             Select(_common);
             Assert.IsFalse(offers.CanElementsCopyCut(_tree, _project, true));
             Assert.IsTrue(offers.CanElementsCopyCut(_tree, _project, false));
+        }
+
+        /// <summary>
+        /// The take TOC from service entry on an element whose map service has no connection: the tree resets the TOC
+        /// screen (XmlTreeViewModel.HandleAsync, WPF under Mono, so the test calls its internal Reset as the tree does),
+        /// which locks the ribbon and tree, fails, and unlocks them again.
+        /// </summary>
+        [Test]
+        public void TakingTheTocFromAServiceWithNoConnectionUnlocksTheRibbonAndTreeAgain()
+        {
+            var events = new Mock<IHandle<BaseEvent>>();
+            events.Setup(h => h.HandleAsync(It.IsAny<BaseEvent>(), It.IsAny<CancellationToken>())).Returns(Task.CompletedTask);
+            Shell.Resolve<IEventAggregator>().SubscribeOnPublishedThread(events.Object);
+            var takeToc = Shell.Resolve<TakeTocFromServiceViewModel>();
+            var reset = typeof(TakeTocFromServiceViewModel).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Single(m => m.Name == "Reset" && m.GetParameters()[3].ParameterType == typeof(string));
+            var closed = false;
+
+            var error = Assert.Throws<TargetInvocationException>(() => reset.Invoke(takeToc, new object[] { _project, _common.Element, false, "unconnected", false, (System.Action)(() => closed = true) }));
+
+            Assert.IsInstanceOf<GuiException>(error.InnerException);
+            events.Verify(h => h.HandleAsync(It.Is<BaseEvent>(e => e.EventType == EventType.TREE_VIEW_DISABLE_EDIT), It.IsAny<CancellationToken>()), Times.Once());
+            events.Verify(h => h.HandleAsync(It.Is<BaseEvent>(e => e.EventType == EventType.UNLOCK_RIBBON_BAR_AND_TREE_VIEW), It.IsAny<CancellationToken>()), Times.Once());
+            Assert.IsTrue(closed);
         }
 
         /// <summary>

@@ -129,9 +129,11 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
             _EsriConnectorProjectConnection = connection;
 
             // Both Reset overloads end here; the string overload yields null when no connection
-            // has that service id.
+            // has that service id. The screen is closed, releasing any lock, before the error
+            // propagates.
             if (_EsriConnectorProjectConnection == null)
             {
+                Close();
                 throw new GuiException("TakeTocFromServiceViewModel(): connectionMap is null. This should never happen");
             }
 
