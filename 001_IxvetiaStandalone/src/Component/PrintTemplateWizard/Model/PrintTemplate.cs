@@ -735,11 +735,11 @@ namespace Ixvetia.Standalone.Component.PrintTemplateWizard.Model
                     : "-";
                 var name = GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_NAME") + ": " + Name + "\n";
                 var scales = GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINT_SCALES") + ": " + translatedPrintScales + "\n";
-                var isHighResolution = IsHighResolution ? "" : GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_HIGH_RESOLUTION") + ", ";
+                var isHighResolution = IsHighResolution ? GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_HIGH_RESOLUTION") + ", " : "";
                 var isNotHighResolution = isHighResolution;
                 var scalesPrintScales = isNotHighResolution +
-                    (IsSerialPrint ? "" : GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_PRINT_SERIES") + ", ") +
-                    (IsIndexPlot ? "" : GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_SERIAL_INDEX_PLOT") + ", ");
+                    (IsSerialPrint ? GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_PRINT_SERIES") + ", " : "") +
+                    (IsIndexPlot ? GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_SERIAL_INDEX_PLOT") + ", " : "");
                 // A line break is added before the category only when the option list above is not
                 // empty.
                 var printCategory = (string.IsNullOrEmpty(scalesPrintScales) ? "" : Environment.NewLine) + GlobalisationHelper.LocaliseString("WIZARD_CONFIGURE_PRINTTEMPLATES_PRINTTEMPLATES_PLOTCATEGORY") + ": " + PlotCategory + "\n";
