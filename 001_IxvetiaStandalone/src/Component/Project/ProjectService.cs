@@ -487,20 +487,26 @@ namespace Ixvetia.Standalone.Component.Project
                 NotificationService.ShowNotificationByMessage(NotificationType.Warning, String.Format(GlobalisationHelper.LocaliseString("OPEN_PROJECT_SAVE_QUESTION_FAILED_WARNINGS"), appName));
             }
 
-            // If PublishApplication throws, the busy state and the running flag are never reset,
-            // and later publishes are refused.
+            // If PublishApplication throws, the busy state and the running flag are still reset
+            // before the error propagates.
             _WOPublishRunning = true;
             DispatcherHelper.SetWindowBusyState(true);
 
-            var result = await BribeRoService.PublishApplication(appName, (message, error) =>
+            HttpResult result;
+            try
             {
-                // Each progress message from the server is shown as a notification, as a failure
-                // when the error flag is set.
-                NotificationService.ShowNotificationByMessage(error ? NotificationType.Error : NotificationType.Info, message, !error);
-            });
-
-            DispatcherHelper.SetWindowBusyState(false);
-            _WOPublishRunning = false;
+                result = await BribeRoService.PublishApplication(appName, (message, error) =>
+                {
+                    // Each progress message from the server is shown as a notification, as a failure
+                    // when the error flag is set.
+                    NotificationService.ShowNotificationByMessage(error ? NotificationType.Error : NotificationType.Info, message, !error);
+                });
+            }
+            finally
+            {
+                DispatcherHelper.SetWindowBusyState(false);
+                _WOPublishRunning = false;
+            }
 
             if (result.Succeeded)
             {
