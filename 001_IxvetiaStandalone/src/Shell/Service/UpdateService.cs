@@ -16,7 +16,7 @@ namespace Ixvetia.Standalone.Shell.Service
         /// </summary>
         public static string BuildServerUrl = "http://127.0.0.1:9000/";
 
-        public void InstallByTeamCity(INotificationService notificationService)
+        public bool InstallByTeamCity(INotificationService notificationService)
         {
             string url = BuildServerUrl + @"guestAuth/repository/download/WebOffice_WebOfficeAuthorNext_WebOfficeAuthorStandaloneMastercodebaseReleaseSetu/.lastSuccessful/de-DE/SetupWebOfficeAuthorStandalone.msi?anti_proxy_time=" + DateTime.Now.ToString(GlobalConstants.XML_TIME);
             string directory = Path.Combine(Path.GetTempPath(), $"WebOfficeAuthorInstaller_{TimeHelper.ToUnixTimestampMs(DateTime.Now)}");
@@ -29,7 +29,7 @@ namespace Ixvetia.Standalone.Shell.Service
             catch (Exception e)
             {
                 notificationService.ShowNotificationByMessage(NotificationType.Error, $"InstallByTeamCity(): Unable to download teamcity file {url} to {file}: {e.Message}");
-                return;
+                return false;
             }
 
             notificationService.ShowNotificationByMessage(NotificationType.Info, $"File {url} downloaded to {file}. Please open the installer.");
@@ -43,6 +43,7 @@ namespace Ixvetia.Standalone.Shell.Service
             }
 
             notificationService.ShowNotificationByMessage(NotificationType.Info, $"Setup done.");
+            return true;
         }
 
         public bool UninstallProduct(INotificationService notificationService, IMessageDialogService messageDialogService, bool hasChanges, bool alsoOpenUrl)
@@ -56,7 +57,10 @@ namespace Ixvetia.Standalone.Shell.Service
                     if (alsoOpenUrl)
                     {
                         messageDialogService.ShowDialogByMessage(MessageDialogType.Info, $"The project will be closed without saving and a directory with the newest setup (MASTER) will be opened. You can install it.");
-                        InstallByTeamCity(notificationService);
+                        if (!InstallByTeamCity(notificationService))
+                        {
+                            return false;
+                        }
                     }
 
                     notificationService.ShowNotificationByMessage(NotificationType.Info, $"Uninstalling the product...");
