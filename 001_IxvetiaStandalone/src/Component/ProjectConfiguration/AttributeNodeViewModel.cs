@@ -721,14 +721,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       else if (restriction.IsPatternString())
       {
         this.Type = AttributeType.StringFilter;
-        // Patterns are read from the attribute's own restriction, not from the argument, so for
-        // element content this cast depends on the attribute.
-        Collection<string> patterns = ((SchemaRestrictionString) this.Attribute?.Restriction).Patterns;
+        Collection<string> patterns = restriction.Patterns;
         // Only one pattern is supported; a second one would make the colour and coordinate
         // detection ambiguous.
         if (patterns.Count > 1)
           throw new GuiException(string.Format("{0}.InitialiseAttributes(): Element {1} has more than one restriction pattern in attribute: {2}.", this.GetType(), Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).Name, this.Attribute?.GetName()));
-        if (BralemexSchemaElementService.IsColourPattern(this.Attribute?.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
+        if (this.Attribute != null && BralemexSchemaElementService.IsColourPattern(this.Attribute.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
           this.Type = AttributeType.ColourFilter;
         else if (BralemexSchemaElementService.IsCoordPattern(this.Attribute?.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
           this.Type = AttributeType.CoordFilter;

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Linq;
+using Ixvetia.Shared.XmlAdapter;
+using Ixvetia.Standalone.Component.ProjectConfiguration;
+using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
+using NUnit.Framework;
+using Unity;
+
+namespace Ixvetia.Standalone.Tests.Jobs
+{
+    /// <summary>
+    /// The entries of the attribute list for the element selected in the project tree. The window builds them through
+    /// its container (XmlTreeViewService.CreateAttributeNodeViewModelAndSubscribeEvents), whose build-up reads the view
+    /// model's members, some naming WPF types, so each entry is built by its constructor, as EditLayersWizardService
+    /// builds it.
+    /// </summary>
+    [TestFixture]
+    public class AttributeListJobsTest : ProjectWindowFixture
+    {
+        /// <summary>
+        /// An element whose text content is a string restricted by a pattern.
+        /// </summary>
+        private const string ContentSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
+  <xs:element name=""synxml"">
+    <xs:complexType>
+      <xs:sequence>
+        <xs:element name=""common""><xs:complexType><xs:sequence>
+          <xs:element name=""zoom""><xs:simpleType><xs:restriction base=""xs:string""><xs:pattern value=""[0-9]+"" /></xs:restriction></xs:simpleType></xs:element>
+        </xs:sequence></xs:complexType></xs:element>
+      </xs:sequence>
+    </xs:complexType>
+  </xs:element>
+</xs:schema>";
+
+        private const string ContentProject = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
+  <common><zoom>12</zoom></common>
+</synxml>";
+
+        protected override string ProjectSchema => ContentSchema;
+
+        [Test]
+        public void ThePatternRestrictedContentOfAnElementIsEditedAsAString()
+        {
+            var project = OpenProject("p1", ContentProject);
+            var zoom = Shell.Resolve<XmlTreeViewService>().CreateXmlTreeModelElementRootElement(project).Children.Single().Children.Single();
+
+            var content = new AttributeNodeViewModel(Profile, project, null, new List<XmlTreeModelElement> { zoom }, new List<IXmlElement> { zoom.Element }, null, true);
+
+            Assert.AreEqual(AttributeType.String, content.Type);
+            Assert.AreEqual("12", content.Value);
+        }
+    }
+}
