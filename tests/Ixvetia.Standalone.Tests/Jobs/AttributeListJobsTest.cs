@@ -18,7 +18,8 @@ namespace Ixvetia.Standalone.Tests.Jobs
     public class AttributeListJobsTest : ProjectWindowFixture
     {
         /// <summary>
-        /// An element whose text content is a string restricted by a pattern.
+        /// An element whose text content is a string restricted by a pattern, and a table referring by key to one of
+        /// the database connections.
         /// </summary>
         private const string ContentSchema = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema"">
@@ -27,7 +28,12 @@ namespace Ixvetia.Standalone.Tests.Jobs
       <xs:sequence>
         <xs:element name=""common""><xs:complexType><xs:sequence>
           <xs:element name=""zoom""><xs:simpleType><xs:restriction base=""xs:string""><xs:pattern value=""[0-9]+"" /></xs:restriction></xs:simpleType></xs:element>
-        </xs:sequence></xs:complexType></xs:element>
+          <xs:element name=""dbconnect"" maxOccurs=""unbounded""><xs:complexType><xs:attribute name=""id-dbconnect"" type=""xs:string"" /></xs:complexType></xs:element>
+          <xs:element name=""table""><xs:complexType><xs:attribute name=""ref-dbconnect"" type=""xs:string"" use=""optional"" /></xs:complexType></xs:element>
+        </xs:sequence></xs:complexType>
+          <xs:key name=""dbconnectKey""><xs:selector xpath=""dbconnect"" /><xs:field xpath=""@id-dbconnect"" /></xs:key>
+          <xs:keyref name=""tableDbconnectRef"" refer=""dbconnectKey""><xs:selector xpath=""table"" /><xs:field xpath=""@ref-dbconnect"" /></xs:keyref>
+        </xs:element>
       </xs:sequence>
     </xs:complexType>
   </xs:element>
@@ -35,7 +41,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
 
         private const string ContentProject = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <synxml xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""project-configuration"">
-  <common><zoom>12</zoom></common>
+  <common><zoom>12</zoom><dbconnect id-dbconnect=""db1"" /><dbconnect id-dbconnect=""db2"" /><table ref-dbconnect=""db2"" /></common>
 </synxml>";
 
         protected override string ProjectSchema => ContentSchema;
@@ -44,12 +50,30 @@ namespace Ixvetia.Standalone.Tests.Jobs
         public void ThePatternRestrictedContentOfAnElementIsEditedAsAString()
         {
             var project = OpenProject("p1", ContentProject);
-            var zoom = Shell.Resolve<XmlTreeViewService>().CreateXmlTreeModelElementRootElement(project).Children.Single().Children.Single();
+            var zoom = Shell.Resolve<XmlTreeViewService>().CreateXmlTreeModelElementRootElement(project).Children.Single().Children[0];
 
             var content = new AttributeNodeViewModel(Profile, project, null, new List<XmlTreeModelElement> { zoom }, new List<IXmlElement> { zoom.Element }, null, true);
 
             Assert.AreEqual(AttributeType.String, content.Type);
             Assert.AreEqual("12", content.Value);
+        }
+
+        /// <summary>
+        /// The list reloads an entry after its elements changed outside it (a reference dropped or renamed elsewhere).
+        /// </summary>
+        [Test]
+        public void ReloadingAnOptionalKeyReferenceSelectsTheKeyTheElementRefersTo()
+        {
+            var project = OpenProject("p1", ContentProject);
+            var table = Shell.Resolve<XmlTreeViewService>().CreateXmlTreeModelElementRootElement(project).Children.Single().Children[3];
+            var reference = new AttributeNodeViewModel(Profile, project, null, new List<XmlTreeModelElement> { table }, new List<IXmlElement> { table.Element },
+                project.XmlModel.GetSchemaAttributes(table.Element).Single(), false);
+            Assert.IsTrue(reference.IsOptional);
+            Assert.Contains(null, reference.AllowedKeys);
+
+            reference.ReloadAttribute();
+
+            Assert.AreEqual("db2", reference.SelectedAllowedKey.RefID);
         }
     }
 }

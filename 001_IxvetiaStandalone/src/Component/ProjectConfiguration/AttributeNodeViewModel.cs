@@ -823,7 +823,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         currentValue = ResourceNodeViewModel.MultipleValuesString;
       // The matching key is selected without writing back; an unmatched value keeps the previous
       // key unless the value is null.
-      Common.DoWhenNotNull<MultiProjectNamedReferencedKeyRefTarget>(Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (x => x.RefID == currentValue)), (Action<MultiProjectNamedReferencedKeyRefTarget>) (k => this.SetSelectedAllowedKey(k)));
+      Common.DoWhenNotNull<MultiProjectNamedReferencedKeyRefTarget>(Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (x => x != null && x.RefID == currentValue)), (Action<MultiProjectNamedReferencedKeyRefTarget>) (k => this.SetSelectedAllowedKey(k)));
       if (currentValue == null)
         this.SetSelectedAllowedKey((MultiProjectNamedReferencedKeyRefTarget) null);
       this._SelectedAllowedValue = this._Value = currentValue;
@@ -1019,7 +1019,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         return;
       // After a real key has been chosen for all elements they agree, so the multiple-values entry
       // is no longer needed.
-      MultiProjectNamedReferencedKeyRefTarget namedReferencedKeyRefTarget = Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (k => string.Equals(k.Name, ResourceNodeViewModel.MultipleValuesString)));
+      MultiProjectNamedReferencedKeyRefTarget namedReferencedKeyRefTarget = Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (k => k != null && string.Equals(k.Name, ResourceNodeViewModel.MultipleValuesString)));
       if (namedReferencedKeyRefTarget == null)
         return;
       this.AllowedKeys.Remove(namedReferencedKeyRefTarget);
