@@ -20,9 +20,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction
         /// </summary>
         public void AddToContextMenuListIfNecessary(XmlTreeViewService service, XmlTreeModelElement element, List<XmlTreeModelElement> allSelectedItems, EsriConnectorProjectConnectionManager esriConnectorProjectConnectionManager, IList<ContextMenuElement> contextItems)
         {
-            // The lambdas below capture this local, so the delete command reads its value each
-            // time it is queried.
-            bool isDeletable = true;
+            // Whether the selection may be deleted is asked once, when the menu is built; the
+            // delete command's lambda captures this local.
+            bool isDeletable = new DeleteService().AreAllSelectedElementsDeletable(service, element.ProjectConfig);
 
             contextItems.Add(new ContextMenuElement
             {
