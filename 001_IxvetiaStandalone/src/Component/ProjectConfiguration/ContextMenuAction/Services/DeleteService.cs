@@ -257,10 +257,10 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
 
                 // Only schema-specific parents that are not direct parents of the deleted elements
                 // are refreshed here, because the direct parents were refreshed above.
-                parentsToRefresh
+                foreach (var p in parentsToRefresh
                     .Where(p => !currentElementsToDelete.Select(e => e.ParentElement).Where(e => e != null).Distinct().ToList()
                         .Select(pa => pa.Element).Contains(p))
-                    .ToList().ForEach(async p =>
+                    .ToList())
                     {
                         // The lookup starts at the filter root, so parents outside the current
                         // filter give null and are skipped.
@@ -271,7 +271,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                             await pe.RefreshElementAndValidateDocumentAsync(false, false, true, true, false);
                         }
                         anElement = pe;
-                    });
+                    }
 
 
                 if (validateAgainstSchemaRefreshSelection)
