@@ -269,8 +269,8 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.ContextMenuAction.Se
                         if(pe != null)
                         {
                             await pe.RefreshElementAndValidateDocumentAsync(false, false, true, true, false);
+                            anElement = pe;
                         }
-                        anElement = pe;
                     }
 
 
