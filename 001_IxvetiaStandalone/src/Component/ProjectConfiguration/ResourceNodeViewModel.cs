@@ -415,7 +415,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
                             }
                             else
                             {
-                                if(projectConfigs.Count > 1)
+                                if(projectConfigs?.Count > 1)
                                 {
                                     RefreshCommonGroundProject();
                                 }
