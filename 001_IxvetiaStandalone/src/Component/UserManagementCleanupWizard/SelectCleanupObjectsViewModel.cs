@@ -135,6 +135,9 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                 foreach (CleanupTypeDto item in FilteredCleanupTypes)
                 {
                     string name = item.Name;
+                    // Rows are listed in the order of the wizard state's lists, so the n-th row of a
+                    // type and name stands for the n-th object of that type with that name.
+                    int sameNameRowsBefore = FilteredCleanupTypes.TakeWhile(r => r != item).Count(r => r.CleanupType == item.CleanupType && r.Name == name);
 
                     // Placeholder rows, such as the empty-list entry, have no backing object and
                     // are skipped.
@@ -149,16 +152,15 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                     )
                     {
 
-                        // Objects are matched by type and exact, case-sensitive name, and only the
-                        // first object with that name gets the tick; later objects with the same
-                        // name keep their own value.
+                        // Objects are matched by type and exact, case-sensitive name; of several
+                        // objects with that name, the one in the row's place gets the tick.
                         switch (item.CleanupType)
                         {
                             case CleanupType.Layers:
 
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoLayer layer in this.OrphanedReferencesLayers)
                                 {
-                                    if (layer.Name == name)
+                                    if (layer.Name == name && sameNameRowsBefore-- == 0)
                                     {
                                         layer.UseForCleanUp = item.UseForCleanUp;
                                         break;
@@ -170,7 +172,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
 
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoMap map in this.OrphanedReferencesServices)
                                 {
-                                    if (map.Name == name)
+                                    if (map.Name == name && sameNameRowsBefore-- == 0)
                                     {
                                         map.UseForCleanUp = item.UseForCleanUp;
                                         break;
@@ -180,7 +182,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                             case CleanupType.MapViews:
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoNamed mapView in this.OrphanedReferencesMapViews)
                                 {
-                                    if (mapView.Name == name)
+                                    if (mapView.Name == name && sameNameRowsBefore-- == 0)
                                     {
                                         mapView.UseForCleanUp = item.UseForCleanUp;
                                         break;
@@ -190,7 +192,7 @@ namespace Ixvetia.Standalone.Component.UserManagementCleanupWizard
                             case CleanupType.Tables:
                                 foreach (Ixvetia.UmDb.GeoProjectAdapter.IGeoTable table in this.OrphanedReferencesTables)
                                 {
-                                    if (table.Name == name)
+                                    if (table.Name == name && sameNameRowsBefore-- == 0)
                                     {
                                         table.UseForCleanUp = item.UseForCleanUp;
                                         break;
