@@ -721,14 +721,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       else if (restriction.IsPatternString())
       {
         this.Type = AttributeType.StringFilter;
-        // Patterns are read from the attribute's own restriction, not from the argument, so for
-        // element content this cast depends on the attribute.
-        Collection<string> patterns = ((SchemaRestrictionString) this.Attribute?.Restriction).Patterns;
+        Collection<string> patterns = restriction.Patterns;
         // Only one pattern is supported; a second one would make the colour and coordinate
         // detection ambiguous.
         if (patterns.Count > 1)
           throw new GuiException(string.Format("{0}.InitialiseAttributes(): Element {1} has more than one restriction pattern in attribute: {2}.", this.GetType(), Enumerable.FirstOrDefault<IXmlElement>((IEnumerable<IXmlElement>) this.Elements).Name, this.Attribute?.GetName()));
-        if (BralemexSchemaElementService.IsColourPattern(this.Attribute?.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
+        if (this.Attribute != null && BralemexSchemaElementService.IsColourPattern(this.Attribute.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
           this.Type = AttributeType.ColourFilter;
         else if (BralemexSchemaElementService.IsCoordPattern(this.Attribute?.GetName(), Enumerable.FirstOrDefault<string>((IEnumerable<string>) patterns)))
           this.Type = AttributeType.CoordFilter;
@@ -825,7 +823,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         currentValue = ResourceNodeViewModel.MultipleValuesString;
       // The matching key is selected without writing back; an unmatched value keeps the previous
       // key unless the value is null.
-      Common.DoWhenNotNull<MultiProjectNamedReferencedKeyRefTarget>(Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (x => x.RefID == currentValue)), (Action<MultiProjectNamedReferencedKeyRefTarget>) (k => this.SetSelectedAllowedKey(k)));
+      Common.DoWhenNotNull<MultiProjectNamedReferencedKeyRefTarget>(Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (x => x != null && x.RefID == currentValue)), (Action<MultiProjectNamedReferencedKeyRefTarget>) (k => this.SetSelectedAllowedKey(k)));
       if (currentValue == null)
         this.SetSelectedAllowedKey((MultiProjectNamedReferencedKeyRefTarget) null);
       this._SelectedAllowedValue = this._Value = currentValue;
@@ -1021,7 +1019,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
         return;
       // After a real key has been chosen for all elements they agree, so the multiple-values entry
       // is no longer needed.
-      MultiProjectNamedReferencedKeyRefTarget namedReferencedKeyRefTarget = Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (k => string.Equals(k.Name, ResourceNodeViewModel.MultipleValuesString)));
+      MultiProjectNamedReferencedKeyRefTarget namedReferencedKeyRefTarget = Enumerable.FirstOrDefault<MultiProjectNamedReferencedKeyRefTarget>((IEnumerable<MultiProjectNamedReferencedKeyRefTarget>) this.AllowedKeys, (Func<MultiProjectNamedReferencedKeyRefTarget, bool>) (k => k != null && string.Equals(k.Name, ResourceNodeViewModel.MultipleValuesString)));
       if (namedReferencedKeyRefTarget == null)
         return;
       this.AllowedKeys.Remove(namedReferencedKeyRefTarget);
