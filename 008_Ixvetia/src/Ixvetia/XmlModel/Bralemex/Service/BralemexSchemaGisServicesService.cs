@@ -777,7 +777,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             // matched against the layer list by the referenced layer id.
             Dictionary<string, ServiceInformationDto> services = this.GetServices(profile.ProjectLanguage, projectConfiguration.XsdModel, projectConfiguration.XmlModel.XMLDocument);
 
-            IXmlElement layerListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOUBLE_SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_LAYERLIST);
+            IXmlElement layerListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOUBLE_SLASH + BralemexSchemaConstants.ELEMENT_SYNXML_WEBGIS_LAYERCONFIG_LAYERLIST);
             if (layerListElement == null)
                 return listResult;
 
@@ -840,7 +840,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
             var listResult = new List<Tuple<string, IXmlElement, IXmlElement>>();
             Dictionary<string, ServiceInformationDto> services = this.GetServices(profile.ProjectLanguage, projectConfiguration.XsdModel, projectConfiguration.XmlModel.XMLDocument);
 
-            IXmlElement tableListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOUBLE_SLASH + BralemexSchemaConstants.ELEMENT_SEARCH_TABLES);
+            IXmlElement tableListElement = projectConfiguration.XmlModel.XMLDocument.EvaluateXPathSingleElement(XmlXpathHelper.DOUBLE_SLASH + BralemexSchemaConstants.ELEMENT_SYNXML_COMMON_TABLES);
             if (tableListElement == null)
                 return listResult;
 
