@@ -413,7 +413,7 @@ namespace bralemex.UserMgmt
 			{
 				this.CreateSavePoint("DeleteGeoLogging");
 
-				IDbCommand cmd = this.CreateIDBCommand("DELETE FROM " + GeoField.sqlTable +" WHERE " + GeoObject.sqlGUID +
+				IDbCommand cmd = this.CreateIDBCommand("DELETE FROM " + GeoLogging.sqlTable +" WHERE " + GeoObject.sqlGUID +
 					"=" + this.GetParameterBindingName("P_GUID"));
 
 				cmd.Parameters.Add(this.CreateIDBParameter("P_GUID", System.Data.OleDb.OleDbType.VarChar, Globals.sqlUUID_LengthString, pGeoLogging.GUID));

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using bralemex.UserMgmt;
 using NUnit.Framework;
@@ -69,6 +70,21 @@ namespace bralemex.UserMgmt.Tests
                 Assert.That(Assert.Throws<GeoException>(() => umdb.ValidateUser(login, "wrong")).Number, Is.EqualTo(GeoException.U_INVALID_PASSWORD));
                 Assert.That(Assert.Throws<GeoException>(() => umdb.ValidateUser(login + "x", "secret")).Number, Is.EqualTo(GeoException.U_NOT_FOUND));
                 Assert.That(Assert.Throws<GeoException>(() => umdb.CreateUser("Other", login, "pw")).Number, Is.EqualTo(GeoException.U_DUPLICATE_LOGIN_FOUND));
+                umdb.Reset();
+            });
+        }
+
+        [Test]
+        public void DeletedLoggingIsNoLongerFound()
+        {
+            UmdbPostgres.With(umdb =>
+            {
+                GeoLogging logging = umdb.CreateLogging(umdb.CreateUser("Test User", UmdbPostgres.Unique("user"), "secret"),
+                    GeoLoggingActionType.Registration, "registered", "admin", DateTime.Now);
+
+                logging.Delete();
+
+                Assert.That(Assert.Throws<GeoException>(() => umdb.FindLoggingByGUID(logging.GUID)).Number, Is.EqualTo(GeoException.LOG_NOT_FOUND));
                 umdb.Reset();
             });
         }
