@@ -487,9 +487,12 @@ namespace Ixvetia.HttpClient.ArcGisServer
 			string script = ExtractArcGisServiceType(urlRest);
 			if (script != null)
 			{
-				// Everything from the last '/' on is cut, so the type is removed only when it is
-				// the final segment; with "/MapServer/1" only "/1" is removed.
-				host = host.Substring(0, host.LastIndexOf("/"));
+				// The type and every segment after it are cut; with "/MapServer/1" both "/1" and
+				// "/MapServer" are removed.
+				for (int i = script.Count(c => c == '/'); i >= 0; i--)
+				{
+					host = host.Substring(0, host.LastIndexOf("/"));
+				}
 			}
 
 			string rest = StringHelper.CutWhenAtEnd(StringHelper.CutWhenAtStart(host.Trim(), "/"), "/");

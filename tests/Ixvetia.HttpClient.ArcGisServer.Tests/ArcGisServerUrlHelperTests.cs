@@ -71,6 +71,13 @@ namespace Ixvetia.HttpClient.ArcGisServer.Tests
 		}
 
 		[Test]
+		public void ExtractArcGisSubFolderOfALayerUrlDropsServiceTypeAndLayer()
+		{
+			Assert.AreEqual("Folder/Roads", ArcGisServerUrlHelper.ExtractArcGisSubFolder(ServiceUrl + "/1"));
+			Assert.AreEqual("roads", ArcGisServerUrlHelper.ExtractArcGisServiceName(ServiceUrl + "/1"));
+		}
+
+		[Test]
 		public void CheckArcGisUrlSyntaxAcceptsOnlyServerOrFolderUrls()
 		{
 			Assert.IsTrue(ArcGisServerUrlHelper.CheckArcGisUrlSyntax("https://gis.example/arcgis/rest/services/"));
