@@ -361,8 +361,8 @@ namespace Ixvetia.Standalone.Component.MapServiceConnectionReplacement
                         Instance = ArcGisServerUrlHelper.ExtractArcGisInstance(url);
                     else
                         Instance = DoNotSetString;
-                    if (SelectedUrls.All(s => ArcGisServerUrlHelper.ExtractArcGisSubFolder(s.GetAttribute(Ixvetia.XmlModel.Bralemex.BralemexSchemaConstants.ATTRIBUTE_SERVER)?.RemoveLastCharsFromIfExist("/"), null) == ArcGisServerUrlHelper.ExtractArcGisSubFolder(url, null)))
-                        SubDirectory = ArcGisServerUrlHelper.ExtractArcGisSubFolder(url, null);
+                    if (SelectedUrls.All(s => ArcGisServerUrlHelper.ExtractArcGisSubFolder(s.GetAttribute(Ixvetia.XmlModel.Bralemex.BralemexSchemaConstants.ATTRIBUTE_SERVER)?.RemoveLastCharsFromIfExist("/"), null, true, false) == ArcGisServerUrlHelper.ExtractArcGisSubFolder(url, null, true, false)))
+                        SubDirectory = ArcGisServerUrlHelper.ExtractArcGisSubFolder(url, null, true, false);
                     else
                         SubDirectory = DoNotSetString;
                     if (SelectedUrls.All(s => s.GetAttribute(Ixvetia.XmlModel.Bralemex.BralemexSchemaConstants.ATTRIBUTE_USERNAME) == SelectedUrls.FirstOrDefault().GetAttribute(Ixvetia.XmlModel.Bralemex.BralemexSchemaConstants.ATTRIBUTE_USERNAME)))
