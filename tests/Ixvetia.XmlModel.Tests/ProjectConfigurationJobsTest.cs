@@ -7,6 +7,7 @@ using Ixvetia.Shared;
 using Ixvetia.Shared.Exceptions;
 using Ixvetia.Shared.Helper;
 using Ixvetia.Shared.NotificationService;
+using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.XmlModel.Bralemex;
 using Ixvetia.XmlModel.Bralemex.Model.RibbonSets;
 using Ixvetia.XmlModel.Bralemex.Model.ServiceInformation;
@@ -360,6 +361,21 @@ namespace Ixvetia.XmlModel.Tests
 
             Assert.AreEqual(new[] { "s2", "s1", "o1" }, services.Select(s => s.ServiceId).ToArray());
             Assert.AreEqual("overview/ags-onpremise-service", services.Last().ParentName);
+        }
+
+        [Test]
+        public void SynchronisingTheSelectionColourKeepsARefusedValueAndGivesTheOthersTheirOwn()
+        {
+            var document = new XmlDocument(@"<synxml><layer><selectionsymbology><polygonsymbol_selection background-color=""old"" /></selectionsymbology></layer></synxml>");
+            var project = new Mock<IProjectConfiguration>();
+            project.Setup(p => p.XmlModel.AddElementToParent(It.IsAny<string>(), It.IsAny<IXmlElement>(), true, It.IsAny<Func<XmlModel.XmlModel, string, string>>(), true))
+                .Returns((string name, IXmlElement parent, bool keys, Func<XmlModel.XmlModel, string, string> ids, bool once) => parent.Children.First(c => c.Name == name));
+
+            // the user refuses to overwrite the background colour already set
+            new BralemexSchemaGisServicesService().SetLayerSymbology(project.Object, document.EvaluateXPathSingleElement("//layer"), "Parks", 4, new[] { "b", "c", "o" }, () => false);
+
+            var symbol = document.EvaluateXPathSingleElement("//polygonsymbol_selection");
+            Assert.AreEqual(new[] { "old", "c", "o" }, new[] { symbol.GetAttribute("background-color"), symbol.GetAttribute("color"), symbol.GetAttribute("outline-color") });
         }
 
         [Test]

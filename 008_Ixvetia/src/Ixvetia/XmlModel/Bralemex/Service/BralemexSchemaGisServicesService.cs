@@ -1996,12 +1996,11 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     {
                         xmlSymbols.SetAttribute(attr, properties[count]);
                     }
-
-                    // count moves only for attributes that are written or skipped because of their
-                    // size, so a refused overwrite shifts the later values one slot earlier in
-                    // properties.
-                    count = count + 1;
                 }
+
+                // count moves for every attribute, also for a refused overwrite, so each value in
+                // properties goes to the attribute at its own position.
+                count = count + 1;
             }
 
             return true;
