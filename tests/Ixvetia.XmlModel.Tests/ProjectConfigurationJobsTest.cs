@@ -364,6 +364,19 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void TheUserManagementListsAJdbcServiceOfTheMapCollectionWithoutAName()
+        {
+            var schema = Schema.Replace(@"<xs:element name=""ogc-mapservice"" type=""service"" />", @"<xs:element name=""ogc-mapservice"" type=""service"" /><xs:element name=""jdbc-mapservice"" type=""service"" />");
+            var project = Open(LoadXsd("108.1", schema), "p1", Reference, @"<map-elements><map-collection ref-mapservice=""s1"">
+  <ags-onpremise-service id-mapservice=""s1"" server=""https://gis.example/arcgis/rest/services/Parks/MapServer"" /><jdbc-mapservice id-mapservice=""j1"" server=""jdbc:postgresql://db.example/gis"" /></map-collection></map-elements>");
+
+            var services = new BralemexSchemaGisServicesService().GetXmlServicesListForUmdb(project.BralemexSchema, project.XmlModel.XMLDocument, true, true, true);
+
+            Assert.AreEqual(new[] { "s1", "j1" }, services.Select(s => s.ServiceId).ToArray());
+            Assert.IsNull(services.Last().ServiceNameUmdb);
+        }
+
+        [Test]
         public void SynchronisingTheSelectionColourKeepsARefusedValueAndGivesTheOthersTheirOwn()
         {
             var document = new XmlDocument(@"<synxml><layer><selectionsymbology><polygonsymbol_selection background-color=""old"" /></selectionsymbology></layer></synxml>");

@@ -1680,7 +1680,8 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(serviceUrlNormal))
+                    // A service type without a header, such as a JDBC service, keeps a null name.
+                    if (serviceNameUmdb != null && !string.IsNullOrEmpty(serviceUrlNormal))
                     {
                         // A trailing slash is removed before the URL is appended to the header, so
                         // the joined name has no trailing separator.
@@ -1694,7 +1695,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                             serviceNameUmdb += serviceUrlNormal;
                         }
                     }
-                    if (serviceNameUmdb.StartsWith("http://"))
+                    if (serviceNameUmdb?.StartsWith("http://") == true)
                     {
 
                         var lastSlashIndex = serviceNameUmdb.LastIndexOf(XmlXpathHelper.SLASH);
