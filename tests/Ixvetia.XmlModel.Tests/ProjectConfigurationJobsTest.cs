@@ -377,6 +377,14 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
+        public void AskingWhetherAnUnknownReferenceLayerIdIsAGroupLayerGivesUnknown()
+        {
+            var document = new XmlDocument(@"<synxml version=""108.1""><internal><layerid-list><layerid-mapping layerid-mapping=""l1"" is-group=""true"" /></layerid-list></internal></synxml>");
+
+            Assert.IsNull(new BralemexSchemaGisServicesService().GetIsGroupLayerFromRefLayerId(document, "l2", true));
+        }
+
+        [Test]
         public void SynchronisingTheSelectionColourKeepsARefusedValueAndGivesTheOthersTheirOwn()
         {
             var document = new XmlDocument(@"<synxml><layer><selectionsymbology><polygonsymbol_selection background-color=""old"" /></selectionsymbology></layer></synxml>");

@@ -204,8 +204,8 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <returns>True for a group layer, false if not, null if unknown</returns>
         public static bool? GetIsGroupLayerFromMapping(IXmlElement xmlElement, bool allowAnnotationLayer)
         {
-            bool? isGroupLayer = xmlElement.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_GROUP);
-            bool? isAnnotationLayer = xmlElement.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_ANNOTATION);
+            bool? isGroupLayer = xmlElement?.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_GROUP);
+            bool? isAnnotationLayer = xmlElement?.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_ANNOTATION);
 
             // A definite answer needs the group flag. Unless annotation layers are allowed, it
             // also needs the annotation flag; otherwise the result is null, meaning unknown.
