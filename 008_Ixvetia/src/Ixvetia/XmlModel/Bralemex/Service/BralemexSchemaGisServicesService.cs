@@ -467,7 +467,9 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                         xmlLayerIdList = xmlInternalElement.AddChildElement(layerIdListElementName);
                     }
 
-                    // avoid duplicated values in mapping (layer and service)
+                    // avoid duplicated values in mapping (layer and service); the identifier is
+                    // compared in the case it is stored in
+                    layerIdentifier = IsUseLowercaseLayerIds(xmlModel.XMLDocument) ? layerIdentifier?.ToLower() : layerIdentifier;
                     if (HasMappingListMapping(xmlLayerIdList, layerIdentifier, serviceId, isTable, arcGisService.IsFeatureService))
                     {
                         // This lookup compares only identifier and service, so it can return a
