@@ -204,8 +204,8 @@ namespace Ixvetia.XmlModel.Bralemex.Service
         /// <returns>True for a group layer, false if not, null if unknown</returns>
         public static bool? GetIsGroupLayerFromMapping(IXmlElement xmlElement, bool allowAnnotationLayer)
         {
-            bool? isGroupLayer = xmlElement.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_GROUP);
-            bool? isAnnotationLayer = xmlElement.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_ANNOTATION);
+            bool? isGroupLayer = xmlElement?.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_GROUP);
+            bool? isAnnotationLayer = xmlElement?.GetBoolAttribute(BralemexSchemaConstants.ATTRIBUTE_IS_ANNOTATION);
 
             // A definite answer needs the group flag. Unless annotation layers are allowed, it
             // also needs the annotation flag; otherwise the result is null, meaning unknown.
@@ -467,7 +467,9 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                         xmlLayerIdList = xmlInternalElement.AddChildElement(layerIdListElementName);
                     }
 
-                    // avoid duplicated values in mapping (layer and service)
+                    // avoid duplicated values in mapping (layer and service); the identifier is
+                    // compared in the case it is stored in
+                    layerIdentifier = IsUseLowercaseLayerIds(xmlModel.XMLDocument) ? layerIdentifier?.ToLower() : layerIdentifier;
                     if (HasMappingListMapping(xmlLayerIdList, layerIdentifier, serviceId, isTable, arcGisService.IsFeatureService))
                     {
                         // This lookup compares only identifier and service, so it can return a
@@ -1680,7 +1682,8 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(serviceUrlNormal))
+                    // A service type without a header, such as a JDBC service, keeps a null name.
+                    if (serviceNameUmdb != null && !string.IsNullOrEmpty(serviceUrlNormal))
                     {
                         // A trailing slash is removed before the URL is appended to the header, so
                         // the joined name has no trailing separator.
@@ -1694,7 +1697,7 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                             serviceNameUmdb += serviceUrlNormal;
                         }
                     }
-                    if (serviceNameUmdb.StartsWith("http://"))
+                    if (serviceNameUmdb?.StartsWith("http://") == true)
                     {
 
                         var lastSlashIndex = serviceNameUmdb.LastIndexOf(XmlXpathHelper.SLASH);
@@ -1996,12 +1999,11 @@ namespace Ixvetia.XmlModel.Bralemex.Service
                     {
                         xmlSymbols.SetAttribute(attr, properties[count]);
                     }
-
-                    // count moves only for attributes that are written or skipped because of their
-                    // size, so a refused overwrite shifts the later values one slot earlier in
-                    // properties.
-                    count = count + 1;
                 }
+
+                // count moves for every attribute, also for a refused overwrite, so each value in
+                // properties goes to the attribute at its own position.
+                count = count + 1;
             }
 
             return true;
