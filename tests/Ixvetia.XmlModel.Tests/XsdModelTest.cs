@@ -138,6 +138,19 @@ namespace Ixvetia.XmlModel.Tests
             Assert.AreEqual(1, machine.GetAddablePositions(new[] { "dbconnects" })["table"]);
         }
 
+        [Test]
+        public void ContentModelNeedsTheMinimumCountOfARepeatedChild()
+        {
+            var path = WriteSchema(@"<xs:simpleType name=""countType""><xs:restriction base=""xs:string"" /></xs:simpleType>");
+            File.WriteAllText(path, File.ReadAllText(path).Replace(@"name=""table"" minOccurs=""0""", @"name=""table"" minOccurs=""2"""));
+            var common = XsdModel.XsdModel.CreateNewXsdModelCached(XsdModel.XsdModel.LoadSchema(path), null, null, false).GetSchemaElementByName("common");
+
+            var machine = new DFAMachine(common.Child);
+
+            Assert.IsFalse(machine.CanSymbolsBeExecuted(new[] { "dbconnects", "table" }));
+            Assert.IsTrue(machine.CanSymbolsBeExecuted(new[] { "dbconnects", "table", "table" }));
+        }
+
         private sealed class UncachedXsdModel : XsdModel.XsdModel
         {
         }

@@ -343,6 +343,14 @@ namespace Ixvetia.XmlModel.XmlModel
             }
             else if (schemaMultiplierNode.Child != null)
             {
+                // All but one of the Min required copies are chained through fresh states first,
+                // so the end is reached only after Min passes.
+                for (int j = 1; j < schemaMultiplierNode.Min; j++)
+                {
+                    var requiredState = GetNextState(false);
+                    CreateNodeFromParseTree(startState, requiredState, schemaMultiplierNode.Child);
+                    startState = requiredState;
+                }
                 // Unbounded maximum: one copy of the child plus a loop-back transition from end to
                 // start.
                 if (schemaMultiplierNode.Max == decimal.MaxValue)
@@ -352,10 +360,10 @@ namespace Ixvetia.XmlModel.XmlModel
                 }
                 else
                 {
-                    // Bounded maximum: the child is wired Max times between the same two states,
-                    // with an epsilon back to start for each copy.
+                    // Bounded maximum: the child is wired for the passes left up to Max between the
+                    // same two states, with an epsilon back to start for each copy.
                     var intermediateState = GetNextState(false);
-                    for (int j = 0; j < schemaMultiplierNode.Max; j++)
+                    for (var j = Math.Max(schemaMultiplierNode.Min - 1, decimal.Zero); j < schemaMultiplierNode.Max; j++)
                     {
                         intermediateState.AddTransition(startState, false);
                         CreateNodeFromParseTree(startState, intermediateState, schemaMultiplierNode.Child);
