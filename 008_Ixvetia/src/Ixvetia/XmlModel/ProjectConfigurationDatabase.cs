@@ -111,7 +111,8 @@ namespace Ixvetia.XmlModel
 				return new string[] { }.ToList();
 			}
 
-			// This filter is the same as in GetActiveProjects, so both lists hold the same files.
+			// The filter is the same as in GetActiveProjects; the caller passes the out-of-service
+			// folder, into which deactivating moves a project under its own name.
 			var res = Directory.GetFiles(woProjectPath)
 				.Where(e => e.ToLower().EndsWith(BralemexSchemaConstants.XML_SUFFIX))
 				.Where(e => !e.ToLower().EndsWith(BralemexSchemaConstants.OLD_PROJECTCONFIGURATION_FILE_ENDING))
