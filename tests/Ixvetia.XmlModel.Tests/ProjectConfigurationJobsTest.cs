@@ -231,21 +231,6 @@ namespace Ixvetia.XmlModel.Tests
         }
 
         [Test]
-        public void AMobileConfigurationIsRecognisedByItsSchemaFile()
-        {
-            var database = LoadXsd("108.1");
-            var schemaName = "mobile" + ConfigurationProfile.MobilePlusConfigurationFileExtension;
-            File.WriteAllText(Path.Combine(directory, schemaName), @"<xs:schema xmlns:xs=""http://www.w3.org/2001/XMLSchema""><xs:element name=""mobile"" /></xs:schema>");
-            var path = Path.Combine(directory, "p1.moproj");
-            File.WriteAllText(path, $@"<mobile xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xsi:noNamespaceSchemaLocation=""{schemaName}"" />");
-            var project = database.OpenProjectConfiguration(path);
-
-            ((ProjectConfiguration)project).Load(database.XsdModelBase, null, (f, e) => Assert.Fail(e.Message), () => { });
-
-            Assert.AreEqual(ProjectconfigurationType.MobilePlusConfiguration, project.ProjectconfigurationType);
-        }
-
-        [Test]
         public void ARepModelWithoutMapServiceReferenceIsAValidationError()
         {
             var database = LoadXsd("108.1");

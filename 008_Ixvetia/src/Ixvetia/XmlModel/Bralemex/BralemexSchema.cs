@@ -941,14 +941,13 @@ namespace Ixvetia.XmlModel.Bralemex {
             return xmlModel.XMLDocument.DocumentElement.Name.Equals(ELEMENT_PLANNINGINFORMATION_ROOT) & isWOaConfiguration;
         }
         /// <summary>
-        /// The root element name must match the mobile configuration, and the schema file must
-        /// carry the mobile configuration file extension.
+        /// Both the root element name and the schema file name must match the mobile configuration.
         /// </summary>
         internal static bool IsMobilePlusConfiguration(IXmlModel xmlModel) {
             if (xmlModel == null || xmlModel.XsdModel == null || xmlModel.XMLDocument == null) {
                 return false;
             }
-            bool isMobilePlusConfiguration = Path.GetExtension(xmlModel.XsdModel.SchemaFileName).Equals(ConfigurationProfile.MobilePlusConfigurationFileExtension);
+            bool isMobilePlusConfiguration = Path.GetFileNameWithoutExtension(xmlModel.XsdModel.SchemaFileName).Equals(Path.GetFileNameWithoutExtension(ConfigurationProfile.MobilePlusConfigurationFileExtension));
             return xmlModel.XMLDocument.DocumentElement.Name.Equals(ELEMENT_MOBILEPLUSCONFIGURATION_ROOT) & isMobilePlusConfiguration;
         }
 
