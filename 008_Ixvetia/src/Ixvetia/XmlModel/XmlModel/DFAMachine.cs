@@ -360,10 +360,10 @@ namespace Ixvetia.XmlModel.XmlModel
                 }
                 else
                 {
-                    // Bounded maximum: the child is wired for the passes left up to Max between the
-                    // same two states, with an epsilon back to start for each copy.
+                    // Bounded maximum: the child is wired Max times between the same two states,
+                    // with an epsilon back to start for each copy.
                     var intermediateState = GetNextState(false);
-                    for (var j = Math.Max(schemaMultiplierNode.Min - 1, decimal.Zero); j < schemaMultiplierNode.Max; j++)
+                    for (int j = 0; j < schemaMultiplierNode.Max; j++)
                     {
                         intermediateState.AddTransition(startState, false);
                         CreateNodeFromParseTree(startState, intermediateState, schemaMultiplierNode.Child);
