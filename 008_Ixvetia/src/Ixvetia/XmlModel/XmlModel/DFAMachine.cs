@@ -343,6 +343,14 @@ namespace Ixvetia.XmlModel.XmlModel
             }
             else if (schemaMultiplierNode.Child != null)
             {
+                // All but one of the Min required copies are chained through fresh states first,
+                // so the end is reached only after Min passes.
+                for (int j = 1; j < schemaMultiplierNode.Min; j++)
+                {
+                    var requiredState = GetNextState(false);
+                    CreateNodeFromParseTree(startState, requiredState, schemaMultiplierNode.Child);
+                    startState = requiredState;
+                }
                 // Unbounded maximum: one copy of the child plus a loop-back transition from end to
                 // start.
                 if (schemaMultiplierNode.Max == decimal.MaxValue)
