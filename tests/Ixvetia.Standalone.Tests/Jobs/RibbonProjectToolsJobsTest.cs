@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Caliburn.Micro;
@@ -78,6 +79,21 @@ namespace Ixvetia.Standalone.Tests.Jobs
             StringAssert.Contains("unknown", broken.ValidationMessage);
             Assert.IsFalse(screen.IsLoading);
             Assert.IsFalse(screen.IsCanSave);
+        }
+
+        /// <summary>
+        /// The repair run fails here at its first line, the busy cursor (PresentationCore, which Mono lacks).
+        /// </summary>
+        [Test]
+        public void CheckAllProjectsCanSaveAgainAfterARepairRunFailed()
+        {
+            var screen = Shell.Resolve<CheckAllProjectsViewModel>();
+            var saving = new List<bool>();
+            screen.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(screen.IsSaving)) saving.Add(screen.IsSaving); };
+
+            screen.RepairProjects();
+
+            Assert.That(() => saving, Is.EqualTo(new[] { true, false }).After(10000, 100));
         }
 
         /// <summary>

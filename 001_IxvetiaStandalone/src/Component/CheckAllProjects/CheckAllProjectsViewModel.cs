@@ -272,11 +272,17 @@ namespace Ixvetia.Standalone.Component.CheckAllProjects
                     return;
                 }
 
-                // If the service throws, IsSaving stays true and both save actions remain
-                // disabled.
+                // IsSaving is released even if the service throws, so both save actions are
+                // enabled again.
                 IsSaving = true;
-                new SaveOrRepairProjectService().RepairProjectAndSaveToUmdb(NotificationService, ConfigurationProfile, UserManagementService, Projects, needsToBeConverted);
-                IsSaving = false;
+                try
+                {
+                    new SaveOrRepairProjectService().RepairProjectAndSaveToUmdb(NotificationService, ConfigurationProfile, UserManagementService, Projects, needsToBeConverted);
+                }
+                finally
+                {
+                    IsSaving = false;
+                }
             });
         }
 
