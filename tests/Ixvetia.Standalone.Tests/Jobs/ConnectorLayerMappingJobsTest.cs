@@ -17,6 +17,7 @@ using Ixvetia.Shared.Enums;
 using Ixvetia.Shared.Wcf;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.Project.Model;
+using Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService;
 using Ixvetia.UmDb;
 using Ixvetia.UmDb.ActionLog;
 using Ixvetia.UmDb.ProjectAdapter;
@@ -157,7 +158,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
         }
 
         /// <summary>The connector's map connected to the project's service m1, as the window's connect does.</summary>
-        private void ConnectMap()
+        private EsriConnectorProjectConnectionServiceMapping ConnectMap()
         {
             var manager = Shell.Resolve<EsriConnectorProjectConnectionManager>();
             var connection = new Mock<IWcfConnection>();
@@ -171,6 +172,7 @@ namespace Ixvetia.Standalone.Tests.Jobs
                 Shell.Resolve<UserManagementService>(), _project, Shell.Resolve<BralemexSchemaGisServicesService>(), "m1", null, null, true, false, map, connection.Object);
             manager.ConnectService(_project, _project.AbsolutePath, "m1", mapping);
             Assert.That(() => mapping.TocMapping.GetConnectedProjectConfigurationLayers().Count, Is.GreaterThan(0).After(10000, 100));
+            return mapping;
         }
 
         [TearDown]
@@ -271,6 +273,26 @@ namespace Ixvetia.Standalone.Tests.Jobs
             Assert.That(Mappings().Select(m => m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYERID_MAPPING) + "=" + m.GetAttribute(BralemexSchemaConstants.ATTRIBUTE_LAYER_IDENTIFIER)),
                 Is.EquivalentTo(new[] { "l1=roads", "l2=rivers" }));
             Assert.That(_project.XmlModel.XMLDocument.EvaluateXPath("//" + BralemexSchemaConstants.ELEMENT_SEARCH_FEATURE_LAYERID_MAPPING), Is.Empty);
+        }
+
+        /// <summary>
+        /// The take TOC from service screen (reset by the tree as in TreeContextMenuJobsTest) proposes the map's layers; a
+        /// group layer the project has no mapping for comes first in the map. The reset's own fetch of the map first sets
+        /// the busy cursor (PresentationCore, which Mono lacks), so the test hands the map to the screen as that fetch does.
+        /// </summary>
+        [Test]
+        public void TocTakenFromTheServiceKeepsTheLayersAfterAGroupLayerWithoutMapping()
+        {
+            _connector.Map.Layers.Insert(0, new GroupLayer { Id = Guid.NewGuid(), TotalPath = new List<string> { "basemap" }, MapName = _connector.Map.Name, ServiceLayerId = -1 });
+            var mapping = ConnectMap();
+            var takeToc = Shell.Resolve<TakeTocFromServiceViewModel>();
+            var reset = typeof(TakeTocFromServiceViewModel).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Single(m => m.Name == "Reset" && m.GetParameters()[3].ParameterType == typeof(EsriConnectorProjectConnectionServiceMapping));
+
+            reset.Invoke(takeToc, new object[] { _project, _project.XmlModel.XMLDocument.EvaluateXPath("//map-collection").Single(), false, mapping, true, null });
+
+            takeToc.SetTocFromMap(_connector.Map, EsriConnectorProjectEventServiceToc.LayerTableMappingType.ALL);
+            Assert.That(takeToc.TocElements.Select(e => e.LayerId), Is.EqualTo(new[] { "l1", "l2" }));
         }
 
         [Test]

@@ -499,9 +499,9 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
                     var associatedLayers = _EsriConnectorProjectConnection.TocMapping.GetProjectConfigurationLayerFromEsriConnectorLayer(mapServerLayer);
                     var associatedLayer = associatedLayers.FirstOrDefault();
 
-                    // A layer with no project mapping is recorded for the warning. A plain layer
-                    // is just skipped, but a missing group or annotation layer stops the whole
-                    // scan with an error, leaving only the elements built so far.
+                    // A layer with no project mapping is recorded for the warning and skipped; a
+                    // missing group or annotation layer is also shown as an error, and the scan
+                    // goes on with the remaining layers.
                     if (associatedLayer == null)
                     {
                         notMatchingLayerParentPath.Add(mapServerLayer.LayerIdentifier);
@@ -514,7 +514,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration.TakeTocFromService
                         else
                         {
                             NotificationService.ShowNotificationByMessage(NotificationType.Error, string.Format(GlobalisationHelper.LocaliseString("WCF_CONNECTION_TOC_LAYERMAPPING_NOT_FOUND"), string.Join(", ", notMatchingLayerParentPath)));
-                            break;
+                            continue;
                         }
                     }
 
