@@ -1065,14 +1065,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     {
       if (text == null)
         return false;
-      // Element content uses the schema content type, attributes use the type name. "long" and
-      // "integer" both pass the first test, so the int range check below is never reached for
-      // attributes.
+      // Element content uses the schema content type, attributes use the type name: "long" and
+      // "integer" are checked as long, "int" within the int range below.
       if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Long : string.Equals(this.Attribute?.GetAttributeType(), "long") || string.Equals(this.Attribute?.GetAttributeType(), "integer"))
         return long.TryParse(text, out long _);
       // Values are parsed as long and then bounded, so "3000000000" fails the int range while a
       // non-number fails the parse.
-      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer : string.Equals(this.Attribute?.GetAttributeType(), "integer"))
+      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer : string.Equals(this.Attribute?.GetAttributeType(), "int"))
         return long.TryParse(text, out long result) && result >= (long) int.MinValue && result <= (long) int.MaxValue;
       return true;
     }
