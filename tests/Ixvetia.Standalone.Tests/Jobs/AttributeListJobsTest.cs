@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ixvetia.Globalisation.Settings;
 using Ixvetia.Shared.XmlAdapter;
 using Ixvetia.Standalone.Component.ProjectConfiguration;
 using Ixvetia.Standalone.Component.ProjectConfiguration.Model;
@@ -74,6 +76,30 @@ namespace Ixvetia.Standalone.Tests.Jobs
             reference.ReloadAttribute();
 
             Assert.AreEqual("db2", reference.SelectedAllowedKey.RefID);
+        }
+
+        /// <summary>
+        /// The list disposes its entries when another element is selected (XmlTreeViewSelectionElementAttributesService).
+        /// </summary>
+        [Test]
+        public void SwitchingTheLanguageAfterTheListWasReplacedLeavesItsOldEntriesAlone()
+        {
+            var project = OpenProject("p1", ContentProject);
+            var table = Shell.Resolve<XmlTreeViewService>().CreateXmlTreeModelElementRootElement(project).Children.Single().Children[3];
+            var reference = new AttributeNodeViewModel(Profile, project, null, new List<XmlTreeModelElement> { table }, new List<IXmlElement> { table.Element },
+                project.XmlModel.GetSchemaAttributes(table.Element).Single(), false);
+            reference.Dispose();
+            string language = GlobalisationSettings.Instance.Language;
+
+            try
+            {
+                Assert.DoesNotThrow(() => GlobalisationSettings.Instance.ChangeCulture(GlobalisationSettings.TWO_LETTER_DE));
+            }
+            finally
+            {
+                GlobalisationSettings.Instance.ChangeCulture(language);
+            }
+            GC.KeepAlive(reference);
         }
     }
 }

@@ -100,8 +100,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       {
         this.InitialiseElementContent(null, null);
         // The initialiser is registered again for culture changes, so names, group names and
-        // allowed values are rebuilt whenever the language switches. Dispose does not remove this
-        // handler.
+        // allowed values are rebuilt whenever the language switches, until Dispose removes it.
         CultureChangedEventManager.AddHandler(GlobalisationSettings.Instance, new EventHandler<EventArgs>(this.InitialiseElementContent));
       }
       else
@@ -1106,8 +1105,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     }
 
     /// <summary>
-    /// Only the shared element list is cleared; the culture handlers stay registered.
+    /// The shared element list is cleared and the culture handler registered by the constructor is removed.
     /// </summary>
-    public void Dispose() => this.Elements.Clear();
+    public void Dispose()
+    {
+      CultureChangedEventManager.RemoveHandler(GlobalisationSettings.Instance, this._IsElementContent ? new EventHandler<EventArgs>(this.InitialiseElementContent) : new EventHandler<EventArgs>(this.InitialiseAttributes));
+      this.Elements.Clear();
+    }
   }
 }
