@@ -100,8 +100,7 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
       {
         this.InitialiseElementContent(null, null);
         // The initialiser is registered again for culture changes, so names, group names and
-        // allowed values are rebuilt whenever the language switches. Dispose does not remove this
-        // handler.
+        // allowed values are rebuilt whenever the language switches, until Dispose removes it.
         CultureChangedEventManager.AddHandler(GlobalisationSettings.Instance, new EventHandler<EventArgs>(this.InitialiseElementContent));
       }
       else
@@ -1065,14 +1064,13 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     {
       if (text == null)
         return false;
-      // Element content uses the schema content type, attributes use the type name. "long" and
-      // "integer" both pass the first test, so the int range check below is never reached for
-      // attributes.
+      // Element content uses the schema content type, attributes use the type name: "long" and
+      // "integer" are checked as long, "int" within the int range below.
       if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Long : string.Equals(this.Attribute?.GetAttributeType(), "long") || string.Equals(this.Attribute?.GetAttributeType(), "integer"))
         return long.TryParse(text, out long _);
       // Values are parsed as long and then bounded, so "3000000000" fails the int range while a
       // non-number fails the parse.
-      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer : string.Equals(this.Attribute?.GetAttributeType(), "integer"))
+      if (this._IsElementContent ? this._SchemaNode.SimpleTypeElementRestriction == SchemaSimpleTypeElementRestriction.Integer : string.Equals(this.Attribute?.GetAttributeType(), "int"))
         return long.TryParse(text, out long result) && result >= (long) int.MinValue && result <= (long) int.MaxValue;
       return true;
     }
@@ -1107,8 +1105,12 @@ namespace Ixvetia.Standalone.Component.ProjectConfiguration
     }
 
     /// <summary>
-    /// Only the shared element list is cleared; the culture handlers stay registered.
+    /// The shared element list is cleared and the culture handler registered by the constructor is removed.
     /// </summary>
-    public void Dispose() => this.Elements.Clear();
+    public void Dispose()
+    {
+      CultureChangedEventManager.RemoveHandler(GlobalisationSettings.Instance, this._IsElementContent ? new EventHandler<EventArgs>(this.InitialiseElementContent) : new EventHandler<EventArgs>(this.InitialiseAttributes));
+      this.Elements.Clear();
+    }
   }
 }
