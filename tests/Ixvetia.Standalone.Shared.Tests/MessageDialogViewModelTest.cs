@@ -37,6 +37,16 @@ namespace Ixvetia.Standalone.Shared.Tests
         }
 
         [Test]
+        public void ErrorDialogOffersOk()
+        {
+            bool? okShown = null;
+
+            DialogAnsweredBy(d => { okShown = d.ShowOkButton; d.TrueClicked(); }).ShowDialogByMessage(MessageDialogType.OKError, "Saving failed.");
+
+            Assert.AreEqual(true, okShown);
+        }
+
+        [Test]
         public void InputDialogKeepsOkDisabledWhileTheValidatorComplains()
         {
             bool? okEnabledForBadText = null;

@@ -19,11 +19,6 @@ namespace Ixvetia.Standalone.Shared.Dialogs
         YesNoYesAlwaysQuestion,
 
         /// <summary>
-        /// OK dialog for system errors (logged as error).
-        /// </summary>
-        OKSystem,
-
-        /// <summary>
         /// The project file is locked: continue (yes) or not (no).
         /// </summary>
         IxvetiaProjectFileAlreadyOpened = YesNoQuestion,

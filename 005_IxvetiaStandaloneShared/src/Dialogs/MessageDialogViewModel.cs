@@ -137,7 +137,7 @@ namespace Ixvetia.Standalone.Shared.Dialogs
         public bool ShowOkButton
         {
             get =>
-                _type == MessageDialogType.OKSystem ||
+                _type == MessageDialogType.OKError ||
                 _type == MessageDialogType.OKInput ||
                 _type == MessageDialogType.OkCancelWarning ||
                 _type == MessageDialogType.OKInfo ||
@@ -162,7 +162,7 @@ namespace Ixvetia.Standalone.Shared.Dialogs
 
         public bool? ShowDialogByMessage(MessageDialogType type, string message)
         {
-            if (type == MessageDialogType.OKSystem)
+            if (type == MessageDialogType.OKError)
             {
                 _logger.Error(message);
             }
